@@ -1,0 +1,66 @@
+/// <summary>
+/// 一条AI数据
+/// </summary>
+public class AIData
+{
+    /// <summary>
+    /// type and level are whole numbers in the table but are stored as floats.
+    /// </summary>
+    public float type;
+    public float level;
+    public float hp;
+    public float def;
+    public float dmg;
+    public float crit;
+    public float chuantou;
+    public float danjia;
+    public float att_time1;
+    public float att_time2;
+    public float att_time3;
+    public float att_jiange1;
+    public float aim_time1;
+    public float aim_time2;
+    public float change_cd;
+    public float att_speed;
+    public float hit;
+    public float cd_skill;
+    public float move_speed;
+    public float drop_coin;
+    public float reduction_juji;
+    public float reduction_jiguang;
+    public float reduction_nu;
+
+    /// <summary>
+    /// Positional setter; the argument order must match the field order, since every argument is a
+    /// float and a swap is not caught at compile time.
+    /// </summary>
+    public void set(float type, float level, float hp, float def, float dmg, float crit, float chuantou, float danjia,
+        float att_time1, float att_time2, float att_time3, float att_jiange1, float aim_time1, float aim_time2,
+        float change_cd, float att_speed, float hit, float cd_skill, float move_speed, float drop_coin,
+        float reduction_juji, float reduction_jiguang, float reduction_nu)
+    {
+        this.type = type;
+        this.level = level;
+        this.hp = hp;
+        this.def = def;
+        this.dmg = dmg;
+        this.crit = crit;
+        this.chuantou = chuantou;
+        this.danjia = danjia;
+        this.att_time1 = att_time1;
+        this.att_time2 = att_time2;
+        this.att_time3 = att_time3;
+        this.att_jiange1 = att_jiange1;
+        this.aim_time1 = aim_time1;
+        this.aim_time2 = aim_time2;
+        this.change_cd = change_cd;
+        this.att_speed = att_speed;
+        this.hit = hit;
+        this.cd_skill = cd_skill;
+        this.move_speed = move_speed;
+        this.drop_coin = drop_coin;
+        this.reduction_juji = reduction_juji;
+        this.reduction_jiguang = reduction_jiguang;
+        this.reduction_nu = reduction_nu;
+    }
+}

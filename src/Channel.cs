@@ -1,0 +1,14 @@
+using UnityEngine;
+using LitJson;
+
+public class Channel
+{
+	/// <summary>
+	/// Codes are mutable statics; reassigning one changes it for every caller.
+	/// </summary>
+	public static int bill_wechat = 8955;
+	public static int finish_guide = 8968;
+
+	public static int bill_wechat_new = 8950;
+	public static int success_IAP = 8951;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class EffectItem : MonoBehaviour {
+	bool isHideFx = true;//是否隐藏粒子特效
+}

@@ -1,0 +1,191 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GuiderManager {
+	public delegate void GuideStepCallBack();
+	private static int guideStep_;
+	private static GuiderBehavior guider_;
+	private static int shootControler_;
+
+	public static bool IsScene2 = false;
+
+	public static bool IsOpenGuid = true;
+
+	private static GuiderBehavior guider {
+		get {
+			if(guider_ == null) {
+				GameObject obj = UILoader.GetInstance().resourceLoad("Guider");
+				if(obj == null)
+					return null;
+				obj.transform.parent = UIRoot.list[0].transform;
+				obj.transform.localScale = Vector3.one;
+				obj.transform.localPosition = new Vector3(0, 0, -700);
+				guider_ = obj.AddComponent<GuiderBehavior>();
+			}
+			return guider_;
+		}
+	}
+
+	public static void LoadGuider()
+	{
+		guider.RestGuider(true);
+		guider.gameObject.SetActive(false);
+	}
+
+	public static int GuideStep {
+		get {
+			if(guideStep_ == 0) {
+				guideStep_ = PlayerPrefs.GetInt("newplayerguiderstep", 0);
+			}
+			return guideStep_;
+		}
+		set {
+			guideStep_ = value;
+			PlayerPrefs.SetInt("newplayerguiderstep", guideStep_);
+		}
+	}
+
+
+	public static void StartGuid()
+	{
+		if(!IsOpenGuid) return;
+		HandleGuiderStep();
+	}
+
+	static void HandleGuiderStep()
+	{
+		if(GuideStep >= (int)GuiderCfg.SeptDef.enterselectlevel
+		   && GuideStep < (int)GuiderCfg.SeptDef.enterselecttwo)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.newWeapon;
+			Charge.FreeCleanReward = 0;						
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.enterselecttwo
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickbacktomain)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.throwfrag;
+			InitGunData();		
+			Charge.GoldCleanReward = 0;			
+			Charge.DiaCleanReward = 0;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickbacktomain
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickgetawardfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickbacktomain;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickgetawardfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickgetbottomawardfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickgetawardfinish;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickgetbottomawardfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickenforcebtnfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickclosetask;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickenforcebtnfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.enterlevelthree)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickcloseenforce;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.enterlevelthree
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickboomcoinfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.levelthreeoverconfirm;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickboomcoinfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickmakebtnfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickcloseboom;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickmakebtnfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.loadmainfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickmakebtnfinish;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.loadmainfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.clickupstarbtnfinish)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.loadmainfinish;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.clickupstarbtnfinish
+		   && GuideStep < (int)GuiderCfg.SeptDef.rectbreakmaterial)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.clickupstarbtnfinish;
+		}
+		if(GuideStep >= (int)GuiderCfg.SeptDef.rectbreakmaterial)
+		{
+			GuideStep = (int)GuiderCfg.SeptDef.over;
+		}
+	}
+
+	static void InitGunData()
+	{
+		PlayerWeaponDataManager.GetInstance().DelWeapon (PlayerWeaponDataManager.M16id);
+		PlayerWeaponDataManager.GetInstance().loadWeapon (PlayerWeaponDataManager.defaultMainWeaponId, WeaponData.LoadPos.main);
+	}
+
+	public static bool StepCheck(int step, int leftStep = 0, int rightStep = 2)
+	{
+		if(!IsOpenGuid) return false;
+		if(step < GuideStep) return false;
+		if(step - GuideStep >= leftStep && step - GuideStep <= rightStep) return true;
+		return false;
+	}
+
+	public static GameObject CheckGuidClone(int guideStep, GameObject go, bool isSaveScenePos = true, 
+	                                   UIEventListener.VoidDelegate fun = null, bool bClone = false)
+	{
+		if(!IsOpenGuid && guideStep < 78) return null;
+		if(guider != null) {
+			return guider.StartGuidClone(guideStep, go, isSaveScenePos, fun, bClone);
+		}
+		return null;
+	}
+
+	public static void CheckGuid(int guideStep, List<string> descs, List<Vector3> eightPos, GuideStepCallBack fun = null, bool flipX = false)
+	{
+		if(!IsOpenGuid) return;
+		if(guider != null) {
+			guider.StartGuidStep(guideStep, descs, eightPos, fun, flipX);
+		}
+	}
+
+	public static void CleanGuider()
+	{
+		if(guider != null) {
+			guider.CloseGuider(null, 0);
+		}
+	}
+
+	public static bool IsFinishGuide()
+	{
+		if(!IsOpenGuid) return true;
+		return GuideStep >= (int)GuiderCfg.SeptDef.over;
+	}
+
+	public static void ClearShootState()
+	{
+		GlobalUtils.isStartTouchShootBtn = false;
+		GlobalUtils.ShootFlag = true;
+	}
+	public static int IfGuiderBoomSolider
+	{
+		get{
+			return PlayerPrefs.GetInt("ifguiderboomsolider", 0);
+		}
+		set{
+			PlayerPrefs.SetInt("ifguiderboomsolider", value);
+		}
+	}
+	public static int IfGuiderGoodsMaterials
+	{
+		get{ return PlayerPrefs.GetInt("ifguidergoodsmaterials", 0); }
+		set{ PlayerPrefs.SetInt("ifguidergoodsmaterials", value); }
+	}
+	public static int IfGuiderADPanel
+	{
+		get{ return PlayerPrefs.GetInt("ifguideradpanel", 0); }
+		set{ PlayerPrefs.SetInt("ifguideradpanel", value); }
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+//成就 成就配置文件
+public class TaskAchieveCfg
+{
+    /// <summary>
+    /// needNum is the threshold compared with CurAchieve and total consumption.
+    /// </summary>
+    public int needNum;
+    public int taskNum;
+
+    public int getnum;
+}

@@ -1,0 +1,465 @@
+using UnityEngine;
+using LitJson;
+using System.Security.Cryptography;
+
+/// <summary>
+/// Shared static state for the whole game; nothing here resets on its own, and per-level values are
+/// put back by glFuncion.Init.
+/// </summary>
+public class gl
+{
+	public enum TouchLevel
+	{
+		Low = 0,		// 低
+		Normal,			// 正常
+		Hight,			// 高
+	};
+
+    /// <summary>
+    /// Numbering starts at 1, so default(GunType), which is 0, matches no named member.
+    /// </summary>
+    public enum GunType
+    {
+        tuji = 1,
+        sniper = 2,
+        laser = 3,
+        nu = 4,
+    }
+
+	#region common
+	public static bool NCSHIELD;
+    public static bool PUBLISH;
+	public static int change_scene = 0;
+	public static bool CANNOT_BACK = false;
+	public static int lastTouch;
+	/// <summary>
+	/// Init copies this into C_THRESHOLD, so a threshold changed during a level falls back to this
+	/// value on the next Init.
+	/// </summary>
+	public static float old_C_THRESHOLD = 200;
+	public static float C_THRESHOLD = 200;
+	public static bool touchDown;
+    public static bool MOVE_SPEED = true;
+	public static bool playerFailed;
+    public static int JUMP_DOUBLE_TESHU_HEIGHT = 1;
+	public static int lastHurtTime = 0;
+	public static bool touchTime;
+	public static int touchFireTime = 30;
+	public static int firePerTime = 5;
+	public static int max_falling = 20;
+    public static bool IS_WEAPON_UPGRADE_FIRST_RUN = true;
+    public static bool lost_life = false;
+    public static TouchLevel touchLevel = TouchLevel.Normal;
+    public static bool IS_UPDATING_CLOUD = false;
+    public static int FrameEveryOne = 0;
+    public static bool game_jump = false;
+    public static bool special_steeper_life_out;
+    #endregion
+
+    #region charge
+    public static int ChargeTableId = 60;
+    public static int ChargeTableFrame = 4;
+    public static bool ChargeAllFree = false;
+    #endregion
+
+    #region autoaim
+    public static bool autoAimReady = false;
+    public static bool autoAimLocked = false;
+    public static float RANGE = 2f;
+    public static bool AUTO_AIM = false;
+    #endregion
+
+    public static bool is_game;
+    public static int hit_snipe_offset = 0;
+    public static string[] d_str = { string.Empty, "冲锋兵对掩体的破坏力很强", "发射火箭时需要更换掩体避免受伤", "狙击手能打穿掩体建议优先射杀", "范围内治疗自己的队友需要优先击杀", "丢手雷过来时需要更换掩体躲避伤害"};
+
+    #region ladder move point
+    public static bool ENALB = false;
+    public static bool TO_POINT = false;
+    public static bool legal_drop = false;
+    public static bool big_move = false;
+    public static bool enableDrag = false;
+    public static bool enableDrag2 = false;
+    public static bool enableDrag3 = false;
+    public static bool is_on_enable_drag = false;
+    public static int x_offet = 10;
+    public static bool bolm2_can_jump = false;
+    public static bool TOUCH_LADDER = false;
+    public static bool enableSpeed = false;
+    #endregion
+
+    #region fight
+    public static Vector3 enemyDeathPos;
+    public static bool fireEnabled;
+    public static bool BOSS11_ASSIST;
+    public static bool shootHold;
+    public static bool hurtScreen;
+    public static bool boss1_ure;
+    public static bool INVULNERABLE;
+    public static int fireCount;
+    public static bool boss11Work;
+    public static int boss_out;
+    public static int fightMode;
+    public static int killCount;
+    public static int comboCount;
+    public static int hurtCount;
+    public static int reviveCount;
+    public static bool middleSwitch;
+    public static bool HIGHJUMP_ENABLE;
+    public static bool LASER_SIMPLIFY;
+    #endregion
+
+    #region vision prop
+    public static int visionPropMax = 99;
+    public static int visionPropCount = 0;
+    public static float visionDuration = 5f;
+    public static float visionReceiveShowTime = 2f;
+    public static bool visionActive = false;
+    public static bool visionReceiveShow = false;
+    public static bool visionReceived = false;
+    #endregion
+
+    #region damage prop
+    public static bool damagePropEnabled = false;
+    public static int damagePropMax = 99;
+    public static int damagePropCount = 0;
+    public static float damageDuration = 10f;
+    public static float damageReceiveShowTime = 2f;
+    public static bool damageActive = false;
+    public static bool damageReceiveShow = false;
+    public static bool damageReceived = false;
+    #endregion
+
+    #region first aid prop
+    public static bool firstAidPropEnabled = false;
+    public static int firstAidPropMax = 99;
+    public static int firstAidPropCount = 0;
+    public static float firstAidDuration = 8f;
+    public static float firstAidReceiveShowTime = 2f;
+    public static bool firstAidReceiveShow = false;
+    #endregion
+
+    public static int angle_score = 0;
+    public static int levelScore = 0;
+    public static float viewRange = 300f;
+
+    #region shoot state
+    public static bool shooting = false;
+    public static bool shootCleared = false;
+    public static bool shootContinuous = false;
+    #endregion
+
+    #region sensitivity
+    private static float mlingmin = 50;
+    private static float mlingminValue = 0.5f;
+    #endregion
+
+    #region experience
+    public static int expGained = 0;
+    public static int expBonus = 0;
+    #endregion
+
+    public static bool collect = false;
+	public static bool PlayerHasDie = false;
+
+    #region play damage
+    public static int shotCount = 0;
+    public static int hitCount = 0;
+    public static int headshotCount = 0;
+    public static int missCount = 0;
+    /// <summary>
+    /// These are NGUI bold, italic and underline markup tags.
+    /// </summary>
+    public static string[] textStyleTags = new string[3]
+    {
+			"[b]",
+			"[i]",
+			"[u]"
+    };
+    /// <summary>
+    /// Init sets both of these to 0, so the starting values below last only until the first Init.
+    /// </summary>
+    public static float damageDealt = 5321f;
+    public static float damageTaken = 1258f;
+    public static int killNormalCount = 0;
+    public static int killEliteCount = 0;
+    public static int killBossCount = 0;
+    public static int rescueCount = 0;
+    public static float playTime = 0f;
+    #endregion
+
+    #region character status
+    public static int failReason = 0;
+    /// <summary>
+    /// Indexed by failReason, which Init sets back to 0.
+    /// </summary>
+    public static string[] reasons = {
+                                    "主角死亡",
+                                    "人质死亡",
+                                    "时间结束",
+                                    "炸弹爆炸"
+                                     };
+    public static bool bomb_in = false;
+    public static bool WARNING = false;
+    public static bool check_monster_multiplier = false;
+    #endregion
+
+    #region enemy
+    public static string[] TYPE = {
+		"普通兵",
+		"机枪兵",
+		"狙击兵",
+		"炸弹兵",
+		"手雷兵",
+		"火箭筒兵",
+		"医疗兵",
+		"猎狗",
+		"人质",
+		"BOSS",
+		"小兔兔",
+		"小熊熊",
+		"小龟龟",
+		"BOSS"
+    };
+    public static int enemyType = 0;
+    public static bool bombing = false;
+    public static bool atFirstBomb = false;
+    public static bool hostageMode = false;
+    public static bool NO_COLLISION = false;
+    public static bool timeLimited = false;
+    public static bool firstEnter = true;
+    public static int lastStoryIndex = -1;
+    #endregion
+
+    #region scene
+    public static bool preScene = false;
+    public static bool tutorial = false;
+    public static bool lastLoad = true;
+    public static bool storyCommon = false;
+    public static bool mapClothes = false;
+    public static bool mapWarning = false;
+    public static bool mapTips = false;
+    public static bool tequan = false;
+    #endregion
+
+    #region common
+    public static int commonIndex = 0;
+    public static bool bossAppeared = false;
+    public static bool bossWarning = false;
+    public static bool bossDead = false;
+    public static bool levelEnd = false;
+    public static bool endPoint = false;
+    public static bool endPointShown = false;
+    public static bool loadingScene = false;
+    #endregion
+
+    public static int bossType = 0;
+    public static bool tequanEffect = false;
+    public static bool begin = false;
+
+    #region reward
+    public static int rewardGold = 0;
+    public static int rewardExp = 0;
+    public static int rewardMedal = 0;
+    public static int rewardEnergy = 0;
+    public static int rewardProp = 0;
+    public static int rewardTime = 0;
+    #endregion
+
+    #region wujin
+    private static int wujinTotalScore = 0;
+    public static int wujinRank = 0;
+    private static int wujinTodayScore = 0;
+    #endregion
+
+    #region weapon
+    public static bool specialMode = false;
+    public static int specialModeLevel = 0;
+    public static bool sniperMode = false;
+    public static bool zoomIn = false;
+    public static bool zoomOut = false;
+    public static bool shootRequested = false;
+    public static int zoomLevel = 0;
+    public static int zoomFrame = 0;
+    public static int zoomCount = 0;
+    public static bool reloadStarted = false;
+    public static bool reloading = false;
+    public static bool reloadDone = false;
+    public static int clipSize = 6;
+    public static int clipCount = 0;
+    public static bool noAmmo = false;
+    public static bool igniterAttached = false;
+    /// <summary>
+    /// -1 is the reset value Init writes, which keeps it apart from a real count of 0.
+    /// </summary>
+    public static int igniteCount = -1;
+    public static bool gear = true;
+    #endregion
+
+    #region wuxian
+    public static bool infiniteMode = false;
+    public static bool m_NoPropMode = false;
+    #endregion
+
+    #region gogogo
+    public static int gogoCount = 5;
+    public static bool gogoReady = true;
+    #endregion
+
+    #region pay
+    private static int isPaySuccess = -1;
+    private static float payTime = 300000;
+    private static int isPayTwice = -1;
+    private static int medal = 0;
+    #endregion
+
+    /// <summary>
+    /// Every read goes back to PlayerPrefs under "mlingmin" and falls back to 50 when the key is
+    /// missing, so the field only keeps the last value read or written.
+    /// </summary>
+    public static float Mlingmin
+    {
+        get
+        {
+            gl.mlingmin = PlayerPrefs.GetFloat("mlingmin", 50);
+            return gl.mlingmin;
+        }
+        set
+        {
+            gl.mlingmin = value;
+            PlayerPrefs.SetFloat("mlingmin", gl.mlingmin);
+        }
+    }
+
+    /// <summary>
+    /// The field is reloaded only while it equals 0.5, the default. A saved value of exactly 0.5
+    /// therefore sends every read back to PlayerPrefs, and it returns the same number.
+    /// </summary>
+    public static float MlingminValue
+    {
+        get
+        {
+            if (gl.mlingminValue == 0.5f)
+            {
+                gl.mlingminValue = PlayerPrefs.GetFloat("mlingminValue", 0.5f);
+            }
+            return gl.mlingminValue;
+        }
+        set
+        {
+            gl.mlingminValue = value;
+            PlayerPrefs.SetFloat("mlingminValue", gl.mlingminValue);
+        }
+    }
+
+	/// <summary>
+	/// PlayerPrefs keys are case-sensitive. This key starts lowercase while the today-score key
+	/// starts uppercase, so renaming either one loses the score already on the device.
+	/// </summary>
+	public static int WujinTotalScore
+	{
+		get
+		{
+			gl.wujinTotalScore = PlayerPrefs.GetInt("wujinTotalScore", 0);
+			return gl.wujinTotalScore;
+		}
+		set
+		{
+			gl.wujinTotalScore = value;
+			PlayerPrefs.SetInt("wujinTotalScore", gl.wujinTotalScore);
+		}
+	}
+
+	public static int WujinTodayScore
+	{
+		get
+		{
+			gl.wujinTodayScore = PlayerPrefs.GetInt("WujinTodayScore", 0);
+			return gl.wujinTodayScore;
+		}
+		set
+		{
+			gl.wujinTodayScore = value;
+			PlayerPrefs.SetInt("WujinTodayScore", gl.wujinTodayScore);
+		}
+	}
+
+	/// <summary>
+	/// -1 marks "not loaded yet". Once a value other than -1 is read or set, reads stop going to
+	/// PlayerPrefs until the process restarts.
+	/// </summary>
+	public static int IsPaySuccess
+	{
+		get
+		{
+			if (gl.isPaySuccess == -1)
+			{
+				gl.isPaySuccess = PlayerPrefs.GetInt("_isPaySuccess", -1);
+			}
+			return gl.isPaySuccess;
+		}
+		set
+		{
+			gl.isPaySuccess = value;
+			PlayerPrefs.SetInt("_isPaySuccess", gl.isPaySuccess);
+		}
+	}
+
+	/// <summary>
+	/// 300000 marks "not loaded yet", as -1 does for the pay flags. A stored 300000 is reloaded on
+	/// every read.
+	/// </summary>
+	public static float PayTime
+	{
+		get
+		{
+			if (gl.payTime == (float)300000)
+			{
+				gl.payTime = PlayerPrefs.GetFloat("_payTime", 300000);
+			}
+			return gl.payTime;
+		}
+		set
+		{
+			gl.payTime = value;
+			PlayerPrefs.SetFloat("_payTime", gl.payTime);
+		}
+	}
+
+	public static int IsPayTwice
+	{
+		get
+		{
+			if (gl.isPayTwice == -1)
+			{
+				gl.isPayTwice = PlayerPrefs.GetInt("_isPayTwice", -1);
+			}
+			return gl.isPayTwice;
+		}
+		set
+		{
+			gl.isPayTwice = value;
+			PlayerPrefs.SetInt("_isPayTwice", gl.isPayTwice);
+		}
+	}
+
+	/// <summary>
+	/// 0 marks "not loaded yet". While the medal count is 0, each read goes back to PlayerPrefs.
+	/// </summary>
+	public static int Medal
+	{
+		get
+		{
+			if (gl.medal == 0)
+			{
+				gl.medal = PlayerPrefs.GetInt("_medal", 0);
+			}
+			return gl.medal;
+		}
+		set
+		{
+			gl.medal = value;
+			PlayerPrefs.SetInt("_medal", gl.medal);
+		}
+	}
+}
