@@ -99,16 +99,3 @@ public abstract class UIItemSlot : MonoBehaviour
 		else if (observedItem != null) mDraggedItem = Replace(null);
 	}
 }
-
-/// <summary>
-/// A slot of a UIItemStorage.
-/// </summary>
-public class UIStorageSlot : UIItemSlot
-{
-	public UIItemStorage storage;
-	public int slot;
-
-	override protected InvGameItem observedItem { get { return storage != null ? storage.GetItem(slot) : null; } }
-
-	override protected InvGameItem Replace (InvGameItem item) { return storage != null ? storage.Replace(slot, item) : item; }
-}

@@ -52,6 +52,6 @@ static public class NGUITools
 /// </summary>
 static public class RealTime
 {
-	static public float time { get { return Time.realtimeSinceStartup; } }
-	static public float deltaTime { get { return 0f; } }
+	static public float time { get { return Time.unscaledTime; } }
+	static public float deltaTime { get { return Time.unscaledDeltaTime; } }
 }
