@@ -89,6 +89,8 @@ public class AudioCfg {
         public static string bg_success = "success_bg";
         public static string bg_fail = "fail_bg";
         public static string bg_jiaoxue = "jiangliguan";
+        // 开始界面的背景音乐, the base track
+        public static string MAIN { get { return bg; } set { bg = value; } }
     }
     public static class SystemAlarm {
         //敌人投掷RPG音效

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class AudioManger : MonoBehaviour {
     public static AudioManger Instance;
+    public static AudioManger instance { get { return Instance; } set { Instance = value; } }
     public static bool IsGameOn = true;
     public AudioClip[] mBackAudio;
     public AudioClip[] mGeneAudion;

@@ -127,6 +127,9 @@ public class EventKey
     public static string SystemHeartBeatEvent = "systemheatbeatevent";            // 系统心跳
     // 无限宝箱有礼 页面
     public static string EnterWujinAwardLevel = "enterwujinawardlevel";          //无限宝箱有礼
+    // 其他名字: the same events under the names the audio scripts use
+    public static string StopGameAudio = EventCloseAllSound;
+    public static string afpasueVideoOrOtherAudio = EventPauseAllSound;
 }
 
 /// <summary> 事件管理者

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 全局状态: flags shared between scenes.
+/// </summary>
+public class GlobalData {
+    // 从开始界面进入主界面
+    public static bool isBackMain = false;
+}

@@ -1,0 +1,32 @@
+// The tests' shared helper: a fresh engine for each test, and the objects a scene would hold.
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    public static readonly string[] Scenes = { "MainLoading", "UIMain", "GameLoading", "GameToMain", "wujin101", "wujin102", "wujin_jiangli" };
+
+    protected GameTest()
+    {
+        Engine.SceneNames.Clear();
+        Engine.SceneNames.AddRange(Scenes);
+        Engine.DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests");
+        Engine.PersistentDataPath = System.IO.Path.Combine(Engine.DataPath, "persistent");
+        Engine.StreamingAssetsPath = System.IO.Path.Combine(Engine.DataPath, "StreamingAssets");
+        Engine.Reset();
+    }
+
+    public virtual void Dispose() { Engine.Reset(); }
+
+    /// <summary>A new object under parent (or at the root), with the given components.</summary>
+    protected static GameObject Make(string name, GameObject parent = null, params Type[] components)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+}
