@@ -3,7 +3,6 @@ using System;
 using LitJson;
 using Object = UnityEngine.Object;
 using System.Collections.Generic;
-using Debuger;
 /// <summary>
 /// 获取AI数据，并保存到一个AIdata对象，对非direction的属性进行了类型强转，防止出现类型错误的错误。
 /// </summary>
