@@ -57,10 +57,11 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(c => c.done);
             foreach (MonoBehaviour b in live) if (Runs(b) && b.started) Call(b, "LateUpdate", null, out bool _);
+            // A scene whose activation was allowed in an earlier frame switches now.
+            SceneLoad ready = loads.FirstOrDefault(l => l.ready);
             foreach (SceneLoad l in loads.ToList()) l.Tick();
             foreach (KeyValuePair<Object, float> d in doomed.ToList())
                 if (d.Value <= Time.time) { doomed.Remove(d); if (!d.Key.destroyed) DestroyNow(d.Key); }
-            SceneLoad ready = loads.FirstOrDefault(l => l.ready);
             if (ready != null) { loads.Clear(); LoadScene(ready.index); ready.progress = 1f; ready.isDone = true; }
             behaviours.RemoveAll(b => b.destroyed);
             objects.RemoveAll(g => g.destroyed);
