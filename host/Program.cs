@@ -26,7 +26,7 @@ public static class Program
         string shown = null;
         bool loaded = Engine.RunUntil(() =>
         {
-            if (percent != null && percent.text != shown) { shown = percent.text; Console.WriteLine("loading " + shown); }
+            if (percent != null && percent.text != shown && !string.IsNullOrEmpty(percent.text)) { shown = percent.text; Console.WriteLine("loading " + shown); }
             return Application.loadedLevelName == "UIMain";
         }, 3000);
         Console.WriteLine(loaded ? "scene \"UIMain\" loaded" : "UIMain was not reached");
