@@ -33,11 +33,8 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
         public void SetBool(int id, bool value) { parameters[id] = value; }
         public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
-        public float GetFloat(int id) { return Get<float>(id); }
         public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { parameters[id] = value; }
         public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
-        public int GetInteger(int id) { return Get<int>(id); }
         public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
         public void SetInteger(int id, int value) { parameters[id] = value; }
         // A trigger stays set until a transition would consume it; the stand-in has no transitions.

@@ -8,9 +8,19 @@ namespace UnityEngine
         Material[] mats = { new Material(Shader.Find("Diffuse")) };
 
         public bool enabled { get; set; } = true;
-        public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
+        // Like Unity, material and materials give this renderer its own copies the first time; sharedMaterial is the one it was given.
+        public Material[] materials
+        {
+            get { for (int i = 0; i < mats.Length; i++) mats[i] = Own(mats[i]); return mats; }
+            set { mats = value; }
+        }
+        public Material material { get { return mats.Length > 0 ? mats[0] = Own(mats[0]) : null; } set { mats = new[] { value }; } }
+        public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
+
+        Material Own(Material m)
+        {
+            return m == null || m.owner == this ? m : new Material(m) { owner = this, name = m.name + " (Instance)" };
+        }
     }
 
     public class LineRenderer : Renderer
@@ -36,9 +46,10 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, object> values = new Dictionary<string, object>();
+        internal Renderer owner;
 
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; values = new Dictionary<string, object>(source.values); name = source.name; }
+        public Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; values = new Dictionary<string, object>(source.values); }
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
@@ -89,37 +100,40 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
-        public float range { get; set; } = 10f;
     }
 
     public class ParticleSystem : Component
     {
-        bool stopped, paused;
-        float playedAt = Time.time;
+        GameObject startedOn;
+        float playedAt;
 
         public float startSize { get; set; } = 1f;
         public float duration { get; set; } = 5f;
         public float startLifetime { get; set; } = 5f;
         public bool loop { get; set; } = true;
-        public bool isPlaying { get { return !stopped && !paused; } }
 
-        public void Play() { stopped = paused = false; playedAt = Time.time; }
-        public void Stop() { stopped = true; }
-        // Moves the system t seconds on (from its start when restarting) and leaves it paused there.
+        // Plays on awake: a system (or a copy of it) starts the first time it is used on its object.
+        void Wake()
+        {
+            if (startedOn == gameObject) return;
+            startedOn = gameObject;
+            playedAt = Time.time;
+        }
+
+        // Moves the system t seconds on from its start (from now when restarting).
         public void Simulate(float t, bool withChildren = true, bool restart = true)
         {
+            Wake();
             playedAt = (restart ? Time.time : playedAt) - t;
-            stopped = false;
-            paused = true;
         }
-        // A looping system lives until stopped; a one-shot one until its last particle would die.
+        // A looping system lives on; a one-shot one until its last particle would die.
         public bool IsAlive(bool withChildren = true)
         {
+            Wake();
             if (withChildren)
                 foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>())
                     if (child != this && child.IsAlive(false)) return true;
-            return (loop && !stopped) || Time.time - playedAt < duration + startLifetime;
+            return loop || Time.time - playedAt < duration + startLifetime;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-ins for Unity's WWW and AssetBundle: WWW reads file:// addresses from disk and http:// ones with a plain GET; an AssetBundle is the downloaded bytes, whose main asset is a TextAsset of them.
+// Stand-ins for Unity's WWW and AssetBundle: WWW reads file:// addresses from disk and http:// ones with a plain GET; an AssetBundle holds the downloaded bytes as a TextAsset, or a blank prefab when they are not text.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -50,7 +50,7 @@ namespace UnityEngine
         {
             get
             {
-                if (bundle == null && isDone && data != null) bundle = new AssetBundle(data);
+                if (bundle == null && isDone && data != null) bundle = new AssetBundle(System.IO.Path.GetFileNameWithoutExtension(url), data);
                 return bundle;
             }
         }
@@ -63,7 +63,18 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        public AssetBundle(byte[] data) { mainAsset = new TextAsset("mainAsset", data); }
+        // A bundle of text (such as a version list) holds it as a TextAsset; any other bundle holds a blank prefab, as missing art.
+        internal AssetBundle(string name, byte[] data)
+        {
+            this.name = name;
+            try
+            {
+                new System.Text.UTF8Encoding(false, true).GetString(data);
+                if (Array.IndexOf(data, (byte)0) < 0) { mainAsset = new TextAsset(name, data); return; }
+            }
+            catch (ArgumentException) { }
+            mainAsset = new GameObject(name) { isAsset = true };
+        }
 
         public Object mainAsset { get; private set; }
         // Assets inside a bundle are the ones a test or the host registered under that name, as for Resources.Load.
