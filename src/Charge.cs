@@ -214,4 +214,54 @@ public class Charge
             return strenthenLevel;
         }
     }
+
+    // 同一个数值在各处调用里的其他名字：金币 Money，能量 mEnergest，道具数量，成就点，强化等级与剩余次数
+    public static int coin { get { return Money; } set { Money = value; } }
+    public static int gold { get { return Money; } set { Money = value; } }
+    public static int Gold { get { return Money; } set { Money = value; } }
+    public static int cash { get { return Money; } set { Money = value; } }
+    public static int cpi { get { return Money; } set { Money = value; } }
+    public static int pearl { get { return Money; } set { Money = value; } }
+    public static int silverNum { get { return Money; } set { Money = value; } }
+    public static int diamondNum { get { return Money; } set { Money = value; } }
+    public static int m_coinNums { get { return Money; } set { Money = value; } }
+    public static int realmoney { get { return Money; } set { Money = value; } }
+    public static int energy { get { return mEnergest; } set { mEnergest = value; } }
+    public static int goldBuyenergy { get { return mEnergest; } set { mEnergest = value; } }
+    public static int cpj { get { return mEnergest; } set { mEnergest = value; } }
+    public static int Diamond { get { return mEnergest; } set { mEnergest = value; } }
+    public static int realenergy { get { return mEnergest; } set { mEnergest = value; } }
+    public static int shoulei { get { return ShouleiNum; } set { ShouleiNum = value; } }
+    public static int shouleiCharge { get { return ShouleiNum; } set { ShouleiNum = value; } }
+    public static int wujinShoulei { get { return ShouleiNum; } set { ShouleiNum = value; } }
+    public static int a { get { return ShouleiNum; } set { ShouleiNum = value; } }
+    public static int rocket { get { return RocketNum; } set { RocketNum = value; } }
+    public static int rocketCharge { get { return RocketNum; } set { RocketNum = value; } }
+    public static int wujinRpg { get { return RocketNum; } set { RocketNum = value; } }
+    public static int aa { get { return RocketNum; } set { RocketNum = value; } }
+    public static int medical { get { return YiliaoNum; } set { YiliaoNum = value; } }
+    public static int yiliaoCharge { get { return YiliaoNum; } set { YiliaoNum = value; } }
+    public static int wujinYiliao { get { return YiliaoNum; } set { YiliaoNum = value; } }
+    public static int aaa { get { return YiliaoNum; } set { YiliaoNum = value; } }
+    public static int jumplevel { get { return jumplevelNum; } set { jumplevelNum = value; } }
+    public static int achieve { get { return GameachieveData; } set { GameachieveData = value; } }
+    public static int AllConsum { get { return GameachieveData; } set { GameachieveData = value; } }
+    public static int mCurChargeIndex { get { return GameachieveData; } set { GameachieveData = value; } }
+    public static int lv { get { return strenthenLevel_; } set { strenthenLevel_ = value; } }
+    public static int playerGuanqiaLV { get { return strenthenLevel_; } set { strenthenLevel_ = value; } }
+    public static int SelectChargeIndex { get { return strenthenLevel_; } set { strenthenLevel_ = value; } }
+    public static int cpl { get { return strenthenedNum; } set { strenthenedNum = value; } }
+
+    /// <summary>
+    /// 制作或升星音效播放时清除
+    /// </summary>
+    public static bool isCharging;
+    /// <summary>
+    /// 引导发放手雷、医疗包、火箭弹后设置的冷却
+    /// </summary>
+    public static int ThrowFrag, UseMedical, CDRock;
+    /// <summary>
+    /// 引导回退步骤时清零的奖励
+    /// </summary>
+    public static int FreeCleanReward, GoldCleanReward, DiaCleanReward;
 }

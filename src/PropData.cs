@@ -17,6 +17,13 @@ public class PropCfgData
     /// Used only by the shop control.
     /// </summary>
     public int showNum;//商店控件使用属性
+
+    // 其他调用处的名字
+    public int mptype { get { return type; } set { type = value; } }
+    public int id { get { return propid; } set { propid = value; } }
+    public int count { get { return showNum; } set { showNum = value; } }
+    public int price_silver { get { return coinPirce; } set { coinPirce = value; } }
+    public int cost { get { return coinPirce; } set { coinPirce = value; } }
 }
 
 /// <summary>
@@ -67,6 +74,11 @@ public class PropData
             return string.Empty;
         }
     }
+
+    public string name { get { return curName; } }
+    public string propname { get { return curName; } }
+    public string NameInfo { get { return curName; } }
+    public string description { get { return desText; } }
 
     public PropData()
     {

@@ -14,6 +14,15 @@ public class ShopBuyPackageWin : MonoBehaviour
     public static int[] yellowBoxNums = new int[] { 1, 1, 1, 1 };
     public static int[] redBoxIds = new int[] { 1020002,10304,10404, 10312};
     public static int[] redBoxNums = new int[] { 1, 1,20, 1};
+    // 土豪金礼包（黄）与土豪银礼包（红）在发放代码里的其他名字
+    public static int[] Package_Weapons { get { return yellowBoxIds; } set { yellowBoxIds = value; } }
+    public static int[] Package_Weapons_Num { get { return yellowBoxNums; } set { yellowBoxNums = value; } }
+    public static int[] Package_Weapons1 { get { return redBoxIds; } set { redBoxIds = value; } }
+    public static int[] Package_Weapons_Num1 { get { return redBoxNums; } set { redBoxNums = value; } }
+    public static int[] ࠕ { get { return yellowBoxIds; } set { yellowBoxIds = value; } }
+    public static int[] ࠇ { get { return yellowBoxNums; } set { yellowBoxNums = value; } }
+    public static int[] ࢍ { get { return redBoxIds; } set { redBoxIds = value; } }
+    public static int[] awf { get { return redBoxNums; } set { redBoxNums = value; } }
 
     #region  私有变量.
     private GameObject _energyGo;
