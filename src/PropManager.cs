@@ -186,9 +186,8 @@ public class PropManager
         {
             if (mPropList[i].id == propid)
             {
-                // Adding to an existing entry does not call SaveData; only new entries are saved
-                // at once.
                 mPropList[i].num += num;
+                SaveData();
                 return;
             }
         }
