@@ -25,6 +25,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
+        // The stand-in's own: the points and widths that the game set, for a test to read.
         public List<Vector3> positions = new List<Vector3>();
         public float startWidth, endWidth;
 
