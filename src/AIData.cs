@@ -30,6 +30,22 @@ public class AIData
     public float reduction_jiguang;
     public float reduction_nu;
 
+    // 其他脚本对同一列的叫法
+    public float blood { get { return hp; } set { hp = value; } }
+    public float ds { get { return hp; } set { hp = value; } }
+    public float maxHp { get { return hp; } set { hp = value; } }
+    public float bullet { get { return danjia; } set { danjia = value; } }
+    public float moveSpeed { get { return move_speed; } set { move_speed = value; } }
+    public float attackSpeed { get { return att_time1; } set { att_time1 = value; } }
+    public float moveTime { get { return att_time2; } set { att_time2 = value; } }
+    public float userTime { get { return att_time3; } set { att_time3 = value; } }
+    /// <summary>
+    /// 爆炸伤害浮动比例、非弱点受击减免比例（表里没有这两列）
+    /// </summary>
+    public float offsets;
+    public float FireRange { get { return offsets; } set { offsets = value; } }
+    public float noweakHitRate;
+
     /// <summary>
     /// Positional setter; the argument order must match the field order, since every argument is a
     /// float and a swap is not caught at compile time.

@@ -57,7 +57,7 @@ public class AIDataManager
         datadictionary.TryGetValue(type, out getAidata);
         if(getAidata == null)
         {
-            Debuger.Debuger.Log("读取AI数据为空");
+            Debuger.Log("读取AI数据为空");
         }
         return getAidata;
     }

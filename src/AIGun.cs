@@ -370,6 +370,64 @@ public class ShootInfo
     public bool optionFlagA;
     public bool optionFlagB;
 
+    // 其他脚本对同一数据的叫法
+    public GameObject to { get { return shooter; } set { shooter = value; } }
+    public GameObject owner { get { return shooter; } set { shooter = value; } }
+    public GameObject from { get { return shooter; } set { shooter = value; } }
+    public GameObject sender { get { return shooter; } set { shooter = value; } }
+    public GameObject byWho { get { return shooter; } set { shooter = value; } }
+    public float damage { get { return ShootDamage; } set { ShootDamage = value; } }
+    public float hp { get { return ShootDamage; } set { ShootDamage = value; } }
+    public float hurt { get { return ShootDamage; } set { ShootDamage = value; } }
+    public float playerLoss { get { return ShootDamage; } set { ShootDamage = value; } }
+    public int Kind { get { return damageType; } set { damageType = value; } }
+    public int WeaponTye { get { return damageType; } set { damageType = value; } }
+    public int weaponSlot { get { return damageType; } set { damageType = value; } }
+    public int shootType { get { return damageType; } set { damageType = value; } }
+    public int bulletKind { get { return damageType; } set { damageType = value; } }
+    public bool isHeadDead { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isHeadShot { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool ShowDamageLabel { get { return ShowDienum; } set { ShowDienum = value; } }
+    public bool showCritical { get { return isCriEffect; } set { isCriEffect = value; } }
+    public int bType { get { return hurtType; } set { hurtType = value; } }
+    public int beBulletType { get { return hurtType; } set { hurtType = value; } }
+    public int shootPoint { get { return hitPartId; } set { hitPartId = value; } }
+    /// <summary>
+    /// 爆头
+    /// </summary>
+    public bool isArrowHit;
+    /// <summary>
+    /// 是否显示伤害数字
+    /// </summary>
+    public bool ShowDienum = true;
+    /// <summary>
+    /// 暴击效果
+    /// </summary>
+    public bool isCriEffect;
+    /// <summary>
+    /// 伤害来源类型（4 爆炸，5 陷阱等按最大血量比例的伤害）
+    /// </summary>
+    public int hurtType;
+    /// <summary>
+    /// 击中部位
+    /// </summary>
+    public int hitPartId;
+    /// <summary>
+    /// 击杀时的位置与方向（血花特效）
+    /// </summary>
+    public Vector3 EnemyDead;
+    public Vector3 arrowHitDir;
+    public int passGate;
+    public GameObject sameKillTarget;
+    public bool isSameAiKind;
+    public bool isPrimary;
+    public bool isCameraBulletShoot;
+    public bool isSuperShooter;
+    public bool kill_target;
+    public bool focusHit;
+    public bool leftHand;
+    public bool preHit;
+
 
 }
 #endregion

@@ -87,6 +87,20 @@ public class AILevelBasic : MonoBehaviour {
     public GameObject AIShadow;
 
     public float realRecordBlood;   
+
+    // 各个敌人脚本对同一属性的叫法
+    public AIRunPoint[] runPoints { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] points { get { return runRoad; } set { runRoad = value; } }
+    public int nowPoint { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int offsetCountr { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int TotalPoints { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public float mTempVar { get { return speedNow; } set { speedNow = value; } }
+    public float BurnTime { get { return Burntime; } set { Burntime = value; } }
+    public Transform transCache { get { return myTransform; } set { myTransform = value; } }
+    public bool dead { get { return isDead; } set { isDead = value; } }
+    public Vector3 startPostion;
+    public Vector3 nullVector;
+    public bool isBoss;
 	// Use this for initialization
 	void Start () {
 		if(gameObject.GetComponent<EnemyHUD>() != null)
@@ -128,6 +142,9 @@ public class AILevelBasic : MonoBehaviour {
 		runRoad[numbersOfPoint].attckTimeKind = point.attckTimeKind; 
 		runRoad[numbersOfPoint].pointWaitTime = point.pointWaitTime;
 		runRoad[numbersOfPoint].isCatch = point.isCatch;
+		runRoad[numbersOfPoint].AttackNum = point.AttackNum;
+		point.AttackKindArr.CopyTo(runRoad[numbersOfPoint].AttackKindArr, 0);
+		point.SpaceTime.CopyTo(runRoad[numbersOfPoint].SpaceTime, 0);
 		numbersOfPoint++;
 	}
 	

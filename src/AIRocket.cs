@@ -750,6 +750,27 @@ public class AIRunPoint  //单个巡逻点属性
     public bool isGrenad;//是否巡逻点扔手雷
     public float dangerDist;//危险距离
 
+    // 关卡路径表（AIFactory）和AILevelBasic对同一属性的叫法
+    public ref Vector3 myUnityPostion { get { return ref RunPoint; } }
+    public ref Vector3 transform { get { return ref RunPoint; } }
+    public Vector3 point { get { return RunPoint; } set { RunPoint = value; } }
+    public int[] myAttckmode { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public int attckMode { get { return AttackNum; } set { AttackNum = value; } }
+    public float[] attckWaitTime { get { return SpaceTime; } set { SpaceTime = value; } }
+    public float hostageWaiteTime { get { return pointWaitTime; } set { pointWaitTime = value; } }
+    public bool hostageCatchedFlag { get { return isCatch; } set { isCatch = value; } }
+    public int[] parachuteKind = new int[6];   //空投物品种类
+    public int[] BossAttachEvent = new int[6];   //BOSS事件
+    public float DogEvent_OnattackWaitTime;   //狗攻击等待时间
+    public int trackKind;   //点的种类
+    public float[] sootAngle = new float[2];
+    public float[] bodyPorSAngle = new float[2];
+    public float[] runPointSAngle = new float[2];
+    public float pointMoveSpeed;
+    public int attckTimeKind;
+    public float pointWaitTime;   //在该点等待的时间
+    public bool isCatch;   //人质在该点被挟持
+
     public AIRunPoint()
     {
         

@@ -8,4 +8,9 @@ public class BarrierInfo
     public RaycastHit raycastHit;
     public float hurt;
     public bool isEnemy;
+
+    // 敌人枪械的叫法
+    public RaycastHit hitInfo { get { return raycastHit; } set { raycastHit = value; } }
+    public float demage { get { return hurt; } set { hurt = value; } }
+    public bool barrierHit { get { return isEnemy; } set { isEnemy = value; } }
 }

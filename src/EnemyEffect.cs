@@ -13,6 +13,12 @@ public class EnemyEffect : MonoBehaviour {
     public static float initTime = 4f;  // 初始时间
     public static float timeScale = 0.5f;
 
+    // 边缘光强度：瞄准时弱，被击中时强（数值越小越亮）
+    public static class EHitConst {
+        public const float EHC_AIMED = 2f;
+        public const float EHC_BEHIT = 0.5f;
+    }
+
     public bool showNow = false;        // 是否显示中
     float lastTime = initTime;
 

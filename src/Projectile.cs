@@ -16,6 +16,10 @@ public class Projectile : MonoBehaviour
     Transform thisTransform;
     public GameObject mBloodEffect;
     public GameObject mTarget;
+    // 发射者：各脚本的叫法
+    public GameObject owner { get { return mTarget; } set { mTarget = value; } }
+    public GameObject Shooter { get { return mTarget; } set { mTarget = value; } }
+    public GameObject shooter { get { return mTarget; } set { mTarget = value; } }
     private ShootInfo mShootInfo;
     public bool isEnmey = false;
     private Hashtable mh = null;
