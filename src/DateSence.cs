@@ -1,4 +1,28 @@
 using UnityEngine;
 
+/// <summary>
+/// 一行关卡场景设置（levelSettingDate）：蹲下和开镜时的视野、镜头灵敏度
+/// </summary>
 public class DateSence {
+    public float cameraFov;   //蹲下视野
+    public float akx;         //冲锋枪/步枪开镜视野
+    public float aky;         //狙击枪开镜视野
+    public float ࢵ;           //蹲下镜头灵敏度
+    public float ࠀ;           //冲锋枪/步枪开镜灵敏度
+    public float ࡉ;           //狙击枪开镜灵敏度
+
+    public void SetSenceDate(int ID, int Level, float SquatCamField, float CFQShootCamField, float SniperShootCamFiled,
+        float SquatCamMoveSens, float CFQCamMoveSens, float SniperCamMoveSens, float CharRunSpeedBase, int CharBarrNum,
+        float CharBarr01, int CharBarr01_Left, int CharBarr01_Right, int CharBarr01_Up, int CharBarr01_Down,
+        float CharBarr02, int CharBarr02_Left, int CharBarr02_Right, int CharBarr02_Up, int CharBarr02_Down,
+        float CharBarr03, int CharBarr03_Left, int CharBarr03_Right, int CharBarr03_Up, int CharBarr03_Down,
+        float CharBarr04, float CharBarr04_Left, float CharBarr04_Right, float CharBarr04_Up, float CharBarr04_Down)
+    {
+        cameraFov = SquatCamField;
+        akx = CFQShootCamField;
+        aky = SniperShootCamFiled;
+        ࢵ = SquatCamMoveSens;
+        ࠀ = CFQCamMoveSens;
+        ࡉ = SniperCamMoveSens;
+    }
 }

@@ -20,6 +20,8 @@ public class SenceDateJSON{
     /// </summary>
     public static Dictionary<int, DateSence> ࢊ = new Dictionary<int, DateSence>();          //场景数据集合
 
+    public static Dictionary<int, DateSence> SenceDatas { get { return ࢊ; } set { ࢊ = value; } }
+
     public static Dictionary<int, PropDate> ࢵ = new Dictionary<int, PropDate>();          //道具属性集合
 
     /// <summary>
