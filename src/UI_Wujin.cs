@@ -199,7 +199,7 @@ public class UI_Wujin : MonoBehaviour {
         Circle_2.GetComponent<TweenAlpha>().PlayForward();
         // Circles 2 and 4 start their scale from 0.5; circles 1 and 3 keep the tween's set start
         // value.
-        Circle_2.GetComponent<TweenScale>().from = 0.5f;
+        Circle_2.GetComponent<TweenScale>().from = Vector3.one * 0.5f;
         Circle_2.GetComponent<TweenScale>().PlayForward();
 
 
@@ -211,7 +211,7 @@ public class UI_Wujin : MonoBehaviour {
         Circle_4.GetComponent<TweenScale>().ResetToBeginning();
         Circle_4.GetComponent<TweenAlpha>().ResetToBeginning();
         Circle_4.GetComponent<TweenAlpha>().PlayForward();
-        Circle_4.GetComponent<TweenScale>().from = 0.5f;
+        Circle_4.GetComponent<TweenScale>().from = Vector3.one * 0.5f;
         Circle_4.GetComponent<TweenScale>().PlayForward();
     }
 
