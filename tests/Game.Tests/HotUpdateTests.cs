@@ -29,20 +29,22 @@ public class HotUpdateTests : GameTest
         Write(Application.persistentDataPath);
         Write(Application.streamingAssetsPath,
             "ABVersion.unity3d", "<root><Test md5=\"a1\" size=\"1\" path=\"Test.unity3d\"/><Gun md5=\"b1\" size=\"2\" path=\"gun.unity3d\"/></root>",
-            "Test.unity3d", "test v1", "gun.unity3d", "gun v1");
+            "Test.unity3d", "test v1\0", "gun.unity3d", "gun v1");
         GameObject root = Make("UI Root", null, typeof(UIRoot));
         root.AddComponent<FirstRunGame>();
         Assert.True(Engine.RunUntil(() => root.GetComponent<TestAB>() != null, 100));
-        Assert.Equal("test v1", Local("Test.unity3d"));
+        Assert.Equal("test v1\0", Local("Test.unity3d"));
         Assert.Equal("gun v1", Local("gun.unity3d"));
         Assert.Equal(1, PlayerPrefs.GetInt("firstrunflag"));
+        Assert.True(Engine.RunUntil(() => GameObject.Find("TestAB") != null, 10)); // the test bundle's prefab is shown
 
         Write(Server,
             "ABVersion.unity3d", "<root><Test md5=\"a2\" size=\"1\" path=\"Test.unity3d\"/><Gun md5=\"b1\" size=\"2\" path=\"gun.unity3d\"/><Map md5=\"c1\" size=\"3\" path=\"map.unity3d\"/></root>",
-            "Test.unity3d", "test v2", "gun.unity3d", "gun on server", "map.unity3d", "map v1");
+            "Test.unity3d", "test v2\0", "gun.unity3d", "gun on server", "map.unity3d", "map v1");
         root.AddComponent<HotUpdate>(); // what the "更新" button does
-        Assert.True(Engine.RunUntil(() => Local("map.unity3d") != null && Local("Test.unity3d") == "test v2", 100));
+        Assert.True(Engine.RunUntil(() => Local("map.unity3d") != null && Local("Test.unity3d") == "test v2\0", 100));
         Assert.Equal("gun v1", Local("gun.unity3d"));
         Assert.Contains("md5=\"a2\"", Local("ABVersion.unity3d"));
+        Assert.Empty(Engine.Errors);
     }
 }
