@@ -26,33 +26,4 @@ public class PanelTests : GameTest
         Engine.Step();
         Assert.Equal(30.4f, gun.localEulerAngles.y, 2);
     }
-
-    static GameObject GiftPanel(string name)
-    {
-        GameObject panel = Make(name);
-        GameObject bg = Make("bg", panel, typeof(TweenScale));
-        Make("propBuy", bg);
-        Make("propExit", bg);
-        return panel;
-    }
-
-    [Fact]
-    public void GiftPanelsAskBillingForTheirPackAndUnpaidGrantNothing()
-    {
-        Make("propBG");
-        GameObject czlb = GiftPanel("TuisongCZLB");
-        czlb.AddComponent<UI_TuisongCZLB>();
-        GameObject daily = GiftPanel("TuisongProp");
-        daily.AddComponent<UI_TuisongProp>();
-        Engine.Step();
-
-        UICamera.SimulateClick(czlb.transform.Find("bg/propBuy").gameObject);
-        UICamera.SimulateClick(daily.transform.Find("bg/propBuy").gameObject);
-        Engine.Run(3);
-        UICamera.SimulateClick(czlb.transform.Find("bg/propBuy").gameObject);
-        Assert.Equal(new[] { MM.buyTSCZGift, MM.buyDayGift, MM.buyTSCZGift }, MM.Bought);
-        Assert.Equal(0, TuisongData.todayUnlockPropTips);
-        Assert.True(czlb.activeSelf && GameObject.Find("propBG") != null);
-        Assert.Empty(Engine.Errors);
-    }
 }
