@@ -47,6 +47,22 @@ public class AudioCfg {
         public static string BossSmile = "BOSS张嘴";
         //boss 左右警戒 
         public static string BossCrying = "BOSS左右跳";
+        // 其他名字 (names the other scripts use)
+        public static string HeartBeat { get { return aidd; } set { aidd = value; } }
+        public static string Hostage { get { return RenZhi; } set { RenZhi = value; } }
+        public static string fsqs { get { return Grenade; } set { Grenade = value; } }
+        public static string startWalk { get { return LightSp; } set { LightSp = value; } }
+        public static string ctid = "ctid";
+        public static string qbqh = "qbqh";
+        public static string waitState = "waitState";
+        public static string shoot_bird = "shoot_bird";
+        public static string seOwnerHit = "seOwnerHit";
+        public static string EnemyDying = "EnemyDying";
+        public static string CrazySound = "CrazySound";
+        public static string TailSound = "TailSound";
+        public static string ToGround = "ToGround";
+        public static string Thud = "Thud";
+        public static string Sbird_LaH = "Sbird_LaH";
     }
     //枪械
     public static class Gun {
@@ -74,6 +90,19 @@ public class AudioCfg {
         public static string NufaGun = "layergun";
         //弓
         public static string Gong = "弓弩击中";
+        // 其他名字
+        public static string SniperShoot { get { return KaiqiangSn; } set { KaiqiangSn = value; } }
+        public static string SniperLoad { get { return HuanDanSn; } set { HuanDanSn = value; } }
+        public static string SniperScopInReal { get { return KaiJingSn; } set { KaiJingSn = value; } }
+        public static string SniperSingle { get { return KaiqiangTj; } set { KaiqiangTj = value; } }
+        public static string changeGun { get { return ChangDan; } set { ChangDan = value; } }
+        public static string playerReload { get { return HuandanTj; } set { HuandanTj = value; } }
+        public static string piupiu { get { return Ai; } set { Ai = value; } }
+        public static string rayGun { get { return NufaGun; } set { NufaGun = value; } }
+        public static string pupupu = "pupupu";
+        public static string rayGun_loop = "rayGun_loop";
+        public static string bigReward = "bigReward";
+        public static string BHuoguangAndCiqiang = "BHuoguangAndCiqiang";
     }
     //背景音乐
     public static class BackMusic {
@@ -91,6 +120,15 @@ public class AudioCfg {
         public static string bg_jiaoxue = "jiangliguan";
         // 开始界面的背景音乐, the base track
         public static string MAIN { get { return bg; } set { bg = value; } }
+        public static string MainMenu { get { return bg; } set { bg = value; } }
+        public static string ࣉ { get { return bg_loading; } set { bg_loading = value; } }
+        public static string Fail { get { return bg_fail; } set { bg_fail = value; } }
+        public static string success { get { return bg_success; } set { bg_success = value; } }
+        public static string gunplay { get { return bg_chapter1; } set { bg_chapter1 = value; } }
+        public static string HuangShaZhen { get { return bg_chapter2; } set { bg_chapter2 = value; } }
+        public static string TeJingJiZhan { get { return bg_chapter3; } set { bg_chapter3 = value; } }
+        //无尽模式
+        public static string WuJinBg = "wujin_bg";
     }
     public static class SystemAlarm {
         //敌人投掷RPG音效
@@ -123,6 +161,19 @@ public class AudioCfg {
         public static string TrianMovie = "地铁循环";
         //警报
         public static string Alarm = "警报";
+        // 其他名字
+        public static string BloodBack { get { return AddBlood; } set { AddBlood = value; } }
+        public static string SystemAlarmReLaunch { get { return LeftTimeToLive; } set { LeftTimeToLive = value; } }
+        public static string ROCKET_WARN { get { return Rgp; } set { Rgp = value; } }
+        public static string warn_RPG { get { return Rgp; } set { Rgp = value; } }
+        public static string AudioFragShoot { get { return GrenadeTrip; } set { GrenadeTrip = value; } }
+        public static string name_2 { get { return GrenadeTrip; } set { GrenadeTrip = value; } }
+        public static string BEGIN_BOOM_COUNT { get { return GrenadeTimeStop; } set { GrenadeTimeStop = value; } }
+        public static string BOOM_EFFC { get { return GrenadeBomb; } set { GrenadeBomb = value; } }
+        public static string Subway { get { return TrianMovie; } set { TrianMovie = value; } }
+        public static string Alarm1 { get { return Bomb; } set { Bomb = value; } }
+        public static string Alarm2 = "Alarm2";
+        public static string Zhajian = "Zhajian";
     }
 
     public static class UISound {
@@ -154,6 +205,36 @@ public class AudioCfg {
         public static string UXuanQiang = "选枪";
         //按钮
         public static string UAnNiu = "按钮";
+        // 其他名字
+        public static string close { get { return UIMainF; } set { UIMainF = value; } }
+        public static string Close { get { return UIMainF; } set { UIMainF = value; } }
+        public static string CloseUI { get { return UIMainF; } set { UIMainF = value; } }
+        public static string panel_close { get { return UIMainF; } set { UIMainF = value; } }
+        public static string window_biguanbi { get { return UIMainF; } set { UIMainF = value; } }
+        public static string ui_button_close { get { return UIMainF; } set { UIMainF = value; } }
+        public static string BackBtn { get { return UIMainF; } set { UIMainF = value; } }
+        public static string CLICK_BACK0 { get { return UIMainF; } set { UIMainF = value; } }
+        public static string button { get { return UAnNiu; } set { UAnNiu = value; } }
+        public static string ok { get { return UAnNiu; } set { UAnNiu = value; } }
+        public static string click3 { get { return UAnNiu; } set { UAnNiu = value; } }
+        public static string SureButtonKey { get { return UAnNiu; } set { UAnNiu = value; } }
+        public static string MainBtnClick { get { return UAnNiu; } set { UAnNiu = value; } }
+        public static string CLICK_COMMON { get { return UAnNiu; } set { UAnNiu = value; } }
+        public static string openwin { get { return UIMain; } set { UIMain = value; } }
+        public static string panel_1 { get { return UIMain; } set { UIMain = value; } }
+        public static string TaskReceived { get { return UITanChu; } set { UITanChu = value; } }
+        public static string GetWeapon { get { return UITanChu; } set { UITanChu = value; } }
+        public static string SelectModel { get { return UIXuanZHanDou; } set { UIXuanZHanDou = value; } }
+        public static string OpenDoor { get { return UITiemen; } set { UITiemen = value; } }
+        public static string rh { get { return UIHuaru; } set { UIHuaru = value; } }
+        public static string Count { get { return UTiaoZi; } set { UTiaoZi = value; } }
+        public static string weaponMake { get { return UIZhiZao; } set { UIZhiZao = value; } }
+        public static string weaponGrow { get { return UShengXing; } set { UShengXing = value; } }
+        public static string Buf = "Buf";
+        public static string Revive = "Revive";
+        public static string canEat = "canEat";
+        public static string targetAppear = "targetAppear";
+        public static string BoostKey = "BoostKey";
     }
     public static class EventSount {
         //堆箱子爆炸
@@ -180,6 +261,13 @@ public class AudioCfg {
         }
         //最后一枪
         public static string Lastfly = "最后一枪飞射";
+        // 其他名字
+        public static string NuqiKey { get { return RanShao; } set { RanShao = value; } }
+        public static string ࠆ { get { return Lastfly; } set { Lastfly = value; } }
+        public static string fire_AIfeibei = "fire_AIfeibei";
+        public static string BombActive = "BombActive";
+        public static string dijiImpactSandGround = "dijiImpactSandGround";
+        public static string wxMidNormal = "wxMidNormal";
     }
 
     /// <summary>

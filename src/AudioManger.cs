@@ -8,6 +8,16 @@ using System.Collections.Generic;
 public class AudioManger : MonoBehaviour {
     public static AudioManger Instance;
     public static AudioManger instance { get { return Instance; } set { Instance = value; } }
+    public static AudioManger m_instance { get { return Instance; } set { Instance = value; } }
+    public static AudioManger AudioInstance { get { return Instance; } set { Instance = value; } }
+    public static AudioManger me { get { return Instance; } set { Instance = value; } }
+    public static AudioManger drama { get { return Instance; } set { Instance = value; } }
+    public static AudioManger ins { get { return Instance; } set { Instance = value; } }
+    public static AudioManger thisAudio { get { return Instance; } set { Instance = value; } }
+    public static AudioManger audioMger { get { return Instance; } set { Instance = value; } }
+    public static AudioManger ࢵ { get { return Instance; } set { Instance = value; } }
+    // 界面点击前设置的开关 (flags the panels set before a click sound; nothing reads them)
+    public static bool isplay, isCancel, isCan, isLoadAllScene, bgDisabled, checkAudioState, aboutState, Th, shot, isPlayBgAudio, playAble, rn, IsTriggerShow, inBattle, m_isPlayBackMusic;
     public static bool IsGameOn = true;
     public AudioClip[] mBackAudio;
     public AudioClip[] mGeneAudion;
@@ -39,6 +49,10 @@ public class AudioManger : MonoBehaviour {
             PlayerPrefs.SetInt("globalspecaudionflag", speAudioFlag ? 1 : 0);
         }
     }
+
+    // 设置界面的名字: the saved switches
+    public static bool MusicState { get { return isBackMusic; } set { isBackMusic = value; } }
+    public static bool soundState { get { return isSpeAudio; } set { isSpeAudio = value; } }
 
     /// <summary>
     /// Instance is set in Start, so callers check for null before Start has run.

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// 工具: the Android toast, shown here as a log line.
+/// </summary>
+public class Helper {
+    public static void ToastShow(string message) {
+        Debug.Log("Toast: " + message);
+    }
+}
