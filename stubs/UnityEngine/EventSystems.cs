@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.EventSystems namespace, which AIGun names but does not call into.
+// Stand-in for Unity's UnityEngine.EventSystems namespace: AIGun imports it and uses nothing from it.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour { }
