@@ -1,0 +1,100 @@
+// The menus' panels and the loading screens, reached as a player reaches them.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    static TweenScale Tween(GameObject go) { TweenScale t = go.AddComponent<TweenScale>(); t.from = Vector3.zero; return t; }
+
+    [Fact]
+    public void GoingBackToTheMainMenuPassesThroughTheLoadingSceneWithATip()
+    {
+        Loading.GetInstance().loadSceneToMain("UIMain");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "GameToMain", 10));
+        GameObject screen = Make("UI_GameToMain");
+        UILabel tip = Make("Tips", screen, typeof(UILabel)).GetComponent<UILabel>();
+        screen.AddComponent<UI_GameToMain>();
+
+        Engine.Step();
+        Assert.StartsWith("Tips:", tip.text);
+        Assert.True(tip.text.Length > 10);
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "UIMain", 500));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheLoginCounterGrowsByOneADayAndIsSaved()
+    {
+        UI_Login login = Make("Login").AddComponent<UI_Login>();
+        Engine.Step();
+        int before = UI_Login.mNowCount;
+        login.lastTime = DateTime.Now.AddDays(-1);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(before + 1, UI_Login.mNowCount);
+        Engine.ReloadPlayerPrefs();
+        Assert.Equal(before + 1, PlayerPrefs.GetInt("mNowCount"));
+    }
+
+    [Fact]
+    public void ATipShowsOnItsButtonWhilePressed()
+    {
+        Make("UI Root", null, typeof(UIRoot));
+        GameObject prefab = new GameObject("UITips");
+        GameObject tipObj = new GameObject("Tip");
+        tipObj.transform.parent = prefab.transform;
+        new GameObject("Name", typeof(UILabel)).transform.parent = tipObj.transform;
+        Engine.RegisterPrefab("UITips", prefab);
+        GameObject button = Make("button");
+        button.transform.position = new Vector3(0.5f, 0.2f, 0);
+
+        UI_Tip.addTips(button);
+        UI_Tip.ShowTips("可以更换更强力的枪支", null);
+        UI_Tip tip = UI_Tip.getInstance();
+        Assert.False(tip.gameObject.activeSelf);
+        button.SendMessage("OnPress", true);
+        Assert.True(tip.gameObject.activeSelf);
+        Assert.Equal(button.transform.position, tip.transform.position);
+        Assert.Equal("可以更换更强力的枪支", tip.transform.Find("Tip/Name").GetComponent<UILabel>().text);
+        button.SendMessage("OnPress", false);
+        Assert.False(tip.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheExitPanelClosesOnCancelAndQuitsOnConfirm()
+    {
+        GameObject panel = Make("ExitPanel");
+        GameObject bg = Make("bg", panel);
+        Tween(bg);
+        GameObject cancel = Make("cancel", bg), confirm = Make("confirm", bg);
+        panel.AddComponent<UI_ExitGame>();
+        Engine.Run(40);
+
+        UICamera.SimulateClick(cancel);
+        Engine.Run(40);
+        Assert.False(panel.activeSelf);
+        Assert.False(Engine.QuitRequested);
+
+        panel.SetActive(true);
+        UICamera.SimulateClick(confirm);
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void TheModePickerSendsTheMainMenuToLevelsOrEndless()
+    {
+        GameObject panel = Make("SelectModelPanel");
+        GameObject left = Make("left", panel), right = Make("right", panel);
+        panel.AddComponent<UI_SelectModel>();
+        string chosen = null;
+        EventManager.GetInstance().addEvent(EventKey.GotoLevel, (p, k) => chosen = "level");
+        EventManager.GetInstance().addEvent(EventKey.GotoWujin, (p, k) => chosen = "wujin");
+        Engine.Step();
+
+        UICamera.SimulateClick(left);
+        Assert.Equal("level", chosen);
+        UICamera.SimulateClick(right);
+        Assert.Equal("wujin", chosen);
+    }
+}
