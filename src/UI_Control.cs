@@ -28,6 +28,7 @@ public class UI_Control : MonoBehaviour
         AddEvent();
         // Opens the slider at the saved sensitivity, range 0 to 1.
         lingminSprite.GetComponent<UISlider>().value = gl.Lingmin;
+        GetValue();
 
 
         buttonEffectOff.SetActive(!AudioManger.soundState);
@@ -174,6 +175,7 @@ public class UI_Control : MonoBehaviour
         // Display value is a percent, e.g. 0.456 becomes 46; gl.Lingmin keeps the raw value.
         gl.LingminShow = Mathf.RoundToInt((lingminSprite.GetComponent<UISlider>().value * 100));
         gl.Lingmin = lingminSprite.GetComponent<UISlider>().value;
+        lingminNum.text = gl.LingminShow.ToString();
     }
 
     //点击关于
