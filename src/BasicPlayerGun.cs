@@ -40,6 +40,41 @@ public class BasicPlayerGun : BasicGun
     public Transform SlowerBullet;
 
     protected WeaponData DataGunEx;
+    //枪械类型（1、3 用 akx 视野，2、4 用 aky 视野）
+    public class GunShootObj { public int Type; }
+    public GunShootObj ShootObj = new GunShootObj();
+    //瞄准视野
+    public float guessFov;
+    //是否连射中
+    public bool isKeepShoot;
+
+    //laserGun、sniperGun 对以上成员的其他叫法
+    public ShootInfo ressulData { get { return shootinfo; } set { shootinfo = value; } }
+    public ShootInfo shootInfo { get { return shootinfo; } set { shootinfo = value; } }
+    public int BulletRestCount { get { return bulletNumbers; } set { bulletNumbers = value; } }
+    public int BulletLeft { get { return bulletNumbers; } set { bulletNumbers = value; } }
+    public int BulletAllNumbers { get { return savedBulletNumbers; } set { savedBulletNumbers = value; } }
+    public int bulletReload { get { return savedBulletNumbers; } set { savedBulletNumbers = value; } }
+    public float lastShootTime { get { return lastlongshotTime; } set { lastlongshotTime = value; } }
+    public float shootTimer { get { return lastlongshotTime; } set { lastlongshotTime = value; } }
+    protected WeaponData weaponData { get { return DataGunEx; } set { DataGunEx = value; } }
+    protected WeaponData _Weapon { get { return DataGunEx; } set { DataGunEx = value; } }
+    public Camera shootCamera { get { return CameraObj; } set { CameraObj = value; } }
+    public Camera cam { get { return CameraObj; } set { CameraObj = value; } }
+    public GameObject showBullet { get { return MFireObj; } set { MFireObj = value; } }
+    public GameObject arrowGui { get { return MFireObj; } set { MFireObj = value; } }
+    public GameObject hitEnemyEffect { get { return HitEffect; } set { HitEffect = value; } }
+    public GameObject getHurtParticle { get { return HitEffect; } set { HitEffect = value; } }
+    public GameObject hitBirdEffect { get { return HitEffectBird; } set { HitEffectBird = value; } }
+    public GameObject hitBirdParticle { get { return HitEffectBird; } set { HitEffectBird = value; } }
+    public GameObject shootWallEffect { get { return HitEffectWall; } set { HitEffectWall = value; } }
+    public GameObject hitSceneParticle { get { return HitEffectWall; } set { HitEffectWall = value; } }
+    public GameObject shootGroundEffect { get { return HitEffectGround; } set { HitEffectGround = value; } }
+    public GameObject hitGroundParticle { get { return HitEffectGround; } set { HitEffectGround = value; } }
+    public GunManager GM { get { return GUIGunManager; } set { GUIGunManager = value; } }
+    public GunManager weaponCtr { get { return GUIGunManager; } set { GUIGunManager = value; } }
+    public Transform FirePos { get { return MainCamera; } set { MainCamera = value; } }
+    public Transform weaponAwayPos { get { return MainCamera; } set { MainCamera = value; } }
     public BasicPlayerGun()
     {
     }
@@ -49,6 +84,7 @@ public class BasicPlayerGun : BasicGun
         shootinfo = new ShootInfo();
         DataGunEx = PlayerWeaponDataManager.GetInstance().GetWeaponByIdEx(GunConfigId);
         savedBulletNumbers = DataGunEx.ammoNumber;
+        ShootObj.Type = DataGunEx.type;
         InitGunStates();
         EventManager.GetInstance().addEvent(EventKey.recyclePlayBack, StopSound);
         EventManager.GetInstance().addEvent(EventKey.weapon_skin_refresh_model, PushRefreshModel);

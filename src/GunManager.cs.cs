@@ -10,6 +10,10 @@ public class GunManager : MonoBehaviour
     
     public GameObject rocket;
     public static bool HasInitGun = true;
+    //武器数据有变（WeaponData 写入）
+    public static bool bUpWeaponChanged;
+    //金色AK换装时的武器锁（AutoShootGun 写入）
+    public static bool weaponLock;
     private bool useGun1 = true;
     
 

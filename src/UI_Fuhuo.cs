@@ -12,6 +12,7 @@ public class UI_Fuhuo : MonoBehaviour {
     /// first frame compares against the starting value.
     /// </summary>
     public static float time;
+    public static float timeNum { get { return time; } set { time = value; } }
     private float _reTime=0;
 
     /// <summary>

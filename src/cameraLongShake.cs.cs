@@ -8,6 +8,7 @@ public class cameraLongShake : MonoBehaviour {
 
     bool isShaking = false;
     public float shootColdTime;
+    public float m_shakeTime { get { return shootColdTime; } set { shootColdTime = value; } }
     public GameObject player;
     void Start()
     {
