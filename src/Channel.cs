@@ -11,4 +11,7 @@ public class Channel
 
 	public static int bill_wechat_new = 8950;
 	public static int success_IAP = 8951;
+
+	// App id of the build that shows the state label on the About page.
+	public static int dm = 0;
 }

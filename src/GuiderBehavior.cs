@@ -16,6 +16,11 @@ public class GuiderBehavior : MonoBehaviour
     UIEventListener clone_event;  //原型目标事件
     public static Transform aimFirst;         //瞄准中的目标
     public static Transform aimSecond;    //瞄准中第二个目标
+    // Other scripts' names for the aimed target.
+    public static Transform s_curAimAI { get { return aimFirst; } set { aimFirst = value; } }
+    public static Transform targetTrans { get { return aimFirst; } set { aimFirst = value; } }
+    public static Transform ࡅ { get { return aimFirst; } set { aimFirst = value; } }
+    public static GameObject lastNeedRemove;
     Camera main_camera;                     //指引摄像机
     bool isFinshTween = false;         //镜头转向是否结束
     float targetY = 0f;                               //瞄准玩家的目标位置

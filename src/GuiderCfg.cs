@@ -80,6 +80,68 @@ public class GuiderCfg {
 	public static float ShowDelay = 0.5f;
 	public static float HandleShowTime = 1.5f;
 
+	//------------------------指引界面用的名字: ShowRole 按步骤取的文本, 与上面的文本是同一份------------------
+	// Slow motion while the guide camera closes in on a target.
+	public static float RockTimeScale = 0.2f;
+	public static string SolderTxt = "再次点击开镜按钮，关闭狙击镜。";
+	public static string BackWordsShow { get { return LeftAndRightMover; } set { LeftAndRightMover = value; } }
+	public static string SistorShowTxt { get { return MoveTargetFront; } set { MoveTargetFront = value; } }
+	public static string HillShowTXT { get { return LongPressShootBtn; } set { LongPressShootBtn = value; } }
+	public static string PlanerShowTXT { get { return ClickShootBtn; } set { ClickShootBtn = value; } }
+	public static string MinGunsShowTxt { get { return MoveShootBtn; } set { MoveShootBtn = value; } }
+	public static string SettleShowTxt { get { return ClickClickReloadBtn; } set { ClickClickReloadBtn = value; } }
+	public static string SnipeHartTxt { get { return TaozhBoomGuidStep3; } set { TaozhBoomGuidStep3 = value; } }
+	public static string UseFragChargingWords { get { return TaozhBoomGuidStep1; } set { TaozhBoomGuidStep1 = value; } }
+	public static string RifyTxt { get { return ChangeMainWeapon; } set { ChangeMainWeapon = value; } }
+	public static string BuffTxt { get { return TaozhSniperAimStep1; } set { TaozhSniperAimStep1 = value; } }
+	public static string SpeBuffTxt { get { return ClickOilBoxTip2; } set { ClickOilBoxTip2 = value; } }
+	public static string MedicalTips { get { return ClickOilBoxTip3; } set { ClickOilBoxTip3 = value; } }
+	public static string MedicalTipsDesc { get { return AvoidFragTip; } set { AvoidFragTip = value; } }
+	public static string OilPotShowTxt { get { return RocketGuide; } set { RocketGuide = value; } }
+	public static string NightMaskTxt { get { return RocketShowGun; } set { RocketShowGun = value; } }
+	public static string DynamiteTxt { get { return TaozhRocketStep1; } set { TaozhRocketStep1 = value; } }
+	public static string OilPotTxt { get { return EnterSelectLevel; } set { EnterSelectLevel = value; } }
+	public static string ZhongLouTxt { get { return ClickSelectLevelOne; } set { ClickSelectLevelOne = value; } }
+	public static string NianXingTxt { get { return ShowNextLevel; } set { ShowNextLevel = value; } }
+	public static string BunkerShowTxt { get { return MachineInfo; } set { MachineInfo = value; } }
+	public static string MonsterCastTxt { get { return SoliderSkillBar; } set { SoliderSkillBar = value; } }
+	public static string EagleTxt { get { return SecondLevelTask1; } set { SecondLevelTask1 = value; } }
+	public static string BirdTxt { get { return ClickMainTask; } set { ClickMainTask = value; } }
+	public static string WaterMineTxt { get { return TaskBack2Main; } set { TaskBack2Main = value; } }
+	public static string ChiliShowTxt { get { return TaskStep3; } set { TaskStep3 = value; } }
+	public static string NewAwardTxt { get { return TaskStep4; } set { TaskStep4 = value; } }
+	public static string BossShowTxt { get { return OpenPros; } set { OpenPros = value; } }
+	public static string GansterTxt { get { return OpenPros1; } set { OpenPros1 = value; } }
+	public static string TailTxt { get { return OpenPros2; } set { OpenPros2 = value; } }
+	public static string OldWeaponTxt { get { return ThirdLevelTask; } set { ThirdLevelTask = value; } }
+	public static string KeterTxt { get { return PressToOpenBoomCoin; } set { PressToOpenBoomCoin = value; } }
+	public static string WalkerTxt { get { return BoomCoin; } set { BoomCoin = value; } }
+	public static string BatteryTxt { get { return ThirdLeveTask1; } set { ThirdLeveTask1 = value; } }
+	public static string SoulTxt { get { return PressToOpenArsenal; } set { PressToOpenArsenal = value; } }
+	public static string NianMonsterTxt { get { return SelectM16; } set { SelectM16 = value; } }
+	public static string NianGrilTxt { get { return MaterialFullCollect; } set { MaterialFullCollect = value; } }
+	public static string NianBirdTxt { get { return Makebtn; } set { Makebtn = value; } }
+	public static string EyeTxt { get { return LoadWeapon; } set { LoadWeapon = value; } }
+	public static string TelpTxt { get { return StarUpOpenTip; } set { StarUpOpenTip = value; } }
+	public static string FinalMaiZiCiTxT { get { return StarUpOpenTip1; } set { StarUpOpenTip1 = value; } }
+	public static string MituiTxt { get { return Upstarbtn; } set { Upstarbtn = value; } }
+	public static string MaiZiCiTxt { get { return BreakOpenTip; } set { BreakOpenTip = value; } }
+	public static string GuideWeaponTips { get { return BreakOpenTip1; } set { BreakOpenTip1 = value; } }
+	public static string TipsTxt { get { return BreakOpenTip2; } set { BreakOpenTip2 = value; } }
+	public static string YiguiAsheTxt { get { return GuidFinish; } set { GuidFinish = value; } }
+	public static string ReLifeTips { get { return AdGuideStepTip; } set { AdGuideStepTip = value; } }
+	public static string BodyHitCapsuleDesc { get { return AdGuideStep1; } set { AdGuideStep1 = value; } }
+	public static string TeXieShowTxt { get { return AvoidStep1; } set { AvoidStep1 = value; } }
+	public static string MixWandwitchTxt { get { return AvoidStep2; } set { AvoidStep2 = value; } }
+	public static string TankTips { get { return DescMachine; } set { DescMachine = value; } }
+	public static string PlanTips { get { return SniperSolider; } set { SniperSolider = value; } }
+	public static string RockBoxTips { get { return RocketSolider; } set { RocketSolider = value; } }
+	public static string EnemyTortoise { get { return BombSolider; } set { BombSolider = value; } }
+	public static string MoPrerTipx { get { return GreandSolider; } set { GreandSolider = value; } }
+	public static float BackModelTime { get { return ShowDelay; } set { ShowDelay = value; } }
+	public static float RockModelTime { get { return HandleShowTime; } set { HandleShowTime = value; } }
+	public static float shenpaoScale { get { return RockTimeScale; } set { RockTimeScale = value; } }
+
 	public enum GoodsGuideStep {
 		aimgoods = 101,
 		shoot,

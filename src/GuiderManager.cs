@@ -188,4 +188,27 @@ public class GuiderManager {
 		get{ return PlayerPrefs.GetInt("ifguideradpanel", 0); }
 		set{ PlayerPrefs.SetInt("ifguideradpanel", value); }
 	}
+
+	// 其它脚本对引导步骤的叫法: the same saved step as GuideStep.
+	public static int curGuideStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int GuiderStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int Guider_Step { get { return GuideStep; } set { GuideStep = value; } }
+	public static int guideStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int stepIndex { get { return GuideStep; } set { GuideStep = value; } }
+	public static int guideIndexFlag { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currGuideID { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currenRuning { get { return GuideStep; } set { GuideStep = value; } }
+	public static int TaskState { get { return GuideStep; } set { GuideStep = value; } }
+	public static int GID { get { return GuideStep; } set { GuideStep = value; } }
+	public static int ࢆ { get { return GuideStep; } set { GuideStep = value; } }
+	// 物资引导 (GoodsGuideStep) and 空袭引导 (AdGuideStep) keep their own saved steps.
+	public static int guiderState { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }
+	public static int cik { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }
+	public static int guideAdAlarmStep { get { return IfGuiderADPanel; } set { IfGuiderADPanel = value; } }
+	public static int tipsGuideStep { get { return IfGuiderADPanel; } set { IfGuiderADPanel = value; } }
+	public static bool isGuiding { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	public static bool isInGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 }

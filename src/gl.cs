@@ -462,4 +462,167 @@ public class gl
 			PlayerPrefs.SetInt("_medal", gl.medal);
 		}
 	}
+
+    #region level flow
+    public static bool canCreate = false;
+    public static int frameRate = 60;
+    // Scenes 20 and 21 pick a random level only while this is set.
+    public static bool isRandomLevel = true;
+    public static bool isComputerControl = false;
+    public static bool isWindowsControlModel { get { return isComputerControl; } set { isComputerControl = value; } }
+    // -1 lost, 1 won, 2 restart, 3 quit, 0 playing; UIManage writes 4 once a state is handled.
+    public static int basePanelState = 0;
+    public static bool isGameState = true;
+    public static bool visableGameMainPanel = true;
+    public static bool isStroyState = false;
+    public static bool isRestart = false;
+    public static bool isAllowShoot = true;
+    public static float GameTime = 0;
+    public static int time = 0;
+    // Seconds left in the level.
+    public static float Time = 300f;
+    public static float DelayedTime = 300f;
+    public static bool levelSlectComplete = false;
+    public static bool AchievementPageShouldBack = false;
+    public static string[] content = { string.Empty };
+    public static int AdvState = 0;
+    public static bool IsCameraInit = false;
+    public static bool isFreshAI = false;
+    public static int AIWaveIndex = 0;
+    public static int AIWaveIndexALL = 0;
+    #endregion
+
+    #region player
+    public static float playerBlood = 0;
+    public static float playerMaxblood = 0;
+    public static float blood_Player { get { return playerBlood; } set { playerBlood = value; } }
+    public static float blood_Player_Max { get { return playerMaxblood; } set { playerMaxblood = value; } }
+    public static float HP { get { return playerBlood; } set { playerBlood = value; } }
+    public static float CameraSensitivity { get { return Mlingmin; } set { Mlingmin = value; } }
+    public static float LingminShow { get { return Mlingmin; } set { Mlingmin = value; } }
+    public static float Lingmin { get { return MlingminValue; } set { MlingminValue = value; } }
+    public static bool startGame = true;
+    public static bool moveState = false;
+    public static bool isForbidMove = false;
+    public static bool isFPS = false;
+    public static bool isShootMod = false;
+    public static int IsGameStart = 0;
+    public static bool isDizziness = false;
+    public static bool isBigVolume = false;
+    public static int gunLockmode = 0;
+    public static bool isSinperLine = false;
+    public static int nowGunType { get { return G.gunType; } set { G.gunType = value; } }
+    public static bool isCanReShoot = true;
+    public static bool isClickShoot = false;
+    public static bool isOpenLong = false;
+    public static bool isCloseLong = true;
+    public static bool CanOpenLong = false;
+    public static bool CanMoveLeft = true;
+    public static bool CanMoveRight = true;
+    public static int isLeftMove = 0;
+    public static int isRightMove = 0;
+    public static bool isRepick = false;
+    public static bool isBtnClickRepickKey = false;
+    public static bool isBthRepickFrag = false;
+    public static bool isPickFrag = false;
+    public static bool isCanRocket = false;
+    public static bool isLaunchRocket = false;
+    public static bool isCameraBullet = false;
+    public static bool isCameraEnd = false;
+    public static bool isGetBlood = false;
+    public static bool isLifeRel = false;
+    public static bool isScreenShake = false;
+    public static bool isShowDog = false;
+    public static bool isShootPlayer = false;
+    public static bool palyerIsBeAttackByAi = false;
+    public static int ScreenWeaponID = -1;
+    // The gun taken up at the start: the main weapon, or the back one when there is no main.
+    public static int ScreenWeaponIDOld = 0;
+    public static int MirrorWeaponID = -1;
+    #endregion
+
+    #region revive
+    public static int MyselfState = 0;
+    public static int MyselfBeforSate = 0;
+    public static int MyselfRestoreState = 0;
+    public static bool PropIsFromNian = false;
+    public static bool isDeathAgain = false;
+    public static bool isOutSkillControlMyselfState = false;
+    public static bool isDisplayRevivePanel = false;
+    public static bool isFirstFuHuo = true;
+    public static int ReviveCoin = 0;
+    public static bool MoveStopState = false;
+    public static bool isLeaveLevel = false;
+    public static bool SpecialWujin = false;
+    #endregion
+
+    #region kill score
+    public const int MAXThrowKind = 6;
+    public static bool isRocket = false;
+    public static bool canShoot = true;
+    public static bool bulletTris = false;
+    public static bool isBulletTime = false;
+    public static bool isengin = false;
+    public static bool isFangHuoYan = false;
+    public static bool IsCanDrop = false;
+    public static int LastDropProp = 0;
+    public static bool isGuifuMode = false;
+    public static int enemyNum = 0;
+    public static string[] soldierTypeNames { get { return TYPE; } set { TYPE = value; } }
+    public static bool isContinueKill = false;
+    public static bool isRefreshKillUI = false;
+    public static bool isRefreshBulletHitNumber = false;
+    public static bool isRefreshBulletMissNumber = false;
+    public static bool bulletHitIsDead = false;
+    public static int allHitValue = 0;
+    public static int allHitKindValue = 0;
+    public static int maxHitKindValue = 0;
+    public static int currentHitKindValue = 0;
+    public static int currentHitValue = 0;
+    public static int currentMissValue = 0;
+    public static int killAICurrentScore = 0;
+    public static int killAICurretScoreAppend = 0;
+    public static int killAISumScore = 0;
+    public static int killAINumber = 0;
+    public static int killAIHitNumber = 0;
+    public static int killAITotalScore = 0;
+    public static int bulletkillAINumber = 0;
+    public static int bulletkillAIHitNumber = 0;
+    public static int KillAIMaxNumber = 0;
+    #endregion
+
+    #region endless
+    public static bool isEndlessMode = false;
+    public static bool isEndlessLevel { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool isCal_lifeCycle { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool ys { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool ࡺ = false;
+    public static bool isWujinAnger = false;
+    public static bool wuJinHostageComing = false;
+    public static bool isNormalGateChange = false;
+    public static bool isKilledWEJinSpecialHostage = false;
+    public static int WUjinSpecialHostageKind = 0;
+    public static bool Boss1IsComing = false;
+    public static bool isCanMove = true;
+    public static bool isPause = false;
+    public static bool isLookAt = false;
+    public static int wujinScore = 0;
+    public static int removeScore { get { return WujinTotalScore; } set { WujinTotalScore = value; } }
+    // The wave shown is the wave in this scene plus the waves of every scene passed.
+    public static int curWave = 1;
+    public static int wujinWaveTotal { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
+    public static int LevelStatusCount { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
+    public static int CurLevel { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
+    public static int CurChapter { get { return curWave; } set { curWave = value; } }
+    public static int LevelsPerChapter { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
+    public static int endlessWaveCount { get { return AIWaveIndex + (curWave - 1) * AIWaveIndexALL; } }
+    public static int xz = 0;
+    public static int xy = 0;
+    #endregion
+
+    public static bool wu = false;
+    public static bool wz = false;
+    public static bool zo = false;
+    public static bool ࣇ = false;
+    public static bool ࡏ = false;
 }

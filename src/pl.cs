@@ -108,4 +108,9 @@ public class pl
             PlayerPrefs.SetFloat("playerCrit", playerCrit);
         }
     }
+
+    public static int lv { get { return nowLevel; } set { nowLevel = value; } }
+    public static int exp { get { return nowLevelExp; } set { nowLevelExp = value; } }
+    // init loads the player's stats by this index, which is the player's level.
+    public static int SelectPlayerIndex { get { return nowLevel; } set { nowLevel = value; } }
 }
