@@ -8,6 +8,7 @@ public class GameThread : MonoBehaviour
 
     public static float CHECKTIME = 10f;    // 检测周期
     public static double timePass = 0;      // 经过的时间
+    public static float SysHeatTime { get { return CHECKTIME; } set { CHECKTIME = value; } }
 
     /// <summary>
     /// Setting this also saves the time and runs ChangeDay when it falls on a new day from the
@@ -79,7 +80,7 @@ public class GameThread : MonoBehaviour
         bool isChange = TimeTool.IsChangeDay(curTime, lastCheck);
         if (isChange)
         {
-            ChangeDay();
+            lastCheck = curTime;
         }
     }
 }

@@ -31,6 +31,11 @@ public class LevelAcount
     /// </summary>
     public static int HeadStraightKillNum = 0;
     public static int AKillNum = 0;
+    public static int curHeadStraightKill { get { return AKillNum; } set { AKillNum = value; } }
+    public static int maxStraightKill = 0;     // 最大连击
+    public static float maxBlood = 0f;         // 剩余血量百分比
+    public static int NianXinAddPeople = 0;    // 复活次数
+    public static int AddExplosiveKillSpirit = 0; // 油桶爆炸次数
     /// <summary>
     /// 快速消灭同类敌机
     /// </summary>
@@ -60,6 +65,8 @@ public class LevelAcount
         listSkillType.Clear();
         curPlayerTeamTrans = null;
         conKillNum = 0;
+        HeadStraightKillNum = 0;
+        AKillNum = 0;
         switchWorldNum = 0f;
         killEnemysNum = 0;
         curPlayerTeamInfo = new int[GlobalValue.EnergySlot.Length];

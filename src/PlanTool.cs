@@ -28,6 +28,8 @@ public class PlanTool
             return inst;
         }
     }
+    static public PlanTool instance { get { return Instance; } }
+    static public PlanTool ࠑ { get { return Instance; } }
 
     public void Update()
     {
@@ -70,7 +72,7 @@ public class PlanTool
         mTaskList.Add(task);
     }
 
-    public void AddFrameTask(string name,int time,PlanTaskBase.TaskCallBack callback,object param,int reentry = 1)
+    public void AddFrameTask(string name,int time,PlanTaskBase.TaskCallBack callback,object param = null,int reentry = 1)
     {
         for (int i = 0; i < mTaskList.Count; ++i) 
         {
@@ -130,4 +132,6 @@ public class PlanToolCfg
     static public string GuiderShootAgainPlan = "guidershootagainplan";
     static public string GuiderAvoidFragPlan = "guideravoidfragplan";
     static public string GuiderShowBackPlan = "guidershowbackplan";
+    static public string AimTargetEx { get { return GuiderAimTargetPlan; } set { GuiderAimTargetPlan = value; } }
+    static public string GuiderShootAgain { get { return GuiderShootAgainPlan; } set { GuiderShootAgainPlan = value; } }
 }

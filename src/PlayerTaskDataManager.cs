@@ -157,10 +157,10 @@ public class PlayerTaskDataManager
             if (!AchievehaveMap.ContainsKey(list[i].id))
             {
                 TaskData data = new TaskData(list[i].id);
-                List<TaskData> o_tasks = GetKindTask(list[i].type);
-                // Daily tasks (type 2) are never added here; unknown types return null and are
+                List<TaskData> o_tasks = GetKindTask(list[i].kind);
+                // Daily tasks (kind 2) are never added here; unknown kinds return null and are
                 // skipped.
-                if (o_tasks != null && list[i].type != 2) // 每日任务不存储
+                if (o_tasks != null && list[i].kind != 2) // 每日任务不存储
                 {
 
                     o_tasks.Add(data);

@@ -10,4 +10,7 @@ public class TaskAchieveCfg
     public int taskNum;
 
     public int getnum;
+    public int flagid { get { return needNum; } set { needNum = value; } }
+    public int awardid { get { return taskNum; } set { taskNum = value; } }
+    public int num { get { return getnum; } set { getnum = value; } }
 }

@@ -12,6 +12,7 @@ public class TaskCfgData{
 	public int num;        
 	public string title;
 	public string des;        
+	public List<int> targetInfo{ get{ return arg; } set{ arg = value; } }
 }
 
 public class TaskCfgManager {
@@ -24,11 +25,13 @@ public class TaskCfgManager {
 			return _instance;
 		}
 	}
+	public static TaskCfgManager Instance{ get{ return instance; } }
 	private List<TaskCfgData>  cfgList =new List<TaskCfgData> ();
 	private TaskCfgManager(){
 		
 	}
 	public List<TaskAchieveCfg> achieveCfgList = new List<TaskAchieveCfg>();
+	public List<TaskAchieveCfg> genAchieveCfgList{ get{ return achieveCfgList; } }
 	/// <summary>
 	/// -1 means no award has been picked today; it is loaded from PlayerPrefs on first read.
 	/// </summary>
@@ -45,6 +48,7 @@ public class TaskCfgManager {
 			PlayerPrefs.SetInt("s_TodayRandomFinishAward",mTodayGetFinishAward);
 		}
 	}
+	public static int NowTask{ get{ return todayRandomIndex; } set{ todayRandomIndex = value; } }
     /// <summary>
     /// Bit i set means award i was already given in the current cycle of seven; 0 also forces a
     /// reload from PlayerPrefs.

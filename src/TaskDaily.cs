@@ -18,6 +18,7 @@ public class TaskDaily
 			return _instance;
 		}
 	}
+	public static TaskDaily Instance{ get{ return instance; } }
 	static int _canGetFinishAward=0;
 	public static int canGetFinishAward{
 		get{
@@ -33,6 +34,7 @@ public class TaskDaily
 		}
 	
 	}
+	public static int NowLayer{ get{ return canGetFinishAward; } set{ canGetFinishAward = value; } }
 	public void ChageDay(){
 		List<TaskData> taskList = PlayerTaskDataManager.GetInstance().mDailyTask;
 		// The list is cleared first, so if the config is short the player is left with no daily

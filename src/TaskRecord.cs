@@ -19,6 +19,9 @@ public class TaskRecord
         }
         set { mInstance = value; }
     }
+    public static TaskRecord Instance { get { return cjb; } set { cjb = value; } }
+    public static TaskRecord DataRecord { get { return cjb; } set { cjb = value; } }
+    public static TaskRecord taskrecord { get { return cjb; } set { cjb = value; } }
 
     private TaskRecord()
     {
@@ -217,6 +220,9 @@ public class TaskRecord
         public TaskType type;
         public float value1;
         public float value2;
+        public TaskType mTaskType { get { return type; } set { type = value; } }
+        public float mTaskFindesId { get { return value1; } set { value1 = value; } }
+        public float mParam { get { return value2; } set { value2 = value; } }
 
         public TaskMessage(TaskType pType, float pvalue1=0, float pvalue2=0)
         {
