@@ -20,6 +20,17 @@ public class WeaponGrowCfg
     public int breakCoin;
     public int breakEnergy;
     public List<int> breakCardList;
+
+    // 其它调用处使用的名字
+    public int roleId { get { return id; } set { id = value; } }
+    public List<int> makeCost { get { return cardList; } set { cardList = value; } }
+    public List<int> fragCost { get { return fragList; } set { fragList = value; } }
+    public List<int> breakCost { get { return breakCardList; } set { breakCardList = value; } }
+    public List<int> needItems { get { return breakCardList; } set { breakCardList = value; } }
+    public int coinCost { get { return makeCoin; } set { makeCoin = value; } }
+    public int starCoinCost { get { return upStarCoin; } set { upStarCoin = value; } }
+    public int energyCost { get { return upStarEnergy; } set { upStarEnergy = value; } }
+    public int coinCost2 { get { return breakCoin; } set { breakCoin = value; } }
 }
 /// <summary>
 /// Lazily created singleton; the table is read once and kept for the life of the process.

@@ -105,6 +105,20 @@ public class WeaponData
         get { return GetCfg().criticalHit; }
     }
 
+    // 其它调用处使用的名字
+    public int weaponType { get { return type; } }
+    public int harm { get { return dmg; } }
+    public int ammoNumber { get { return clipSize; } }
+    public float fireTime { get { return GetCfg().att_speed; } }
+    public float ciri { get { return LightBrokenProbability; } }
+    public bool isBackLoad { get { return loadPos == (int)LoadPos.back; } }
+    // 排序用的火力值
+    public int mCaliberValue { get { return huolizhi; } }
+    // 商店展示用
+    public static int DefaultShowPrice = 0;
+    public int showPrice;
+    public bool noCanClick;
+
     /// <summary>
     /// Thresholds feed GetAptIndex; the last entry is a sentinel large enough that any realistic
     /// power lands inside the table.

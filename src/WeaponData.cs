@@ -6,6 +6,11 @@ public class PlayerWeaponDataManager {
 
     static public int DefaultMainWeapon = 1020003;
     static public int DefaultbackWeapon = 1020004;
+    static public int defaultMainWeaponId { get { return DefaultMainWeapon; } set { DefaultMainWeapon = value; } }
+    // 新手引导发放的副武器
+    static public int targetEuqip { get { return DefaultbackWeapon; } set { DefaultbackWeapon = value; } }
+    // 新手引导制造的M16
+    static public int M16id = 1020001;
 
 
     /// <summary>
@@ -615,10 +620,34 @@ public class WeaponCfgData
     public int showPrice;
     public List<int> aptitude;
     public float breakdata;
+
+    // 其它调用处使用的名字
+    public int type { get { return weaponType; } set { weaponType = value; } }
+    public string desc { get { return des; } set { des = value; } }
+    public int baseHuolizhi { get { return huolizhi; } set { huolizhi = value; } }
+    public float aptitudeBouns { get { return breakdata; } set { breakdata = value; } }
+    public float dmg { get { return basicdata; } set { basicdata = value; } }
+    public int clipSize { get { return danjia; } set { danjia = value; } }
+    public int ammunition { get { return danjia; } set { danjia = value; } }
+    public float attk_speed { get { return att_speed; } set { att_speed = value; } }
+    public string grenadeLen { get { return gunlen; } set { gunlen = value; } }
+    public string wheelBase { get { return weight; } set { weight = value; } }
+    // 属性表第三项"换弹时间"和第四项"暴击几率"
+    public float MoveForwardSpeed { get { return change_cd; } set { change_cd = value; } }
+    public float lightBrokenProbabilityBase { get { return crit; } set { crit = value; } }
+    public int loadTime { get { return (int)change_cd; } }
+    public int criticalHit { get { return (int)(crit * 100); } }
+    // 表中没有的列
+    public int star;
+    public float sensitivity, lightInterval, MoveHorizontalSpeed, heavyProbability;
 }
 public class WeaponGrowCheck
 {
     public WeaponConditionCheck wcc;
     public int nextid;
     public int price;
+
+    public WeaponConditionCheck errorCode { get { return wcc; } set { wcc = value; } }
+    public int prop { get { return nextid; } set { nextid = value; } }
+    public int dif { get { return price; } set { price = value; } }
 }
