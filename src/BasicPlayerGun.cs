@@ -43,6 +43,7 @@ public class BasicPlayerGun : BasicGun
     //枪械类型（1、3 用 akx 视野，2、4 用 aky 视野）
     public class GunShootObj { public int Type; }
     public GunShootObj ShootObj = new GunShootObj();
+    public int Kind { get { return ShootObj.Type; } set { ShootObj.Type = value; } }
     //瞄准视野
     public float guessFov;
     //是否连射中
