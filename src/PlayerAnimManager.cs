@@ -597,6 +597,8 @@ public class PlayerAnimManager : MonoBehaviour
         ResetAll();
         ResetAnyStateToIdle();
         GameConst.IsRunFinished = true;
+        // 跑到掩体后恢复镜头操作
+        gl.moveState = true;
         this.transform.rotation = Quaternion.Euler(new Vector3(0f, 270f, 0f));
         StopRunSound();
         // The boss jump event is sent half a second after the player stops.
