@@ -1021,6 +1021,12 @@ public class PlayerControl : MonoBehaviour
                    gl.playerBlood = (int)(PlayerDataManager.instance.maxBlood / 11f);
                }
        }
+       // 血量耗尽：进入死亡状态，关卡失败（UIManage 打开复活面板）
+       if (gl.playerBlood <= 0 && gl.MyselfState != 4)
+       {
+           gl.MyselfState = 4;
+           gl.basePanelState = -1;
+       }
        // Health is stored as a percentage of the maximum. For example, 30 of 120 gives 25.
        LevelAcount.maxBlood = (gl.playerBlood / PlayerDataManager.instance.maxBlood) * 100;
        //引导判断，流血数据用        
@@ -1068,6 +1074,8 @@ public class PlayerControl : MonoBehaviour
        Camera c = GameObject.Find("UI Root_Game(Clone)").transform.FindChild("UI_Camera").GetComponent<Camera>();
        c.enabled = true;
        gl.gunLockmode = 1;
+       // 胜利动作结束，关卡成功（UIManage 打开结算面板）
+       gl.basePanelState = 1;
        Debuger.Log("VictoryCallback");
    }
 

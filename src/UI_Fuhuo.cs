@@ -49,9 +49,7 @@ public class UI_Fuhuo : MonoBehaviour {
             {
                 if (time > 0)
                 {
-                    // RealTime.time is subtracted every frame, not a per-frame delta, so the
-                    // countdown falls faster the longer the app has been running.
-                    time -= RealTime.time;
+                    time -= RealTime.deltaTime;
                 }
 
                 //加个限制当在复活的时候会出发死亡的情况，倒计时还是0，则不会出现倒计时为0游戏自动退出的情况
