@@ -97,4 +97,81 @@ public class MenuTests : GameTest
         UICamera.SimulateClick(right);
         Assert.Equal("wujin", chosen);
     }
+
+    [Fact]
+    public void SettingsSwitchMusicAndSoundAndStepTheSensitivity()
+    {
+        AudioManger audio = Make("AudioManger").AddComponent<AudioManger>();
+        audio.mBackAudio = new[] { new AudioClip { name = AudioCfg.BackMusic.bg } };
+        GameObject panel = Make("ControlPanel");
+        GameObject bg = Make("controlBG", panel);
+        Tween(bg);
+        Make("closeControl", bg);
+        GameObject music = Make("music", bg), effect = Make("effect", bg), slider = Make("Slider", bg);
+        GameObject musicOn = Make("musicOn", music), musicOff = Make("musicOff", music);
+        GameObject effectOn = Make("effectOn", effect), effectOff = Make("effectOff", effect);
+        GameObject plus = Make("lingminMax", slider), minus = Make("lingminMin", slider);
+        GameObject bar = Make("lingminSlider", slider, typeof(UISprite), typeof(UISlider));
+        UILabel shown = Make("lingminNum", Make("Thumb", bar), typeof(UILabel)).GetComponent<UILabel>();
+        Make("about", bg);
+        Make("AboutPanel", bg);
+        panel.AddComponent<UI_Control>();
+        Engine.Step();
+        audio.PlayBackAudio(AudioCfg.BackMusic.bg);
+        Assert.Equal("50", shown.text);
+
+        UICamera.SimulateClick(musicOn);
+        Assert.True(musicOff.activeSelf);
+        Assert.False(musicOn.activeSelf);
+        Assert.False(audio.GetComponent<AudioSource>().isPlaying);
+        UICamera.SimulateClick(effectOn);
+        Assert.True(effectOff.activeSelf);
+        UICamera.SimulateClick(plus);
+        UICamera.SimulateClick(plus);
+        UICamera.SimulateClick(minus);
+        Assert.Equal("51", shown.text);
+
+        Engine.ReloadPlayerPrefs();
+        Assert.False(AudioManger.isBackMusic);
+        Assert.False(AudioManger.isSpeAudio);
+        Assert.Equal(0.51f, PlayerPrefs.GetFloat("mlingminValue"), 3);
+    }
+
+    [Fact]
+    public void ALevelIsReachedThroughTheLoadingSceneWithATipAndAFullBar()
+    {
+        Loading.GetInstance().loadScene("wujin101");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "GameLoading", 10));
+        GameObject screen = Make("UI_GameLoading");
+        foreach (string name in new[] { "bgNor", "bgWujin", "bgWujinGold" }) Make(name, screen, typeof(UITexture));
+        UITexture bar = Make("progress_max", screen, typeof(UITexture)).GetComponent<UITexture>();
+        UILabel tip = Make("Tips", screen, typeof(UILabel)).GetComponent<UILabel>();
+        screen.AddComponent<UI_GameLoading>();
+
+        Engine.Step();
+        Assert.StartsWith("Tips:", tip.text);
+        float filled = 0;
+        Assert.True(Engine.RunUntil(() => { if (bar) filled = bar.fillAmount; return Application.loadedLevelName == "wujin101"; }, 500));
+        Assert.True(filled >= 1f);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheAboutPanelShowsTheVersionAndCloses()
+    {
+        GameObject panel = Make("AboutPanel");
+        GameObject bg = Make("bg", panel);
+        Tween(bg);
+        GameObject exit = Make("exit", bg);
+        UILabel version = Make("version", bg, typeof(UILabel)).GetComponent<UILabel>();
+        UILabel state = Make("state", bg, typeof(UILabel)).GetComponent<UILabel>();
+        panel.AddComponent<UI_About>();
+        Assert.Equal(" 版 本 号 ： 1.0", version.text);
+        Assert.False(state.enabled);
+
+        Engine.Run(40);
+        UICamera.SimulateClick(exit);
+        Engine.Run(40);
+        Assert.False(panel.activeSelf);
+    }
 }
