@@ -383,6 +383,7 @@ public class gl
 			PlayerPrefs.SetInt("WujinTodayScore", gl.wujinTodayScore);
 		}
 	}
+	public static int wujinScoreToday { get { return WujinTodayScore; } set { WujinTodayScore = value; } }
 
 	/// <summary>
 	/// -1 marks "not loaded yet". Once a value other than -1 is read or set, reads stop going to
