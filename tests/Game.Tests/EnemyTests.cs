@@ -1,4 +1,5 @@
-// The enemies: their data table, and (with the cycle) the level's waves, kills, the oil drum and the health bar.
+// The enemies: their data table, the level's waves and kills, the oil drum and the health bar.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,5 +16,118 @@ public class EnemyTests : GameTest
         Assert.Equal(3.5f, rocketMan.moveSpeed);
         Assert.Equal(0.6f, rocketMan.hit);
         Assert.Null(AIDataManager.getData(new Vector2(6, 9)));
+    }
+
+    /// <summary>The level scene as AIFactory finds it: init (level 01), the player, the blood-bar prefab, a rocket man for every kind.</summary>
+    static void MakeLevel()
+    {
+        GameObject level = Make("init");
+        init levelInit = level.AddComponent<init>();
+        levelInit.enabled = false;
+        levelInit.LevelIndex = "01";
+        Make("Player").tag = "Player";
+        GameObject body = Make("PlayerBody");
+        body.tag = "PlayerBody";
+        body.transform.position = new Vector3(0, 1, 0);
+
+        GameObject bar = new GameObject("BloodBar");
+        Make("Time", Make("Type", bar, typeof(UISprite)), typeof(UISprite));
+        GameObject detail = Make("Detail", bar);
+        foreach (string label in new[] { "tip", "Name", "Level" }) Make(label, detail, typeof(UILabel));
+        foreach (string sprite in new[] { "Type", "Bar", "BarEx", "Time", "Bg" }) Make(sprite, detail, typeof(UISprite));
+        Engine.RegisterPrefab("BloodBar", bar);
+        UIManage.bsp = bar;
+
+        GameObject man = new GameObject("AIRocketPrefab");
+        Engine.RegisterPrefab("AIRocketPrefab", man);
+        man.AddComponent<Animator>();
+        man.AddComponent<RocketAnimator>();
+        AIRocket rocket = man.AddComponent<AIRocket>();
+        rocket.muzzleFlashFront = Make("muzzle", man);
+        rocket.RedEfect = Make("red", man);
+        rocket.PurpleEfect = Make("purple", man);
+        rocket.GreenEfect = Make("green", man);
+        rocket.GoldEfect = Make("gold", man);
+        rocket.speedMax = 100;
+        man.AddComponent<AIGun>();
+        Make("ColliderBody", man, typeof(BoxCollider)).tag = "enemy";
+        man.AddComponent<EnemyHUD>().HUDTarget = Make("head", man).transform;
+
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = new GameObject[7];
+        for (int i = 0; i < 7; i++) factory.AIPrefabs[i] = man;
+        factory.BloodSplatters = Make("blood");
+    }
+
+    static AIRocket[] Men() { return GameObject.FindObjectsOfType<AIRocket>(); }
+
+    [Fact]
+    public void TheLevelsEnemiesComeWaveByWaveAndAKillStartsTheNextWave()
+    {
+        MakeLevel();
+        Engine.Run(90);
+        AIRocket[] wave = Men();
+        Assert.Equal(2, wave.Length);
+        Assert.Equal(1, gl.AIWaveIndex);
+
+        foreach (AIRocket man in wave) man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.Equal(2, LevelAcount.killEnemysStru.Count);
+        Engine.Run(90);
+        Assert.Equal(2, gl.AIWaveIndex);
+        AIRocket[] next = Men().Where(m => !m.isDead).ToArray();
+        Assert.Equal(new[] { 2f, 6f }, next.Select(m => m.AIKind).OrderBy(k => k));
+        Assert.Equal(new[] { 130f, 150f }, next.Select(m => m.blood).OrderBy(b => b));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheOilDrumBlowsUpAndHurtsTheEnemiesNearIt()
+    {
+        MakeLevel();
+        Engine.Run(90);
+        AIRocket near = Men()[0], far = Men()[1];
+        GameObject drum = Make("oil", null, typeof(BoxCollider));
+        drum.tag = "prop";
+        drum.transform.position = near.transform.position + (near.transform.position - far.transform.position).normalized;
+        oil barrel = drum.AddComponent<oil>();
+        barrel.bombEfeect = Make("boom");
+        barrel.boobRadius = 2;
+
+        GameObject gun = new GameObject("PlayerGun");
+        gun.SetActive(false);
+        BasicPlayerGun sniper = gun.AddComponent<BasicPlayerGun>();
+        sniper.Kind = 2;
+        gun.AddComponent<GunManager>().gunTmp = sniper;
+        gun.AddComponent<PlayerControl>().GM = gun.GetComponent<GunManager>();
+
+        drum.SendMessage("OnHit", new ShootInfo { owner = gun });
+        Engine.Step();
+        Assert.False(drum);
+        Assert.Equal(1, LevelAcount.AddExplosiveKillSpirit);
+        Assert.Equal(65f, near.blood);
+        Assert.Equal(100f, far.blood);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheEnemyAimedAtShowsItsHealthBar()
+    {
+        MakeLevel();
+        Make("Camera", Make("UI Root", null, typeof(UIRoot)), typeof(Camera), typeof(UICamera));
+        Engine.Run(90);
+        AIRocket aimed = Men()[0], other = Men()[1];
+        GameObject eye = Make("FPScamra", null, typeof(Camera));
+        eye.tag = "MainCamera";
+        eye.transform.position = aimed.transform.position + new Vector3(0, 0, -6);
+        eye.transform.LookAt(aimed.transform.position);
+        eye.AddComponent<perFrameRaycast>();
+
+        Engine.Step();
+        Transform detail = aimed.bloodBar.transform.Find("Detail");
+        Assert.True(detail.gameObject.activeSelf);
+        Assert.Equal(gl.soldierTypeNames[0], detail.Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal("1", detail.Find("Level").GetComponent<UILabel>().text);
+        Assert.False(other.bloodBar.transform.Find("Detail").gameObject.activeSelf);
+        Assert.Empty(Engine.Errors);
     }
 }
