@@ -157,6 +157,41 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void TheStoryStepsBetweenTheSpeakersAndClosesAfterTheLastLine()
+    {
+        LevelDataManager.GetInstance().levelInfo = 0;
+        StoryData.step = 0;
+        GameObject panel = Make("StroyPanel");
+        GameObject next = Make("nextButton", panel);
+        UILabel[] lines = new UILabel[2];
+        UISprite[] heads = new UISprite[2];
+        string[] sides = { "left", "right" };
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject side = Make(sides[i], panel, typeof(TweenPosition));
+            heads[i] = Make(sides[i] + "Head", side, typeof(UISprite)).GetComponent<UISprite>();
+            lines[i] = Make(sides[i] + "Label", side, typeof(UILabel)).GetComponent<UILabel>();
+            Make(sides[i] + "HeadName", side, typeof(UISprite));
+        }
+        panel.AddComponent<UI_Story>();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(StoryData.storyContent[0, 0], lines[0].text);
+        Assert.Equal("people" + StoryData.storyHead[0, 0], heads[0].spriteName);
+
+        for (int step = 1; step <= 3; step++)
+        {
+            UICamera.SimulateClick(next);
+            Assert.Equal(StoryData.storyContent[0, step], lines[step % 2].text);
+            Engine.Step();
+            Assert.True(panel.activeSelf);
+        }
+        UICamera.SimulateClick(next);
+        Engine.Step();
+        Assert.False(panel.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void TheAboutPanelShowsTheVersionAndCloses()
     {
         GameObject panel = Make("AboutPanel");
