@@ -29,6 +29,13 @@ public class PlanTool
         }
     }
     static public PlanTool instance { get { return Instance; } }
+    static public PlanTool mInstance { get { return Instance; } }
+    static public PlanTool SingleInstance { get { return Instance; } }
+    static public PlanTool InstanceEX { get { return Instance; } }
+    static public PlanTool staticRef { get { return Instance; } }
+    static public PlanTool ZZCoroutines { get { return Instance; } }
+    static public PlanTool GetInstance() { return Instance; }
+    static public PlanTool getInstance() { return Instance; }
     static public PlanTool ࠑ { get { return Instance; } }
 
     public void Update()
@@ -134,4 +141,7 @@ public class PlanToolCfg
     static public string GuiderShowBackPlan = "guidershowbackplan";
     static public string AimTargetEx { get { return GuiderAimTargetPlan; } set { GuiderAimTargetPlan = value; } }
     static public string GuiderShootAgain { get { return GuiderShootAgainPlan; } set { GuiderShootAgainPlan = value; } }
+    static public string aimFirstTarget { get { return GuiderAimTargetPlan; } set { GuiderAimTargetPlan = value; } }
+    static public string autoAvoidFrag { get { return GuiderAvoidFragPlan; } set { GuiderAvoidFragPlan = value; } }
+    static public string removeguiderviewforheadshoot = "removeguiderviewforheadshoot";
 }

@@ -8,6 +8,7 @@ public class PlayerTaskDataManager
     /// Bit 0 flags online, bit 1 daily and bit 2 achievement tasks with rewards to claim.
     /// </summary>
     public static int TaskRedFlag = 0;
+    public static int mRdFlag { get { return TaskRedFlag; } set { TaskRedFlag = value; } }
     private static PlayerTaskDataManager mInstance = null;
     public List<TaskData> mOnlineTask = new List<TaskData>();
     public List<TaskData> mDailyTask = new List<TaskData>();

@@ -40,6 +40,8 @@ public class TaskAchieve
         }
     }
 
+    public static int curTaskIndex { get { return CurAchieve; } set { CurAchieve = value; } }
+
     public void ChageDay()
     {
     }

@@ -13,4 +13,7 @@ public class TaskAchieveCfg
     public int flagid { get { return needNum; } set { needNum = value; } }
     public int awardid { get { return taskNum; } set { taskNum = value; } }
     public int num { get { return getnum; } set { getnum = value; } }
+    public int mTargetCharge { get { return needNum; } set { needNum = value; } }
+    public int mRewardID { get { return taskNum; } set { taskNum = value; } }
+    public int mRewardNum { get { return getnum; } set { getnum = value; } }
 }

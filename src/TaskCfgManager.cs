@@ -32,6 +32,8 @@ public class TaskCfgManager {
 	}
 	public List<TaskAchieveCfg> achieveCfgList = new List<TaskAchieveCfg>();
 	public List<TaskAchieveCfg> genAchieveCfgList{ get{ return achieveCfgList; } }
+	public List<TaskAchieveCfg> mAchieveCfg{ get{ return achieveCfgList; } }
+	public static TaskCfgManager mCfgs{ get{ return instance; } }
 	/// <summary>
 	/// -1 means no award has been picked today; it is loaded from PlayerPrefs on first read.
 	/// </summary>

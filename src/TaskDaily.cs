@@ -34,6 +34,7 @@ public class TaskDaily
 		}
 	
 	}
+	public static int Hasgetaward{ get{ return canGetFinishAward; } set{ canGetFinishAward = value; } }
 	public static int NowLayer{ get{ return canGetFinishAward; } set{ canGetFinishAward = value; } }
 	public void ChageDay(){
 		List<TaskData> taskList = PlayerTaskDataManager.GetInstance().mDailyTask;

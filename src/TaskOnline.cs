@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 public class TaskOnline  {  
 	static int _sumOnlineTime = 0;
+	public static int exMark = 0;	//在线奖励角标(0 普通)
 	//玩家当天第一次登陆，记录时间
 	static int _firstDayPlay=0;
 	public static int firstDayPlay{ 
