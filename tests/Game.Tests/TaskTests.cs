@@ -1,0 +1,129 @@
+// Tasks and their progress, the timers and the day's turn, and a level's accounting, stars and difficulty locks.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class TaskTests : GameTest
+{
+    public TaskTests()
+    {
+        // The singletons a fresh start of the game would build anew.
+        Forget(typeof(PlayerTaskDataManager), "mInstance");
+        Forget(typeof(LevelDataManager), "instance");
+        Forget(typeof(PlanTool), "inst");
+        TaskRecord.cjb = null;
+    }
+
+    static void Forget(Type type, string field)
+    {
+        type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    [Fact]
+    public void KillsRecordedReachTheAchievementsAndAreKeptOverARestart()
+    {
+        PlayerTaskDataManager.Init();
+        int dot = 0;
+        EventManager.GetInstance().addEvent(EventKey.TaskFlag, (p, v) => dot = v);
+        for (int i = 0; i < 100; i++)
+            TaskRecord.Instance.RecordData(TaskType.killenemy, 1, i % 2, 1, 1); // each kill, headshot every other one
+        TaskRecord.Instance.RecordData(TaskType.crosscopy);                      // the level is won
+        List<TaskData> achieve = PlayerTaskDataManager.GetInstance().mAchieveTask;
+        Assert.True(achieve.Single(t => t.id == 130001).IsFinish());
+        Assert.Equal(50, achieve.Single(t => t.id == 130002).mCurStep);
+        Assert.Equal(1, dot);
+
+        Forget(typeof(PlayerTaskDataManager), "mInstance");
+        Engine.ReloadPlayerPrefs();
+        PlayerTaskDataManager.Init();
+        Assert.Equal(100, PlayerTaskDataManager.GetInstance().mAchieveTask.Single(t => t.id == 130001).mCurStep);
+    }
+
+    [Fact]
+    public void TheHeartbeatRenewsTheDailyTasksOnceWhenTheDayTurns()
+    {
+        Make("GameThread", null, typeof(GameThread));
+        Engine.Step();
+        List<TaskData> daily = PlayerTaskDataManager.GetInstance().mDailyTask;
+        TaskData[] today = daily.ToArray();
+        Assert.Equal(3, today.Length);
+        TaskRecord.Instance.RecordData(TaskType.crosscopy);
+
+        double yesterday = TimeTool.GetCurTimeUnix() - 24 * 3600; // the game has run since yesterday
+        GameThread.timePass = yesterday;
+        PlayerPrefs.SetString("playerontimerecorddong", yesterday.ToString());
+        Engine.Run(400);
+        Assert.Equal(3, daily.Count);
+        Assert.Empty(daily.Intersect(today));
+        Assert.Empty(TaskRecord.Instance.copyList);
+
+        TaskData[] renewed = daily.ToArray();
+        TaskRecord.Instance.RecordData(TaskType.crosscopy);
+        Engine.Run(400);
+        Assert.Equal(renewed, daily);
+        Assert.Single(TaskRecord.Instance.copyList);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TimedAndFramedPlansRunTheirCountAndStop()
+    {
+        Make("GameThread", null, typeof(GameThread));
+        int seconds = 0, frames = 0;
+        PlanTool.Instance.AddTimeTask("count-seconds", 1f, p => seconds++, null, 3);
+        PlanTool.Instance.AddFrameTask("count-frames", 5, p => frames++, null, 2);
+        Engine.Run(150);
+        Assert.Equal(3, seconds);
+        Assert.Equal(2, frames);
+        Assert.False(PlanTool.Instance.HasTask("count-seconds"));
+    }
+
+    [Fact]
+    public void KillsHeadshotsPropsAndTimeOfALevelBecomeItsSavedStars()
+    {
+        LevelAcount.Reset();                                   // level 1-1 starts
+        for (int i = 0; i < 10; i++) LevelAcount.RecordKillEnemy(1, 1, 1);
+        LevelAcount.curHeadStraightKill = 2;                  // two headshots in a row
+        LevelAcount.RecordHeadStraightKill();
+        GlobalValue.stageTime = 120f;                          // won with 120 s of 300 left
+        Assert.Equal(new List<int> { 1, 1, 1 }, LevelAcount.GetLevelAcount(0));
+
+        Forget(typeof(LevelDataManager), "instance");
+        Engine.ReloadPlayerPrefs();
+        LevelDataManager.readLoaclData();
+        Assert.Equal(3, LevelDataManager.GetInstance().GetTotalStar());
+
+        LevelAcount.Reset();                                   // level 1-2: a grenade thrown, no headshot
+        LevelDataManager.GetInstance().levelInfo = 1;
+        LevelAcount.RecordUseProp(1);
+        Assert.Equal(new List<int> { 0, 0, 1 }, LevelAcount.GetLevelAcount(0));
+        Assert.Equal(4, LevelDataManager.GetInstance().GetThisChapterStar(0));
+    }
+
+    [Fact]
+    public void HardButtonUnlocksWhenTheChapterHasTheStarsAndThenSelectsHard()
+    {
+        GameObject hard = Make("level-hard", null, typeof(UIToggle));
+        foreach (string part in new[] { "lock", "circle", "white", "bg" }) Make(part, hard, typeof(UISprite));
+        LevelUnlock button = hard.AddComponent<LevelUnlock>();
+        button.initButton(LevelUnlock.LevelType.hard);
+        UICamera.SimulateClick(hard.transform.Find("bg").gameObject);
+        UICamera.SimulateClick(hard);
+        Assert.Equal(LevelDataManager.levelDifficulty.normal, LevelDataManager.GetInstance().levelDiff);
+        Assert.True(hard.transform.Find("lock").GetComponent<UISprite>().enabled);
+
+        for (int l = 0; l < 4; l++)                          // four levels won with all three stars
+            for (int i = 0; i < 3; i++) LevelDataManager.GetInstance().levelTask[0, l, i] = 1;
+        LevelDataManager.SaveData();
+        button.updateButtonState(1);                           // the level screen refreshes its buttons
+        UICamera.SimulateClick(hard.transform.Find("bg").gameObject);
+        Assert.Equal(2, LevelDataManager.GetInstance().isLevelHard[0]);
+        Assert.False(hard.transform.Find("lock").GetComponent<UISprite>().enabled);
+        LevelDataManager.GetInstance().levelDiff = LevelDataManager.levelDifficulty.normal;
+        UICamera.SimulateClick(hard);
+        Assert.Equal(LevelDataManager.levelDifficulty.hard, LevelDataManager.GetInstance().levelDiff);
+    }
+}
