@@ -33,6 +33,9 @@ public class GuiderBehavior : MonoBehaviour
     PlayerControl playerControl;
     public static Vector3 modelArrowPos = Vector3.zero;
     public static Vector3 modelArrowRoate = Vector3.zero;
+    // Other scripts' names for the arrow's override position.
+    public static Vector3 GuideOffset { get { return modelArrowPos; } set { modelArrowPos = value; } }
+    public static Vector3 cacheLocalPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
 
 
     public static string replaceWords;  //替换文本

@@ -126,4 +126,44 @@ public class TaskTests : GameTest
         UICamera.SimulateClick(hard);
         Assert.Equal(LevelDataManager.levelDifficulty.hard, LevelDataManager.GetInstance().levelDiff);
     }
+
+    /// <summary>The object at path under root, made with the parents it lacks.</summary>
+    static GameObject At(GameObject root, string path, params Type[] components)
+    {
+        foreach (string name in path.Split('/')) root = root.transform.Find(name) ? root.transform.Find(name).gameObject : Make(name, root);
+        foreach (Type t in components) root.AddComponent(t);
+        return root;
+    }
+
+    [Fact]
+    public void AFinishedTasksRewardIsClaimedFromItsRowOnlyOnce()
+    {
+        PlayerTaskDataManager.Init();
+        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 3000 coins
+        GameObject panel = Make("TaskPanel");
+        foreach (string tab in new[] { "AchieveTab", "DailyTab", "OnlineTab" }) At(panel, "View/Top/" + tab, typeof(UIToggle));
+        foreach (string s in new[] { "Bg", "Online/LeftTip", "Online/RightTip", "Online/LeftAward/Icon", "Online/LeftAward/Bg", "Online/RightAward/Icon", "Online/RightAward/Bg", "Daily/RightAward/Icon", "Achieve/RightAward/Icon", "Achieve/RightAward/Bg" })
+            At(panel, "View/Bottom/" + s, typeof(UISprite));
+        foreach (string l in new[] { "Online/LeftTime", "Online/RightTime", "Achieve/Progress", "Achieve/Num" }) At(panel, "View/Bottom/" + l, typeof(UILabel));
+        foreach (string o in new[] { "View/Bottom/Flare", "View/Right/CloseBtn", "blackBG", "PopWin/Button", "PopWin/bg", "PopWin/RWHD/Beijing", "PopWin/RWHD/Xian", "PopWin/RWHD/ZiTi", "View/Center/TaskUnion/AwardOne", "View/Center/TaskUnion/LightOn", "View/Center/TaskUnion/LightOff" }) At(panel, o);
+        At(panel, "PopWin", typeof(TweenScale));
+        At(panel, "PopWin/Des", typeof(UILabel));
+        At(panel, "PopWin/Icon", typeof(UISprite));
+        At(panel, "View/Center/TaskUnion/Bg", typeof(UISprite));
+        At(panel, "View/Center/TaskUnion/State", typeof(UISprite), typeof(BoxCollider));
+        At(panel, "View/Center/TaskUnion/Des", typeof(UILabel));
+        At(panel, "View/Center/TaskUnion/Progess", typeof(UILabel));
+        At(panel, "View/Center/ScrollView", typeof(UIPanel), typeof(UIScrollView), typeof(UIGrid));
+        panel.AddComponent<TaskPanel>().OpenUI(false);
+        UICamera.SimulateClick(At(panel, "View/Top/AchieveTab"));
+
+        GameObject award = panel.GetComponentsInChildren<Taskunion>().Single(u => u.mCurData.id == 130005).transform.Find("State").gameObject;
+        int coins = Charge.Money;
+        UICamera.SimulateClick(award);
+        Assert.Equal(coins + 3000, Charge.Money);
+        Assert.True(PlayerTaskDataManager.GetInstance().mAchieveTask.Single(t => t.id == 130005).mGetAward);
+        UICamera.SimulateClick(award);
+        Assert.Equal(coins + 3000, Charge.Money);
+        Assert.Empty(Engine.Errors);
+    }
 }
