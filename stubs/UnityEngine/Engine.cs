@@ -255,6 +255,8 @@ namespace UnityEngine
                 bool moved;
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { Report(e); c.Stop(); return; }
+                // A step that deactivated or destroyed its own object has stopped the coroutine.
+                if (c.done) return;
                 if (!moved) { c.stack.Pop(); continue; }
                 object cur = top.Current;
                 if (cur is IEnumerator && !(cur is CustomYieldInstruction)) { c.stack.Push((IEnumerator)cur); continue; }
