@@ -392,6 +392,9 @@ public class ShootInfo
     public int bType { get { return hurtType; } set { hurtType = value; } }
     public int beBulletType { get { return hurtType; } set { hurtType = value; } }
     public int shootPoint { get { return hitPartId; } set { hitPartId = value; } }
+    public bool isCri { get { return isArrowHit; } set { isArrowHit = value; } }
+    public Vector3 hitPt { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 Dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
     /// <summary>
     /// 爆头
     /// </summary>
@@ -427,6 +430,10 @@ public class ShootInfo
     public bool focusHit;
     public bool leftHand;
     public bool preHit;
+    // 玩家自动枪写入的射击信息
+    public int pushOriginType;
+    public int nMoveType;
+    public bool isAutoGun;
 
 
 }

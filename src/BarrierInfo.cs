@@ -13,4 +13,8 @@ public class BarrierInfo
     public RaycastHit hitInfo { get { return raycastHit; } set { raycastHit = value; } }
     public float demage { get { return hurt; } set { hurt = value; } }
     public bool barrierHit { get { return isEnemy; } set { isEnemy = value; } }
+    // 玩家枪械的叫法
+    public RaycastHit hitRay { get { return raycastHit; } set { raycastHit = value; } }
+    public float damage { get { return hurt; } set { hurt = value; } }
+    public bool isRepel { get { return isEnemy; } set { isEnemy = value; } }
 }

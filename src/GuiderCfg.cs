@@ -141,6 +141,8 @@ public class GuiderCfg {
 	public static float BackModelTime { get { return ShowDelay; } set { ShowDelay = value; } }
 	public static float RockModelTime { get { return HandleShowTime; } set { HandleShowTime = value; } }
 	public static float shenpaoScale { get { return RockTimeScale; } set { RockTimeScale = value; } }
+	// 换弹引导（第12步）：弹夹剩余子弹降到此数时暂停，提示换弹
+	public static int GUIDER_USER_GUN_JUMP_NUM = 10;
 
 	public enum GoodsGuideStep {
 		aimgoods = 101,

@@ -523,6 +523,8 @@ public class gl
     public static int isLeftMove = 0;
     public static int isRightMove = 0;
     public static bool isRepick = false;
+    // Hides the flying fake bullets during the kill-cam; cleared when a bullet is recycled.
+    public static bool isHideAllGun = false;
     public static bool isBtnClickRepickKey = false;
     public static bool isBthRepickFrag = false;
     public static bool isPickFrag = false;
