@@ -50,11 +50,12 @@ public abstract class LevelTest : GameTest
     }
 
     /// <summary>A rocket soldier as the enemy factory releases it, its body box tagged "enemy".</summary>
-    protected static AIRocket MakeEnemy(Vector3 at)
+    protected static AIRocket MakeEnemy(Vector3 at, int level = 1)
     {
         GameObject go = new GameObject("AIRocket");
         go.SetActive(false);
         Make("ColliderBody", go, typeof(BoxCollider)).tag = "enemy";
+        go.AddComponent<Rigidbody>();
         go.AddComponent<Animator>();
         go.AddComponent<RocketAnimator>();
         AIRocket ai = go.AddComponent<AIRocket>();
@@ -63,7 +64,7 @@ public abstract class LevelTest : GameTest
         ai.PurpleEfect = Make("purple", go);
         ai.GreenEfect = Make("green", go);
         ai.GoldEfect = Make("gold", go);
-        ai.my_data = AIDataManager.getData(new Vector2(1, 1));
+        ai.my_data = AIDataManager.getData(new Vector2(1, level));
         go.transform.position = at;
         go.SetActive(true);
         go.SetActiveRecursively(true);
@@ -87,13 +88,20 @@ public abstract class LevelTest : GameTest
         gm.guns = new BasicPlayerGun[5];
         for (int i = 1; i < gm.guns.Length; i++)
         {
-            BasicPlayerGun gun = Make("gun" + i, guns).AddComponent<BasicPlayerGun>();
+            BasicPlayerGun gun = (BasicPlayerGun)Make("gun" + i, guns).AddComponent(i == 3 ? typeof(AutoShootGun) : typeof(BasicPlayerGun));
             gun.GunConfigId = 1020000 + i;
             gun.MFireObj = Make("fire", gun.gameObject);
             gun.GUIGunManager = gm;
             gm.guns[i] = gun;
         }
         gm.guns[0] = gm.guns[1];
+        // Gun 3, the AK47 a new player holds, is the automatic gun: it aims with the gun camera, drops shells, shakes the camera.
+        AutoShootGun ak = (AutoShootGun)gm.guns[3];
+        ak.CameraObj = Make("GunCamera", body, typeof(Camera)).GetComponent<Camera>();
+        ak.CLM = shake.GetComponent<cameraLongShake>();
+        ak.HitEffect = Prefab("hitBlood");
+        ak.dankePrefab = Prefab("danke");
+        ak.dankePos = ak.transform;
         PlayerControl pc = player.AddComponent<PlayerControl>();
         pc.CAM = body.AddComponent<PlayerAnimManager>();
         pc.CAM.Anim = body.GetComponent<Animator>();
@@ -166,12 +174,32 @@ public class PlayerTests : LevelTest
         AIRocket enemy = MakeEnemy(new Vector3(0, 0, 10));
         gl.isPickFrag = true;
         Engine.Step();
+        gl.isPickFrag = false; // the button let go throws
         gl.isBthRepickFrag = true;
         Engine.Step();
         Assert.True(anim.GetBool("isThrow"));
         pc.CAM.ThrowCallback();
         Assert.True(Engine.RunUntil(() => enemy.blood < 100, 100));
         Assert.Equal(30f, enemy.blood);
+
+        // Scoped again, a tap fires the AK through the gun manager at a tougher rocket man in front: the tracer comes from
+        // the scene's effect pool, the body shot takes the gun's damage off his health, and a reload refills the clip.
+        Make("EeffectPool", null, typeof(PathologicalGames.SpawnPool)).GetComponent<PathologicalGames.SpawnPool>()
+            .prefabs["InstantBullet"] = Prefab("InstantBullet").AddComponent<FakeBullet>().transform;
+        AIRocket tough = MakeEnemy(new Vector3(0, 0, 5), 3);
+        float full = tough.blood;
+        AutoShootGun ak = (AutoShootGun)pc.GM.gunTmp;
+        Engine.Run(10); // the throw's end frees the hands
+        for (int tap = 0; tap < 2; tap++)
+        {
+            gl.isClickShoot = true;
+            Engine.Step();
+        }
+        Assert.InRange(full - tough.blood, ak.ShootDamage * 0.95f, ak.ShootDamage * 1.25f);
+        Assert.Equal(ak.BulletNumbers - 1, ak.bulletNumbers);
+        gl.isBtnClickRepickKey = true;
+        Engine.Step();
+        Assert.Equal(ak.BulletNumbers, ak.bulletNumbers);
 
         // A drag to the right turns the view up to the cover's right limit, onto a wall.
         BoxCollider wall = Make("wall", null, typeof(BoxCollider)).GetComponent<BoxCollider>();
