@@ -189,8 +189,8 @@ public class AutoShootGun : BasicPlayerGun {
             if (hit.collider.tag.CompareTo("enemy") == 0)
             {
 
-                // This adds jitter to shootinfo.hp without resetting it first, so the value builds
-                // up across calls from whatever the last shot left behind.
+                // Each shot starts from ShootDamage, then adds its jitter.
+                shootinfo.hp = ShootDamage;
                 shootinfo.hp += BasicPlayerGun.AdjustGunHurt(shootinfo.hp);
                 //敌人未死亡 
                 if (hit.rigidbody != null)
