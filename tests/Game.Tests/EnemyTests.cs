@@ -40,17 +40,9 @@ public class EnemyTests : GameTest
 
         GameObject man = new GameObject("AIRocketPrefab");
         Engine.RegisterPrefab("AIRocketPrefab", man);
-        man.AddComponent<Animator>();
-        man.AddComponent<RocketAnimator>();
-        AIRocket rocket = man.AddComponent<AIRocket>();
-        rocket.muzzleFlashFront = Make("muzzle", man);
-        rocket.RedEfect = Make("red", man);
-        rocket.PurpleEfect = Make("purple", man);
-        rocket.GreenEfect = Make("green", man);
-        rocket.GoldEfect = Make("gold", man);
+        AIRocket rocket = RocketMan(man);
         rocket.speedMax = 100;
         man.AddComponent<AIGun>();
-        Make("ColliderBody", man, typeof(BoxCollider)).tag = "enemy";
         man.AddComponent<EnemyHUD>().HUDTarget = Make("head", man).transform;
 
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();

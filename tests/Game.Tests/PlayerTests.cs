@@ -11,9 +11,7 @@ public abstract class LevelTest : GameTest
         Engine.SceneNames.Clear();
         Engine.SceneNames.AddRange(new[] { "MainLoading", "UIMain", "GameLoading", "GameToMain", "level1_1", "level1_2" });
         // A fresh launch of the game by a new player: its static state as the process starts.
-        foreach (Type t in new[] { typeof(PlayerWeaponDataManager), typeof(PropManager), typeof(LevelDataManager) })
-            foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
-                if (f.FieldType == t) f.SetValue(null, null);
+        ForgetSingletons(typeof(PlayerWeaponDataManager), typeof(PropManager), typeof(LevelDataManager));
         PlayerWeaponDataManager.mWeaponCfgDataList.Clear();
         GuiderManager.GuideStep = 0;
         gl.canCreate = false;
@@ -54,16 +52,8 @@ public abstract class LevelTest : GameTest
     {
         GameObject go = new GameObject("AIRocket");
         go.SetActive(false);
-        Make("ColliderBody", go, typeof(BoxCollider)).tag = "enemy";
         go.AddComponent<Rigidbody>();
-        go.AddComponent<Animator>();
-        go.AddComponent<RocketAnimator>();
-        AIRocket ai = go.AddComponent<AIRocket>();
-        ai.muzzleFlashFront = Make("muzzle", go);
-        ai.RedEfect = Make("red", go);
-        ai.PurpleEfect = Make("purple", go);
-        ai.GreenEfect = Make("green", go);
-        ai.GoldEfect = Make("gold", go);
+        AIRocket ai = RocketMan(go);
         ai.my_data = AIDataManager.getData(new Vector2(1, level));
         go.transform.position = at;
         go.SetActive(true);

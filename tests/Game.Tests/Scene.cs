@@ -29,4 +29,27 @@ public abstract class GameTest : IDisposable
         foreach (Type t in components) go.AddComponent(t);
         return go;
     }
+
+    /// <summary>Gives go what a rocket soldier holds: its animators, its effect children and its body box tagged "enemy".</summary>
+    protected static AIRocket RocketMan(GameObject go)
+    {
+        Make("ColliderBody", go, typeof(BoxCollider)).tag = "enemy";
+        go.AddComponent<Animator>();
+        go.AddComponent<RocketAnimator>();
+        AIRocket ai = go.AddComponent<AIRocket>();
+        ai.muzzleFlashFront = Make("muzzle", go);
+        ai.RedEfect = Make("red", go);
+        ai.PurpleEfect = Make("purple", go);
+        ai.GreenEfect = Make("green", go);
+        ai.GoldEfect = Make("gold", go);
+        return ai;
+    }
+
+    /// <summary>A fresh launch for these singletons: their instances start over, built anew on first use.</summary>
+    protected static void ForgetSingletons(params Type[] types)
+    {
+        foreach (Type t in types)
+            foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+                if (f.FieldType == t) f.SetValue(null, null);
+    }
 }

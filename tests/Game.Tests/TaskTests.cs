@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,15 +10,8 @@ public class TaskTests : GameTest
     public TaskTests()
     {
         // The singletons a fresh start of the game would build anew.
-        Forget(typeof(PlayerTaskDataManager), "mInstance");
-        Forget(typeof(LevelDataManager), "instance");
-        Forget(typeof(PlanTool), "inst");
+        ForgetSingletons(typeof(PlayerTaskDataManager), typeof(LevelDataManager), typeof(PlanTool));
         TaskRecord.cjb = null;
-    }
-
-    static void Forget(Type type, string field)
-    {
-        type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     [Fact]
@@ -36,7 +28,7 @@ public class TaskTests : GameTest
         Assert.Equal(50, achieve.Single(t => t.id == 130002).mCurStep);
         Assert.Equal(1, dot);
 
-        Forget(typeof(PlayerTaskDataManager), "mInstance");
+        ForgetSingletons(typeof(PlayerTaskDataManager));
         Engine.ReloadPlayerPrefs();
         PlayerTaskDataManager.Init();
         Assert.Equal(100, PlayerTaskDataManager.GetInstance().mAchieveTask.Single(t => t.id == 130001).mCurStep);
@@ -91,7 +83,7 @@ public class TaskTests : GameTest
         GlobalValue.stageTime = 120f;                          // won with 120 s of 300 left
         Assert.Equal(new List<int> { 1, 1, 1 }, LevelAcount.GetLevelAcount(0));
 
-        Forget(typeof(LevelDataManager), "instance");
+        ForgetSingletons(typeof(LevelDataManager));
         Engine.ReloadPlayerPrefs();
         LevelDataManager.readLoaclData();
         Assert.Equal(3, LevelDataManager.GetInstance().GetTotalStar());

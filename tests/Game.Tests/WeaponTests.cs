@@ -1,5 +1,4 @@
 // The weapon service: a new player's weapon, buying, equipping and swapping, making, starring up and breaking through.
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,9 +7,7 @@ public class WeaponTests : GameTest
     public WeaponTests()
     {
         // A new player: the services hold nothing from an earlier test.
-        foreach (System.Type t in new[] { typeof(PlayerWeaponDataManager), typeof(PropManager), typeof(ArsenalGrowCfgMag) })
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-                if (f.FieldType == t) f.SetValue(null, null);
+        ForgetSingletons(typeof(PlayerWeaponDataManager), typeof(PropManager), typeof(ArsenalGrowCfgMag));
         PlayerWeaponDataManager.mWeaponCfgDataList.Clear();
         GuiderManager.GuideStep = 0;
     }
