@@ -63,12 +63,6 @@ public class TaskOnline  {
 	public static  void ChangeDay(){
 		mSumOnlineTime = 0;	
 		onLineStartTime = TimeTool.GetCurTimeUnix();
-		// 在线奖励每天重新领取
-		List<TaskData> datas = PlayerTaskDataManager.GetInstance().mOnlineTask;
-		for(int i=0;i<datas.Count;i++){
-			datas[i].mCurStep = 0;
-			datas[i].mGetAward = false;
-		}
 	
 	}
 	public static void SaveOnlineTime(){
