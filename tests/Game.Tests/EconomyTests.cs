@@ -64,15 +64,7 @@ public class EconomyTests : GameTest
         Make("UI Root", null, typeof(UIRoot));
         Make("MMSDK", null, typeof(MMSDK));
         PropManager.GetInstance().Init();
-        GameObject pop = Window("CommonPop");
-        GameObject view = pop.transform.Find("View").gameObject;
-        foreach (string b in new[] { "BuyBtn", "ConformBtn", "CancelBtn" }) Make(b, view);
-        Make("Title", view, typeof(UILabel));
-        GameObject notEnough = Make("NotEnoughView", view);
-        Make("IfBuy", notEnough, typeof(UILabel));
-        Make("NotEnough", notEnough, typeof(UILabel));
-        Make("PropUnion", notEnough);
-        Engine.RegisterPrefab("CommonPop", pop);
+        RegisterCommonPop();
         Charge.Money = 1000;
         Charge.mEnergest = 0;
 

@@ -106,15 +106,7 @@ public class LevelTests : LevelTest
     {
         MakeLevel(MakePlayerPrefab());
         UIManage ui = MakeGameUI();
-        GameObject pop = new GameObject("CommonPop");
-        Engine.RegisterPrefab("CommonPop", pop);
-        GameObject view = Make("View", pop, typeof(TweenScale));
-        foreach (string button in new[] { "BuyBtn", "ConformBtn", "CancelBtn" }) Make(button, view);
-        Make("Title", view, typeof(UILabel));
-        GameObject notEnough = Make("NotEnoughView", view);
-        Make("IfBuy", notEnough, typeof(UILabel));
-        Make("NotEnough", notEnough, typeof(UILabel));
-        Make("PropUnion", notEnough);
+        RegisterCommonPop();
         Engine.Run(70);
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
 

@@ -52,4 +52,18 @@ public abstract class GameTest : IDisposable
             foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
                 if (f.FieldType == t) f.SetValue(null, null);
     }
+
+    /// <summary>Registers the shortfall prompt's prefab "CommonPop" (ComDialog) with the children it looks up.</summary>
+    protected static void RegisterCommonPop()
+    {
+        GameObject pop = new GameObject("CommonPop");
+        GameObject view = Make("View", pop, typeof(TweenScale));
+        foreach (string button in new[] { "BuyBtn", "ConformBtn", "CancelBtn" }) Make(button, view);
+        Make("Title", view, typeof(UILabel));
+        GameObject notEnough = Make("NotEnoughView", view);
+        Make("IfBuy", notEnough, typeof(UILabel));
+        Make("NotEnough", notEnough, typeof(UILabel));
+        Make("PropUnion", notEnough);
+        Engine.RegisterPrefab("CommonPop", pop);
+    }
 }
