@@ -326,7 +326,7 @@ namespace UnityEngine
         internal static Object Clone(Object original)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (original is Component && !(original is Transform && false))
+            if (original is Component)
             {
                 Component c = (Component)original;
                 int idx = c.go.components.IndexOf(c);
