@@ -24,6 +24,8 @@ public class SenceDateJSON{
 
     public static Dictionary<int, PropDate> ࢵ = new Dictionary<int, PropDate>();          //道具属性集合
 
+    public static Dictionary<int, PropDate> mPropertyInfor { get { return ࢵ; } set { ࢵ = value; } }
+
     /// <summary>
     /// 获取瞄准镜fov值
     /// </summary>

@@ -487,6 +487,10 @@ public class gl
     public static bool AchievementPageShouldBack = false;
     public static string[] content = { string.Empty };
     public static int AdvState = 0;
+    public static int iState { get { return failReason; } set { failReason = value; } }
+    /// <summary>炸弹倒计时的秒数 (boomCount)</summary>
+    public static float aiAirTime = 10f;
+    public static bool CanBeCounter = true;
     public static bool IsCameraInit = false;
     public static bool isFreshAI = false;
     public static int AIWaveIndex = 0;
