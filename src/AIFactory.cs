@@ -75,6 +75,7 @@ private float lastHitTime;
 	{
 		string levelStr = GameObject.Find("init").GetComponent<init>().LevelIndex;
 		bool isGuiderSecen = CheckGuiderScene(levelStr);
+		GuiderManager.isGuideScene = isGuiderSecen;
 		if(isGuiderSecen)
 		{
 			levelStr += "g";

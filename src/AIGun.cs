@@ -269,6 +269,13 @@ public class AIGun : BasicGun
 
     #endregion
 
+    // soldiers: the soldiers' names for the rounds left and the shot info
+    public int curRoundBulletNumber { get { return maxBullet; } set { maxBullet = value; } }
+    public int totalBulletNumbers { get { return maxBullet; } set { maxBullet = value; } }
+    public int TotalBulletNumber { get { return maxBullet; } set { maxBullet = value; } }
+    public ShootInfo tempshootinfo { get { return shootInfo; } set { shootInfo = value; } }
+    public ShootInfo myINT { get { return shootInfo; } set { shootInfo = value; } }
+
 
 
 }
@@ -435,7 +442,30 @@ public class ShootInfo
     public int nMoveType;
     public bool isAutoGun;
 
-
+    // soldiers: the soldiers' and hostage's names for the kill kind, hit, dead, headshot and always-react flags, damage, shooter and hit part
+    public int index { get { return damageType; } set { damageType = value; } }
+    public int weaponID { get { return damageType; } set { damageType = value; } }
+    public int judge { get { return damageType; } set { damageType = value; } }
+    public int key { get { return damageType; } set { damageType = value; } }
+    public bool isEffect { get { return focusHit; } set { focusHit = value; } }
+    public bool hited { get { return focusHit; } set { focusHit = value; } }
+    public bool hitEffect { get { return focusHit; } set { focusHit = value; } }
+    public bool isDead { get { return kill_target; } set { kill_target = value; } }
+    public bool isAIDead { get { return kill_target; } set { kill_target = value; } }
+    public bool isdead { get { return kill_target; } set { kill_target = value; } }
+    public bool aiIsdie { get { return kill_target; } set { kill_target = value; } }
+    public bool iSheadShoot { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isHeadshot { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool head { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isHitHead { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool bAwlay { get { return isSuperShooter; } set { isSuperShooter = value; } }
+    public bool isDull { get { return isSuperShooter; } set { isSuperShooter = value; } }
+    public bool isShotGrenade { get { return isSuperShooter; } set { isSuperShooter = value; } }
+    public bool isBird { get { return isSuperShooter; } set { isSuperShooter = value; } }
+    public float tp { get { return ShootDamage; } set { ShootDamage = value; } }
+    public float damageNumber { get { return ShootDamage; } set { ShootDamage = value; } }
+    public Transform toTransform { get { return shooter == null ? null : shooter.transform; } set { shooter = value == null ? null : value.gameObject; } }
+    public int shootPart { get { return hitPartId; } set { hitPartId = value; } }
 }
 #endregion
 #region AI用假子弹

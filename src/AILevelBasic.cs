@@ -470,4 +470,35 @@ public class AILevelBasic : MonoBehaviour {
         }
     }
 	
+
+    // soldiers: the rifleman's, machine gunner's, medic's and sniper's names for the route, its index and length, speed, transform, burn time, dead flag and spare vector
+    public AIRunPoint[] runPointList { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] runPointsQueue { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] runpoints { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] nowRunInfo { get { return runRoad; } set { runRoad = value; } }
+    public int nowRunIndex { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int currRunIndex { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int curRunPosIndex { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int nowPathIndex { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int runPathNum { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public int countRunPoints { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public int TotalRunPosNum { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public int runPointCount { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public float _nowRunSpeed { get { return speedNow; } set { speedNow = value; } }
+    public float passby_anim_speed { get { return speedNow; } set { speedNow = value; } }
+    public float run_speed { get { return speedNow; } set { speedNow = value; } }
+    public float rushSpeedHosting { get { return speedNow; } set { speedNow = value; } }
+    public Transform mTran { get { return myTransform; } set { myTransform = value; } }
+    public Transform ThisTransform { get { return myTransform; } set { myTransform = value; } }
+    public Transform selfTransform { get { return myTransform; } set { myTransform = value; } }
+    public float burnTime { get { return Burntime; } set { Burntime = value; } }
+    public float burntime { get { return Burntime; } set { Burntime = value; } }
+    public float Burn_Life { get { return Burntime; } set { Burntime = value; } }
+    public float burnTimeLeft { get { return Burntime; } set { Burntime = value; } }
+    public bool isAIDead { get { return isDead; } set { isDead = value; } }
+    public bool isdead { get { return isDead; } set { isDead = value; } }
+    public Vector3 direction { get { return startPostion; } set { startPostion = value; } }
+    public Vector3 shootingPosition { get { return startPostion; } set { startPostion = value; } }
+    public Vector3 runStartPostion { get { return startPostion; } set { startPostion = value; } }
+    public bool isCatchContactable { get { return isCatching; } set { isCatching = value; } }
 }

@@ -775,4 +775,20 @@ public class AIRunPoint  //单个巡逻点属性
     {
         
     }
+
+    // soldiers: the soldiers' names for the position, the attack kinds and their count, the wait times; a walking-fire point is pointKind 1
+    public Vector3 mRunPosition { get { return RunPoint; } set { RunPoint = value; } }
+    public Vector3 targetPos { get { return RunPoint; } set { RunPoint = value; } }
+    public Vector3 position { get { return RunPoint; } set { RunPoint = value; } }
+    public Vector3 runPoint { get { return RunPoint; } set { RunPoint = value; } }
+    public int actionNum { get { return AttackNum; } set { AttackNum = value; } }
+    public int countActionIndex { get { return AttackNum; } set { AttackNum = value; } }
+    public int bpcnt { get { return AttackNum; } set { AttackNum = value; } }
+    public int shootType { get { return AttackNum; } set { AttackNum = value; } }
+    public int[] actionIds { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public int[] actionIndexs { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public int[] bptype { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public int[] shootAnimArray { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public float[] aimTime { get { return SpaceTime; } set { SpaceTime = value; } }
+    public bool isWalk { get { return trackKind == 1; } }
 }

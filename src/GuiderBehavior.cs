@@ -1313,4 +1313,8 @@ public class GuiderBehavior : MonoBehaviour
         EventManager.GetInstance().dispath(EventKey.RefreshBoss, null);
         Charge.CDRock = 3;
     }
+
+    // soldiers: the sniper's name for the aimed target and the rifleman's for the item to remove
+    public static Transform obj { get { return aimFirst; } set { aimFirst = value; } }
+    public static GameObject enableitem { get { return lastNeedRemove; } set { lastNeedRemove = value; } }
 }

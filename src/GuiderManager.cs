@@ -212,4 +212,11 @@ public class GuiderManager {
 	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+
+	// soldiers: the soldiers' names for the step; isGuideScene is set by AIFactory.init when the level runs its guide layout
+	public static int mainStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int guiderID { get { return GuideStep; } set { GuideStep = value; } }
+	public static bool isGuideScene = false;
+	public static bool isGuiderLevel { get { return isGuideScene; } set { isGuideScene = value; } }
+	public static bool isShootReload = false;
 }

@@ -155,4 +155,7 @@ public class MachineSoldierAnimator : EnemyAnimManager
                 break;
         }
     }
+
+    // The animator integer that the other enemy animators call StateNum.
+    static int animState { get { return StateNum; } }
 }

@@ -632,4 +632,9 @@ public class gl
     public static bool zo = false;
     public static bool ࣇ = false;
     public static bool ࡏ = false;
+
+    // soldiers: the trap's names for the shoot switch and the player's max health; set when the trap hits the player
+    public static bool isCanShoot { get { return canShoot; } set { canShoot = value; } }
+    public static float playerMaxBlood { get { return playerMaxblood; } set { playerMaxblood = value; } }
+    public static bool isTrapKill = false;
 }
