@@ -1,0 +1,107 @@
+// The soldiers, the sniper and the hostage as the level's enemy factory releases them, and the cover they shoot through.
+using System;
+using System.Linq;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+public class SoldierTests : LevelTest
+{
+    /// <summary>Level 01 with its player at its first cover, the effect pool, the health-bar and HUD prefabs, and an enemy
+    /// factory that releases the given prefab for every kind in the level's route file.</summary>
+    static AIFactory StartLevel(GameObject prefab)
+    {
+        Make("cover").tag = "PlayerHidePositions";
+        GameObject entry = Make("entry");
+        entry.tag = "PlayerEnterPoint";
+        entry.transform.position = new Vector3(5, 0, 0);
+        Make("Camera", Make("UI Root", null, typeof(UIRoot)), typeof(Camera), typeof(UICamera));
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(70);
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
+        foreach (string bullet in new[] { "AIFakeBullet", "AISniperBullet" })
+            pool.prefabs[bullet] = Prefab(bullet).AddComponent<AIFakeBullet>().transform;
+        GameObject bar = Prefab("BloodBar");
+        Make("Time", Make("Type", bar, typeof(UISprite)), typeof(UISprite));
+        GameObject detail = Make("Detail", bar);
+        foreach (string label in new[] { "tip", "Name", "Level" }) Make(label, detail, typeof(UILabel));
+        foreach (string sprite in new[] { "Type", "Bar", "BarEx", "Time", "Bg" }) Make(sprite, detail, typeof(UISprite));
+        UIManage.bsp = bar;
+        HUDRoot.go = Make("HUDRoot");
+
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = Enumerable.Repeat(prefab, 10).ToArray();
+        factory.BloodSplatters = Prefab("blood");
+        factory.addBloodSpec = Prefab("addBlood");
+        Engine.Step();
+        return factory;
+    }
+
+    /// <summary>A soldier prefab: its animator and AI script, then its gun (which reads the AI script as it wakes), its HUD,
+    /// its body box tagged "enemy", the muzzle flash and the colour effects.</summary>
+    static T Soldier<T>(string name, Type animator) where T : AILevelBasic
+    {
+        GameObject go = Prefab(name);
+        Make("ColliderBody", go, typeof(BoxCollider)).tag = "enemy";
+        go.AddComponent<Animator>();
+        go.AddComponent(animator);
+        T ai = go.AddComponent<T>();
+        foreach (string field in new[] { "muzzleFlashFront", "RedEfect", "PurpleEfect", "GreenEfect", "GoldEfect" })
+            typeof(T).GetField(field).SetValue(ai, Make(field, go));
+        typeof(T).GetField("speedMax").SetValue(ai, 100f);
+        AIGun gun = go.AddComponent<AIGun>();
+        gun.gentyEffect = Make("muzzle", go);
+        gun.gentyEffect.transform.localPosition = new Vector3(0, 1, 0.8f);
+        gun.shootEffectGameObject = Prefab("hit");
+        EnemyHUD hud = go.AddComponent<EnemyHUD>();
+        hud.HUDTarget = Make("head", go).transform;
+        hud.HUDPrefab = Prefab("HUDText");
+        hud.HUDPrefab.AddComponent<HUDText>();
+        return ai;
+    }
+
+    static T[] Live<T>() where T : AILevelBasic
+    {
+        return GameObject.FindObjectsOfType<T>().Where(s => s.my_data != null && !s.isDead).ToArray();
+    }
+
+    [Fact]
+    public void TheGrenadierRunsAimsFiresABurstAtThePlayerReloadsThrowsAGrenadeAndItsDeathMovesTheWaveOn()
+    {
+        AIGeneralSolider prefab = Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
+        prefab.isflag = true;
+        prefab.frag = Prefab("AIFrag");
+        Frag frag = prefab.frag.AddComponent<Frag>();
+        frag.bombEfeect = Prefab("fragBlast");
+        frag.speed = 1;
+        frag.objspeed = 20;
+        frag.FragTips = Prefab("FragTips");
+        StartLevel(prefab.gameObject);
+        AIGeneralSolider man = Live<AIGeneralSolider>().Single();
+        float full = gl.playerBlood;
+
+        // At its first stop it aims, then fires a burst of which every sixth shot is real: the player loses health.
+        Assert.True(Engine.RunUntil(() => gl.playerBlood < full, 300));
+        Assert.Equal(new Vector3(-6, 0, 24), man.transform.position);
+
+        // Every second aim is a grenade thrown at the player's cover, released by the throw animation's event.
+        Animator anim = man.GetComponent<Animator>();
+        Assert.True(Engine.RunUntil(() => anim.GetBool("IsThrowFrag"), 600));
+        man.SendMessage("ThrowFragAnimCall");
+        Assert.True(GameObject.FindObjectsOfType<Frag>().Single(f => f.gameObject.activeInHierarchy).isAi);
+
+        // An empty clip starts the reload; the reload animation's end refills it from the table's magazine.
+        Assert.True(Engine.RunUntil(() => anim.GetBool("IsSquatReload"), 1500));
+        Assert.Equal(0, man.gun.maxBullet);
+        man.GetComponent<EnemyAnimManager>().ReloadCallBack();
+        Assert.Equal(30, man.gun.maxBullet);
+
+        // Both men of the first wave shot dead: the kills are recorded and the second wave comes.
+        Engine.Run(30);
+        foreach (AIGeneralSolider soldier in Live<AIGeneralSolider>()) soldier.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.Equal(2, LevelAcount.killEnemysStru.Count);
+        Assert.True(Engine.RunUntil(() => gl.AIWaveIndex == 2, 200));
+        Assert.Empty(Engine.Errors);
+    }
+}
