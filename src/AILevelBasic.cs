@@ -142,6 +142,7 @@ public class AILevelBasic : MonoBehaviour {
 		runRoad[numbersOfPoint].attckTimeKind = point.attckTimeKind; 
 		runRoad[numbersOfPoint].pointWaitTime = point.pointWaitTime;
 		runRoad[numbersOfPoint].isCatch = point.isCatch;
+		runRoad[numbersOfPoint].trackKind = point.trackKind;
 		runRoad[numbersOfPoint].AttackNum = point.AttackNum;
 		point.AttackKindArr.CopyTo(runRoad[numbersOfPoint].AttackKindArr, 0);
 		point.SpaceTime.CopyTo(runRoad[numbersOfPoint].SpaceTime, 0);

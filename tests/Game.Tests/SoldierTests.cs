@@ -7,16 +7,16 @@ using Xunit;
 
 public class SoldierTests : LevelTest
 {
-    /// <summary>Level 01 with its player at its first cover, the effect pool, the health-bar and HUD prefabs, and an enemy
+    /// <summary>A level (01 by default) with its player at its first cover, the effect pool, the health-bar and HUD prefabs, and an enemy
     /// factory that releases the given prefab for every kind in the level's route file.</summary>
-    static AIFactory StartLevel(GameObject prefab)
+    static AIFactory StartLevel(GameObject prefab, string level = "01")
     {
         Make("cover").tag = "PlayerHidePositions";
         GameObject entry = Make("entry");
         entry.tag = "PlayerEnterPoint";
         entry.transform.position = new Vector3(5, 0, 0);
         Make("Camera", Make("UI Root", null, typeof(UIRoot)), typeof(Camera), typeof(UICamera));
-        MakeLevel(MakePlayerPrefab());
+        MakeLevel(MakePlayerPrefab()).LevelIndex = level;
         Engine.Run(70);
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
         SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
@@ -102,6 +102,32 @@ public class SoldierTests : LevelTest
         foreach (AIGeneralSolider soldier in Live<AIGeneralSolider>()) soldier.SendMessage("OnHit", new ShootInfo { damage = 1000 });
         Assert.Equal(2, LevelAcount.killEnemysStru.Count);
         Assert.True(Engine.RunUntil(() => gl.AIWaveIndex == 2, 200));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheMachineGunnerTakesDamageOnceTheGuideIsOverFiresLongBurstsAndFiresAsItWalks()
+    {
+        StartLevel(Soldier<AIMachine>("AIMachinePrefab", typeof(MachineSoldierAnimator)).gameObject, "02");
+        AIMachine gunner = null;
+        Assert.True(Engine.RunUntil(() => (gunner = Live<AIMachine>().SingleOrDefault(m => m.AIKind == 2)) != null, 60));
+        Assert.Equal(225f, gunner.blood);
+        Engine.Step();
+        gunner.SendMessage("OnHit", new ShootInfo { damage = 30 });
+        Assert.Equal(195f, gunner.blood);
+
+        // At its first stop it aims and fires for five seconds, reloading as it goes.
+        Animator anim = gunner.GetComponent<Animator>();
+        float full = gl.playerBlood;
+        Assert.True(Engine.RunUntil(() => anim.GetInteger("StateNum") == 5, 300));
+        Assert.Equal(new Vector3(-2, 0, 24), gunner.transform.position);
+        Assert.True(Engine.RunUntil(() => gunner.nowPointIndex == 1, 300));
+        Assert.True(full - gl.playerBlood >= 18 * 5);
+
+        // The next leg is a walking one (point kind 1): it fires on the way.
+        float before = gl.playerBlood;
+        Assert.True(Engine.RunUntil(() => gl.playerBlood < before, 30));
+        Assert.NotEqual(new Vector3(-1, 0, 22), gunner.transform.position);
         Assert.Empty(Engine.Errors);
     }
 }
