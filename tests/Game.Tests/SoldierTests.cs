@@ -130,4 +130,29 @@ public class SoldierTests : LevelTest
         Assert.NotEqual(new Vector3(-1, 0, 22), gunner.transform.position);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheMedicsSecondAimThrowsAFirstAidKitThatHealsItsWaveMatesASecondLater()
+    {
+        AISOSSolider prefab = Soldier<AISOSSolider>("AISOSPrefab", typeof(SOSAnimator));
+        prefab.tag = "SOSAI";
+        prefab.isSOS = true;
+        prefab.Sos = Prefab("Sos");
+        Make("GameThread", null, typeof(GameThread));
+        StartLevel(prefab.gameObject);
+        // The first man of the wave is a plain soldier; the second, released a second later, is a medic (kind 7).
+        AISOSSolider mate = Live<AISOSSolider>().Single();
+        mate.isSOS = false;
+        AISOSSolider medic = GameObject.FindObjectsOfType<AISOSSolider>().Single(s => s != mate && s.waves == 0);
+        medic.AIKind = 7;
+        Assert.True(Engine.RunUntil(() => medic.my_data != null, 60));
+        Assert.Equal(120f, medic.blood);
+
+        mate.blood = 40;
+        Assert.True(Engine.RunUntil(() => GameObject.Find("Sos(Clone)") != null, 600));
+        Assert.Equal(40f, mate.blood);
+        Engine.Run(35);
+        Assert.Equal(100f, mate.blood);
+        Assert.Empty(Engine.Errors);
+    }
 }
