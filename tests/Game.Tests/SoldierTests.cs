@@ -51,6 +51,7 @@ public class SoldierTests : LevelTest
             typeof(T).GetField(field).SetValue(ai, Make(field, go));
         typeof(T).GetField("speedMax").SetValue(ai, 100f);
         AIGun gun = go.AddComponent<AIGun>();
+        gun.shooter = go;
         gun.gentyEffect = Make("muzzle", go);
         gun.gentyEffect.transform.localPosition = new Vector3(0, 1, 0.8f);
         gun.shootEffectGameObject = Prefab("hit");
