@@ -156,4 +156,33 @@ public class SoldierTests : LevelTest
         Assert.Equal(100f, mate.blood);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheSniperSweepsItsLaserSightThenFiresOneShotAndALethalHitKillsIt()
+    {
+        AISniper prefab = Soldier<AISniper>("AISniper", typeof(SniperAnimator));
+        prefab.GetComponent<AIGun>().ShootDamage = 50;
+        prefab.GetComponent<AIGun>().BulletNumbers = 5;
+        prefab.LC = Make("laser", prefab.gameObject).AddComponent<LaserLineManger>();
+        prefab.LC.LaserLine = Prefab("LaserLine");
+        StartLevel(prefab.gameObject);
+        AISniper sniper = Live<AISniper>().Single();
+        // The level's first man released again as the factory releases a sniper (kind 3).
+        sniper.AIKind = 3;
+        ((AILevelBasic)sniper).live();
+        Assert.Equal(100f, sniper.blood);
+
+        // At its stop the laser sight sweeps for the aim time, then a single shot costs the player the gun's damage.
+        float full = gl.playerBlood;
+        Assert.True(Engine.RunUntil(() => sniper.LC.laslin != null, 60));
+        Assert.Equal(full, gl.playerBlood);
+        Assert.True(Engine.RunUntil(() => gl.playerBlood < full, 90));
+        Assert.InRange(full - gl.playerBlood, 45f, 50f); // less the player's armour
+        Assert.Null(sniper.LC.laslin);
+
+        sniper.SendMessage("OnHit", new ShootInfo { damage = 100, key = 5 });
+        Assert.True(sniper.isDead);
+        Assert.Equal(20, sniper.GetComponent<Animator>().GetInteger("StateNum"));
+        Assert.Empty(Engine.Errors);
+    }
 }
