@@ -122,10 +122,12 @@ public class AIHostage : AILevelBasic
 			
 			//wait ,or goTo nextPostion
 			AIRunPoint nowPoint = runRoad[nowPointIndex];
-			// This branch runs every frame while the hostage stays at the waypoint, so a new
-			// waitFor coroutine can start each frame until one advances the index.
+			// This branch runs every frame while the hostage stays at the waypoint; the wait starts
+			// once per waypoint.
 			if(nowPoint.pointWaitTime  > 0) {
-				
+				if(waitIndex == nowPointIndex)
+					return;
+				waitIndex = nowPointIndex;
 				myAnimCtrol.SquatBaoTou();
 				StartCoroutine(waitFor(nowPoint.pointWaitTime));   
 			}
@@ -140,11 +142,13 @@ public class AIHostage : AILevelBasic
 			return runRoad[nowPointIndex].isCatch;
 		return false;
 	}
+	int waitIndex = -1;
 	IEnumerator  waitFor(float waitTime) {
-		
+		int index = nowPointIndex;
 		yield return new WaitForSeconds(waitTime);
-		// isWaitReturn blocks moving on when the wait ends.
-		if(!isWaitReturn)
+		// isWaitReturn blocks moving on when the wait ends, and so does an earlier move on (the
+		// captor's death).
+		if(!isWaitReturn && index == nowPointIndex)
 		{
 			goToNextPos();
 		}

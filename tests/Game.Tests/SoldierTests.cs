@@ -8,8 +8,8 @@ using Xunit;
 public class SoldierTests : LevelTest
 {
     /// <summary>A level (01 by default) with its player at its first cover, the effect pool, the health-bar and HUD prefabs, and an enemy
-    /// factory that releases the given prefab for every kind in the level's route file.</summary>
-    static AIFactory StartLevel(GameObject prefab, string level = "01")
+    /// factory that releases the given prefab for every kind in the level's route file (the hostage's for kind 9).</summary>
+    static AIFactory StartLevel(GameObject prefab, string level = "01", GameObject hostage = null)
     {
         Make("cover").tag = "PlayerHidePositions";
         GameObject entry = Make("entry");
@@ -32,6 +32,7 @@ public class SoldierTests : LevelTest
 
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
         factory.AIPrefabs = Enumerable.Repeat(prefab, 10).ToArray();
+        factory.AIPrefabs[9] = hostage ?? prefab;
         factory.BloodSplatters = Prefab("blood");
         factory.addBloodSpec = Prefab("addBlood");
         Engine.Step();
@@ -183,6 +184,49 @@ public class SoldierTests : LevelTest
         sniper.SendMessage("OnHit", new ShootInfo { damage = 100, key = 5 });
         Assert.True(sniper.isDead);
         Assert.Equal(20, sniper.GetComponent<Animator>().GetInteger("StateNum"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>The hostage prefab: its animator and animation script, its AI script, its HUD and its body box.</summary>
+    static AIHostage Hostage()
+    {
+        GameObject go = Prefab("AIHostagePrefab");
+        go.tag = "RenZhi";
+        Make("ColliderBody", go, typeof(BoxCollider));
+        go.AddComponent<Animator>();
+        go.AddComponent<RenZhiAnimCtrol>();
+        AIHostage hostage = go.AddComponent<AIHostage>();
+        EnemyHUD hud = go.AddComponent<EnemyHUD>();
+        hud.HUDTarget = Make("head", go).transform;
+        hud.HUDPrefab = Prefab("HUDText");
+        hud.HUDPrefab.AddComponent<HUDText>();
+        return hostage;
+    }
+
+    [Fact]
+    public void TheHostageWaitsAtEachWaypointOnceAndTheLevelIsLostWhenThePlayerShootsIt()
+    {
+        DataBank.toWinCondition = 0;
+        StartLevel(Soldier<AIGeneralSolider>("AISoldierPrefab", typeof(EnemyAnimManager)).gameObject, "03", Hostage().gameObject);
+        AIHostage hostage = Live<AIHostage>().Single();
+        Assert.Equal(200f, hostage.blood);
+
+        // Carried to its first waypoint by its walk, it crouches there half a second, then heads for the next one only.
+        hostage.transform.position = new Vector3(4, 0, 26);
+        Engine.Run(10);
+        Assert.Equal(0, hostage.nowPointIndex);
+        Assert.True(hostage.GetComponent<Animator>().GetBool("IsSquatBaoTou"));
+        Engine.Run(20);
+        Assert.Equal(1, hostage.nowPointIndex);
+        Engine.Run(30);
+        Assert.Equal(1, hostage.nowPointIndex);
+
+        // A soldier's stray shot does it no harm; the player's shot kills it and the level's win condition is lost.
+        hostage.SendMessage("OnHit", new ShootInfo { hurt = 300, shooter = Live<AIGeneralSolider>()[0].gameObject });
+        Assert.Equal(200f, hostage.blood);
+        hostage.SendMessage("OnHit", new ShootInfo { hurt = 300, shooter = GameObject.FindGameObjectWithTag("Player") });
+        Assert.True(hostage.isDead);
+        Assert.Equal(1, DataBank.toWinCondition);
         Assert.Empty(Engine.Errors);
     }
 }
