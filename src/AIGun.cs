@@ -436,6 +436,17 @@ public class ShootInfo
     public bool isAutoGun;
 
 
+    // guns: the laser's and the sniper's names for the same fields
+    public GameObject Origin { get { return shooter; } set { shooter = value; } }
+    public bool iscrit { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isHeadShoot { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isGun { get { return isAutoGun; } set { isAutoGun = value; } }
+    public Vector3 HitPoint { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 hit_point { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 NormalDir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public Vector3 hit_dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public int animType { get { return pushOriginType; } set { pushOriginType = value; } }
+    public bool isShowBlood { get { return ShowDienum; } set { ShowDienum = value; } }
 }
 #endregion
 #region AI用假子弹

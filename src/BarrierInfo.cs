@@ -17,4 +17,8 @@ public class BarrierInfo
     public RaycastHit hitRay { get { return raycastHit; } set { raycastHit = value; } }
     public float damage { get { return hurt; } set { hurt = value; } }
     public bool isRepel { get { return isEnemy; } set { isEnemy = value; } }
+    // guns: the laser's and the sniper's names
+    public RaycastHit HitObject { get { return raycastHit; } set { raycastHit = value; } }
+    public bool initBarrier { get { return isEnemy; } set { isEnemy = value; } }
+    public bool isHitCarSpeedDown { get { return isEnemy; } set { isEnemy = value; } }
 }

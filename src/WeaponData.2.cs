@@ -603,4 +603,10 @@ public class WeaponData
         return values.Length;
     }
     
+    // guns: the laser's and the sniper's names for damage, fire interval and clip
+    public int shootDamage { get { return harm; } }
+    public float cold { get { return fireTime; } }
+    public float weaponShootColdTime { get { return fireTime; } }
+    public int bulletUniversalCount { get { return ammoNumber; } }
+    public int maxAmmo { get { return ammoNumber; } }
 }
