@@ -105,9 +105,11 @@ public class laserGun : BasicPlayerGun {
 		layerMask.value = ~layerMask .value ;
         if (Physics.Raycast(pos, direction, out hit, 100.0f, layerMask.value ))
         {
+            // Each shot starts from ShootDamage, then adds its jitter.
+            ressulData.hurt = ShootDamage;
             ressulData.iscrit = false;
             ressulData.damageType = 3;
-            ressulData.shootType = 1;
+            ressulData.pushOriginType = 1;
             ressulData.isGun = true;
             if (hit.collider.tag.CompareTo("enemy") == 0)
             {
@@ -276,7 +278,7 @@ public class laserGun : BasicPlayerGun {
                 shootPoint = hit.point;
                 ressulData.iscrit = false;
                 ressulData.damageType = 3;
-                ressulData.shootType = 1;
+                ressulData.pushOriginType = 1;
                 ressulData.isGun = false;
                 // An enemy collider without a rigidbody is skipped. Any enemy collider other than
                 // "ColliderBody" counts as critical: 10 adjusted damage becomes 30.
