@@ -47,6 +47,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live)
                 if (Runs(b) && !b.started) { b.started = true; object r = Call(b, "Start", null, out bool _); if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, "Start"); }
             foreach (MonoBehaviour b in live) if (Runs(b) && b.started) Call(b, "FixedUpdate", null, out bool _);
+            Physics.SendContacts();
             foreach (MonoBehaviour b in live) if (Runs(b) && b.started) Call(b, "Update", null, out bool _);
             RunInvokes();
             foreach (Coroutine c in coroutines.ToList())
@@ -318,7 +319,11 @@ namespace UnityEngine
             Time.timeSinceLevelLoad = 0f;
             Debug.Log("Loaded level " + SceneNames[index]);
             if (SceneLoaded != null) SceneLoaded(SceneNames[index]);
-            foreach (MonoBehaviour b in behaviours.ToList()) if (!b.destroyed && b.awoken && b.go.activeInHierarchy) Call(b, "OnLevelWasLoaded", index, out bool _);
+            foreach (MonoBehaviour b in behaviours.ToList()) if (!b.destroyed && b.awoken && b.go.activeInHierarchy)
+                {
+                    object r = Call(b, "OnLevelWasLoaded", index, out bool _);
+                    if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, "OnLevelWasLoaded");
+                }
         }
 
         // ---- Instantiate ----

@@ -1,4 +1,5 @@
 // Stand-ins for Unity's colliders, rigidbody and Physics queries: rays and spheres are tested against the active, enabled box and sphere colliders in world space; nothing is simulated.
+// Each frame the loop sends OnTriggerEnter / OnCollisionEnter to pairs whose world bounds began to overlap.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +8,9 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+        public bool isTrigger { get; set; }
+        /// <summary>The world-space box around the collider.</summary>
+        public abstract Bounds bounds { get; }
 
         // Distance along a unit ray to where it enters this collider, with the surface normal; like Unity, a ray that starts inside misses it.
         internal abstract bool Intersect(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal);
@@ -46,6 +50,18 @@ namespace UnityEngine
             return true;
         }
 
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 h = size * 0.5f;
+                Bounds b = new Bounds(transform.TransformPoint(center - h), Vector3.zero);
+                for (int i = 1; i < 8; i++)
+                    b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z)));
+                return b;
+            }
+        }
+
         internal override Vector3 ClosestPoint(Vector3 p)
         {
             Vector3 l = transform.InverseTransformPoint(p) - center, h = size * 0.5f;
@@ -64,6 +80,8 @@ namespace UnityEngine
         {
             get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); }
         }
+
+        public override Bounds bounds { get { return new Bounds(WorldCenter, Vector3.one * (2f * WorldRadius)); } }
 
         internal override bool Intersect(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal)
         {
@@ -92,7 +110,7 @@ namespace UnityEngine
 
     public class Collision
     {
-        // The stand-in's own: a test builds the contact that the physics engine would report.
+        // The stand-in's own: the loop's contact pass (or a test) builds the contact that the physics engine would report.
         public Collision(Collider other) { collider = other; }
         public Collider collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
@@ -146,6 +164,55 @@ namespace UnityEngine
             foreach (Collider c in Live(layerMask))
                 if ((c.ClosestPoint(position) - position).magnitude <= radius) found.Add(c);
             return found.ToArray();
+        }
+
+        // Pairs of colliders (by instance id) that overlapped in the last frame.
+        static HashSet<long> touching = new HashSet<long>();
+        static Physics() { Engine.OnReset += () => touching.Clear(); }
+
+        // The engine loop's contact pass: a pair of active colliders, one a trigger or with a Rigidbody, whose bounds
+        // overlap where they did not last frame gets OnTriggerEnter (either is a trigger) or OnCollisionEnter, both sides.
+        internal static void SendContacts()
+        {
+            List<Collider> live = new List<Collider>(Live(-1));
+            bool[] moves = new bool[live.Count];
+            Bounds[] boxes = new Bounds[live.Count];
+            for (int i = 0; i < live.Count; i++) { moves[i] = live[i].isTrigger || live[i].attachedRigidbody != null; boxes[i] = live[i].bounds; }
+            HashSet<long> now = new HashSet<long>();
+            List<Collider[]> entered = new List<Collider[]>();
+            for (int i = 0; i < live.Count; i++)
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    Collider a = live[i], b = live[j];
+                    if (!(moves[i] || moves[j]) || a.gameObject == b.gameObject || !Overlap(boxes[i], boxes[j])) continue;
+                    Rigidbody ra = a.attachedRigidbody;
+                    if (ra != null && ra == b.attachedRigidbody) continue;
+                    long key = a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
+                    now.Add(key);
+                    if (!touching.Contains(key)) entered.Add(new[] { a, b });
+                }
+            touching = now;
+            foreach (Collider[] p in entered)
+            {
+                bool trigger = p[0].isTrigger || p[1].isTrigger;
+                Enter(p[0], p[1], trigger);
+                Enter(p[1], p[0], trigger);
+            }
+        }
+        static bool Overlap(Bounds a, Bounds b)
+        {
+            Vector3 d = a.center - b.center, e = a.extents + b.extents;
+            return Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z;
+        }
+        // As in Unity, the message goes to the collider's object and to its Rigidbody's object when that is another.
+        static void Enter(Collider self, Collider other, bool trigger)
+        {
+            if (!self || !other) return;
+            string name = trigger ? "OnTriggerEnter" : "OnCollisionEnter";
+            object arg = trigger ? (object)other : new Collision(other);
+            Engine.Send(self.gameObject, name, arg);
+            Rigidbody r = self.attachedRigidbody;
+            if (r != null && r.gameObject != self.gameObject) Engine.Send(r.gameObject, name, arg);
         }
     }
 }
