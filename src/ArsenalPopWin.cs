@@ -47,7 +47,7 @@ public class ArsenalPopWin : MonoBehaviour {
     /// </summary>
     /// <param name="data"> 武器数据 </param>
     /// <param name="byBreak"> 是否来自武器分解 </param>
-    public void PopWin(WeaponData data, bool byBreak) {
+    public void PopWin(WeaponData data, bool byBreak = false) {
         gameObject.SetActive(true);
         _data = data;
 

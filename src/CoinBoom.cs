@@ -46,4 +46,11 @@ public class CoinBoom
 
 
 
+    // uishop: a lottery prize row of CoinBoomManager's table (the item, its weight in its tier, its three amounts)
+    public int propId;
+    public float randomNum;
+    public int NumA;
+    public int NumB;
+    public int NumC;
+    public float rate;
 }

@@ -46,4 +46,10 @@ public class CoinBoomExtra
         effectTrace = _effectTrace;
     }
 
+    // uishop: a ten-draw's extra prize row of CoinBoomManager's table (the item, its weight in its tier, its three amounts)
+    public int propId;
+    public float randomNum;
+    public int numA;
+    public int numB;
+    public int numC;
 }

@@ -1313,4 +1313,10 @@ public class GuiderBehavior : MonoBehaviour
         EventManager.GetInstance().dispath(EventKey.RefreshBoss, null);
         Charge.CDRock = 3;
     }
+    // uishop: the arsenal's and the lottery's names for the arrow's override pose and the cover tap
+    public static Vector3 m_localScreenPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
+    public static Vector3 guiderOffset { get { return modelArrowPos; } set { modelArrowPos = value; } }
+    public static Vector3 screenPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
+    public static Vector3 localRotate { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
+    public static bool isNormalClick { get { return aimFirstClick; } set { aimFirstClick = value; } }
 }

@@ -212,4 +212,9 @@ public class GuiderManager {
 	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	// uishop: the arsenal's and the lottery's names for the saved step
+	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
+	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currGuidingIndex { get { return GuideStep; } set { GuideStep = value; } }
+	public static int CheckCurrentStep { get { return GuideStep; } set { GuideStep = value; } }
 }

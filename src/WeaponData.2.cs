@@ -603,4 +603,18 @@ public class WeaponData
         return values.Length;
     }
     
+    // uishop: the arsenal's and the shop's names for these
+    public bool cin { get { return isBroken; } set { isBroken = value; } }
+    public bool inBreakStatus { get { return isBroken; } set { isBroken = value; } }
+    public int starNum { get { return Star; } set { Star = value; } }
+    public int levelNum { get { return Star; } set { Star = value; } }
+    public int power { get { return huolizhi; } }
+    public int powerValue { get { return huolizhi; } }
+    public int powGain { get { return huolizhi; } }
+    public string weaponName { get { return name; } }
+    public static int MaxStar { get { return fullStarCount; } set { fullStarCount = value; } }
+    public static string[] listAttr { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public static string[] tipText { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public static string[] m_attrName { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public int price { get { return GetCfg().coinPirce; } }
 }

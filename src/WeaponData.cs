@@ -640,6 +640,13 @@ public class WeaponCfgData
     // 表中没有的列
     public int star;
     public float sensitivity, lightInterval, MoveHorizontalSpeed, heavyProbability;
+    // uishop: the arsenal's and the shop's names for these
+    public int baseHuoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
+    public int huoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
+    public float breakRate { get { return breakdata; } set { breakdata = value; } }
+    public float extraHuoLiZhi { get { return breakdata; } set { breakdata = value; } }
+    public List<int> aptitudes { get { return aptitude; } set { aptitude = value; } }
+    public int ava { get { return coinPirce; } set { coinPirce = value; } }
 }
 public class WeaponGrowCheck
 {
@@ -650,4 +657,8 @@ public class WeaponGrowCheck
     public WeaponConditionCheck errorCode { get { return wcc; } set { wcc = value; } }
     public int prop { get { return nextid; } set { nextid = value; } }
     public int dif { get { return price; } set { price = value; } }
+    // uishop: the arsenal's names for these
+    public WeaponConditionCheck result { get { return wcc; } set { wcc = value; } }
+    public int propId { get { return nextid; } set { nextid = value; } }
+    public int needNum { get { return price; } set { price = value; } }
 }
