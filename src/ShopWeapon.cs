@@ -140,9 +140,7 @@ public class ShopWeapon : MonoBehaviour
         {
             union = ui.AddComponent<ShopWeaponUnion>();
         }
-        // Bounds are checked against the sell list even when filling the show list, so show rows
-        // past that count are not refreshed.
-        if (index >= 0 && index < mSellWeapons.Count)
+        if (index >= 0 && index < (ifShowWeapon ? mShopShowWeapons : mSellWeapons).Count)
         {
             union.refreshUI(data);
         }

@@ -83,16 +83,21 @@ public class ShopWeaponBuyWin : MonoBehaviour {
 
     private void buyWeapon( GameObject obj)
     {
+        int gem = weaponData.GetCfg().gemPirce;
         // 货币判断
         if(Charge.Gold < weaponData.price)
         {
             PropData PropData = new PropData(10201, weaponData.price - Charge.Gold);
             ComDialog.GetInstance().ShowProp(PropData,null,null);
+        }else if (Charge.Diamond < gem)
+        {
+            ComDialog.GetInstance().ShowProp(new PropData(10202, gem - Charge.Diamond), null, null);
         }else
         {
             // On success gold is deducted before the weapon is added, then the window switches to
             // equip mode.
             Charge.Gold -= weaponData.price;
+            Charge.Diamond -= gem;
             PlayerWeaponDataManager.GetInstance().addWeapon(weaponData);
             // 显示已注册
             SwitchLoadBut();

@@ -81,9 +81,16 @@ public class ShopWeaponUnion : MonoBehaviour {
             ComDialog.GetInstance().ShowProp(PropData,null,null);
             return;
         }
+        int gem = mCurWeaponData.GetCfg().gemPirce;
+        if (Charge.Diamond < gem)
+        {
+            ComDialog.GetInstance().ShowProp(new PropData(10202, gem - Charge.Diamond), null, null);
+            return;
+        }
         // Direct buy charges the cfg ava value, while the buy window charges price, and the row
         // shows price.
         Charge.Gold -= mCurWeaponData.GetCfg().ava;
+        Charge.Diamond -= gem;
         PlayerWeaponDataManager.GetInstance().addWeapon(mCurWeaponData);
         // 显示已注册
         List<int> list = new List<int>();
