@@ -52,5 +52,4 @@ public class CoinBoom
     public int NumA;
     public int NumB;
     public int NumC;
-    public float rate;
 }

@@ -179,7 +179,7 @@ public class EventKey
     public static string GuideMedicalFin = "guidemedicalfin";
     public static string GuideViewLeft = "guideviewleft";
     public static string GuiderArsenal = "guiderarsenal";
-    public static string GuiderLotteryBoom = "guiderlotteryboom";
+    public static string GuiderLotteryBoom = GUIDER_LOTTERY_START;
     public static string GuiderLotteryClose = "guiderlotteryclose";
     public static string GuiderMainLook = "guidermainlook";
     public static string GuiderMedicalBegin = "guidermedicalbegin";
@@ -197,7 +197,7 @@ public class EventKey
     public static string KEY_INIT_WEAPON_MESSAGE = "key_init_weapon_message";
     public static string KEY_SELECT_WEAPON_BUTTON = "key_select_weapon_button";
     public static string KEY_SELECT_WEAPON_DETAIL = "key_select_weapon_detail";
-    public static string LuckyBagCaiKuang = "luckybagcaikuang";
+    public static string LuckyBagCaiKuang = GuiderLotteryClose;
     public static string NianxinRevive = "nianxinrevive";
     public static string ON_HUMEN_HIT = "on_humen_hit";
     public static string OPEN_UIGUIDER = "open_uiguider";

@@ -380,11 +380,8 @@ public class UI_Lottery : MonoBehaviour {
             return;
         }
         PropData pd = new PropData();
-        // During tutorial step 60 the result is forced to one of item 10301. This also writes into
-        // the CoinBoom entry held in the shared boomDict list.
+        // During tutorial step 60 the result is forced to one of item 10301.
         if (GuiderManager.StepCheck(60, 0, 0)) {
-            cb.propId = 10301;
-            cb.rate = 1;
             pd.id = 10301;
             pd.num = 1;
         } else {
