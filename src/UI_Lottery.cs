@@ -380,11 +380,8 @@ public class UI_Lottery : MonoBehaviour {
             return;
         }
         PropData pd = new PropData();
-        // During tutorial step 60 the result is forced to one of item 10301. This also writes into
-        // the CoinBoom entry held in the shared boomDict list.
+        // During tutorial step 60 the result is forced to one of item 10301.
         if (GuiderManager.StepCheck(60, 0, 0)) {
-            cb.propId = 10301;
-            cb.rate = 1;
             pd.id = 10301;
             pd.num = 1;
         } else {
@@ -699,4 +696,9 @@ public class UI_Lottery : MonoBehaviour {
             EventManager.GetInstance().dispath(EventKey.GuiderArsenal, null, 0);
         }
     }
+    // uishop: the prize popup's names for the draw costs
+    public static int OneLucky { get { return coinOneCost; } set { coinOneCost = value; } }
+    public static int MultiLucky { get { return coinTenCost; } set { coinTenCost = value; } }
+    public static int Single_CaiKuang_Energy { get { return energyOneCost; } set { energyOneCost = value; } }
+    public static int Multi_CaiKuang_Energy { get { return energyTenCost; } set { energyTenCost = value; } }
 }
