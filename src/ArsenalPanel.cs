@@ -159,4 +159,7 @@ public class ArsenalPanel : MonoBehaviour
         breaktab = 3,
         updateweapon = 4
     }
+
+    // uimenu: UI_MainAnim's name for the delay before the model camera shows again, set per entry path
+    public static float arsenalMax { get { return changeTime; } set { changeTime = value; } }
 }

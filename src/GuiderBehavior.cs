@@ -1313,4 +1313,10 @@ public class GuiderBehavior : MonoBehaviour
         EventManager.GetInstance().dispath(EventKey.RefreshBoss, null);
         Charge.CDRock = 3;
     }
+
+    // uimenu: the menu's names for the next arrow's override rotation and position; offsetPos's value is always
+    // (0,0,-120), the rotation pattern of the callers beside it
+    public static Vector3 eulerAngles { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
+    public static Vector3 position { get { return modelArrowPos; } set { modelArrowPos = value; } }
+    public static Vector3 offsetPos { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
 }

@@ -212,4 +212,8 @@ public class GuiderManager {
 	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	// uimenu: the menu's names for the saved step and for the guide being on
+	public static int step { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currentGuideId { get { return GuideStep; } set { GuideStep = value; } }
+	public static bool isFirstScene { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 }

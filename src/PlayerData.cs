@@ -19,4 +19,14 @@ public class PlayerData
     public float Bloodtemp { get { return hp; } }
     public float BQU { get { return physical_attackDamage; } }
     public float PlayerDefense { get { return physical_defend; } }
+
+    // uimenu: the profile's and level-up panel's names. top_level is the row's level (a table column); the table has no
+    // speed or crit columns, so those read 0.
+    public int top_level;
+    public float move_speed;
+    public float GCrit;
+    public int next_level_up { get { return maxExperience; } }
+    public float GDef { get { return physical_defend; } }
+    public float Ghp { get { return hp; } }
+    public float GSpeC { get { return move_speed; } }
 }

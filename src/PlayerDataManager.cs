@@ -45,4 +45,21 @@ public class PlayerDataManager
     public float AddBlood { get { return data.addBlood; } }
     public PlayerData playerInfoBasicEx { get { return data; } }
     public PlayerData attributeInfo { get { return data; } }
+
+    // uimenu: the menu's names. The level-up panel's rocket, grenade and medkit values are what the player's rocket
+    // (Projectile: the level's attack), grenade (Frag: attack with the strengthen bonus) and medkit heal for.
+    public static PlayerData CurrentData { get { return data; } }
+    public static PlayerDataManager playerdatamanager { get { return mInstance; } }
+    public int energy { get { return Charge.energy; } set { Charge.energy = value; } }
+    public float Gfire { get { return playerInfoBasicEx.BQU; } }
+    public float Gthunder { get { return _AttackValue; } }
+    public float Gelectro { get { return AddBlood; } }
+
+    /// <summary>
+    /// 战力: 当前等级加强化后的血量、攻击与防御之和
+    /// </summary>
+    public static int GetFightNum()
+    {
+        return (int)(mInstance.maxBlood + mInstance._AttackValue + mInstance.ArmorDefense);
+    }
 }

@@ -13,6 +13,13 @@ public class PlayerStrengthenData
     public int consume_material;
 
     public float ADDBLOOD { get { return addHP; } }
+
+    // uimenu: the level-up panel's names. The table has no speed or crit columns, so these read 0.
+    public float addSpeed;
+    public float strengthenitemGcrit;
+    public float strengthenitemGdef { get { return addArmor; } }
+    public float strengthenitemGhp { get { return addHP; } }
+    public float strengthenitemGspeC { get { return addSpeed; } }
 }
 
 /// <summary>

@@ -25,8 +25,8 @@ public class UI_Level : MonoBehaviour
     private UIGrid levelGrid2;
     private UITexture indexLock;
     private UILabel CoinLabel;
-    private TweenPosition tweenBeforeShow;
-    private TweenPosition tweenCloud;
+    private TweenAlpha tweenBeforeShow;
+    private TweenAlpha tweenCloud;
 
     private GameObject cam;
 
@@ -62,9 +62,9 @@ public class UI_Level : MonoBehaviour
 
     void getTweens()
     {
-        // Of the TweenPositions on LevelIndexR, the Loop-style one becomes tweenBeforeShow and any
+        // Of the TweenAlphas on LevelIndexR, the Loop-style one becomes tweenBeforeShow and any
         // other becomes tweenCloud; with several non-loop tweens the last one wins.
-        TweenPosition[] t = levelIndexR.GetComponents<TweenPosition>(); //关卡右框
+        TweenAlpha[] t = levelIndexR.GetComponents<TweenAlpha>(); //关卡右框
         if (t == null)
         {
             return;

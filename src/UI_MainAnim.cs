@@ -1327,7 +1327,7 @@ public class UI_MainAnim : MonoBehaviour
         targetIndex = 2; ResetAll();
         EventManager.GetInstance().dispath(EventKey.WujinPanelChanged, null, 0);
         anim.SetBool("gotoShop", true);
-        shopPanel.SetActive(true);
+        this.shopPanel.SetActive(true);
         ShopPanel shopPanel = this.shopPanel.GetComponent<ShopPanel>();
         if (shopPanel == null)
         {
@@ -1341,7 +1341,7 @@ public class UI_MainAnim : MonoBehaviour
         uiCamera.enabled = false;
         targetIndex = 2; ResetAll();
         anim.SetBool("gotoShop", true);
-        shopPanel.SetActive(true);
+        this.shopPanel.SetActive(true);
         ShopPanel shopPanel = this.shopPanel.GetComponent<ShopPanel>();
         if (shopPanel == null)
         {

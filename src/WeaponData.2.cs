@@ -603,4 +603,6 @@ public class WeaponData
         return values.Length;
     }
     
+    // uimenu: the level card's name for the gun's firepower (火力)
+    public int weaponAttack { get { return huolizhi; } }
 }

@@ -632,4 +632,31 @@ public class gl
     public static bool zo = false;
     public static bool ࣇ = false;
     public static bool ࡏ = false;
+
+    // uimenu: the menu's names. The endless flag that AIFactory and UIManage read; the prepare panel's "endless ready"
+    // flag (UI_Wujin sets it on startSl/openSl); the first entry from the start screen plays the logo; the win's way
+    // back to level select (UI_Success.ExitGame sets it, UI_MainAnim.GameToMain takes it); the wave counters
+    public static bool isWujinGame { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool isWujinMode { get { return isLookAt; } set { isLookAt = value; } }
+    public static bool isShowLogo { get { return GlobalData.isBackMain; } set { GlobalData.isBackMain = value; } }
+    public static int backToLevel { get { return levelSlectComplete ? 1 : 0; } set { levelSlectComplete = value == 1; } }
+    public static int wujinWave { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
+    public static int wujinLevel { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
+    // Set as level select comes up (UI_MainAnim.initLevel); UI_Level then pages to the furthest chapter and clears it.
+    public static bool levelInit = false;
+    public static bool ࠈ { get { return levelInit; } set { levelInit = value; } }
+    public static bool isfirstLottery = true;
+    public static int wujinPlayCount = 0;
+    public static bool wujinOver = false;
+    public static bool wujinWin = false;
+    public static int wujinKillCount = 0;
+    public static int wujinGold = 0;
+    public static bool wujinRelive = false;
+    public static bool wujinBoss = false;
+    public static int wujinTime = 0;
+    public static int wujinReliveCount = 0;
+    public static int wujinStar = 0;
+    public static int wujinExp = 0;
+    public static int playerEnergy = 0;
+    public static int realmoney = 0;
 }
