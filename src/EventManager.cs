@@ -188,10 +188,10 @@ public class EventKey
     public static string GuiderSkillUI = "guiderskillui";
     public static string GuiderStarTab = "guiderstartab";
     public static string GuiderTableEnd = "guidertableend";
-    public static string GuiderTaskStep = "guidertaskstep";
-    public static string GuiderToLevel = "guidertolevel";
+    public static string GuiderTaskStep = GuiderClickMainAttrBtn;
+    public static string GuiderToLevel = GUIDER_LEVEL;
     public static string GuiderUIClickPugonG = "guideruiclickpugong";
-    public static string GuiderWujinStep = "guiderwujinstep";
+    public static string GuiderWujinStep = GuiderCoinBoom;
     public static string HandleGuiderCommon = "handleguidercommon";
     public static string HandleGuiderFinish = "handleguiderfinish";
     public static string KEY_INIT_WEAPON_MESSAGE = "key_init_weapon_message";
@@ -240,9 +240,9 @@ public class EventKey
     public static string WaitStartFire = "waitstartfire";
     public static string WuJinHostageSaved = "wujinhostagesaved";
     public static string WuJin_ShowPropAward = "wujin_showpropaward";
-    public static string WujinExit = "wujinexit";
-    public static string WujinNotReady = "wujinnotready";
-    public static string WujinPanelChanged = "wujinpanelchanged";
+    public static string WujinExit = CloseWujinPrepare;
+    public static string WujinNotReady = OpenWujinPrepare;
+    public static string WujinPanelChanged = OpenWujinPanel;
     public static string addGlod = "addglod";
     public static string all_game_over = "all_game_over";
     public static string ara = "ara";

@@ -292,6 +292,7 @@ public class UI_MainAnim : MonoBehaviour
         targetIndex = 0;
 
         PlayerDataManager.LoadInfo();
+        PlayerStrengthenManager.LoadInfo();
         LevelTaskManager.LoadInfo();
         LevelDataManager.readLoaclData();
 

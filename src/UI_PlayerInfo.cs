@@ -564,7 +564,7 @@ public class UI_PlayerInfo : MonoBehaviour {
 		levelLabel.text = "" + PlayerDataManager.CurrentData.top_level;
         // fillAmount goes from 0 to 1; e.g. 250 experience with 1000 needed gives 0.25. A
         // next_level_up of zero makes this a division by zero.
-        lvSlider.fillAmount = pl.experience / PlayerDataManager.CurrentData.next_level_up;
+        lvSlider.fillAmount = (float)pl.experience / PlayerDataManager.CurrentData.next_level_up;
         //strengthen
 
         strengthenLvNum.text = "" + Charge.cpl + "";
