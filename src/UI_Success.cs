@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
@@ -75,7 +76,10 @@ public class UI_Success : MonoBehaviour
         LocalDataManager.saveData(LevelDataManager.GetInstance());
         LevelDataManager.GetInstance().GetReward();
         OnceShow();
+        int locked = LevelDataManager.GetInstance().levelIsLock.Cast<int>().Count(v => v == -1);
         GetLevelInfo();
+        // 每次通关新的关卡就可以获得两次的强化机会 (GuiderCfg.OpenPros1)
+        if (LevelDataManager.GetInstance().levelIsLock.Cast<int>().Count(v => v == -1) < locked) Charge.cpl += 2;
         // Rewards are paid only after the tutorial is done or at player level 50 and above.
         if (GuiderManager.IsFinishGuide()||pl.lv>=50)
         {

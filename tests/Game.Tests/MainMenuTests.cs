@@ -21,6 +21,10 @@ public class MainMenuTests : GameTest
     public override void Dispose()
     {
         Console.SetOut(console);
+        // The player's level and strengthening are cached in statics that outlive the engine's reset.
+        pl.lv = 1;
+        Charge.lv = 0;
+        Charge.cpl = 0;
         base.Dispose();
     }
 
@@ -151,16 +155,19 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void AfterAWinTheGiftOfferAsksForItsProductGrantsNothingUnpaidAndTheNextLevelStillStarts()
+    public void AFirstWinGivesStrengthenChancesAndTheGiftOfferAsksForItsProductGrantsNothingUnpaidAndTheNextLevelStillStarts()
     {
         Make("MMSDK", null, typeof(MMSDK));
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
         GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
         GameObject offer = Offer(root, typeof(UI_TuisongSuccess));
         GameObject success = SuccessScreen(root);
+        int chances = Charge.cpl;
         success.SetActive(true);
         Engine.Step();
         int gold = Charge.gold;
+        // A level won for the first time gives two strengthen chances (the guide's words, GuiderCfg.OpenPros1).
+        Assert.Equal(chances + 2, Charge.cpl);
 
         Click(success, "success_goto");
         Engine.Step();
