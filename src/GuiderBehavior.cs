@@ -1319,4 +1319,10 @@ public class GuiderBehavior : MonoBehaviour
     public static Vector3 screenPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
     public static Vector3 localRotate { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
     public static bool isNormalClick { get { return aimFirstClick; } set { aimFirstClick = value; } }
+
+    // uimenu: the menu's names for the next arrow's override rotation and position; offsetPos's value is always
+    // (0,0,-120), the rotation pattern of the callers beside it
+    public static Vector3 eulerAngles { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
+    public static Vector3 position { get { return modelArrowPos; } set { modelArrowPos = value; } }
+    public static Vector3 offsetPos { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
 }

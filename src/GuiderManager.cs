@@ -217,4 +217,8 @@ public class GuiderManager {
 	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }
 	public static int currGuidingIndex { get { return GuideStep; } set { GuideStep = value; } }
 	public static int CheckCurrentStep { get { return GuideStep; } set { GuideStep = value; } }
+	// uimenu: the menu's names for the saved step and for the guide being on
+	public static int step { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currentGuideId { get { return GuideStep; } set { GuideStep = value; } }
+	public static bool isFirstScene { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 }

@@ -617,4 +617,6 @@ public class WeaponData
     public static string[] tipText { get { return typeAttrNames; } set { typeAttrNames = value; } }
     public static string[] m_attrName { get { return typeAttrNames; } set { typeAttrNames = value; } }
     public int price { get { return GetCfg().coinPirce; } }
+    // uimenu: the level card's name for the gun's firepower (火力)
+    public int weaponAttack { get { return huolizhi; } }
 }
