@@ -292,6 +292,7 @@ public class UI_MainAnim : MonoBehaviour
         targetIndex = 0;
 
         PlayerDataManager.LoadInfo();
+        PlayerStrengthenManager.LoadInfo();
         LevelTaskManager.LoadInfo();
         LevelDataManager.readLoaclData();
 
@@ -1327,7 +1328,7 @@ public class UI_MainAnim : MonoBehaviour
         targetIndex = 2; ResetAll();
         EventManager.GetInstance().dispath(EventKey.WujinPanelChanged, null, 0);
         anim.SetBool("gotoShop", true);
-        shopPanel.SetActive(true);
+        this.shopPanel.SetActive(true);
         ShopPanel shopPanel = this.shopPanel.GetComponent<ShopPanel>();
         if (shopPanel == null)
         {
@@ -1341,7 +1342,7 @@ public class UI_MainAnim : MonoBehaviour
         uiCamera.enabled = false;
         targetIndex = 2; ResetAll();
         anim.SetBool("gotoShop", true);
-        shopPanel.SetActive(true);
+        this.shopPanel.SetActive(true);
         ShopPanel shopPanel = this.shopPanel.GetComponent<ShopPanel>();
         if (shopPanel == null)
         {

@@ -609,4 +609,20 @@ public class WeaponData
     public float weaponShootColdTime { get { return fireTime; } }
     public int bulletUniversalCount { get { return ammoNumber; } }
     public int maxAmmo { get { return ammoNumber; } }
+    // uishop: the arsenal's and the shop's names for these
+    public bool cin { get { return isBroken; } set { isBroken = value; } }
+    public bool inBreakStatus { get { return isBroken; } set { isBroken = value; } }
+    public int starNum { get { return Star; } set { Star = value; } }
+    public int levelNum { get { return Star; } set { Star = value; } }
+    public int power { get { return huolizhi; } }
+    public int powerValue { get { return huolizhi; } }
+    public int powGain { get { return huolizhi; } }
+    public string weaponName { get { return name; } }
+    public static int MaxStar { get { return fullStarCount; } set { fullStarCount = value; } }
+    public static string[] listAttr { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public static string[] tipText { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public static string[] m_attrName { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public int price { get { return GetCfg().coinPirce; } }
+    // uimenu: the level card's name for the gun's firepower (火力)
+    public int weaponAttack { get { return huolizhi; } }
 }

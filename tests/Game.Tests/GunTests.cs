@@ -37,7 +37,11 @@ public class GunTests : LevelTest
         PlayerWeaponDataManager.GetInstance().BuyAndLoadWeapon(weaponId, WeaponData.LoadPos.main);
         Make("PlayerEnterPoint").tag = "PlayerEnterPoint";
         Make("PlayerHidePositions").tag = "PlayerHidePositions";
+        // A fresh launch: no buff, no rocket raised, no scope, the run not yet made.
         GlobalValue.isBuffDoubleDamge = false;
+        gl.isCanRocket = false;
+        gl.isSinperLine = false;
+        GameConst.IsRunFinished = false;
         MakeLevel(player);
         Engine.Run(2);
         PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
