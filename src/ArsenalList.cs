@@ -71,6 +71,12 @@ public class ArsenalList : MonoBehaviour
             return -1;
         }
 
+        // An unequipped weapon goes after an equipped one, whichever side it is on.
+        if (a.loadPos == 3 && b.loadPos != 3)
+        {
+            return 1;
+        }
+
         // Reached only when the slot rules above did not decide, e.g. both in slot 3 or both in
         // the same slot.
         if (a.CanMake(true) && (!b.CanMake(true)))
@@ -130,6 +136,11 @@ public class ArsenalList : MonoBehaviour
         if (a.loadPos == 2 && b.loadPos == 3)
         {
             return -1;
+        }
+
+        if (a.loadPos == 3 && b.loadPos != 3)
+        {
+            return 1;
         }
 
         if (a.CanUpStar() && (!b.CanUpStar()))

@@ -1,0 +1,210 @@
+// The arsenal: the equipped weapons, the list and the detail, making, starring up and breaking through, and its guide steps.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ArsenalTests : GameTest
+{
+    PlayerWeaponDataManager weapons;
+
+    public ArsenalTests()
+    {
+        ForgetSingletons(typeof(PlayerWeaponDataManager), typeof(PropManager), typeof(ArsenalGrowCfgMag), typeof(PlanTool));
+        PlayerWeaponDataManager.mWeaponCfgDataList.Clear();
+        GuiderManager.GuideStep = 0;
+        Make("GameThread", null, typeof(GameThread));
+        Make("UI Root", null, typeof(UIRoot));
+        RegisterCommonPop();
+        PropManager.GetInstance().Init();
+        weapons = PlayerWeaponDataManager.GetInstance();
+        weapons.Init();
+        Engine.Step();
+    }
+
+    /// <summary>Builds the objects at these paths under root ("a/b:UILabel,UISprite"), each with its components.</summary>
+    static GameObject Tree(GameObject root, params string[] specs)
+    {
+        foreach (string spec in specs)
+        {
+            string[] parts = spec.Split(':');
+            GameObject at = root;
+            foreach (string name in parts[0].Split('/'))
+            {
+                Transform child = at.transform.Find(name);
+                at = child != null ? child.gameObject : Make(name, at);
+            }
+            if (parts.Length > 1)
+                foreach (string c in parts[1].Split(',')) at.AddComponent(Type.GetType(c + ", Stubs"));
+        }
+        return root;
+    }
+
+    static readonly string[] Card = { "Name:UILabel", "Icon:UISprite", "Selected", "Power:UILabel" };
+
+    /// <summary>The arsenal panel as the main menu scene holds it, with the weapon models' stand and the panel's screens.</summary>
+    static ArsenalPanel Arsenal()
+    {
+        GameObject models = Make("GunModel");
+        foreach (WeaponCfgData cfg in PlayerWeaponDataManager.GetInstance().GetConfigWeapons()) Make(cfg.propid.ToString(), models);
+        models.AddComponent<UIGunModelManager>();
+        Make("ModelCamera", null, typeof(Camera), typeof(ArsenalModelCamera));
+        GameObject panel = Tree(Make("ArsenalPanel"), "LeftBg", "ArsenalBg", "Main:TweenPosition", "Main/ReplaceBut", "Main/CloseBtn",
+            "WeaponDetail/UIGunPos", "WeaponDetail/AttrList:UIScrollView,UIGrid", "WeaponDetail/Attrunion/Name:UILabel", "WeaponDetail/Attrunion/Num:UILabel",
+            "WeaponDetail/LoadMainBtn/Bg", "WeaponDetail/LoadMainBtn/Check", "WeaponDetail/LoadBackBtn/Bg", "WeaponDetail/LoadBackBtn/Check",
+            "WeaponDetail/rightbg/light1", "WeaponDetail/rightbg/light2", "WeaponList/WeaponScroll:UIScrollView,SpringPanel,UIGrid",
+            "WeaponEditor/HuoLiZhi/Num:UILabel", "WeaponEditor/HuoLiZhiChange/OldPower:UILabel", "WeaponEditor/HuoLiZhiChange/NewPower:UILabel",
+            "WeaponEditor/TopName/LeftApt:UISprite", "WeaponEditor/TopName/RightApt:UISprite", "WeaponEditor/TopName/LeftName:UILabel",
+            "WeaponEditor/TopName/RightName:UILabel", "WeaponEditor/TopName/CenterName:UILabel", "WeaponEditor/TopName/arraw",
+            "WeaponEditor/MakerUI/CardUnion/Num:UILabel", "WeaponEditor/MakerUI/FragUnion/Num:UILabel", "WeaponEditor/MakerUI/CostNum:UILabel",
+            "WeaponEditor/MakerUI/Already/GameObject/Plane", "WeaponEditor/MakerUI/UpButton/Red", "WeaponEditor/MakerUI/Coin",
+            "WeaponEditor/StarUI/Star/Grid:UIGrid", "WeaponEditor/StarUI/Star/Union:UISprite", "WeaponEditor/StarUI/CoinCost:UILabel",
+            "WeaponEditor/StarUI/MoneyCost:UILabel", "WeaponEditor/StarUI/Already:TweenScale", "WeaponEditor/StarUI/UpButton/Red",
+            "WeaponEditor/StarUI/UpStarSpec", "WeaponEditor/StarUI/Coin", "WeaponEditor/StarUI/Money",
+            "WeaponEditor/BreakUI/CardUnion/Num:UILabel", "WeaponEditor/BreakUI/CostNum:UILabel", "WeaponEditor/BreakUI/UpButton/Red",
+            "WeaponEditor/BreakUI/Already", "WeaponEditor/BreakUI/Coin", "WeaponEditor/BreakUI/bg",
+            "WeaponEditor/PopWin/Break/Close", "WeaponEditor/PopWin/Break/OldPower:UILabel", "WeaponEditor/PopWin/Break/NewPower:UILabel",
+            "WeaponEditor/PopWin/Make/Close", "WeaponEditor/PopWin/Make/Power:UILabel", "WeaponEditor/PopWin/circlebg",
+            "WeaponEditor/PopWin/WeaponUnion/Icon:UISprite,TweenScale", "WeaponEditor/PopWin/WeaponUnion/IconPro:UISprite,TweenScale,TweenAlpha");
+        foreach (string tab in new[] { "MakerTab", "StarTab", "BreakTab" }) Tree(panel, "WeaponEditor/" + tab + ":UIToggle", "WeaponEditor/" + tab + "/Red");
+        foreach (string slot in new[] { "MainWeapon", "BackWeapon" }) Tree(panel, Card.Select(c => "Main/" + slot + "/" + c).Concat(new[] { "Main/" + slot + "/Replace/bg" }).ToArray());
+        Tree(panel, Card.Select(c => "WeaponList/WeaponUnion/" + c).ToArray());
+        panel.SetActive(true);
+        return panel.AddComponent<ArsenalPanel>();
+    }
+
+    static void Click(Component root, string path) { UICamera.SimulateClick(root.transform.Find(path).gameObject); }
+
+    static string Text(Component root, string path) { return root.transform.Find(path).GetComponent<UILabel>().text; }
+
+    [Fact]
+    public void MainViewShowsTheEquippedWeaponsSwapsAndSavesThemAndCloses()
+    {
+        weapons.BuyAndLoadWeapon(1020002, WeaponData.LoadPos.back);
+        ArsenalPanel panel = Arsenal();
+        panel.OpenUI();
+        Engine.Step();
+        Assert.Equal("AK47", Text(panel, "Main/MainWeapon/Name"));
+        Assert.Equal("MP5", Text(panel, "Main/BackWeapon/Name"));
+
+        Click(panel, "Main/ReplaceBut");
+        Assert.Equal("MP5", Text(panel, "Main/MainWeapon/Name"));
+        Assert.Equal("AK47", Text(panel, "Main/BackWeapon/Name"));
+        Assert.Equal(2, gl.ScreenWeaponID);
+        Assert.Equal(3, gl.MirrorWeaponID);
+        ForgetSingletons(typeof(PlayerWeaponDataManager)); // a restart reads the save
+        PlayerWeaponDataManager.GetInstance().Init();
+        Assert.Equal(1020002, PlayerWeaponDataManager.GetInstance().getWeapon(WeaponData.LoadPos.main).id);
+
+        Click(panel, "Main/CloseBtn");
+        Assert.True(Engine.RunUntil(() => !panel.gameObject.activeSelf, 100));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ListSortsTheCardsSelectsTheFirstShowsItsDetailAndEquipsIt()
+    {
+        weapons.BuyAndLoadWeapon(1020002);
+        ArsenalPanel panel = Arsenal();
+        panel.showListWin(null, 0);
+        Engine.Run(3);
+        Transform cards = panel.transform.Find("WeaponList/WeaponScroll");
+        Assert.Equal(weapons.GetConfigWeapons().Count, cards.Cast<Transform>().Count(c => c.gameObject.activeSelf));
+        // The main weapon's card first, then the owned, selected and detailed with its attributes and model.
+        Assert.Equal("AK47", cards.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal("MP5", cards.GetChild(1).Find("Name").GetComponent<UILabel>().text);
+        Assert.True(cards.GetChild(0).Find("Selected").gameObject.activeSelf);
+        Transform rows = panel.transform.Find("WeaponDetail/AttrList");
+        Assert.Equal(4, rows.childCount);
+        Assert.Equal(WeaponData.typeAttrNames[0], rows.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal(weapons.getWeaponById(1020003).dmg.ToString(), rows.GetChild(0).Find("Num").GetComponent<UILabel>().text);
+        Assert.True(GameObject.Find("GunModel").transform.Find("1020003").gameObject.activeSelf);
+        Assert.Equal("AK47", Text(panel, "WeaponEditor/TopName/CenterName"));
+
+        // The MP5's card, equipped as the back weapon from its detail.
+        UICamera.SimulateClick(cards.GetChild(1).gameObject);
+        Engine.Step();
+        Assert.True(GameObject.Find("GunModel").transform.Find("1020002").gameObject.activeSelf);
+        GunManager.bUpWeaponChanged = false;
+        Click(panel, "WeaponDetail/LoadBackBtn");
+        Assert.Equal(1020002, weapons.getWeapon(WeaponData.LoadPos.back).id);
+        Assert.True(GunManager.bUpWeaponChanged);
+        Assert.True(panel.transform.Find("WeaponDetail/LoadBackBtn/Check").gameObject.activeSelf);
+
+        // Flag 3 (break through) puts the weapon that can break through first: an owned M16 at full stars with the card and coins.
+        WeaponData m16 = weapons.GetWeaponByIdEx(1020001);
+        weapons.addWeapon(m16);
+        m16.Star = WeaponData.fullStarCount;
+        PropManager.GetInstance().AddProp(10312, 1);
+        Charge.coin = 5000;
+        panel.showListWin(null, 3);
+        Engine.Run(3);
+        Assert.Equal("M16", cards.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+        Assert.Empty(Engine.Errors);
+    }
+
+    static string Prompt() { return UnityEngine.Object.FindObjectOfType<ComDialogWin>().transform.Find("View/Title").GetComponent<UILabel>().text; }
+
+    [Fact]
+    public void EditorMakesStarsUpAndBreaksThroughAtTheTableCostsAndPromptsTheShortfall()
+    {
+        ArsenalPanel panel = Arsenal();
+        GameObject modelCamera = GameObject.Find("ModelCamera");
+        panel.showListWin(null, 0);
+        Engine.Run(3);
+        Transform cards = panel.transform.Find("WeaponList/WeaponScroll");
+        Transform m16Card = cards.Cast<Transform>().First(c => c.Find("Name").GetComponent<UILabel>().text == "M16");
+        UICamera.SimulateClick(m16Card.gameObject);
+        Engine.Run(30);
+        Assert.True(modelCamera.activeSelf);
+        Assert.Equal("M16", Text(panel, "WeaponEditor/TopName/CenterName"));
+        Assert.Equal("1000", Text(panel, "WeaponEditor/MakerUI/CostNum"));
+
+        // gungrow 1020001: card 10301 x1, fragment 10311 x10 and 1000 coins to make. Four fragments short of ten: the prompt.
+        PropManager props = PropManager.GetInstance();
+        props.AddProp(10301, 1);
+        props.AddProp(10311, 4);
+        Charge.coin = 2000;
+        Click(panel, "WeaponEditor/MakerUI/UpButton");
+        Assert.Equal("材料不足", Prompt());
+        Assert.False(weapons.ifGetThisWeapon(1020001));
+        Assert.Equal(2000, Charge.coin);
+
+        props.AddProp(10311, 6);
+        Click(panel, "WeaponEditor/MakerUI/UpButton");
+        Assert.True(weapons.ifGetThisWeapon(1020001));
+        Assert.Equal(1000, Charge.coin);
+        Assert.Equal(0, props.GetPropData(10311).num);
+        Assert.True(panel.transform.Find("WeaponEditor/PopWin/Make").gameObject.activeInHierarchy);
+        Assert.False(panel.transform.Find("WeaponEditor/PopWin/Break").gameObject.activeSelf);
+        Assert.False(modelCamera.activeSelf); // the popup hides the weapon model's camera, its close shows it again
+        Engine.Run(3); // the list refreshes: the card is shown owned
+        Assert.Equal(1f, m16Card.Find("Power").GetComponent<UILabel>().color.a);
+        Click(panel, "WeaponEditor/PopWin/Make/Close");
+        Assert.True(modelCamera.activeSelf);
+
+        // Stars: the first is free, the second 750 coins; the third (1125) is short: the coin prompt.
+        Click(panel, "WeaponEditor/StarTab");
+        Engine.Run(3);
+        for (int i = 0; i < 3; i++) { Click(panel, "WeaponEditor/StarUI/UpButton"); Engine.Run(3); }
+        WeaponData m16 = weapons.getWeaponById(1020001);
+        Assert.Equal(2, m16.Star);
+        Assert.Equal(250, Charge.coin);
+        Assert.Equal("金币不足", Prompt());
+
+        // Break through at full stars: break card 10312 x1 and 5000 coins; the break popup follows.
+        m16.Star = WeaponData.fullStarCount;
+        props.AddProp(10312, 1);
+        Charge.coin = 5000;
+        Click(panel, "WeaponEditor/BreakTab");
+        Engine.Run(3);
+        Click(panel, "WeaponEditor/BreakUI/UpButton");
+        Assert.True(m16.isBroken);
+        Assert.Equal(0, Charge.coin);
+        Assert.True(panel.transform.Find("WeaponEditor/PopWin/Break").gameObject.activeInHierarchy);
+        ForgetSingletons(typeof(PlayerWeaponDataManager)); // a restart reads the save
+        PlayerWeaponDataManager.GetInstance().Init();
+        Assert.True(PlayerWeaponDataManager.GetInstance().getWeaponById(1020001).isBroken);
+        Assert.Empty(Engine.Errors);
+    }
+}
