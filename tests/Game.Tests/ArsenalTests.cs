@@ -207,4 +207,56 @@ public class ArsenalTests : GameTest
         Assert.True(PlayerWeaponDataManager.GetInstance().getWeaponById(1020001).isBroken);
         Assert.Empty(Engine.Errors);
     }
+
+    /// <summary>The guide's one clone on its overlay, once the frame has removed the step before.</summary>
+    static GameObject Guided(int step)
+    {
+        Engine.Step();
+        Assert.Equal(step, GuiderManager.GuideStep);
+        GuiderBehavior guider = UnityEngine.Object.FindObjectOfType<GuiderBehavior>();
+        return guider.transform.Cast<Transform>().Single(t => t.name.EndsWith("(Clone)")).gameObject;
+    }
+
+    [Fact]
+    public void GuideLeadsFromTheM16CardThroughMakeEquipStarAndBreakToTheExit()
+    {
+        GameObject prefab = new GameObject("Guider");
+        foreach (string c in new[] { "TeXie", "UIArrow", "ModelArrow", "Handle:TweenPosition", "Medical:TweenPosition", "Rocket:TweenPosition",
+            "BackWeapon:TweenPosition", "Frag:TweenPosition", "Cover:UISprite", "Camera:UnityEngine.Camera", "ModelArrow/Tween:TweenPosition", "GuiderRole/Words:UILabel" })
+            Tree(prefab, c);
+        Engine.RegisterPrefab("Guider", prefab);
+        bool exitShown = false;
+        EventManager.GetInstance().addEvent(EventKey.GuiderCloseArsenal, (o, i) => exitShown = true); // UI_MainAnim points at the exit (77)
+        PropManager.GetInstance().AddProp(10301, 1);
+        PropManager.GetInstance().AddProp(10311, 10);
+        Charge.coin = 1000;
+        GuiderManager.GuideStep = 63; // the arsenal button tapped
+        ArsenalPanel panel = Arsenal();
+        panel.showListWin(null, 0);
+        Engine.Run(6);
+        Assert.Equal("M16", Guided(64).transform.Find("Name").GetComponent<UILabel>().text);
+        UICamera.SimulateClick(Guided(64));
+        Assert.Equal("MakerUI(Clone)", Guided(65).name);
+        UICamera.SimulateClick(Guided(65));
+        UICamera.SimulateClick(Guided(66).transform.Find("UpButton").gameObject);
+        Assert.True(weapons.ifGetThisWeapon(1020001));
+        Engine.Run(3);
+        Click(panel, "WeaponEditor/PopWin/Make/Close");
+        Assert.Equal("LoadMainBtn(Clone)", Guided(68).name);
+        UICamera.SimulateClick(Guided(68));
+        Assert.Equal(1020001, weapons.getWeapon(WeaponData.LoadPos.main).id);
+        Assert.Equal("StarTab(Clone)", Guided(70).name);
+        UICamera.SimulateClick(Guided(70));
+        UICamera.SimulateClick(Guided(71));
+        UICamera.SimulateClick(Guided(72).transform.Find("UpButton").gameObject);
+        Assert.Equal(1, weapons.getWeaponById(1020001).Star);
+        Assert.Equal("BreakTab(Clone)", Guided(74).name);
+        UICamera.SimulateClick(Guided(74));
+        Assert.Equal("WeaponScroll(Clone)", Guided(75).name);
+        UICamera.SimulateClick(UnityEngine.Object.FindObjectOfType<GuiderBehavior>().transform.Find("Cover").gameObject);
+        Assert.Equal("BreakUI(Clone)", Guided(76).name);
+        UICamera.SimulateClick(Guided(76));
+        Assert.True(exitShown);
+        Assert.Empty(Engine.Errors);
+    }
 }
