@@ -85,6 +85,18 @@ public class GunTests : LevelTest
         Assert.True(enemy.blood < held);
         Assert.True(Engine.RunUntil(() => !GlobalValue.isGunFiring, 200));
         Assert.Equal(laser.BulletNumbers, laser.bulletNumbers);
+
+        // Concrete cover in front takes the ray's hit: its hit block falls.
+        enemy.gameObject.SetActive(false);
+        BarrierCtrol cover = Make("cover").AddComponent<BarrierCtrol>();
+        cover.BarrierBlock = new GameObject[6];
+        for (int i = 0; i < 6; i++) cover.BarrierBlock[i] = Make("block" + i, cover.gameObject);
+        cover.BarrierBlock[0].AddComponent<BoxCollider>().tag = "shuinidun";
+        cover.BarrierBlock[0].transform.position = new Vector3(0, 0, 5);
+        cover.ShootedEffect = Prefab("shot");
+        cover.DirtPrefab = Prefab("dirt");
+        gl.isOpenLong = true;
+        Assert.True(Engine.RunUntil(() => !cover.BarrierBlock[0].activeSelf, 60));
         Assert.Empty(Engine.Errors);
     }
 
