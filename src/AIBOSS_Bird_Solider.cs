@@ -89,4 +89,9 @@ public class AIBOSS_Bird_Solider : AILevelBasic
             }
         }
     }
+
+    // 尾巴、激光碰撞盒的伤害（预制体上设置）和护盾值
+    public float TailBoxDamage;
+    public float LaserBoxDamage;
+    public int HuDun;
 }

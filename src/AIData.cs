@@ -79,4 +79,30 @@ public class AIData
         this.reduction_jiguang = reduction_jiguang;
         this.reduction_nu = reduction_nu;
     }
+
+    // bosses: the dog's, bomber's, animals' and bosses' names for the same columns
+    public float HP { get { return hp; } set { hp = value; } }
+    public float hp_max { get { return hp; } set { hp = value; } }
+    public float _battlePara { get { return hp; } set { hp = value; } }
+    public float mBullet { get { return danjia; } set { danjia = value; } }
+    public float bulletConut { get { return danjia; } set { danjia = value; } }
+    public float crrentBullet { get { return danjia; } set { danjia = value; } }
+    public float bulletDamage { get { return dmg; } set { dmg = value; } }
+    public float ChongZhuang { get { return dmg; } set { dmg = value; } }
+    public float movingSpeed { get { return move_speed; } set { move_speed = value; } }
+    public float Speed { get { return offsets; } set { offsets = value; } }
+    public float attackBeginColdTime { get { return aim_time1; } set { aim_time1 = value; } }
+    public float attackEndColdTime { get { return aim_time2; } set { aim_time2 = value; } }
+    public float continuseShootBulletCount { get { return att_speed; } set { att_speed = value; } }
+    public float fakeBulletRate { get { return hit; } set { hit = value; } }
+    public float shootColdTime { get { return att_jiange1; } set { att_jiange1 = value; } }
+    public float CoolDown { get { return att_jiange1; } set { att_jiange1 = value; } }
+    /// <summary>
+    /// 表里没有的列（动物、鸟BOSS读取）
+    /// </summary>
+    public float RunToOtherKind;
+    public float ChongzhuangSpeed;
+    public float isWiggling;
+    public float isPressure;
+    public float enemyid;
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Debuger;
 
 /// <summary>
 /// Dog enemy: walks the route, then at each stop cycles through the states -1 pick attack, 1 aim, 0
@@ -30,7 +29,7 @@ public class AIDog : AILevelBasic
 
     public override void SetSlow_EAM(bool dmSlow)
     {
-        Debuger.Debuger.Log("状态为" + dmSlow);
+        Debuger.Log("状态为" + dmSlow);
     }
     private void Awake()
     {
@@ -85,7 +84,7 @@ public class AIDog : AILevelBasic
         // 20-slot arrays.
         for (int i = 0; i < runPointIndexMax + 1; i++)
         {
-            Debuger.Debuger.Log("点的种类为" + shellPosition[i].isAttackPoint);
+            Debuger.Log("点的种类为" + shellPosition[i].isAttackPoint);
             if (shellPosition[i].isAttackPoint == 1)
             {
                 // isAttackPoint 1 marks a player-attack point and 2 a hostage-attack point; each
@@ -99,12 +98,12 @@ public class AIDog : AILevelBasic
                 attackHostagePointMax++;
             }
         }
-        Debuger.Debuger.Log("attackPlayerPointMax=" + attackPlayerPointMax);
-        Debuger.Debuger.Log("attackHostagePointMax=" + attackHostagePointMax);
+        Debuger.Log("attackPlayerPointMax=" + attackPlayerPointMax);
+        Debuger.Log("attackHostagePointMax=" + attackHostagePointMax);
         // Special points are removed from the walk count, so goToNextPos assumes they sit after
         // the normal stops. Example: 10 points with 2 special gives a runPointIndexMax of 8.
         runPointIndexMax = runPointIndexMax - attackPlayerPointMax - attackHostagePointMax;
-        Debuger.Debuger.Log("runPointIndexMax=" + runPointIndexMax);
+        Debuger.Log("runPointIndexMax=" + runPointIndexMax);
         
     }
     private void Update()
@@ -172,7 +171,7 @@ public class AIDog : AILevelBasic
             if (Vector3.Distance(transform.position, nowRunPostion) < dm1.RunSpeedAdjust)
             {
                 prePostion = nowRunPostion;
-                Debuger.Debuger.Log("开始换一个点");
+                Debuger.Log("开始换一个点");
             }
             move();
             // Time.time grows past 1 almost at once, so runSpeed becomes dogMoveSlowSpeed.
@@ -185,7 +184,7 @@ public class AIDog : AILevelBasic
             dm1.RunSpeedAdjust = runSpeed;
             if (ShootStatus == -1)//初始状态
             {
-                Debuger.Debuger.Log("初次的射击状态");
+                Debuger.Log("初次的射击状态");
                 //======================================================射击选择
                 //点分类：射击形式0：runAndShoot，1：standAndShoot，2：run 
                 //警惕：射击形式0：idle，1：waihouIdle，2：yuanyuanIdle
@@ -193,7 +192,7 @@ public class AIDog : AILevelBasic
                 //状态：0：待机状态，1：瞄准状态，2：射击状态
                 if (shellPosition[nowRunPostionIndex].attachModeNumber == 0)
                 {
-                    Debuger.Debuger.Log("射击状态为0");
+                    Debuger.Log("射击状态为0");
                     shootMode = -1;
                 }
                 else
@@ -202,7 +201,7 @@ public class AIDog : AILevelBasic
                     // attachModeNumber modes.
                     shootMode = shellPosition[nowRunPostionIndex].shootMode[Random.Range(0, shellPosition[nowRunPostionIndex].attachModeNumber)];
                 }
-                Debuger.Debuger.Log("attachModeNumber=" + shellPosition[nowRunPostionIndex].attachModeNumber);
+                Debuger.Log("attachModeNumber=" + shellPosition[nowRunPostionIndex].attachModeNumber);
                 attackPointAimTime = shellPosition[nowRunPostionIndex].aimTime;
                 attackTimes[0] = my_data.att_time1;
                 attackTimes[1] = my_data.att_time2;
@@ -215,7 +214,7 @@ public class AIDog : AILevelBasic
             }
             else if (ShootStatus == 1)//瞄准状态
             {
-                Debuger.Debuger.Log("瞄准状态");
+                Debuger.Log("瞄准状态");
                 if (shootMode == -1)//直接移动到下一个点
                 {
                     // A run-only mode at the last point sends the dog to an attack point and
@@ -223,19 +222,19 @@ public class AIDog : AILevelBasic
                     if (nowRunPostionIndex == runPointIndexMax - 1)
                     {
                         goToAttackPos();
-                        Debuger.Debuger.LogError("最后一个点攻击方式不能为跑");
+                        Debuger.LogError("最后一个点攻击方式不能为跑");
                         ShootStatus = 1;
                         shootMode = 1;
                     }
                     else
                     {
-                        Debuger.Debuger.Log("跑到下一个点");
+                        Debuger.Log("跑到下一个点");
                         goToNextPos();
                         ShootStatus = -1;
                     }
                     return;
                 }
-                Debuger.Debuger.Log("待机状态");
+                Debuger.Log("待机状态");
                 //第一个状态待机动作
                 Quaternion aimRotation = Quaternion.LookRotation((shootingPlayerPos.position - transform.position).normalized);
                 transform.rotation = aimRotation;
@@ -246,7 +245,7 @@ public class AIDog : AILevelBasic
             }
             else if (ShootStatus == 2)//射击状态
             {
-                Debuger.Debuger.Log("攻击");
+                Debuger.Log("攻击");
                 Quaternion aimRotation = Quaternion.LookRotation((shootingPlayerPos.position - transform.position).normalized);
                 transform.rotation = aimRotation;
                 dm1.Attack();
@@ -273,7 +272,7 @@ public class AIDog : AILevelBasic
     IEnumerator startShoot(float damage)
     {
         lastAttackTime = Time.time;
-        Debuger.Debuger.Log("开始进攻");
+        Debuger.Log("开始进攻");
         // The attack only hits if more than 1/att_speed has passed, which is never the case on its
         // first pass.
         for (int i = 0; i < 1; i ++)
@@ -289,7 +288,7 @@ public class AIDog : AILevelBasic
             // Example: an attack time of 2 with cd_skill 1.5 waits 3 seconds.
             yield return new WaitForSeconds(damage*my_data.cd_skill);
         }
-        Debuger.Debuger.Log("进攻结束");
+        Debuger.Log("进攻结束");
         ShootStatus = -1;
         // After an attack, status -1 re-runs the pick at the attack point.
         goToAttackPos();
@@ -303,7 +302,7 @@ public class AIDog : AILevelBasic
     }
     public void OnHit(ShootInfo info)
     {
-        Debuger.Debuger.Log("狗被打中了");
+        Debuger.Log("狗被打中了");
         if (isDead)
         {
             return;

@@ -271,6 +271,13 @@ public class AIGun : BasicGun
 
 
 
+    // bosses: the bosses' names for the magazine, shot info, barrier info and target
+    public int CurBulletNumbers { get { return maxBullet; } set { maxBullet = value; } }
+    public int m_n_BulletCount { get { return maxBullet; } set { maxBullet = value; } }
+    public ShootInfo m_st_ShootInfo { get { return shootInfo; } set { shootInfo = value; } }
+    public BarrierInfo m_st_BarrierInfo { get { return barrierInfo; } set { barrierInfo = value; } }
+    public Transform shootTarget { get { return shootingPlayerPos; } set { shootingPlayerPos = value; } }
+    public Transform target { get { return shootingPlayerPos; } set { shootingPlayerPos = value; } }
 }
 public abstract class BasicGun : MonoBehaviour
 {
@@ -436,6 +443,26 @@ public class ShootInfo
     public bool isAutoGun;
 
 
+    // bosses: the dog's, bomber's, animals' and bosses' names for the same data
+    public float damageNumber { get { return ShootDamage; } set { ShootDamage = value; } }
+    public float Damage { get { return ShootDamage; } set { ShootDamage = value; } }
+    public float tp { get { return ShootDamage; } set { ShootDamage = value; } }
+    public GameObject Shooter { get { return shooter; } set { shooter = value; } }
+    public GameObject go { get { return shooter; } set { shooter = value; } }
+    public int type { get { return damageType; } set { damageType = value; } }
+    public Vector3 pos { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public bool crit { get { return isCriEffect; } set { isCriEffect = value; } }
+    public bool hitEffect { get { return focusHit; } set { focusHit = value; } }
+    public bool burnOff { get { return kill_target; } set { kill_target = value; } }
+    public bool isKill { get { return kill_target; } set { kill_target = value; } }
+    public bool dead { get { return kill_target; } set { kill_target = value; } }
+    public bool AIdead { get { return kill_target; } set { kill_target = value; } }
+    public bool Head { get { return isArrowHit; } set { isArrowHit = value; } }
+    public int hurtValue { get { return hitPartId; } set { hitPartId = value; } }
+    public int bodypart { get { return hitPartId; } set { hitPartId = value; } }
+    public ATKKind mKind;
+    public bool IsBoss;
 }
 #endregion
 #region AI用假子弹

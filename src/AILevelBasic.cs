@@ -470,4 +470,29 @@ public class AILevelBasic : MonoBehaviour {
         }
     }
 	
+
+    // bosses: the dog's, bomber's, animals' and bosses' names for the same route, speed, transform, burn time and dead flag
+    public AIRunPoint[] shellPosition { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] way { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] nextRunPoint { get { return runRoad; } set { runRoad = value; } }
+    public AIRunPoint[] m_run_position { get { return runRoad; } set { runRoad = value; } }
+    public int nowRunPostionIndex { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int nowRunPostion_idx { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int nowRunPostionCount { get { return nowPointIndex; } set { nowPointIndex = value; } }
+    public int runPointIndexMax { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public int Way_Num { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public int NowRunPointsCount { get { return numbersOfPoint; } set { numbersOfPoint = value; } }
+    public float runSpeed { get { return speedNow; } set { speedNow = value; } }
+    public float speed { get { return speedNow; } set { speedNow = value; } }
+    public Vector3 dir { get { return targetPostion; } set { targetPostion = value; } }
+    public Vector3 pre_player_pos { get { return targetPostion; } set { targetPostion = value; } }
+    public Vector3 g_Vec3_NextmovePos { get { return targetPostion; } set { targetPostion = value; } }
+    public Transform ctransform { get { return myTransform; } set { myTransform = value; } }
+    public Transform tr { get { return myTransform; } set { myTransform = value; } }
+    public Transform m_OwnTransform { get { return myTransform; } set { myTransform = value; } }
+    public float burnOffTime { get { return Burntime; } set { Burntime = value; } }
+    public float burnTime { get { return Burntime; } set { Burntime = value; } }
+    public bool AIStart { get { return isDead; } set { isDead = value; } }
+    public bool isBreak { get { return isDead; } set { isDead = value; } }
+    public float RunToOtherKind;
 }

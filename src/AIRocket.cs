@@ -775,4 +775,14 @@ public class AIRunPoint  //单个巡逻点属性
     {
         
     }
+    // bosses: the dog's and the ground boss's names for the same point data
+    public Vector3 positon { get { return RunPoint; } set { RunPoint = value; } }
+    public Vector3 runPoint { get { return RunPoint; } set { RunPoint = value; } }
+    public int attachModeNumber { get { return AttackNum; } set { AttackNum = value; } }
+    public int NextMoveNums { get { return AttackNum; } set { AttackNum = value; } }
+    public int[] shootMode { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public int[] m_n_NextMoveType { get { return AttackKindArr; } set { AttackKindArr = value; } }
+    public int isAttackPoint { get { return trackKind; } set { trackKind = value; } }
+    public float aimTime { get { return DogEvent_OnattackWaitTime; } set { DogEvent_OnattackWaitTime = value; } }
+    public int[] NextMoveTypeFirst { get { return BossAttachEvent; } set { BossAttachEvent = value; } }
 }

@@ -32,4 +32,7 @@ public class AttackUnit
     public float RightBound;
 
     public AttackUnit.BossCurrAttackState CurrAttackState;
+
+    // bosses: BOSS_Bird's name for the attack state
+    public AttackUnit.BossCurrAttackState CurrState { get { return CurrAttackState; } set { CurrAttackState = value; } }
 }

@@ -6,4 +6,6 @@ using UnityEngine;
 public class GlobalData {
     // 从开始界面进入主界面
     public static bool isBackMain = false;
+    // bosses: the bomber's guide is skipped when the guide is off
+    public static bool isGuideSkipped { get { return !GuiderManager.IsOpenGuid; } set { GuiderManager.IsOpenGuid = !value; } }
 }

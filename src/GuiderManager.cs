@@ -212,4 +212,6 @@ public class GuiderManager {
 	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	// bosses: the bomber's one-time guide flag
+	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
 }

@@ -45,4 +45,7 @@ public class PlayerDataManager
     public float AddBlood { get { return data.addBlood; } }
     public PlayerData playerInfoBasicEx { get { return data; } }
     public PlayerData attributeInfo { get { return data; } }
+    // bosses: the bird's rocket's names
+    public static PlayerDataManager Instab { get { return Instance; } }
+    public float MaxBlood { get { return maxBlood; } }
 }
