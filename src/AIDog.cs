@@ -51,6 +51,8 @@ public class AIDog : AILevelBasic
         shootingPlayerPos = GameObject.FindGameObjectWithTag("PlayerBody").transform;
         isRemove = false;
         attackTimes = new float[3];
+        shootIF = new ShootInfo();
+        shootIF.to = gameObject;
         playerControl = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
         ShootStatus = -1;
     }
@@ -271,17 +273,14 @@ public class AIDog : AILevelBasic
 
     IEnumerator startShoot(float damage)
     {
-        lastAttackTime = Time.time;
         Debuger.Log("开始进攻");
-        // The attack only hits if more than 1/att_speed has passed, which is never the case on its
-        // first pass.
+        // The attack only hits if more than 1/att_speed has passed since the last bite.
         for (int i = 0; i < 1; i ++)
         {
             if (Time.time - lastAttackTime > 1/my_data.att_speed)
             {
                 shootIF.damageNumber = my_data.dmg;
-                // SendMessage targets this dog's own OnHit.
-                transform.SendMessage("OnHit", shootIF, SendMessageOptions.DontRequireReceiver);
+                shootingPlayerPos.root.SendMessage("OnHit", shootIF, SendMessageOptions.DontRequireReceiver);
                 lastAttackTime = Time.time;
                 dm1.Attack();
             }

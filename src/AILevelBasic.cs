@@ -145,6 +145,9 @@ public class AILevelBasic : MonoBehaviour {
 		runRoad[numbersOfPoint].AttackNum = point.AttackNum;
 		point.AttackKindArr.CopyTo(runRoad[numbersOfPoint].AttackKindArr, 0);
 		point.SpaceTime.CopyTo(runRoad[numbersOfPoint].SpaceTime, 0);
+		runRoad[numbersOfPoint].trackKind = point.trackKind;
+		runRoad[numbersOfPoint].DogEvent_OnattackWaitTime = point.DogEvent_OnattackWaitTime;
+		point.BossAttachEvent.CopyTo(runRoad[numbersOfPoint].BossAttachEvent, 0);
 		numbersOfPoint++;
 	}
 	

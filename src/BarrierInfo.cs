@@ -17,7 +17,7 @@ public class BarrierInfo
     public RaycastHit hitRay { get { return raycastHit; } set { raycastHit = value; } }
     public float damage { get { return hurt; } set { hurt = value; } }
     public bool isRepel { get { return isEnemy; } set { isEnemy = value; } }
-    // 鸟BOSS尾巴、激光的叫法
+    // bosses: 鸟BOSS尾巴、激光的叫法
     public RaycastHit hitRaycast { get { return raycastHit; } set { raycastHit = value; } }
     public float damagePoint { get { return hurt; } set { hurt = value; } }
     public bool knockedhitTargetBarrier { get { return isEnemy; } set { isEnemy = value; } }

@@ -1,0 +1,89 @@
+// The dog, the bomber, the animals and the two bosses, released by the enemy factory from their level's route.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BossTests : LevelTest
+{
+    /// <summary>
+    /// Level 01's scene with its player run to the first cover (x 10, facing the enemies), and an enemy factory reading route
+    /// "AIPATH/AiPath{route}" whose prefab for every kind is prefab.
+    /// </summary>
+    static PlayerControl Level(string route, GameObject prefab)
+    {
+        foreach (float x in new[] { 20f, 10f, 0f })
+        {
+            GameObject marker = Make("marker" + x);
+            marker.tag = x == 20 ? "PlayerEnterPoint" : "PlayerHidePositions";
+            marker.transform.position = new Vector3(x, 0, 0);
+        }
+        init level = MakeLevel(MakePlayerPrefab());
+        Engine.Run(2);
+        PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+        Assert.True(Engine.RunUntil(() => pc.body.transform.position.x == 10f, 200));
+        pc.body.GetComponent<Animator>().SetCurrentAnimatorStateInfo(0, new AnimatorStateInfo("Base Layer.idle"));
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+
+        GameObject bar = Prefab("BloodBar");
+        Make("Time", Make("Type", bar, typeof(UISprite)), typeof(UISprite));
+        GameObject detail = Make("Detail", bar);
+        foreach (string label in new[] { "tip", "Name", "Level" }) Make(label, detail, typeof(UILabel));
+        foreach (string sprite in new[] { "Type", "Bar", "BarEx", "Time", "Bg" }) Make(sprite, detail, typeof(UISprite));
+        UIManage.bsp = bar;
+        Make("Camera", Make("UI Root", null, typeof(UIRoot)), typeof(Camera), typeof(UICamera));
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = Enumerable.Repeat(prefab, 15).ToArray();
+        factory.BloodSplatters = Prefab("blood");
+        // The factory reads the route as it starts; the player's camera keeps level 01's settings (the test routes have none).
+        level.LevelIndex = route;
+        pc.enabled = false;
+        Engine.Step();
+        pc.enabled = true;
+        level.LevelIndex = "01";
+        return pc;
+    }
+
+    /// <summary>An enemy prefab's body box tagged "enemy", its animator and its health-bar anchor.</summary>
+    static GameObject EnemyPrefab(string name)
+    {
+        GameObject go = Prefab(name);
+        Make("ColliderBody", go, typeof(BoxCollider)).tag = "enemy";
+        go.AddComponent<Animator>();
+        go.AddComponent<EnemyHUD>().HUDTarget = Make("head", go).transform;
+        return go;
+    }
+
+    /// <summary>The enemy of wave 0 (the factory's first copy of the prefab).</summary>
+    static T First<T>() where T : AILevelBasic
+    {
+        return Object.FindObjectsOfType<T>().First(e => e.waves == 0);
+    }
+
+    [Fact]
+    public void TheDogRunsItsRouteBitesThePlayerAtItsAttackPointAndItsDeathIsRecorded()
+    {
+        GameObject prefab = EnemyPrefab("AIDogPrefab");
+        prefab.GetComponent<Animator>().SetFloat("RunSpeed", 4);
+        prefab.AddComponent<DogAnimatorCtrol>();
+        prefab.AddComponent<AIDog>();
+        Level("41", prefab);
+        AIDog dog = First<AIDog>();
+        Animator anim = dog.GetComponent<Animator>();
+        float full = gl.playerBlood;
+
+        // The controller runs while IsRun is set; the dog then moves on by itself.
+        Assert.True(Engine.RunUntil(() =>
+        {
+            anim.SetCurrentAnimatorStateInfo(0, new AnimatorStateInfo(anim.GetBool("IsRun") ? "Base Layer.Run" : "Base Layer.Idle"));
+            return gl.playerBlood < full;
+        }, 1500));
+        Assert.InRange(dog.transform.position.z, 2f, 4f);
+        Assert.InRange(full - gl.playerBlood, dog.my_data.dmg * 0.8f, dog.my_data.dmg);
+
+        int kills = LevelAcount.killEnemysStru.Count;
+        dog.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.True(dog.isRemove);
+        Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
+        Assert.Empty(Engine.Errors);
+    }
+}
