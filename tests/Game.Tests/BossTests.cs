@@ -86,4 +86,46 @@ public class BossTests : LevelTest
         Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheBomberHidesAtItsStopsPlantsTheBombAtTheLastAndKilledDisarmsIt()
+    {
+        GameObject guider = new GameObject("Guider");
+        foreach (string c in new[] { "TeXie", "UIArrow", "ModelArrow", "GuiderRole" }) Make(c, guider);
+        Make("Tween", guider.transform.Find("ModelArrow").gameObject, typeof(TweenPosition));
+        foreach (string c in new[] { "Medical", "Rocket", "BackWeapon", "Frag", "Handle" }) Make(c, guider, typeof(TweenPosition));
+        Make("Cover", guider, typeof(UISprite));
+        Make("Camera", guider, typeof(Camera));
+        Engine.RegisterPrefab("Guider", guider);
+        GameObject bomb = Prefab("boomProp");
+        boomCount countdown = bomb.AddComponent<boomCount>();
+        countdown.boomCountDown = Make("CountDown", bomb, typeof(UISprite)).GetComponent<UISprite>();
+        countdown.boomCD = Make("CD", bomb, typeof(UILabel)).GetComponent<UILabel>();
+        GameObject prefab = EnemyPrefab("AIBoobPrefab");
+        EnemyAnimManager anims = prefab.AddComponent<EnemyAnimManager>();
+        anims.BoobPropRun = Make("BoobPropRun", prefab);
+        anims.BoobPropPlace = Make("BoobPropPlace", prefab);
+        AIBoom prefabBomber = prefab.AddComponent<AIBoom>();
+        prefabBomber.boomSpeed = 5;
+        prefabBomber.boomProp = bomb;
+        Level("42", prefab);
+        AIBoom bomber = First<AIBoom>();
+
+        // It hides at the first two stops; at the second-to-last its one-time guide shows.
+        Assert.True(Engine.RunUntil(() => GuiderManager.IfGuiderBoomSolider == 1, 300));
+        Assert.Equal(1, bomber.nowPointIndex);
+        Assert.True(bomber.GetComponent<Animator>().GetBool("IsSquatHide"));
+        Assert.True(Engine.RunUntil(() => bomber.boomPropGameObject != null, 300));
+        Assert.Equal(new Vector3(10, 0, 8), bomber.transform.position);
+        boomCount planted = bomber.boomPropGameObject.GetComponent<boomCount>();
+        Engine.Run(45); // 1.5 s of the 10 s countdown
+        Assert.True(planted.isBoom);
+        Assert.Equal("8", planted.boomCD.text);
+
+        int kills = LevelAcount.killEnemysStru.Count;
+        bomber.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.False(planted.isBoom);
+        Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
+        Assert.Empty(Engine.Errors);
+    }
 }
