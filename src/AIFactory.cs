@@ -516,15 +516,19 @@ private float lastHitTime;
 		
 		AILevelBasic LevelConfig = g.GetComponent<AILevelBasic>() ;
 		
-		TaskRecord.Instance.RecordData(TaskType.killenemy,gl.isEndlessMode == true ? 2 : 1,shootInfo.isArrowHit == true ? 1 : 0,LevelConfig.AIKind,shootInfo.WeaponTye + 1);
-		LevelAcount.RecordKillEnemy(shootInfo.passGate ,shootInfo.isArrowHit == true ? 1:0,(int)LevelConfig.AIKind);
-		
-		if(shootInfo.sameKillTarget != null)
+		// An animal that escapes (TreatMonster) leaves its wave without counting as a kill.
+		if(shootInfo.mKind != ATKKind.TreatMonster)
 		{
-			LevelAcount.RecordSameKill(shootInfo.passGate,shootInfo.sameKillTarget.transform,(int)LevelConfig.AIKind);
-		}
+			TaskRecord.Instance.RecordData(TaskType.killenemy,gl.isEndlessMode == true ? 2 : 1,shootInfo.isArrowHit == true ? 1 : 0,LevelConfig.AIKind,shootInfo.WeaponTye + 1);
+			LevelAcount.RecordKillEnemy(shootInfo.passGate ,shootInfo.isArrowHit == true ? 1:0,(int)LevelConfig.AIKind);
 		
-		LevelAcount.RecordLastKill((int)LevelConfig.AIKind);
+			if(shootInfo.sameKillTarget != null)
+			{
+				LevelAcount.RecordSameKill(shootInfo.passGate,shootInfo.sameKillTarget.transform,(int)LevelConfig.AIKind);
+			}
+		
+			LevelAcount.RecordLastKill((int)LevelConfig.AIKind);
+		}
 		
 		// Only weapon types below 5 score combos.
 		if( weapon < 5)

@@ -40,6 +40,7 @@ public class BossTests : LevelTest
         Engine.Step();
         pc.enabled = true;
         level.LevelIndex = "01";
+        Engine.Step();
         return pc;
     }
 
@@ -126,6 +127,33 @@ public class BossTests : LevelTest
         bomber.SendMessage("OnHit", new ShootInfo { damage = 1000 });
         Assert.False(planted.isBoom);
         Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AnAnimalShotDiesAndIsCountedOneThatWalksItsPointsToTheEndLeavesUncounted()
+    {
+        GameObject prefab = EnemyPrefab("AIAnimalPrefab");
+        prefab.GetComponent<Animator>().SetFloat("Speed", 1);
+        prefab.AddComponent<AIAnimal>().SpeedRate = 3;
+        Level("43", prefab);
+        AIAnimal[] animals = Object.FindObjectsOfType<AIAnimal>();
+        AIAnimal rabbit = animals.Single(a => a.AIKind == 11), bear = animals.Single(a => a.AIKind == 12);
+        int kills = LevelAcount.killEnemysStru.Count;
+
+        bear.SendMessage("OnHit", new ShootInfo { damage = bear.blood });
+        Assert.False(bear.gameObject.activeSelf);
+        Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
+
+        // 3 units a second: the rabbit's 8 units take under 3 s; at its last point it leaves, and the wave with it.
+        Engine.Run(30);
+        Assert.InRange(rabbit.transform.position.z, 16.5f, 17.5f);
+        Assert.True(Engine.RunUntil(() => !rabbit.gameObject.activeSelf, 90));
+        Assert.InRange(rabbit.transform.position.z, 11.4f, 12.6f);
+        Assert.True(rabbit.isRemove);
+        Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
+        Engine.Step();
+        Assert.Equal(2, gl.AIWaveIndex);
         Assert.Empty(Engine.Errors);
     }
 }
