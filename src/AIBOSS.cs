@@ -640,8 +640,9 @@ public class AIBOSS : AILevelBasic
     {
         nextTime1 = Time.time;
         int limiteBullets = 0;
-        // The cast truncates toward zero, so 10 × 0.35 = 3.5 gives a real-shot interval of 3.
-        int fakeBulletEver = (int)(my_data.continuseShootBulletCount * my_data.fakeBulletRate);
+        // The cast truncates toward zero, so 10 × 0.35 = 3.5 gives a real-shot interval of 3; below
+        // 1 every shot is real.
+        int fakeBulletEver = Mathf.Max(1, (int)(my_data.continuseShootBulletCount * my_data.fakeBulletRate));
         while (true)
         {
             Quaternion tempRot = Quaternion.LookRotation((shootingPlayerPos.position - transform.position).normalized);
@@ -715,6 +716,8 @@ public class AIBOSS : AILevelBasic
             Debuger.Log("普通士兵换子弹");
             isReloading = true;
         }
+        // The boss has no reload clip to call back, so the reload ends at once as the soldiers' do.
+        repickCallback();
     }
 
     public override void repickCallback()

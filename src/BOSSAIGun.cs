@@ -17,7 +17,7 @@ public class BOSSAIGun : AIGun
 
     void Awake()
     {
-
+        base.Awake();
         m_st_ShootInfo = new ShootInfo();
         // shooter is read here in Awake, so it must be set before this runs.
         m_st_ShootInfo.to = shooter;

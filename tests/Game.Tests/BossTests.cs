@@ -156,4 +156,45 @@ public class BossTests : LevelTest
         Assert.Equal(2, gl.AIWaveIndex);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheGroundBossFiresItsBurstAtAStopMovesOnAndItsDeathEndsTheWave()
+    {
+        Make("EeffectPool", null, typeof(PathologicalGames.SpawnPool)).GetComponent<PathologicalGames.SpawnPool>()
+            .prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
+        GameObject prefab = EnemyPrefab("AIBOSSPrefab");
+        BOSSAnimCtrol anims = prefab.AddComponent<BOSSAnimCtrol>();
+        anims.RealLeftHand = Make("RealLeftHand", prefab);
+        anims.OtherLeftHand = Make("OtherLeftHand", prefab);
+        prefab.AddComponent<AIBOSS>().muzzleFlashFront = Make("flash", prefab);
+        BOSSAIGun prefabGun = prefab.AddComponent<BOSSAIGun>();
+        prefabGun.gentyEffect = Make("muzzle", prefab);
+        prefabGun.shootEffectGameObject = Prefab("hit");
+        Level("44", prefab);
+        AIBOSS boss = First<AIBOSS>();
+        BOSSAIGun gun = boss.GetComponent<BOSSAIGun>();
+        Animator anim = boss.GetComponent<Animator>();
+        float full = gl.playerBlood;
+
+        // At its first stop the route's only skill, the machine gun (1), is picked; after the aim time (1-3 s) it fires
+        // count + 1 = 2 shots of its data's burst, every one real (count 1 x rate 0.6 < 1), then walks to its next point.
+        Assert.True(Engine.RunUntil(() => anim.GetBool("IsGunAttack"), 120));
+        Assert.True(Engine.RunUntil(() => boss.nowPointIndex == 1, 60));
+        Assert.Equal(gun.BulletNumbers - 2, gun.maxBullet);
+        Assert.True(full - gl.playerBlood >= boss.my_data.dmg);
+        Assert.True(Engine.RunUntil(() => boss.transform.position == new Vector3(14, 0, 20), 120));
+
+        // An empty magazine reloads at once and the burst goes on.
+        gun.maxBullet = 0;
+        Assert.True(Engine.RunUntil(() => gun.maxBullet == gun.BulletNumbers - 1, 150));
+
+        int kills = LevelAcount.killEnemysStru.Count;
+        boss.SendMessage("OnHit", new ShootInfo { damage = 30 });
+        Assert.Equal(boss.my_data.hp - 30, boss.blood);
+        boss.SendMessage("OnHit", new ShootInfo { damage = boss.blood });
+        Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
+        Engine.Step();
+        Assert.Equal(2, gl.AIWaveIndex);
+        Assert.Empty(Engine.Errors);
+    }
 }
