@@ -18,6 +18,7 @@ public class AIBOSS_Bird_Solider : AILevelBasic
     public void Awake()
     {
         this.mGun = gameObject.GetComponent<AIGun>();
+        this.shootingPlayerPos = GameObject.FindGameObjectWithTag("PlayerBody").transform;
         this.nowRunPostion = Vector3.zero;
         this.m_run_position = new AIRunPoint[20];
 

@@ -153,7 +153,7 @@ public class EventKey
     public static string BOSS_SLOW_DOWN = "boss_slow_down";
     public static string BOSS_STATE_JUMP = "boss_state_jump";
     public static string BgmFade = "bgmfade";
-    public static string BossBird_JumpEnd = "bossbird_jumpend";
+    public static string BossBird_JumpEnd = BOSS_STATE_JUMP;   // the player reached cover: the bird boss jumps in
     public static string CALLBACK_ZERO_BULLETS = "callback_zero_bullets";
     public static string CAMERA_STATE = "camera_state";
     public static string CLOSE_VUFORIA_ADV = "close_vuforia_adv";

@@ -7,9 +7,9 @@ public class BossTests : LevelTest
 {
     /// <summary>
     /// Level 01's scene with its player run to the first cover (x 10, facing the enemies), and an enemy factory reading route
-    /// "AIPATH/AiPath{route}" whose prefab for every kind is prefab.
+    /// "AIPATH/AiPath{route}" whose prefab for every kind is prefab (for the rabbit, kind 11, animal if given).
     /// </summary>
-    static PlayerControl Level(string route, GameObject prefab)
+    static PlayerControl Level(string route, GameObject prefab, GameObject animal = null)
     {
         foreach (float x in new[] { 20f, 10f, 0f })
         {
@@ -33,6 +33,7 @@ public class BossTests : LevelTest
         Make("Camera", Make("UI Root", null, typeof(UIRoot)), typeof(Camera), typeof(UICamera));
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
         factory.AIPrefabs = Enumerable.Repeat(prefab, 15).ToArray();
+        factory.AIPrefabs[11] = animal ?? prefab;
         factory.BloodSplatters = Prefab("blood");
         // The factory reads the route as it starts; the player's camera keeps level 01's settings (the test routes have none).
         level.LevelIndex = route;
@@ -130,13 +131,18 @@ public class BossTests : LevelTest
         Assert.Empty(Engine.Errors);
     }
 
-    [Fact]
-    public void AnAnimalShotDiesAndIsCountedOneThatWalksItsPointsToTheEndLeavesUncounted()
+    static GameObject AnimalPrefab()
     {
         GameObject prefab = EnemyPrefab("AIAnimalPrefab");
         prefab.GetComponent<Animator>().SetFloat("Speed", 1);
         prefab.AddComponent<AIAnimal>().SpeedRate = 3;
-        Level("43", prefab);
+        return prefab;
+    }
+
+    [Fact]
+    public void AnAnimalShotDiesAndIsCountedOneThatWalksItsPointsToTheEndLeavesUncounted()
+    {
+        Level("43", AnimalPrefab());
         AIAnimal[] animals = Object.FindObjectsOfType<AIAnimal>();
         AIAnimal rabbit = animals.Single(a => a.AIKind == 11), bear = animals.Single(a => a.AIKind == 12);
         int kills = LevelAcount.killEnemysStru.Count;
@@ -194,6 +200,61 @@ public class BossTests : LevelTest
         boss.SendMessage("OnHit", new ShootInfo { damage = boss.blood });
         Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
         Engine.Step();
+        Assert.Equal(2, gl.AIWaveIndex);
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>The bird boss's prefab: soldier, gun, animator and attack queue, with its muzzles, and the scene's five attack points.</summary>
+    static GameObject BirdPrefab()
+    {
+        GameObject points = Make("AttackPosGroup");
+        points.tag = "AttackPosGroup";
+        foreach (string p in new[] { "Center", "Left", "Right", "Back", "BackUp" })
+            Make("AttackPoint_" + p, points).transform.position = new Vector3(p == "Left" ? 6 : p == "Right" ? 14 : 10, 0, p.StartsWith("Back") ? 24 : 20);
+        GameObject prefab = EnemyPrefab("BossBird");
+        prefab.AddComponent<AIBOSS_Bird_Solider>();
+        prefab.AddComponent<AIGun_BOSS_Bird>();
+        BOSS_Bird_Animator anims = prefab.AddComponent<BOSS_Bird_Animator>();
+        anims.BOSS_CameraPrefab = Prefab("BossCamera");
+        anims.BOSS_CameraPrefab.AddComponent<Camera>();
+        anims.JumpDownEffectPrefab = Prefab("dust");
+        BOSS_Bird bird = prefab.AddComponent<BOSS_Bird>();
+        bird.TrailEffectPrefab = Make("trail", prefab);
+        bird.GunShootPoint_Left = Enumerable.Range(0, 4).Select(i => Make("gunL" + i, prefab)).ToArray();
+        bird.GunShootPoint_Right = Enumerable.Range(0, 4).Select(i => Make("gunR" + i, prefab)).ToArray();
+        return prefab;
+    }
+
+    [Fact]
+    public void TheBirdBossJumpsInWhenThePlayerReachesCoverItsQueueFollowsItsHealthAndItsDeathIsReportedOnce()
+    {
+        Level("45", BirdPrefab(), AnimalPrefab());
+        AIBOSS_Bird_Solider boss = First<AIBOSS_Bird_Solider>();
+        Animator anim = boss.GetComponent<Animator>();
+
+        // Half a second after the player stops at cover the bird jumps to the centre point.
+        Assert.True(Engine.RunUntil(() => anim.GetInteger("StateNum") == 2, 30));
+        Assert.True(Engine.RunUntil(() => boss.transform.position == new Vector3(10, 0, 20), 60));
+        Assert.False(BossLeaveSecne.CanLeave);
+
+        // The jump's last frame (an animation event) starts stage one's queue two seconds later: gun, idle, gun, jump.
+        boss.GetComponent<BOSS_Bird>().JumpEnterDateInit();
+        Assert.True(BossLeaveSecne.CanLeave);
+        Assert.True(Engine.RunUntil(() => anim.GetInteger("StateNum") == 8, 70));
+        Assert.True(Engine.RunUntil(() => anim.GetInteger("StateNum") == 3, 100));
+
+        // At half health the next unit starts stage two's queue: gun, idle, then the rocket from the back-up point.
+        boss.SendMessage("OnHit", new ShootInfo { damage = boss.blood / 2 });
+        Assert.True(Engine.RunUntil(() => anim.GetInteger("StateNum") == 9, 400));
+        Assert.Equal(new Vector3(10, 0, 24), boss.transform.position);
+
+        // Killed, it finishes the unit, gets ready, runs off and is reported dead once; the next wave comes.
+        int kills = LevelAcount.killEnemysStru.Count;
+        boss.SendMessage("OnHit", new ShootInfo { damage = boss.blood });
+        Assert.True(boss.isRemove);
+        Assert.True(Engine.RunUntil(() => LevelAcount.killEnemysStru.Count > kills, 700));
+        Engine.Run(60);
+        Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
         Assert.Equal(2, gl.AIWaveIndex);
         Assert.Empty(Engine.Errors);
     }
