@@ -8,4 +8,6 @@ public class GlobalData {
     public static bool isBackMain = false;
     // bosses: the bomber's guide is skipped when the guide is off
     public static bool isGuideSkipped { get { return !GuiderManager.IsOpenGuid; } set { GuiderManager.IsOpenGuid = !value; } }
+    // uimenu: seconds left that UI_Medal's countdown shows
+    public static float openRemainSeconds = 0;
 }

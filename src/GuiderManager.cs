@@ -214,4 +214,13 @@ public class GuiderManager {
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	// bosses: the bomber's one-time guide flag
 	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
+	// uishop: the arsenal's and the lottery's names for the saved step
+	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
+	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currGuidingIndex { get { return GuideStep; } set { GuideStep = value; } }
+	public static int CheckCurrentStep { get { return GuideStep; } set { GuideStep = value; } }
+	// uimenu: the menu's names for the saved step and for the guide being on
+	public static int step { get { return GuideStep; } set { GuideStep = value; } }
+	public static int currentGuideId { get { return GuideStep; } set { GuideStep = value; } }
+	public static bool isFirstScene { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 }
