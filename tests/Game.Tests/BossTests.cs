@@ -11,7 +11,7 @@ public class BossTests : LevelTest
     /// </summary>
     static PlayerControl Level(string route, GameObject prefab, GameObject animal = null)
     {
-        foreach (float x in new[] { 20f, 10f, 0f })
+        foreach (float x in new[] { 20f, 10f, 0f, -10f })
         {
             GameObject marker = Make("marker" + x);
             marker.tag = x == 20 ? "PlayerEnterPoint" : "PlayerHidePositions";
@@ -174,6 +174,7 @@ public class BossTests : LevelTest
         anims.OtherLeftHand = Make("OtherLeftHand", prefab);
         prefab.AddComponent<AIBOSS>().muzzleFlashFront = Make("flash", prefab);
         BOSSAIGun prefabGun = prefab.AddComponent<BOSSAIGun>();
+        prefabGun.shooter = prefab;
         prefabGun.gentyEffect = Make("muzzle", prefab);
         prefabGun.shootEffectGameObject = Prefab("hit");
         Level("44", prefab);
@@ -204,7 +205,10 @@ public class BossTests : LevelTest
         Assert.Empty(Engine.Errors);
     }
 
-    /// <summary>The bird boss's prefab: soldier, gun, animator and attack queue, with its muzzles, and the scene's five attack points.</summary>
+    /// <summary>
+    /// The bird boss's prefab: soldier, gun, animator and attack queue, with its muzzles, its two rocket launchers (rockets with
+    /// a body that explode on the ground) and its tail's hit box; and the scene's five attack points.
+    /// </summary>
     static GameObject BirdPrefab()
     {
         GameObject points = Make("AttackPosGroup");
@@ -222,6 +226,20 @@ public class BossTests : LevelTest
         bird.TrailEffectPrefab = Make("trail", prefab);
         bird.GunShootPoint_Left = Enumerable.Range(0, 4).Select(i => Make("gunL" + i, prefab)).ToArray();
         bird.GunShootPoint_Right = Enumerable.Range(0, 4).Select(i => Make("gunR" + i, prefab)).ToArray();
+        bird.RocketTip = Prefab("RocketTip");
+        BOSS_Bird_Rocket rocket = Prefab("BirdRocket").AddComponent<BOSS_Bird_Rocket>();
+        rocket.gameObject.AddComponent<BoxCollider>();
+        rocket.gameObject.AddComponent<Rigidbody>();
+        rocket.ExplodPrefab = Prefab("RocketBlast");
+        rocket.on = true;
+        bird.RocketPrefab = rocket.gameObject;
+        bird.RcoketShootPoint_Left = Make("RocketsLeft", prefab);
+        bird.RcoketShootPoint_Right = Make("RocketsRight", prefab);
+        foreach (GameObject launcher in new[] { bird.RcoketShootPoint_Left, bird.RcoketShootPoint_Right })
+            for (int i = 0; i < 2; i++) Make("point" + i, launcher).transform.localPosition = new Vector3(i, 3, 0);
+        GameObject tail = Make("TailBox", prefab, typeof(Rigidbody), typeof(BOSS_Bird_TailAttack));
+        tail.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
+        prefab.GetComponent<AIBOSS_Bird_Solider>().TailBoxDamage = 40;
         return prefab;
     }
 
@@ -256,6 +274,50 @@ public class BossTests : LevelTest
         Engine.Run(60);
         Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
         Assert.Equal(2, gl.AIWaveIndex);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheBirdsRocketBlastAndItsTailHurtThePlayerAndItsTailBreaksTheCover()
+    {
+        PlayerControl pc = Level("45", BirdPrefab(), AnimalPrefab());
+        AIBOSS_Bird_Solider boss = First<AIBOSS_Bird_Solider>();
+        BOSS_Bird bird = boss.GetComponent<BOSS_Bird>();
+        GameObject ground = Make("Ground", null, typeof(BoxCollider));
+        ground.tag = "Ground";
+        ground.transform.position = new Vector3(0, -1, 0);
+        ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+        GameObject cover = Make("cover");
+        BarrierCtrol barrier = cover.AddComponent<BarrierCtrol>();
+        barrier.isPropFriendly = true;
+        barrier.ShootedEffect = Prefab("hole");
+        barrier.DirtPrefab = Prefab("dirt");
+        barrier.BarrierBlock = Enumerable.Range(0, 6).Select(i => Make("block" + i, cover, typeof(BoxCollider))).ToArray();
+        for (int i = 0; i < 6; i++)
+        {
+            barrier.BarrierBlock[i].tag = "shuinidun";
+            barrier.BarrierBlock[i].transform.position = new Vector3(10, 0.5f + i, 3);
+        }
+        Engine.Run(60); // the player's two seconds of start-up protection
+
+        // A volley (the rocket clip's event): the rocket that comes down 3 units from the player blasts it for 25, less armour
+        // (the stand-in flies no rigidbody, so the rocket is put where its flight ends).
+        float full = gl.playerBlood;
+        bird.RandomTwoAttackPosAndShoot();
+        Engine.Step();
+        BOSS_Bird_Rocket rocket = Object.FindObjectsOfType<BOSS_Bird_Rocket>()[0];
+        rocket.transform.position = pc.body.transform.position + new Vector3(0, -0.5f, -3);
+        Engine.Step();
+        Assert.False(rocket);
+        Assert.InRange(full - gl.playerBlood, 20f, 25f);
+
+        // Below 40% health the queue opens with the tail: it jumps back, then slides through the cover and the player.
+        full = gl.playerBlood;
+        boss.SendMessage("OnHit", new ShootInfo { damage = boss.blood * 0.7f });
+        bird.JumpEnterDateInit();
+        Assert.True(Engine.RunUntil(() => gl.playerBlood < full, 200));
+        Assert.InRange(full - gl.playerBlood, 32f, 40f);
+        Assert.Contains(barrier.BarrierBlock, b => !b.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 }
