@@ -69,6 +69,7 @@ public class GameThread : MonoBehaviour
     {
         PlayerTaskDataManager.ChangeDay();
         WujinData.ChangeDay();
+        UI_Lottery.ChangeDay();
     }
 
     // 系统心跳

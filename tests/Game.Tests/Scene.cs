@@ -66,4 +66,17 @@ public abstract class GameTest : IDisposable
         Make("PropUnion", notEnough);
         Engine.RegisterPrefab("CommonPop", pop);
     }
+
+    /// <summary>Registers the tutorial overlay's prefab "Guider" (GuiderBehavior) with the children it looks up.</summary>
+    protected static void RegisterGuider()
+    {
+        GameObject prefab = new GameObject("Guider");
+        foreach (string c in new[] { "TeXie", "UIArrow", "ModelArrow" }) Make(c, prefab);
+        Make("Tween", prefab.transform.Find("ModelArrow").gameObject, typeof(TweenPosition));
+        Make("Words", Make("GuiderRole", prefab), typeof(UILabel));
+        foreach (string c in new[] { "Medical", "Rocket", "BackWeapon", "Frag", "Handle" }) Make(c, prefab, typeof(TweenPosition));
+        Make("Cover", prefab, typeof(UISprite));
+        Make("Camera", prefab, typeof(Camera));
+        Engine.RegisterPrefab("Guider", prefab);
+    }
 }

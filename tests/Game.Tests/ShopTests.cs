@@ -154,4 +154,138 @@ public class ShopTests : GameTest
         Assert.Equal(fragments + 10, new PropData(10311).num);
         Assert.Empty(Engine.Errors);
     }
+
+    /// <summary>The lottery panel as the main menu scene holds it: the coin and energy machines, their buttons and the prize popup.</summary>
+    static GameObject Lottery()
+    {
+        GameObject panel = Tree(Make("LotteryPanel"), "AwardPop/ConfirmBtn", "AwardPop/AgainBtn/energy", "AwardPop/AgainBtn/money", "AwardPop/AgainBtn/Num:UILabel",
+            "AwardPop/LeftArraw", "AwardPop/RightArraw", "AwardPop/Union/Name:UILabel", "AwardPop/Union/Num:UILabel", "AwardPop/Scroll:UIScrollView,UIGrid", "exit");
+        foreach (string[] m in new[] { new[] { "moneyBG", "money" }, new[] { "energyBG", "energy" } })
+            Tree(panel, m[0] + ":UITexture,TweenPosition,TweenScale,TweenRotation", m[0] + "/" + m[0] + "Mask:UITexture,TweenAlpha",
+                m[0] + "/oneBt:UISprite", m[0] + "/oneBt/" + m[1] + ":UISprite", m[0] + "/oneBt/oneNeed:UILabel",
+                m[0] + "/tenBt:UISprite", m[0] + "/tenBt/" + m[1] + ":UISprite", m[0] + "/tenBt/tenNeed:UILabel");
+        Tree(panel, "moneyBG/timeLeft:UILabel", "energyBG/bar1:UISprite", "energyBG/bar2:UISprite", "energyBG/bar3:UISprite", "energyBG/bar4:UISprite");
+        panel.AddComponent<UI_Lottery>();
+        UI_Lottery.BangBangNum = 3;
+        Engine.Step();
+        return panel;
+    }
+
+    static readonly int[] Prizes = { 10201, 10202, 10301, 10302, 10303, 10308, 10311, 10312, 10501, 10502, 10503 };
+
+    static int[] Held() { return Prizes.Select(id => new PropData(id).num).ToArray(); }
+
+    /// <summary>Draws with the button; checks that the popup shows prizes of the table's rows and that each reached the player, less the price.</summary>
+    static PropData[] Draw(GameObject lottery, string button, int coins, int energy, Func<int, int[]> amounts)
+    {
+        int[] before = Held();
+        Click(lottery, button);
+        Engine.Run(3);
+        Transform pop = lottery.transform.Find("AwardPop");
+        Transform grid = pop.Find("Scroll");
+        PropData[] shown = pop.Find("Union").gameObject.activeSelf ? new[] { pop.Find("Union").GetComponent<PropUnion>().mCurPropData }
+            : Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).GetComponent<PropUnion>().mCurPropData).ToArray();
+        Assert.All(shown, p => Assert.Contains(p.num, amounts(p.id)));
+        int[] after = Held();
+        for (int i = 0; i < Prizes.Length; i++)
+            Assert.Equal(before[i] + shown.Where(p => p.id == Prizes[i]).Sum(p => p.num) - (i == 0 ? coins : i == 1 ? energy : 0), after[i]);
+        return shown;
+    }
+
+    static int[] CoinAmounts(int id)
+    {
+        return CoinBoomManager.boomDict.Values.SelectMany(l => l).Where(b => b.propId == id).SelectMany(b => new[] { b.NumA, b.NumB, b.NumC })
+            .Concat(CoinBoomManager.extraDict.Values.SelectMany(l => l).Where(b => b.propId == id).SelectMany(b => new[] { b.numA, b.numB, b.numC })).ToArray();
+    }
+
+    static void Wait(float seconds) { Time.timeScale = 100; Engine.Run((int)(seconds / 100 / Engine.FrameTime) + 1); Time.timeScale = 1; }
+
+    [Fact]
+    public void CoinDrawsAreFreeThriceAfterTheirCooldownThenPaidTenAtTheirPriceAndAgainDrawsAgain()
+    {
+        GameObject lottery = Lottery();
+        UILabel free = lottery.transform.Find("moneyBG/timeLeft").GetComponent<UILabel>();
+        Assert.Equal("今日免费: 3/3", free.text);
+        Charge.coin = 20000;
+        Assert.Single(Draw(lottery, "moneyBG/oneBt", 0, 0, CoinAmounts));
+        Assert.StartsWith("倒计时", free.text);
+        Draw(lottery, "moneyBG/oneBt", 8000, 0, CoinAmounts);
+        for (int left = 1; left >= 0; left--)
+        {
+            Wait(600);
+            Draw(lottery, "moneyBG/oneBt", 0, 0, CoinAmounts);
+            Assert.Equal(left, UI_Lottery.BangBangNum);
+        }
+        Wait(600);
+        Assert.Equal("今日免费次数已用完", free.text);
+        Draw(lottery, "AwardPop/AgainBtn", 8000, 0, CoinAmounts);
+
+        Charge.coin = 70000;
+        Assert.Equal(10, Draw(lottery, "moneyBG/tenBt", 70000, 0, CoinAmounts).Length);
+        Assert.True(lottery.transform.Find("AwardPop/Scroll").gameObject.activeSelf);
+        Charge.coin = 1000;
+        Click(lottery, "moneyBG/oneBt");
+        Assert.Equal("金币不足", Prompt());
+        Assert.Equal(1000, Charge.coin);
+        Assert.Empty(Engine.Errors);
+    }
+
+    static int[] EnergyAmounts(int id)
+    {
+        return EnergyBoomManager.boomDict.Values.SelectMany(l => l).Where(b => b.propId == id).SelectMany(b => new[] { b.NumA, b.NumB, b.NumC })
+            .Concat(EnergyBoomManager.extraDict.Values.SelectMany(l => l).Where(b => b.propId == id).SelectMany(b => new[] { b.numA, b.numB, b.numC })).ToArray();
+    }
+
+    [Fact]
+    public void EnergyDrawsArePaidOneOrTenAndANewDayGivesTheFreeCoinDrawsBack()
+    {
+        GameObject lottery = Lottery();
+        Charge.energy = 20000;
+        Assert.Single(Draw(lottery, "energyBG/oneBt", 0, 2000, EnergyAmounts));
+        Assert.Equal(10, Draw(lottery, "energyBG/tenBt", 0, 18000, EnergyAmounts).Length);
+        Charge.energy = 500;
+        Click(lottery, "energyBG/tenBt");
+        Assert.Equal("能量不足", Prompt());
+
+        UI_Lottery.BangBangNum = 0;
+        double yesterday = TimeTool.GetCurTimeUnix() - 24 * 3600; // the game has run since yesterday
+        GameThread.timePass = yesterday;
+        PlayerPrefs.SetString("playerontimerecorddong", yesterday.ToString());
+        Engine.Run(400);
+        Assert.Equal(3, UI_Lottery.BangBangNum);
+        Assert.Empty(Engine.Errors);
+    }
+
+    static void ClickGuide()
+    {
+        Transform guide = UnityEngine.Object.FindObjectOfType<GuiderBehavior>().transform;
+        UICamera.SimulateClick(guide.GetChild(guide.childCount - 1).gameObject);
+    }
+
+    [Fact]
+    public void TheLotteryGuideLeadsFromTheFirstDrawToTheArsenalAndItsCardLeavesTheTableAsItWas()
+    {
+        RegisterGuider();
+        GameObject lottery = Lottery();
+        int[] table = CoinBoomManager.boomDict.Values.SelectMany(l => l).Select(b => b.propId).ToArray();
+        int cards = new PropData(10301).num;
+        bool arsenal = false;
+        EventManager.GetInstance().addEvent(EventKey.GuiderArsenal, (o, n) => arsenal = true);
+        GuiderManager.GuideStep = 58;
+        EventManager.GetInstance().dispath(EventKey.GUIDER_LOTTERY_START, null, 0); // UI_PlayerInfo, once the panel has turned in
+        Assert.Equal(59, GuiderManager.GuideStep);
+        ClickGuide();
+        Engine.Run(3);
+        Assert.Equal(cards + 1, new PropData(10301).num);
+        Assert.Equal(table, CoinBoomManager.boomDict.Values.SelectMany(l => l).Select(b => b.propId));
+        Assert.Equal(61, GuiderManager.GuideStep);
+        ClickGuide();
+        Assert.Equal(62, GuiderManager.GuideStep);
+        Assert.False(lottery.transform.Find("AwardPop").gameObject.activeSelf);
+        ClickGuide();
+        Engine.Run(60);
+        Assert.True(arsenal);
+        Assert.False(lottery.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
 }
