@@ -253,6 +253,11 @@ public class ShopTests : GameTest
         PlayerPrefs.SetString("playerontimerecorddong", yesterday.ToString());
         Engine.Run(400);
         Assert.Equal(3, UI_Lottery.BangBangNum);
+
+        // Each panel's Awake loads the tables; the rows are there once.
+        int[] rows = { CoinBoomManager.boomDict.Values.Sum(l => l.Count), EnergyBoomManager.extraDict.Values.Sum(l => l.Count) };
+        Lottery();
+        Assert.Equal(rows, new[] { CoinBoomManager.boomDict.Values.Sum(l => l.Count), EnergyBoomManager.extraDict.Values.Sum(l => l.Count) });
         Assert.Empty(Engine.Errors);
     }
 
