@@ -18,7 +18,7 @@ public class ShopTests : GameTest
     }
 
     /// <summary>Builds the objects at these paths under root ("a/b:UILabel,UISprite"), each with its components.</summary>
-    protected static GameObject Tree(GameObject root, params string[] specs)
+    static GameObject Tree(GameObject root, params string[] specs)
     {
         foreach (string spec in specs)
         {
