@@ -6,6 +6,8 @@ using UnityEngine;
 public class GlobalData {
     // 从开始界面进入主界面
     public static bool isBackMain = false;
+    // bosses: the bomber's guide is skipped when the guide is off
+    public static bool isGuideSkipped { get { return !GuiderManager.IsOpenGuid; } set { GuiderManager.IsOpenGuid = !value; } }
     // uimenu: seconds left that UI_Medal's countdown shows
     public static float openRemainSeconds = 0;
 }
