@@ -44,8 +44,13 @@ namespace UnityEngine
         {
             Time.Advance(FrameTime);
             List<MonoBehaviour> live = behaviours.ToList();
-            foreach (MonoBehaviour b in live)
+            // As in Unity, what a Start creates starts in the same frame too.
+            for (int i = 0; i < live.Count; i++)
+            {
+                MonoBehaviour b = live[i];
                 if (Runs(b) && !b.started) { b.started = true; object r = Call(b, "Start", null, out bool _); if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, "Start"); }
+                if (i == live.Count - 1) live.AddRange(behaviours.Skip(live.Count));
+            }
             foreach (MonoBehaviour b in live) if (Runs(b) && b.started) Call(b, "FixedUpdate", null, out bool _);
             Physics.SendContacts();
             foreach (MonoBehaviour b in live) if (Runs(b) && b.started) Call(b, "Update", null, out bool _);
