@@ -14,15 +14,21 @@ public class MainMenuTests : GameTest
 
     public MainMenuTests()
     {
-        ForgetSingletons(typeof(LevelDataManager), typeof(PlayerTaskDataManager), typeof(PlanTool));
+        ForgetSingletons(typeof(LevelDataManager), typeof(PlayerTaskDataManager), typeof(PlanTool), typeof(PlayerWeaponDataManager), typeof(PropManager));
+        PlayerWeaponDataManager.mWeaponCfgDataList.Clear();
+        // A fresh launch: the strengthen table not read yet.
+        typeof(PlayerStrengthenManager).GetField("mDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new List<PlayerStrengthenData>());
+        GuiderManager.GuideStep = 0;
         Console.SetOut(log);
     }
 
     public override void Dispose()
     {
         Console.SetOut(console);
+        gl.isEndlessMode = gl.isLookAt = gl.levelInit = gl.levelSlectComplete = false;
         // The player's level and strengthening are cached in statics that outlive the engine's reset.
         pl.lv = 1;
+        pl.exp = 0;
         Charge.lv = 0;
         Charge.cpl = 0;
         base.Dispose();
@@ -37,6 +43,20 @@ public class MainMenuTests : GameTest
         foreach (Type c in components)
             if (t.GetComponent(c) == null) t.gameObject.AddComponent(c);
         return t.gameObject;
+    }
+
+    /// <summary>Builds the objects at these paths under root, each spec "a/b:UILabel,TweenScale" adding its components.</summary>
+    static GameObject Tree(GameObject root, params string[] specs)
+    {
+        foreach (string spec in specs)
+        {
+            string[] parts = spec.Split(':');
+            GameObject at = At(root, parts[0]);
+            if (parts.Length > 1)
+                foreach (string c in parts[1].Split(','))
+                    at.AddComponent(Type.GetType(c + ", Stubs") ?? Type.GetType("UnityEngine." + c + ", Stubs") ?? Type.GetType(c + ", Game"));
+        }
+        return root;
     }
 
     static string Text(GameObject root, string path) { return root.transform.Find(path).GetComponent<UILabel>().text; }
@@ -133,7 +153,7 @@ public class MainMenuTests : GameTest
         At(success, "success_ui/success_title", typeof(UISprite), typeof(TweenScale));
         UI_Success us = success.AddComponent<UI_Success>();
         us.star = Enumerable.Range(1, 3).Select(i => Make("star" + i, success, typeof(UISprite)).GetComponent<UISprite>()).ToArray();
-        us.LevelUpPanel = Make("LevelUpPanel", root);
+        us.LevelUpPanel = Make("LevelUpPanel", root, typeof(TweenScale));
         us.LevelUpPanel.SetActive(false);
         us.newLight = Make("newLight", success);
         us.propReward = Make("propReward", success, typeof(UISprite)).GetComponent<UISprite>();
@@ -221,5 +241,361 @@ public class MainMenuTests : GameTest
         Assert.Equal(daily.Select(t => t.mAwards[0].id), Enumerable.Range(0, scroll.childCount).Select(i => scroll.GetChild(i).GetComponent<PropUnion>().mCurPropData.id));
         awards.RefreshList(daily.Take(1).ToList());
         Assert.Equal(1, scroll.childCount);
+    }
+
+    // ---- The main menu scene (UIMain) ----
+
+    /// <summary>
+    /// The main menu scene as the game enters it: the objects kept from the start (audio, billing, the timer thread), the UI
+    /// root with its bars, the profile, the shop, the hidden level select, mode picker and endless panel, the 3D props the
+    /// menu looks up, and UI_MainAnim on the "3DCamera" at the lobby stop.
+    /// </summary>
+    static UI_MainAnim MainMenu()
+    {
+        GameObject guider = new GameObject("Guider");
+        Tree(guider, "UIArrow", "Handle:TweenPosition", "Medical:TweenPosition", "BackWeapon:TweenPosition", "Frag:TweenPosition", "Rocket:TweenPosition",
+            "GuiderRole/Words:UILabel", "ModelArrow/Tween", "Cover:UISprite", "TeXie:UILabel", "Camera:Camera");
+        Engine.RegisterPrefab("Guider", guider);
+        RegisterCommonPop();
+        AudioManger audio = Make("AudioManger").AddComponent<AudioManger>();
+        audio.mBackAudio = new[] { new AudioClip { name = AudioCfg.BackMusic.MainMenu } };
+        Make("MMSDK", null, typeof(MMSDK));
+        Make("GameThread", null, typeof(GameThread));
+        Tree(Make("GunModel", null, typeof(UIGunModelManager)), "0", "3");
+        Make("men", null, typeof(Animator));
+        Make("propUV", null, typeof(Renderer));
+
+        GameObject root = Make("UI Root");
+        root.SetActive(false);
+        root.AddComponent<UIRoot>();
+        Tree(root, "Camera:Camera", "GlobalBG:UISprite,TweenAlpha", "logo:UITexture,TweenScale", "shangLoad:UITexture,TweenPosition", "xiaLoad:UITexture,TweenPosition", "logoLight",
+            "GlobalTop:TweenPosition", "GlobalTop/realmoneyNum:UILabel", "GlobalTop/realenergyNum:UILabel", "GlobalTop/globalTitle:UISprite",
+            "GlobalTop/globalMoneyAdd", "GlobalTop/globalEnergyAdd", "GlobalTop/globalControl", "GlobalTop/globalExit",
+            "GlobalBottom:TweenPosition", "GlobalBottom/gotoLevel", "GlobalBottom/gotoMain", "GlobalBottom/gotoShop", "GlobalBottom/gotoTask/Red", "GlobalBottom/gotoArsenal/Red",
+            "GlobalBottom/mainSel:UISprite", "GlobalBottom/arsenalSel:UISprite", "GlobalBottom/shopSel:UISprite", "GlobalBottom/propBG", "GlobalBottom/superProp", "GlobalBottom/moreButton:UISprite",
+            "LotteryPanel/energyBG:TweenRotation", "LotteryPanel/moneyBG:TweenRotation", "blackBGPanel",
+            "ShowWeapon/Weapon:TweenScale", "ShowWeapon/title:TweenScale", "ShowWeapon/bg");
+        Tree(Hidden("SelectModelPanel", root, typeof(UI_SelectModel)), "left:TweenRotation", "right:TweenRotation");
+        Tree(Hidden("Arsenal", root), "Main");
+        PlayerPanel(root);
+        LevelPanel(root);
+        Hidden("ShopPanel", root);
+        WujinPanel(root);
+
+        GameObject cam = Make("3DCamera");
+        cam.SetActive(false);
+        cam.AddComponent<Animator>();
+        UI_MainAnim menu = cam.AddComponent<UI_MainAnim>();
+        Transform ui = root.transform;
+        menu.uiCamera = ui.Find("Camera").GetComponent<Camera>();
+        menu.logoLight = ui.Find("logoLight").gameObject;
+        menu.GlobalTop = ui.Find("GlobalTop").gameObject;
+        menu.GlobalBottom = ui.Find("GlobalBottom").gameObject;
+        menu.playerPanel = ui.Find("PlayerPanel").gameObject;
+        menu.levelPanel = ui.Find("LevelPanel").gameObject;
+        menu.levelBottom = ui.Find("LevelPanel/LeveBottomPanel/LevelBottom").gameObject;
+        menu.shopPanel = ui.Find("ShopPanel").gameObject;
+        menu.arsenalPanel = ui.Find("Arsenal").gameObject;
+        menu.WujinPanel = ui.Find("WujinPanel").gameObject;
+        menu.SelectModelPanel = ui.Find("SelectModelPanel").gameObject;
+        menu.blackBGPanel = ui.Find("blackBGPanel").gameObject;
+        menu.showWeaponPanel = ui.Find("ShowWeapon").gameObject.AddComponent<ArsenalShowWeapon>();
+        menu.clickPrefab = new GameObject("click", typeof(AdjustEffectRQ));
+        root.SetActive(true);
+        cam.SetActive(true);
+        cam.transform.position = Stops(menu)[0];
+        return menu;
+    }
+
+    static GameObject Hidden(string name, GameObject parent, params Type[] components)
+    {
+        GameObject go = Make(name, parent);
+        go.SetActive(false);
+        foreach (Type c in components) go.AddComponent(c);
+        return go;
+    }
+
+    /// <summary>The profile (UI_PlayerInfo) with its info and attribute pages and the strengthen popup (UI_PlayerStrengthen).</summary>
+    static void PlayerPanel(GameObject root)
+    {
+        GameObject panel = Make("PlayerPanel", root);
+        Tree(panel, "playerTop:TweenPosition", "playerTop/exitPlayerInfo", "playerRight:TweenPosition", "playerRight/closePlayer",
+            "playerRight/playerInfoData/playerFight2:UILabel", "playerRight/playerInfoData/playerLV2:UILabel", "playerRight/playerInfoData/playerLVSlider2:UISprite",
+            "playerRight/playerAttribute:UISprite", "playerRight/playerAttribute/redTip2:UISprite", "playerRight/playerInfoBtn:UISprite",
+            "playerRight/playerAttributeData/strenNum:UILabel", "playerRight/playerAttributeData/energyNum:UILabel", "playerRight/playerAttributeData/moneyNum:UILabel",
+            "playerRight/playerAttributeData/strength", "playerRight/playerAttributeData/help", "playerRight/playerAttributeData/StrengthenPanel/bg:TweenScale",
+            "playerRight/playerAttributeData/StrengthenPanel/bg/exit", "infoPanel/Check", "infoPanel/NoCheck", "infoPanel/redTip1:UISprite", "gunPanel/Check", "gunPanel/NoCheck",
+            "lottery/lotteryEffect", "lottery/lotteryNum:UISprite");
+        foreach (string page in new[] { "now", "next" })
+            foreach (string stat in new[] { "binggo", "def", "hp", "level", "speed" })
+                At(panel, "playerRight/playerAttributeData/" + page + "/" + stat, typeof(UILabel));
+        GameObject levelUp = Hidden("levelUp", panel.transform.Find("playerRight").gameObject);
+        Tree(levelUp, "bg:TweenPosition", "bg/widget/binggo:UILabel", "bg/widget/def:UILabel", "bg/widget/hp:UILabel", "bg/widget/level:UILabel", "bg/widget/goon");
+        levelUp.AddComponent<UI_PlayerStrengthen>();
+        UI_PlayerInfo info = panel.AddComponent<UI_PlayerInfo>();
+        info.PlayerPanel = panel;
+        info.playerTop = panel.transform.Find("playerTop").gameObject;
+        info.playerRight = panel.transform.Find("playerRight").gameObject;
+        info.arsenalPanel = root.transform.Find("Arsenal").gameObject;
+    }
+
+    /// <summary>The level select (UI_Level, hidden in the lobby): its card template (UI_LevelInfo), the right-hand details, the paging and difficulty buttons, and its gift offer (UI_Tuisong).</summary>
+    static void LevelPanel(GameObject root)
+    {
+        GameObject panel = Hidden("LevelPanel", root);
+        Tree(panel, "LevelIndexR:TweenAlpha,TweenAlpha", "LevelIndexR/chapterName:UILabel", "LevelIndexR/LevelLeft/LevelInfo:UIScrollView", "LevelIndexR/LevelLeft/LevelInfo/LevelGrid:UIGrid",
+            "LevelIndexR/ButtonSelectLevel/LastLevel", "LevelIndexR/ButtonSelectLevel/NextLevel", "LevelIndexR/starTotal/starTotalNum:UILabel",
+            "LevelIndexR/indexLockPanel/indexLock:UITexture", "LevelIndexR/indexLockPanel/indexLock/lockchapterName:UILabel",
+            "LeveBottomPanel/LevelBottom:TweenPosition", "LeveBottomPanel/LevelBottom/levelStartGame", "LeveBottomPanel/LevelBottom/level-nor/lock:UISprite",
+            "LeveBottomPanel/LevelBottom/level-hard/lock:UISprite", "LeveBottomPanel/LevelBottom/level-nightmare/lock:UISprite",
+            "LevelRight:TweenPosition", "LevelRight/describe:UILabel", "LevelRight/nameE:UILabel", "LevelRight/chapter:UILabel", "LevelRight/chapterStars:UILabel",
+            "LevelRight/left:UISprite", "LevelRight/right:UISprite", "LevelRight/last:UISprite", "LevelRight/next:UISprite", "LevelRight/now:UILabel", "LevelRight/advised:UILabel");
+        panel.transform.Find("LevelIndexR").GetComponent<TweenAlpha>().style = UITweener.Style.Loop;
+        SceneManager.GetInstance().nextScene = null;
+        Transform right = panel.transform.Find("LevelRight");
+        GameObject card = Tree(Make("levelPrefab", panel.transform.Find("LevelIndexR/LevelLeft/LevelInfo").gameObject, typeof(UISprite), typeof(UIToggle)),
+            "name:UILabel", "select:UISprite", "lock:UISprite", "star0:UISprite", "star1:UISprite", "star2:UISprite");
+        card.GetComponent<UIToggle>().group = 1;
+        UI_LevelInfo info = card.AddComponent<UI_LevelInfo>();
+        info.levelName = card.transform.Find("name").GetComponent<UILabel>();
+        info.select = card.transform.Find("select").GetComponent<UISprite>();
+        info.levelLock = card.transform.Find("lock").GetComponent<UISprite>();
+        info.starLightLeft = Enumerable.Range(0, 3).Select(i => card.transform.Find("star" + i).GetComponent<UISprite>()).ToArray();
+        info.starLightRight = Enumerable.Range(0, 3).Select(i => Make("star" + i, right.gameObject, typeof(UISprite)).GetComponent<UISprite>()).ToArray();
+        UILabel[] tasks = Enumerable.Range(1, 3).Select(i => Make("task" + i, right.gameObject, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
+        info.levelTask1 = tasks[0];
+        info.levelTask2 = tasks[1];
+        info.levelTask3 = tasks[2];
+        info.LevelRight = right.gameObject;
+        info.levelDescribe = right.Find("describe").GetComponent<UILabel>();
+        info.levelNameE = right.Find("nameE").GetComponent<UILabel>();
+        info.chapterName = right.Find("chapter").GetComponent<UILabel>();
+        info.thisChapterStarNum = right.Find("chapterStars").GetComponent<UILabel>();
+        info.selectLeft = right.Find("left").GetComponent<UISprite>();
+        info.selectRight = right.Find("right").GetComponent<UISprite>();
+        info.LastLevel = right.Find("last").GetComponent<UISprite>();
+        info.NextLevel = right.Find("next").GetComponent<UISprite>();
+        info.nowFirePower = right.Find("now").GetComponent<UILabel>();
+        info.tuijianFirePower = right.Find("advised").GetComponent<UILabel>();
+        UI_Level level = panel.AddComponent<UI_Level>();
+        level.levelPanel = panel;
+        level.levelBottom = panel.transform.Find("LeveBottomPanel/LevelBottom").gameObject;
+        level.levelRight = right.gameObject;
+        level.TuisongPanel = Offer(root, typeof(UI_Tuisong));
+    }
+
+    /// <summary>The endless panel (UI_Wujin) with its prepare page.</summary>
+    static void WujinPanel(GameObject root)
+    {
+        GameObject panel = Hidden("WujinPanel", root);
+        Tree(panel, "leftEarth:UISprite,TweenPosition", "leftEarth/Sl", "leftEarth/wujinProgress:UISprite", "rightPart:UIWidget,TweenAlpha", "rightPart/challengeAward", "rightPart/everydayAward",
+            "rightPart/wujinScore:UILabel", "rightPart/wujinScore0:UILabel", "WujinPrepare:TweenPosition", "WujinPrepare/WujinProp:UIWidget,TweenAlpha", "WujinChallengeReward", "WujinEveryReward");
+        foreach (string circle in new[] { "redCircle1", "redCircle2", "yellowCircle1", "yellowCircle2" })
+            Tree(panel, "leftEarth/" + circle + ":UISprite,TweenScale,TweenAlpha");
+        panel.AddComponent<UI_Wujin>();
+    }
+
+    /// <summary>The camera's stops, where its animation clips end (index = the screen: 0 lobby, 2 shop, 3 level select, 4 the door, 5 endless).</summary>
+    static Vector3[] Stops(UI_MainAnim menu)
+    {
+        return (Vector3[])typeof(UI_MainAnim).GetField("enShanPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu);
+    }
+
+    /// <summary>Lets the bars' tweens finish; then, if a camera move was started, ends its clip at the stop, as the Animator would.</summary>
+    static void Settle(UI_MainAnim menu)
+    {
+        Engine.Run(35);
+        if (menu.targetIndex != -1)
+        {
+            menu.transform.position = Stops(menu)[menu.targetIndex];
+            Engine.Run(35);
+        }
+    }
+
+    static UISprite Title() { return GameObject.Find("globalTitle").GetComponent<UISprite>(); }
+
+    [Fact]
+    public void TheMainMenuStartsOnANewPlayersFirstFrameShowingTheWalletMusicRedDotsAndWallGuns()
+    {
+        GuiderManager.GuideStep = 0;
+        Charge.Money = 1234;
+        Charge.mEnergest = 56;
+        UI_MainAnim menu = MainMenu();
+        Engine.Run(2);
+
+        Assert.Empty(Engine.Errors);
+        Assert.Equal("1234", GameObject.Find("realmoneyNum").GetComponent<UILabel>().text);
+        Assert.Equal("56", GameObject.Find("realenergyNum").GetComponent<UILabel>().text);
+        Assert.Equal("主角", Title().spriteName);
+        AudioSource music = GameObject.Find("AudioManger").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
+        Assert.Equal(AudioCfg.BackMusic.MainMenu, music.clip.name);
+        Assert.Equal(PlayerWeaponDataManager.GetInstance().CanHandle(), GameObject.Find("gotoArsenal").transform.Find("Red").gameObject.activeSelf);
+        Transform wall = GameObject.Find("GunModel").transform;
+        Assert.True(wall.Find("0").gameObject.activeSelf);
+        Assert.False(wall.Find("3").gameObject.activeSelf);
+        // The profile: the level and power of a new player from the player and strengthen tables.
+        GameObject profile = GameObject.Find("PlayerPanel");
+        Assert.Equal("1", Text(profile, "playerRight/playerInfoData/playerLV2"));
+        Engine.Step();
+        Assert.Equal("1200", Text(profile, "playerRight/playerInfoData/playerFight2"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ThePlayButtonsLeftDoorLeadsToLevelSelectWhoseStartLoadsTheLevelThroughTheLoadingScreen()
+    {
+        UI_MainAnim menu = MainMenu();
+        Engine.Run(35);
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        UICamera.SimulateClick(GameObject.Find("SelectModelPanel/left"));
+        Settle(menu);
+
+        Assert.Equal(3, menu.preState);
+        Assert.Equal("选关", Title().spriteName);
+        Assert.True(menu.levelPanel.activeSelf);
+        Assert.False(menu.playerPanel.activeSelf);
+        Assert.False(menu.SelectModelPanel.activeSelf);
+        UICamera.SimulateClick(GameObject.Find("levelStartGame"));
+        Engine.Run(35);
+        Settle(menu);
+        Assert.Equal("level1_1", SceneManager.GetInstance().nextScene);
+        Assert.Equal("GameLoading", Application.loadedLevelName);
+        Assert.Contains("GA.StartLevel(level1-1)", Umeng.Analytics.Recorded);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void EndlessOpensItsPanelThenItsPreparePageAndStartsWujin101WithTheEndlessFlag()
+    {
+        UI_MainAnim menu = MainMenu();
+        Engine.Run(35);
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        UICamera.SimulateClick(GameObject.Find("SelectModelPanel/right"));
+        Settle(menu);
+        Assert.Equal(5, menu.preState);
+        Assert.Equal("无尽挑战", Title().spriteName);
+        Assert.True(menu.WujinPanel.activeSelf);
+
+        // Play, not yet prepared: the endless panel opens its prepare page; exit closes it and stays.
+        GameObject prepare = menu.WujinPanel.transform.Find("WujinPrepare").gameObject;
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        Assert.True(prepare.activeSelf);
+        Assert.True(gl.isWujinMode);
+        UICamera.SimulateClick(GameObject.Find("globalExit"));
+        Assert.False(gl.isWujinMode);
+        Assert.Equal(5, menu.preState);
+
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        Settle(menu);
+        Assert.True(gl.isEndlessMode);
+        Assert.Equal("wujin101", SceneManager.GetInstance().nextScene);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AfterAWinTheWayBackLandsOnLevelSelectAtTheNewlyUnlockedLevel()
+    {
+        PlayerWeaponDataManager.GetInstance().Init(); // the gun the guide gave the new player
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
+        Offer(root, typeof(UI_TuisongSuccess));
+        GameObject success = SuccessScreen(root);
+        success.SetActive(true);
+        Engine.Step();
+        Click(success, "success_exit");
+        Engine.Step();
+        Application.LoadLevel("UIMain");
+        Engine.Step();
+
+        // Level three won in the guide: back in the menu it points at the gold boom (step 58, on the profile's lottery).
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.levelthreeoverconfirm;
+        UI_MainAnim menu = MainMenu();
+        Engine.Step();
+        Assert.Equal((int)GuiderCfg.SeptDef.clickmainboom, GuiderManager.GuideStep);
+        Settle(menu);
+        Assert.Equal(3, menu.preState);
+        Assert.True(menu.levelPanel.activeSelf);
+        Transform cards = GameObject.Find("LevelGrid").transform;
+        Assert.Equal(8, cards.childCount);
+        Assert.True(cards.GetChild(1).GetComponent<UIToggle>().value);
+        Assert.Equal(1, LevelDataManager.GetInstance().levelInfo);
+        Assert.False(gl.levelSlectComplete);
+
+        // The exit button goes back to the lobby.
+        UICamera.SimulateClick(GameObject.Find("globalExit"));
+        Settle(menu);
+        Assert.Equal(0, menu.preState);
+        Assert.Equal("主角", Title().spriteName);
+        Assert.True(menu.playerPanel.activeSelf);
+        Assert.False(menu.levelPanel.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void StrengtheningSpendsCoinsEnergyAndAChanceAndRaisesTheLevelShownWhileTheGuideGoesFromStep48To53()
+    {
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.clickclosetask;
+        Charge.cpi = 5000;
+        Charge.cpj = 1000;
+        Charge.cpl = 2;
+        pl.exp = 50;
+        UI_MainAnim menu = MainMenu();
+        Engine.Run(2);
+        // The task panel's step hands over to the profile (step 48).
+        Assert.Equal(48, GuiderManager.GuideStep);
+        GameObject profile = GameObject.Find("PlayerPanel");
+        Assert.Equal(0.5f, profile.transform.Find("playerRight/playerInfoData/playerLVSlider2").GetComponent<UISprite>().fillAmount);
+
+        Click(profile, "infoPanel");
+        Click(profile, "playerRight/playerAttribute");
+        Engine.Step();
+        Assert.Equal(new[] { "100", "105", "2", "2000", "500" }, new[] { "now/binggo", "next/binggo", "strenNum", "moneyNum", "energyNum" }.Select(l => Text(profile, "playerRight/playerAttributeData/" + l)));
+        Click(profile, "playerRight/playerAttributeData/strength");
+        Engine.Run(40);
+        Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.cpi, Charge.cpj, Charge.cpl, Charge.lv });
+        GameObject levelUp = profile.transform.Find("playerRight/levelUp").gameObject;
+        Assert.Equal(new[] { "105", "1020", "1" }, new[] { "binggo", "hp", "level" }.Select(l => Text(levelUp, "bg/widget/" + l)));
+        Assert.Equal(52, GuiderManager.GuideStep);
+        Click(levelUp, "bg/widget/goon");
+        Assert.False(levelUp.activeSelf);
+        // The popup's step goes on to the play button (step 53).
+        Assert.Equal(53, GuiderManager.GuideStep);
+
+        // Short of energy for the next strengthening: the buy prompt, and nothing spent.
+        Click(profile, "playerRight/playerAttributeData/strength");
+        Assert.Equal("能量不足", GameObject.Find("CommonPop(Clone)/View/Title").GetComponent<UILabel>().text);
+        Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.cpi, Charge.cpj, Charge.cpl, Charge.lv });
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void BeforeALevelTheGiftOfferAsksForItsProductGrantsNothingUnpaidAndTheLevelStillStarts()
+    {
+        PlayerWeaponDataManager.GetInstance().Init(); // the gun the guide gave the new player
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        LevelDataManager.GetInstance().levelIsLock[0, 3] = 0;
+        UI_MainAnim menu = MainMenu();
+        Engine.Run(35);
+        // The mode picker's left door.
+        EventManager.GetInstance().dispath(EventKey.ENTER_LEVEL, null, 0);
+        Settle(menu);
+        GameObject.Find("LevelGrid").transform.GetChild(3).GetComponent<UIToggle>().value = true;
+        Engine.Step();
+        UICamera.SimulateClick(GameObject.Find("levelStartGame"));
+        GameObject offer = GameObject.Find("TuisongPanel");
+        Engine.Step();
+        Assert.Equal("15元", offer.transform.Find("BuyGotoGame/charge").GetComponent<UISprite>().spriteName);
+        int gold = Charge.gold;
+
+        Click(offer, "BuyGotoGame");
+        Engine.Run(35);
+        Settle(menu);
+        Assert.Equal(new[] { MM.buyXingyouGift }, MM.Bought);
+        Assert.Equal(0, TuisongData.sil_buytime);
+        Assert.Equal(gold, Charge.gold);
+        Assert.Equal("level1_4", SceneManager.GetInstance().nextScene);
+        Assert.Empty(Engine.Errors);
     }
 }
