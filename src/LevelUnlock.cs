@@ -135,7 +135,7 @@ public class LevelUnlock : MonoBehaviour
     /// <param name="id"></param>
     public void updateButtonState(int id = 1)
     {
-        if (m_curState == LevelState.hasUnLocked)
+        if (m_curState == LevelState.hasUnLocked && id == m_buttonID)
         {
             return;
         }

@@ -146,10 +146,11 @@ public class UI_Level : MonoBehaviour
     /// </summary>
     public void refreshLevelBut()
     {
-        // Called every frame from Update so the difficulty buttons follow any unlock change.
-        this.levelPanel_normals.updateButtonState(1);
-        this.levelPanel_hards.updateButtonState(1);
-        this.levelPanel_nightmares.updateButtonState(1);
+        // Called every frame from Update so the difficulty buttons follow any unlock change and the
+        // chapter shown (button ids count chapters from 1).
+        this.levelPanel_normals.updateButtonState(LevelDataManager.GetInstance().levelIndex + 1);
+        this.levelPanel_hards.updateButtonState(LevelDataManager.GetInstance().levelIndex + 1);
+        this.levelPanel_nightmares.updateButtonState(LevelDataManager.GetInstance().levelIndex + 1);
     }
 
     public void AddEvent()

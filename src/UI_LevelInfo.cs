@@ -121,10 +121,10 @@ public class UI_LevelInfo : MonoBehaviour {
 		playerFire = PlayerDataManager.GetFightNum();
 		nowFirePower.text = "战力" + playerFire.ToString() + "+火力" + PlayerWeaponDataManager.GetInstance().getWeapon(WeaponData.LoadPos.main).weaponAttack; 
 		// The recommended power and firepower come from columns 2 and 3 of the levelReward row for
-		// the currently selected stage.
+		// the currently selected stage (rows count 8 stages a chapter).
 		tuijianFirePower.text = "战力" + 
-			LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelInfo,2] + 
-				"+火力" + LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelInfo,3]; 
+			LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex*8+LevelDataManager.GetInstance().levelInfo,2] + 
+				"+火力" + LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex*8+LevelDataManager.GetInstance().levelInfo,3]; 
 		// The L key forces nightmare difficulty, and SelectBG and ShowStar pick it up next frame.
 		if (Input.GetKeyDown (KeyCode.L)) {
 			LevelDataManager.GetInstance().levelDiff = LevelDataManager.levelDifficulty.nightmare;

@@ -598,4 +598,56 @@ public class MainMenuTests : GameTest
         Assert.Equal("level1_4", SceneManager.GetInstance().nextScene);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void LevelSelectShowsAChaptersCardsAndPagesThemLockedStagesToastAndTheDifficultyButtonsFollowTheChapter()
+    {
+        PlayerWeaponDataManager.GetInstance().Init(); // the new player's gun, whose firepower the cards show
+        UI_MainAnim menu = MainMenu();
+        LevelDataManager data = LevelDataManager.GetInstance();
+        data.levelTask[0, 0, 0] = 1;  // 1-1's first task done
+        data.isLevelHard[1] = 2;      // chapter two's hard difficulty open
+        Engine.Run(35);
+        EventManager.GetInstance().dispath(EventKey.ENTER_LEVEL, null, 0);
+        Settle(menu);
+
+        Transform cards = GameObject.Find("LevelGrid").transform;
+        Transform first = cards.GetChild(0);
+        UISprite[] stars = Enumerable.Range(0, 3).Select(i => first.Find("star" + i).GetComponent<UISprite>()).ToArray();
+        LevelUnlock hard = GameObject.Find("level-hard").GetComponent<LevelUnlock>();
+        Assert.Equal(8, cards.childCount);
+        Assert.Equal("1-1", first.Find("name").GetComponent<UILabel>().text);
+        Assert.Equal(new[] { true, false, false }, stars.Select(s => s.enabled));
+        Assert.False(first.Find("lock").GetComponent<UISprite>().enabled);
+        Assert.True(cards.GetChild(1).Find("lock").GetComponent<UISprite>().enabled);
+        Assert.Equal("消灭10个敌人", GameObject.Find("LevelRight/task1").GetComponent<UILabel>().text);
+        Assert.Equal(LevelUnlock.LevelState.unlock, hard.m_curState);
+
+        // A locked stage: a toast, and nothing loads.
+        cards.GetChild(1).GetComponent<UIToggle>().value = true;
+        Assert.Equal(1, data.levelInfo);
+        UICamera.SimulateClick(GameObject.Find("levelStartGame"));
+        Engine.Run(40);
+        Assert.Contains("Toast: 关卡未解锁", log.ToString());
+        Assert.Equal(-1, menu.targetIndex);
+        Assert.Null(SceneManager.GetInstance().nextScene);
+
+        // The next page: chapter two, locked, its recommended power, its hard difficulty open.
+        UICamera.SimulateClick(GameObject.Find("NextLevel"));
+        Engine.Run(10);
+        Assert.Equal(1, data.levelIndex);
+        Assert.Equal("2-1", first.Find("name").GetComponent<UILabel>().text);
+        Assert.NotNull(GameObject.Find("indexLock"));
+        Assert.Equal("第二章", GameObject.Find("lockchapterName").GetComponent<UILabel>().text);
+        Assert.Equal("战力3400+火力1700", GameObject.Find("LevelRight/advised").GetComponent<UILabel>().text);
+        Assert.Equal(LevelUnlock.LevelState.hasUnLocked, hard.m_curState);
+
+        UICamera.SimulateClick(GameObject.Find("LastLevel"));
+        Engine.Run(10);
+        Assert.Equal(0, data.levelIndex);
+        Assert.Equal("1-1", first.Find("name").GetComponent<UILabel>().text);
+        Assert.Null(GameObject.Find("indexLock"));
+        Assert.Equal(LevelUnlock.LevelState.unlock, hard.m_curState);
+        Assert.Empty(Engine.Errors);
+    }
 }
