@@ -476,6 +476,8 @@ public class MainMenuTests : GameTest
         Assert.Equal(5, menu.preState);
         Assert.Equal("无尽挑战", Title().spriteName);
         Assert.True(menu.WujinPanel.activeSelf);
+        // The panel heard it was shown (WujinPanelChanged as showUI) and played its circles.
+        Assert.Equal(Vector3.one * 0.5f, menu.WujinPanel.transform.Find("leftEarth/redCircle2").GetComponent<TweenScale>().from);
 
         // Play, not yet prepared: the endless panel opens its prepare page; exit closes it and stays.
         GameObject prepare = menu.WujinPanel.transform.Find("WujinPrepare").gameObject;
