@@ -18,6 +18,7 @@ public class AIBOSS_Bird_Solider : AILevelBasic
     public void Awake()
     {
         this.mGun = gameObject.GetComponent<AIGun>();
+        this.shootingPlayerPos = GameObject.FindGameObjectWithTag("PlayerBody").transform;
         this.nowRunPostion = Vector3.zero;
         this.m_run_position = new AIRunPoint[20];
 
@@ -89,4 +90,9 @@ public class AIBOSS_Bird_Solider : AILevelBasic
             }
         }
     }
+
+    // 尾巴、激光碰撞盒的伤害（预制体上设置）和护盾值
+    public float TailBoxDamage;
+    public float LaserBoxDamage;
+    public int HuDun;
 }

@@ -212,6 +212,8 @@ public class GuiderManager {
 	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	// bosses: the bomber's one-time guide flag
+	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
 	// uishop: the arsenal's and the lottery's names for the saved step
 	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
 	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }
