@@ -10,6 +10,11 @@ public class DateSence {
     public float ࢵ;           //蹲下镜头灵敏度
     public float ࠀ;           //冲锋枪/步枪开镜灵敏度
     public float ࡉ;           //狙击枪开镜灵敏度
+    // level: the row's id and the look limits at covers 01-03 (truck, car, wood), for PlayerViewClamp
+    public int RowID;
+    public float HideTruckLeftViewCamp, HideTruckRightViewCamp, HideTruckUptViewCamp, HideTruckDownViewCamp;
+    public float HideCarLeftViewCamp, HideCarRightViewCamp, HideCarUptViewCamp, HideCarDownViewCamp;
+    public float HideWoodLeftViewCamp, HideWoodRightViewCamp, HideWoodUpdViewCamp, HideWoodDownViewCamp;
 
     public void SetSenceDate(int ID, int Level, float SquatCamField, float CFQShootCamField, float SniperShootCamFiled,
         float SquatCamMoveSens, float CFQCamMoveSens, float SniperCamMoveSens, float CharRunSpeedBase, int CharBarrNum,
@@ -24,5 +29,9 @@ public class DateSence {
         ࢵ = SquatCamMoveSens;
         ࠀ = CFQCamMoveSens;
         ࡉ = SniperCamMoveSens;
+        RowID = ID;
+        HideTruckLeftViewCamp = CharBarr01_Left; HideTruckRightViewCamp = CharBarr01_Right; HideTruckUptViewCamp = CharBarr01_Up; HideTruckDownViewCamp = CharBarr01_Down;
+        HideCarLeftViewCamp = CharBarr02_Left; HideCarRightViewCamp = CharBarr02_Right; HideCarUptViewCamp = CharBarr02_Up; HideCarDownViewCamp = CharBarr02_Down;
+        HideWoodLeftViewCamp = CharBarr03_Left; HideWoodRightViewCamp = CharBarr03_Right; HideWoodUpdViewCamp = CharBarr03_Up; HideWoodDownViewCamp = CharBarr03_Down;
     }
 }

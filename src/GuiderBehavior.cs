@@ -1313,4 +1313,7 @@ public class GuiderBehavior : MonoBehaviour
         EventManager.GetInstance().dispath(EventKey.RefreshBoss, null);
         Charge.CDRock = 3;
     }
+    // level: the HUD's guide values (its tip offset, and the step that sent a guide)
+    public static Vector3 halfTipPos = Vector3.zero;
+    public static int sourceEvent = 0;
 }

@@ -212,4 +212,15 @@ public class GuiderManager {
 	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+
+	// level: the in-level screens' names for the saved step, the goods and ad sub-steps and the guide switch
+	public static int mGuideStep { get { return GuideStep; } set { GuideStep = value; } }
+	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
+	public static int cur_step { get { return GuideStep; } set { GuideStep = value; } }
+	public static int guideMainStep { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }
+	public static int curSubMainStep { get { return IfGuiderADPanel; } set { IfGuiderADPanel = value; } }
+	public static bool isRunning { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	public static bool ifHadSpaceDelet { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
+	// Set where the reload step must wait for the reload to end before it is over.
+	public static bool needWaitRepick = false;
 }

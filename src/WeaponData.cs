@@ -640,6 +640,8 @@ public class WeaponCfgData
     // 表中没有的列
     public int star;
     public float sensitivity, lightInterval, MoveHorizontalSpeed, heavyProbability;
+    // level: the HUD's name for the reload time
+    public float repickTime { get { return change_cd; } set { change_cd = value; } }
 }
 public class WeaponGrowCheck
 {
