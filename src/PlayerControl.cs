@@ -688,6 +688,7 @@ public class PlayerControl : MonoBehaviour
    public void RepickBulletAinmation()
    {
        gl.isRepick = true;
+       gl.isReLoading = true;
        closeLongShoot();
        gl.CanOpenLong = false;
        gl.isCloseLong = true;
@@ -701,8 +702,9 @@ public class PlayerControl : MonoBehaviour
 
 
     /// <summary>
-    /// Index 0 is the cover with the largest x, because of the descending sort. With a single
-    /// cover, both directions are blocked.
+    /// Index 0 is the cover with the largest x, because of the descending sort; a right move goes to
+    /// the next index and a left move to the one before (findTarget). With a single cover, both
+    /// directions are blocked.
     /// </summary>
     void disPlayBarrised()
     {
@@ -715,14 +717,14 @@ public class PlayerControl : MonoBehaviour
             }
             else
             {
-                gl.CanMoveRight = false;
-                gl.CanMoveLeft = true;
+                gl.CanMoveRight = true;
+                gl.CanMoveLeft = false;
             }
         }
         else if (nowHideIndex == moveTagerPositions.Length - 1)
         {
-            gl.CanMoveRight = true;
-            gl.CanMoveLeft = false;
+            gl.CanMoveRight = false;
+            gl.CanMoveLeft = true;
         }
         else
         {

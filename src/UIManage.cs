@@ -183,6 +183,7 @@ public class UIManage : MonoBehaviour
             if (gl.Time <= 0)
             {
                 gl.basePanelState = -1;
+                gl.failReason = 2; // 时间结束, as the HUD's clock sets it
                 gl.Time = 0;
                 TaskRecord.DataRecord.RecordData(TaskType.specsingle, 3, 0, 0, 0);
             }

@@ -320,7 +320,7 @@ public class UI_Game : MonoBehaviour
 
 	void ReloadGuide(object obj=null,int step=0)
 	{
-		gl.isRepick = false;
+		gl.isBtnClickRepickKey = false;
 		gl.isShootLocked=false;
 		UICamera.isOnHuDong = true;
 		EventManager.GetInstance ().dispath (EventKey.guideRepick, null, 0);
@@ -1001,7 +1001,7 @@ public class UI_Game : MonoBehaviour
 		if (gl.isReLoading) {
 			return;
 		}
-		gl.isRepick = true;
+		gl.isBtnClickRepickKey = true;
 		ClearShoot ();
 		// At step 12 the game is unpaused. If the guide wants to wait, it reports the step as
 		// finished after 2 s.

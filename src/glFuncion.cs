@@ -107,6 +107,10 @@ public class glFuncion
         glFuncion.ClearShootState();
         gl.gear = true;
         gl.gogoReady = true;
+        // Each level starts with a full clock, in play, and free to shoot.
+        gl.Time = 300f;
+        gl.basePanelState = 0;
+        gl.isAllowShoot = true;
     }
 
     public static void DDLog(string sss)

@@ -1,0 +1,248 @@
+// In a level: start-up through SceneManage, the cover layout, the HUD, pause, the fail screen, the bomb and the coins.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class InLevelTests : LevelTest
+{
+    /// <summary>Objects under root at each path, with components by letter: S sprite, L label, T texture, a/p/s/h tweens of alpha, position, scale, height.</summary>
+    static void Build(GameObject root, string spec)
+    {
+        foreach (string entry in spec.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] parts = entry.Split(':');
+            Transform at = root.transform;
+            foreach (string name in parts[0].Split('/'))
+                at = at.Find(name) ?? Make(name, at.gameObject).transform;
+            foreach (char c in parts.Length > 1 ? parts[1] : "")
+                at.gameObject.AddComponent("SLTapsh".IndexOf(c) switch
+                {
+                    0 => typeof(UISprite), 1 => typeof(UILabel), 2 => typeof(UITexture), 3 => typeof(TweenAlpha),
+                    4 => typeof(TweenPosition), 5 => typeof(TweenScale), _ => typeof(TweenHeight)
+                });
+        }
+    }
+
+    /// <summary>The HUD panel (GamePanel) under the in-level UI root, with every widget UI_Game looks up, and its pause panel.</summary>
+    static UI_Game MakeHud()
+    {
+        RegisterGuider();
+        GameObject panel = new GameObject("GamePanel");
+        panel.SetActive(false);
+        panel.transform.parent = Make("UI Root_Game(Clone)", null, typeof(UIRoot)).transform;
+        Build(panel, "TopLeft/playerblood:S TopLeft/playerblood/playerbloodNum:L ButtomRight/Shoot ButtomRight/Hide ButtomRight/Repick " +
+            "TopLeft/Left:S TopRight/Right:S TopLeft/Pause Center/zoomShoot/smallzoom:S Center/zoomShootAim/smallzoomAim:S " +
+            "Center/hide_Zoom/hideZoom:S Center/hide_Zoom/hideZoomAim:S Center/BigZoom:T Center/ShootCD:S Center/ShootCD/CD:L " +
+            "Center/ShootCD/CDBack:S ButtomRight/Repick/bulletNum:L TopRight/ZhuWeapon:S TopRight/FuWeapon:S TopRight/change " +
+            "Center/gameTime:S Center/gameTime/TimeLeft:L Center/SpecialEnemy:L Center/ShouleiTip:Sa Center/RocketTip:Sa Center/boomTip:S " +
+            "TopLeft/enemy_head:S Center/multKillPanel:a Center/multKillPanel/multKill:S Center/multKillPanel/killemid:S " +
+            "Center/multKillPanel/multKillScore:Lap Center/binggoPanel:a Center/binggoPanel/binggoKill:S Center/binggoPanel/kulou:S " +
+            "Center/binggoPanel/binggoKillScore:Lap TopLeft/killMultNum/bkill:S TopLeft/killMultNum/killLabel:L " +
+            "TopLeft/killMultNum/multKillSlider:S Center/showShouleiCD:S Center/showRocketCD:S Center/blood/blooding:Ta " +
+            "Center/blood/bloodingBig:Ta Center/blood/bloodingSmall:Sa Center/useRocket:Sa Center/useShoulei:Sa Center/isLeftEnemy:S " +
+            "Center/isRightEnemy:S Center/toastShow:Sa Center/toastShow/warnText:L TopLeft/playerbloodCutDown:S " +
+            "Center/bloodRandom/random:Ta Center/bloodRandom/randomblood:Saph ButtomRight/Repick/wujinFree:S shouleiPos yiliaoPos RPGPos");
+        foreach (string kill in new[] { "multKillPanel/killedge", "binggoPanel/binggoedge" })
+            for (int i = 1; i <= 6; i++) Build(panel, "Center/" + kill + i + ":S");
+        foreach (string tip in new[] { "BloodTip", "DamageTip", "RPGTip", "ShouleiTip", "YiliaoTip" }) Build(panel, "Center/AwardTips/" + tip + ":Ssa");
+        foreach (string[] prop in new[] { new[] { "Rocket", "Rocket", "Rocket" }, new[] { "Shoulei", "Shoulei", "Shoulei" }, new[] { "Yiliao", "Yiliao", "Yilaio" } })
+        {
+            string btn = "ButtomLeft/btn" + prop[0] + "/";
+            Build(panel, "ButtomLeft/btn" + prop[0] + " " + btn + prop[0] + "num:L " + btn + prop[0] + "CD:S " + btn + "free" + prop[0] + ":S " + btn + "Gift" + prop[2] + "Num:L");
+        }
+        UI_Game hud = panel.AddComponent<UI_Game>();
+        hud.zoomShoot = new UISprite[4];
+        hud.zoomShootAim = new UISprite[4];
+        for (int i = 0; i < 4; i++)
+        {
+            hud.zoomShoot[i] = Make("z" + i, panel, typeof(UISprite)).GetComponent<UISprite>();
+            hud.zoomShootAim[i] = Make("za" + i, panel, typeof(UISprite)).GetComponent<UISprite>();
+        }
+        hud.oldPos = new Vector3[4];
+        hud.oldPosAim = new Vector3[4];
+        hud.multKillPanel = panel.transform.Find("Center/multKillPanel").gameObject;
+        hud.binggoPanel = panel.transform.Find("Center/binggoPanel").gameObject;
+        hud.PausePanel = new GameObject("PausePanel");
+        hud.PausePanel.SetActive(false);
+        panel.SetActive(true);
+        return hud;
+    }
+
+    static GameObject Child(Component c, string path) { return c.transform.Find(path).gameObject; }
+
+    /// <summary>A level with its player and covers at x 4, 0 and -4 (the player starts at the first), the tutorial over, and the HUD.</summary>
+    UI_Game StartLevelWithHud()
+    {
+        // Grenade, rocket and reload states an earlier level left behind.
+        gl.isPickFrag = gl.isBthRepickFrag = gl.isCanRocket = gl.isLaunchRocket = gl.isReLoading = false;
+        foreach (float x in new[] { 12f, 4f, 0f, -4f })
+        {
+            GameObject go = Make("cover" + x);
+            go.tag = x > 10 ? "PlayerEnterPoint" : "PlayerHidePositions";
+            go.transform.position = new Vector3(x, 0, 0);
+        }
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(2);
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        UI_Game hud = MakeHud();
+        PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+        Assert.True(Engine.RunUntil(() => pc.body.transform.position.x == 4f && gl.moveState, 300));
+        return hud;
+    }
+
+    [Fact]
+    public void SceneManageCreatesTheFactoryTheGameUIAndThePropManagerAndMovesTheGuideToTheLevelsStep()
+    {
+        init level = MakeLevel(MakePlayerPrefab());
+        level.LevelIndex = "02";
+        GameObject.Find("FPScamra").AddComponent<IsShow>();
+        GameObject factory = Prefab("AIFactory");
+        factory.tag = "AIFactroy";
+        SceneManage sm = ((GameObject)Resources.Load("test/SceneManager")).AddComponent<SceneManage>();
+        sm.prefabAIFacroty = factory;
+        sm.prefabUIGameMenu = Prefab("UI Root_Game");
+        sm.propManager = Prefab("PropManager");
+        GuiderManager.GuideStep = 23;
+        Engine.Run(2);
+
+        Assert.NotNull(GameObject.Find("AIFactory(Clone)"));
+        Assert.NotNull(GameObject.Find("UI Root_Game(Clone)"));
+        Assert.NotNull(GameObject.Find("PropManager(Clone)"));
+        Assert.Equal(26, GuiderManager.GuideStep);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheCoverLayoutIsPlacedFromTheLevelsTableAndThePlayerRunsToTheFirstCover()
+    {
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(2);
+        SenceDateXML layout = Make("SenceDate").AddComponent<SenceDateXML>();
+        layout.BarrierPrefab = Prefab("Barrier");
+        layout.BarrierPrefab.AddComponent<BarrierCtrol>().BarrierBlock = new GameObject[0];
+        layout.OilPrefab_0 = Prefab("Oil0");
+        layout.OilPrefab_0.AddComponent<oil>();
+        layout.OilPrefab_1 = Prefab("Oil1");
+        layout.OilPrefab_1.AddComponent<oil>();
+        layout.PlayerHidePrefab = Prefab("Hide");
+        layout.PlayerHidePrefab.tag = "PlayerHidePositions";
+        layout.PlayerRunEnterPrefab = Prefab("Enter");
+        layout.PlayerRunEnterPrefab.tag = "PlayerEnterPoint";
+        layout.PlayerRunExitPrefab = Prefab("Exit");
+        Engine.Run(2);
+
+        Assert.Equal(3, SenceDateXML.alm.Count);
+        Assert.Equal(3, SenceDateXML.alo.Count);
+        Assert.Equal(1, GameObject.Find("Oil1(Clone)").GetComponent<oil>().oilkind);
+        Assert.Equal(new Vector3(-12, 0, 0), GameObject.Find("Exit(Clone)").transform.position);
+        Assert.Equal(3, Array.FindAll(UnityEngine.Object.FindObjectsOfType<BarrierCtrol>(), b => b.transform.position.z == 1.5f).Length);
+        // The player, refreshed onto the layout, runs from the entry point (x 12) to the first cover (x 4).
+        PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+        Assert.True(Engine.RunUntil(() => pc.body.transform.position.x == 4f, 300));
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>The guide's prefab "Guider" with the parts GuiderBehavior looks up.</summary>
+    static void RegisterGuider()
+    {
+        GameObject prefab = new GameObject("Guider");
+        Build(prefab, "TeXie UIArrow ModelArrow/Tween:p GuiderRole/Words:L Medical:p Rocket:p BackWeapon:p Frag:p Handle:p Cover:S");
+        Make("Camera", prefab, typeof(Camera));
+        Engine.RegisterPrefab("Guider", prefab);
+    }
+
+    /// <summary>The in-level UI's manager over the HUD, with its revive panel.</summary>
+    static UIManage MakeUIManage(UI_Game hud)
+    {
+        GameObject root = hud.transform.parent.gameObject;
+        Make("BloodBar", root);
+        UIManage ui = Make("UIManage", root).AddComponent<UIManage>();
+        ui.GamePanel = hud.gameObject;
+        ui.uiCamera = Make("UI_Camera", root, typeof(Camera));
+        ui.FuhuoPanel = Make("FuhuoPanel", root, typeof(TweenScale));
+        ui.FuhuoPanel.SetActive(false);
+        return ui;
+    }
+
+    [Fact]
+    public void TheHudMovesThePlayerSpendsGiftPropsFirstShowsHealthAndAmmoAndTheClocksEndLosesTheLevel()
+    {
+        UI_Game hud = StartLevelWithHud();
+        UIManage ui = MakeUIManage(hud);
+        PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+        pc.blood = Prefab("heal");
+        var console = new System.IO.StringWriter();
+        System.IO.TextWriter stdout = Console.Out;
+        Console.SetOut(console);
+
+        // Right slides to the next cover.
+        UICamera.SimulateClick(Child(hud, "TopRight/Right"));
+        Assert.True(Engine.RunUntil(() => pc.nowHideIndex == 1 && gl.isCanReShoot, 200));
+
+        // The medkit: the gift first, then the wallet's, then a toast.
+        gl.playerBlood = 100;
+        gl.yiliaoGiftNum = 1;
+        Charge.yiliaoCharge = 1;
+        GameObject medkit = Child(hud, "ButtomLeft/btnYiliao");
+        UICamera.SimulateClick(medkit);
+        Engine.Run(2);
+        Assert.Equal(0, gl.yiliaoGiftNum);
+        Assert.Equal(1, Charge.yiliaoCharge);
+        Assert.Equal(100 + PlayerDataManager.instance.AddBlood, gl.playerBlood);
+        Engine.Run((int)(gl.yiliaoTime * 30) + 5);
+        UICamera.SimulateClick(medkit);
+        Assert.Equal(0, Charge.yiliaoCharge);
+        Engine.Run((int)(gl.yiliaoTime * 30) + 5);
+        UICamera.SimulateClick(medkit);
+        Console.SetOut(stdout);
+        Assert.Contains("Toast: 数量不足，无法使用", console.ToString());
+
+        // Health, ammo and the clock are shown; the clock's end loses the level (time out) and opens the revive panel.
+        Assert.Equal(((int)gl.playerBlood).ToString(), Child(hud, "TopLeft/playerblood/playerbloodNum").GetComponent<UILabel>().text);
+        Assert.Equal("30/30", Child(hud, "ButtomRight/Repick/bulletNum").GetComponent<UILabel>().text);
+        gl.Time = 31;
+        Engine.Run(45);
+        Assert.Equal("0:29", Child(hud, "Center/gameTime/TimeLeft").GetComponent<UILabel>().text);
+        Assert.Equal("您的时间只剩30秒了,请尽快消灭敌人!", Child(hud, "Center/toastShow/warnText").GetComponent<UILabel>().text);
+        gl.Time = 0.01f;
+        Engine.Run(3);
+        Assert.Equal(2, gl.failReason);
+        Assert.True(ui.FuhuoPanel.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheReloadButtonRefillsTheClipAndRunsTheReloadRing()
+    {
+        UI_Game hud = StartLevelWithHud();
+        AutoShootGun ak = (AutoShootGun)GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().GM.gunTmp;
+        ak.bulletNumbers = 10;
+        UICamera.SimulateClick(Child(hud, "ButtomRight/Repick"));
+        Engine.Run(2);
+
+        Assert.Equal(ak.BulletNumbers, ak.bulletNumbers);
+        Assert.True(Child(hud, "Center/ShootCD").GetComponent<UISprite>().enabled);
+        Assert.NotEqual("", Child(hud, "Center/ShootCD/CD").GetComponent<UILabel>().text);
+        Assert.True(gl.isShootLocked);
+        Assert.True(Engine.RunUntil(() => !gl.isReLoading, 300));
+        Engine.Step();
+        Assert.False(Child(hud, "Center/ShootCD").GetComponent<UISprite>().enabled);
+        Assert.False(gl.isShootLocked);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void EachLevelStartsWithAFullClockInPlayAndFreeToShoot()
+    {
+        gl.Time = 0;
+        gl.basePanelState = 4;
+        gl.isAllowShoot = false;
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(2);
+
+        Assert.Equal(300f, gl.Time);
+        Assert.Equal(0, gl.basePanelState);
+        Assert.True(gl.isAllowShoot);
+    }
+}
