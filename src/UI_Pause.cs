@@ -66,6 +66,8 @@ public class UI_Pause : MonoBehaviour {
 	public void AddEvent() {
 		UIEventListener.Get(goBt).onClick = GotoGame;
 		UIEventListener.Get(exit).onClick = ExitGame;
+		UIEventListener.Get(lingminMax).onClick = delegate { AddLingmin(); };
+		UIEventListener.Get(lingminMin).onClick = delegate { RemoveLingmin(); };
 	}
 
 	public void GotoGame(GameObject go) { //continue
@@ -118,6 +120,7 @@ public class UI_Pause : MonoBehaviour {
 		// keeps the raw fraction.
 		GlobalData.CTRLValue = Mathf.RoundToInt(lingminSlider.GetComponent<UISlider>().sliderValue * 100);
 		GlobalData.CTRL = lingminSlider.GetComponent<UISlider>().sliderValue;
+		finishnameLabel.text = GlobalData.CTRLValue.ToString();
 	}
 
 	UILabel scoreLabel;

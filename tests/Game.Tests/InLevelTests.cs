@@ -5,7 +5,7 @@ using Xunit;
 
 public class InLevelTests : LevelTest
 {
-    /// <summary>Objects under root at each path, with components by letter: S sprite, L label, T texture, a/p/s/h tweens of alpha, position, scale, height.</summary>
+    /// <summary>Objects under root at each path, with components by letter: S sprite, L label, T texture, a/p/s/h/w tweens of alpha, position, scale, height, width.</summary>
     static void Build(GameObject root, string spec)
     {
         foreach (string entry in spec.Split(' ', StringSplitOptions.RemoveEmptyEntries))
@@ -18,7 +18,7 @@ public class InLevelTests : LevelTest
                 at.gameObject.AddComponent("SLTapsh".IndexOf(c) switch
                 {
                     0 => typeof(UISprite), 1 => typeof(UILabel), 2 => typeof(UITexture), 3 => typeof(TweenAlpha),
-                    4 => typeof(TweenPosition), 5 => typeof(TweenScale), _ => typeof(TweenHeight)
+                    4 => typeof(TweenPosition), 5 => typeof(TweenScale), 6 => typeof(TweenHeight), _ => typeof(TweenWidth)
                 });
         }
     }
@@ -244,5 +244,74 @@ public class InLevelTests : LevelTest
         Assert.Equal(300f, gl.Time);
         Assert.Equal(0, gl.basePanelState);
         Assert.True(gl.isAllowShoot);
+    }
+
+    [Fact]
+    public void PauseStopsTimeShowsTheLevelAndItsTasksResumesSetsTheSensitivityAndExitsToTheMenu()
+    {
+        UI_Game hud = StartLevelWithHud();
+        GameObject pause = hud.PausePanel;
+        pause.transform.parent = hud.transform.parent;
+        Build(pause, "Global/Exit Global/Goto Global/lingminMax Global/lingminMin Global/lingminNum:L Global/lingminSlider:S " +
+            "normal/levelName:L normal/task/pause_task1:L normal/task/pause_task2:L normal/task/pause_task3:L wujinSpecial");
+        Child(pause.transform, "Global/lingminSlider").AddComponent<UISlider>();
+        UI_Pause up = pause.AddComponent<UI_Pause>();
+        up.PausePanel = pause;
+        up.star = new[] { Make("s1", pause, typeof(UISprite)).GetComponent<UISprite>(), Make("s2", pause, typeof(UISprite)).GetComponent<UISprite>(), Make("s3", pause, typeof(UISprite)).GetComponent<UISprite>() };
+        gl.Lingmin = 0.5f;
+
+        UICamera.SimulateClick(Child(hud, "TopLeft/Pause"));
+        Engine.Step();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(pause.activeSelf);
+        Assert.Equal(LevelDataManager.ptArr[0, 0], Child(pause.transform, "normal/levelName").GetComponent<UILabel>().text);
+        Assert.Equal(LevelTaskManager.getTaskDes(LevelTaskManager.getLevelTaskData(1)[0]), Child(pause.transform, "normal/task/pause_task1").GetComponent<UILabel>().text);
+        Assert.False(up.star[0].enabled);
+
+        UICamera.SimulateClick(Child(pause.transform, "Global/lingminMax"));
+        Assert.Equal(51f, gl.LingminShow);
+        Assert.Equal("51", Child(pause.transform, "Global/lingminNum").GetComponent<UILabel>().text);
+        gl.Lingmin = 0.5f; // the saved default, which gl keeps cached past a reset of the saved values
+
+        UICamera.SimulateClick(Child(pause.transform, "Global/Goto"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(pause.activeSelf);
+
+        UICamera.SimulateClick(Child(hud, "TopLeft/Pause"));
+        UICamera.SimulateClick(Child(pause.transform, "Global/Exit"));
+        Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheFailScreenShowsTheReasonRetriesTheLevelGoesBackAndItsUnpaidGiftGrantsNothing()
+    {
+        GameObject fail = new GameObject("FailPanel");
+        fail.SetActive(false);
+        Build(fail, "fail_button/fail_main fail_button/fail_again levelName:L failReason:L fail_ui/fail_title:Ts fail_ui/fail_light:Tw " +
+            "TuisongGoldPanel/buyGoldButton TuisongWeaponPanel/TuisongLeft:Tp TuisongWeaponPanel/TuisongRight:Tp " +
+            "TuisongWeaponPanel/TuisongRight/buyYinButton TuisongWeaponPanel/failTuisongText2:Ss TuisongPropPanel/buyPropButton");
+        UI_Fail uf = fail.AddComponent<UI_Fail>();
+        uf.TuisongGoldPanel = Child(fail.transform, "TuisongGoldPanel");
+        uf.TuisongWeaponPanel = Child(fail.transform, "TuisongWeaponPanel");
+        uf.TuisongPropPanel = Child(fail.transform, "TuisongPropPanel");
+        gl.failReason = 2;
+        int gold = Charge.gold;
+        fail.SetActive(true);
+        Engine.Step();
+
+        Assert.Equal("失败原因:时间结束", Child(fail.transform, "failReason").GetComponent<UILabel>().text);
+        Assert.Equal(LevelDataManager.nameAre[0, 0], Child(fail.transform, "levelName").GetComponent<UILabel>().text);
+        UICamera.SimulateClick(Child(fail.transform, "TuisongGoldPanel/buyGoldButton"));
+        Engine.Step();
+        Assert.Equal(gold, Charge.gold);
+        Assert.True(Child(fail.transform, "TuisongGoldPanel/buyGoldButton").activeSelf);
+
+        UICamera.SimulateClick(Child(fail.transform, "fail_button/fail_again"));
+        Assert.Equal("level1_1", SceneManager.GetInstance().nextScene);
+        UICamera.SimulateClick(Child(fail.transform, "fail_button/fail_main"));
+        Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
+        Assert.Empty(Engine.Errors);
     }
 }
