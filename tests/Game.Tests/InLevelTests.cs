@@ -314,4 +314,33 @@ public class InLevelTests : LevelTest
         Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ABombCountsDownFromItsPlantBlowsUpInSlowMotionAndLosesTheLevel()
+    {
+        UI_Game hud = StartLevelWithHud();
+        UIManage ui = MakeUIManage(hud);
+        UICamera.mainCamera = ui.uiCamera.GetComponent<Camera>();
+        boomCount bomb = Make("boomCount").AddComponent<boomCount>();
+        bomb.boomCountDown = Make("countDown", null, typeof(UISprite)).GetComponent<UISprite>();
+        bomb.boomCD = Make("cd", null, typeof(UILabel)).GetComponent<UILabel>();
+        bomb.BoomAls = Prefab("blast");
+        bomb.SlowCamera = Prefab("SlowCamera");
+        bomb.SlowCamera.AddComponent<SlowCamera>();
+        bomb.BoomPos = new Vector3(0, 0, 20);
+        gl.aiAirTime = 3;
+        bomb.isBoom = true; // the bomber's plant
+        Engine.Run(15);
+        Assert.Equal("2", bomb.boomCD.text);
+
+        Assert.True(Engine.RunUntil(() => GameObject.Find("blast(Clone)") != null, 100));
+        Assert.Equal(0.1f, Time.timeScale);
+        Assert.Equal(bomb.BoomPos, GameObject.Find("blast(Clone)").transform.position);
+        Assert.False(ui.FuhuoPanel.activeSelf);
+        // The slow camera reaches the blast, then the level is lost: the bomb went off.
+        Assert.True(Engine.RunUntil(() => ui.FuhuoPanel.activeSelf, 1000));
+        Assert.Equal(3, gl.failReason);
+        Assert.Null(GameObject.Find("SlowCamera(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
 }
