@@ -343,4 +343,58 @@ public class InLevelTests : LevelTest
         Assert.Null(GameObject.Find("SlowCamera(Clone)"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void CoinsFlyFromAKillToTheEndlessCounterOnAddGlod()
+    {
+        Make("FPScamra", null, typeof(Camera)).tag = "MainCamera";
+        GameObject root = Make("UI Root", null, typeof(UIRoot));
+        Make("UI_Camera", root, typeof(Camera));
+        GameObject counter = Make("wujinMoney", root);
+        counter.transform.position = new Vector3(5, 5, 0);
+        GameObject coins = Make("coins", root);
+        Make("Sprite", coins, typeof(UISprite));
+        coins.AddComponent<CoinFlyManager>();
+        gl.bBeKill = false;
+        GameObject dead = Make("deadSoldier");
+        dead.transform.position = new Vector3(0, 0, 10);
+
+        EventManager.GetInstance().dispath(EventKey.addGlod, dead.transform);
+        Assert.Equal(new Vector3(0, 1, 10), GameObject.Find("glod(Clone)").transform.position);
+        CoinFly coin = coins.GetComponentInChildren<CoinFly>();
+        Assert.True(coin.gameObject.activeSelf);
+        Engine.Run(15);
+        Assert.NotNull(coin);
+        Assert.True(Engine.RunUntil(() => coin == null, 40));
+        Assert.True(gl.bBeKill);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheGuideStepsSentByTheLevelReachTheHud()
+    {
+        GuiderManager.IsOpenGuid = true;
+        GuiderManager.GuideStep = 19;
+        UI_Game hud = MakeHud();
+        BoxCollider hide = Child(hud, "ButtomRight/Hide").AddComponent<BoxCollider>();
+        hide.enabled = false;
+        Engine.Step();
+        Assert.False(Child(hud, "TopRight/Right").activeSelf);
+        Assert.False(Child(hud, "ButtomLeft/btnYiliao").activeSelf);
+        EventManager events = EventManager.GetInstance();
+
+        events.dispath(EventKey.guider_avoid, null, 0);          // a grenadier throws (step 20)
+        Assert.True(Child(hud, "TopRight/Right").activeSelf);
+        events.dispath(EventKey.GudieShowThrowFrag, null, 0);    // the machine gunner is up (22)
+        Assert.Equal(GuiderCfg.throwFrag, GuiderBehavior.sourceEvent);
+        events.dispath(EventKey.ChangeWeapon, null);             // the back gun is given (27)
+        Assert.True(gl.isHide);
+        events.dispath(EventKey.guider_sniperclose, null, 0);    // close the scope (32)
+        Assert.True(hide.enabled);
+        events.dispath(EventKey.guiderbloodmedical, null, 1);    // hurt: use the medkit (36)
+        Assert.True(Child(hud, "ButtomLeft/btnYiliao").activeSelf);
+        events.dispath(EventKey.SHOW_GUIDER_AVOID_AD, null, 0); // avoid the air raid (105)
+        Assert.Equal(105, GuiderManager.IfGuiderADPanel);
+        Assert.Empty(Engine.Errors);
+    }
 }
