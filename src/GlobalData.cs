@@ -18,4 +18,6 @@ public class GlobalData {
     public static bool isPause { get { return gl.isPause; } set { gl.isPause = value; } }
     public static bool isInGame { get { return gl.is_game; } set { gl.is_game = value; } }
     public static bool isTempWujin = false;
+    // uimenu: seconds left that UI_Medal's countdown shows
+    public static float openRemainSeconds = 0;
 }

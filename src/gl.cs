@@ -687,7 +687,6 @@ public class gl
     public static int yiliaoGiftNum { get { return firstAidPropCount; } set { firstAidPropCount = value; } }
     public static string[] sEnemyInfo { get { return d_str; } set { d_str = value; } }
     public static int eSpecialType { get { return enemyType; } set { enemyType = value; } }
-    public static bool isSelectLv { get { return levelSlectComplete; } set { levelSlectComplete = value; } }
     public static bool isPaused { get { return isPause; } set { isPause = value; } }
     public static bool isShootLocked = false;
     public static bool isRepicked = false;
@@ -716,7 +715,9 @@ public class gl
     public static bool isCanShowBoomTip = false;
     public static bool isCanShowEnemyHead = false;
     public static bool enableWenDing = false;
-    public static bool isReturnHome = false;
+    // The fail screen's way back to level select, as the win's levelSlectComplete (UI_MainAnim's backToLevel).
+    public static bool isReturnHome { get { return levelSlectComplete; } set { levelSlectComplete = value; } }
+    public static bool isSelectLv = false;
     public static bool bBeKill = false;
     // Seconds (no table holds them): the medkit and rocket cooldowns, the grenade's aim window and cooldown, the rocket's aim window.
     public static float yiliaoTime = 10f;
@@ -724,4 +725,30 @@ public class gl
     public static float shouleiTime = 5f;
     public static float shouleiCDTime = 10f;
     public static float rocketAimTime = 5f;
+    // uimenu: the menu's names. The endless flag that AIFactory and UIManage read; the prepare panel's "endless ready"
+    // flag (UI_Wujin sets it on startSl/openSl); the first entry from the start screen plays the logo; the win's way
+    // back to level select (UI_Success.ExitGame sets it, UI_MainAnim.GameToMain takes it); the wave counters
+    public static bool isWujinGame { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool isWujinMode { get { return isLookAt; } set { isLookAt = value; } }
+    public static bool isShowLogo { get { return GlobalData.isBackMain; } set { GlobalData.isBackMain = value; } }
+    public static int backToLevel { get { return levelSlectComplete ? 1 : 0; } set { levelSlectComplete = value == 1; } }
+    public static int wujinWave { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
+    public static int wujinLevel { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
+    // Set as level select comes up (UI_MainAnim.initLevel); UI_Level then pages to the furthest chapter and clears it.
+    public static bool levelInit = false;
+    public static bool ࠈ { get { return levelInit; } set { levelInit = value; } }
+    public static bool isfirstLottery = true;
+    public static int wujinPlayCount = 0;
+    public static bool wujinOver = false;
+    public static bool wujinWin = false;
+    public static int wujinKillCount = 0;
+    public static int wujinGold = 0;
+    public static bool wujinRelive = false;
+    public static bool wujinBoss = false;
+    public static int wujinTime = 0;
+    public static int wujinReliveCount = 0;
+    public static int wujinStar = 0;
+    public static int wujinExp = 0;
+    public static int playerEnergy = 0;
+    public static int realmoney = 0;
 }
