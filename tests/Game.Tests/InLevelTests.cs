@@ -399,4 +399,29 @@ public class InLevelTests : LevelTest
         Assert.Equal(105, GuiderManager.IfGuiderADPanel);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ReachingACoverSetsTheLookLimitsOfThatCoverFromTheLevelTable()
+    {
+        foreach (float x in new[] { 12f, 4f, 0f })
+        {
+            GameObject go = Make("cover" + x);
+            go.tag = x > 10 ? "PlayerEnterPoint" : "PlayerHidePositions";
+            go.transform.position = new Vector3(x, 0, 0);
+        }
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(2);
+        BoxCollider trigger = Make("ViewClamp", null, typeof(BoxCollider)).GetComponent<BoxCollider>();
+        trigger.isTrigger = true;
+        trigger.transform.position = new Vector3(4, 0, 0);
+        trigger.gameObject.AddComponent<PlayerViewClamp>();
+        PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+        pc.LeftViewCamp = pc.RightViewCamp = pc.UptViewCamp = pc.DownViewCamp = 0;
+
+        // The run from the entry point ends in the first cover's trigger: its limits are the table's first cover's.
+        Assert.True(Engine.RunUntil(() => pc.LeftViewCamp != 0, 300));
+        Assert.Equal(0, pc.nowHideIndex);
+        Assert.Equal(new[] { -40f, 40f, -20f, 20f }, new[] { pc.LeftViewCamp, pc.RightViewCamp, pc.UptViewCamp, pc.DownViewCamp });
+        Assert.Empty(Engine.Errors);
+    }
 }
