@@ -197,6 +197,18 @@ public class InLevelTests : LevelTest
         Console.SetOut(stdout);
         Assert.Contains("Toast: 数量不足，无法使用", console.ToString());
 
+        // The grenade: the gift first; the player takes it up, and the aim window's end throws it.
+        gl.shouleiGiftNum = 1;
+        Charge.shouleiCharge = 2;
+        UICamera.SimulateClick(Child(hud, "ButtomLeft/btnShoulei"));
+        Assert.Equal(0, gl.shouleiGiftNum);
+        Assert.Equal(2, Charge.shouleiCharge);
+        Animator anim = pc.body.GetComponent<Animator>();
+        Engine.Step();
+        Assert.True(anim.GetBool("isWillThrow"));
+        Engine.Run((int)(gl.shouleiTime * 30) + 5);
+        Assert.True(anim.GetBool("isThrow"));
+
         // Health, ammo and the clock are shown; the clock's end loses the level (time out) and opens the revive panel.
         Assert.Equal(((int)gl.playerBlood).ToString(), Child(hud, "TopLeft/playerblood/playerbloodNum").GetComponent<UILabel>().text);
         Assert.Equal("30/30", Child(hud, "ButtomRight/Repick/bulletNum").GetComponent<UILabel>().text);
