@@ -222,6 +222,8 @@ public class GuiderManager {
 	public static bool ifHadSpaceDelet { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	// Set where the reload step must wait for the reload to end before it is over.
 	public static bool needWaitRepick = false;
+	// bosses: the bomber's one-time guide flag
+	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
 	// uishop: the arsenal's and the lottery's names for the saved step
 	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
 	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }
