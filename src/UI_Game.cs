@@ -187,6 +187,8 @@ public class UI_Game : MonoBehaviour
 		EventManager.GetInstance().addEvent(EventKey.guideShootGoods, GuiderShootgoods);
 
 		EventManager.GetInstance().addEvent(EventKey.guideStopFire, GuiderStopFire);
+		//炸弹爆炸
+		EventManager.GetInstance().addEvent(EventKey.all_game_over, AllGameOver);
 
 	}
 
@@ -228,6 +230,7 @@ public class UI_Game : MonoBehaviour
 		EventManager.GetInstance().removeEvent(EventKey.guideShootGoods, GuiderShootgoods);
 
 		EventManager.GetInstance().removeEvent(EventKey.guideStopFire, GuiderStopFire);
+		EventManager.GetInstance().removeEvent(EventKey.all_game_over, AllGameOver);
 
 	}
 
@@ -252,6 +255,15 @@ public class UI_Game : MonoBehaviour
 			PlanTool.instance.AddTimeTask ("uptodownandtexie", 0.5f, SoliderTeXie, obj);
 		}
 		
+	}
+
+	/// <summary>
+	/// 炸弹爆炸：关卡失败 (boomCount sends it when the countdown ends)
+	/// </summary>
+	void AllGameOver(object obj=null,int step=0)
+	{
+		gl.objectiveState = 3;
+		gl.isGameEnd = -1;
 	}
 
 	void SoliderTeXie(object obj){

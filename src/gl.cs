@@ -486,9 +486,7 @@ public class gl
     public static bool levelSlectComplete = false;
     public static bool AchievementPageShouldBack = false;
     public static string[] content = { string.Empty };
-    // The slow-motion cameras end the level under this name: -1 lost (SlowCamera, the bomb), 6 the
-    // boss's slow motion before the win (SlowCameraBOSS); traps go off only while it is 0, in play.
-    public static int AdvState { get { return basePanelState; } set { basePanelState = value; } }
+    public static int AdvState = 0;
     public static int iState { get { return failReason; } set { failReason = value; } }
     /// <summary>炸弹倒计时的秒数 (boomCount)</summary>
     public static float aiAirTime = 10f;

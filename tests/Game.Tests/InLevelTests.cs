@@ -330,7 +330,7 @@ public class InLevelTests : LevelTest
     }
 
     [Fact]
-    public void ABombCountsDownFromItsPlantBlowsUpInSlowMotionAndLosesTheLevel()
+    public void ABombCountsDownFromItsPlantBlowsUpInSlowMotionAndTheHudLosesTheLevel()
     {
         UI_Game hud = StartLevelWithHud();
         UIManage ui = MakeUIManage(hud);
@@ -350,11 +350,12 @@ public class InLevelTests : LevelTest
         Assert.True(Engine.RunUntil(() => GameObject.Find("blast(Clone)") != null, 100));
         Assert.Equal(0.1f, Time.timeScale);
         Assert.Equal(bomb.BoomPos, GameObject.Find("blast(Clone)").transform.position);
-        Assert.False(ui.FuhuoPanel.activeSelf);
-        // The slow camera reaches the blast, then the level is lost: the bomb went off.
-        Assert.True(Engine.RunUntil(() => ui.FuhuoPanel.activeSelf, 1000));
+        Assert.NotNull(GameObject.Find("SlowCamera(Clone)"));
+        // The level is lost: the bomb went off.
+        Engine.Step();
+        Assert.True(ui.FuhuoPanel.activeSelf);
         Assert.Equal(3, gl.failReason);
-        Assert.Null(GameObject.Find("SlowCamera(Clone)"));
+        gl.aiAirTime = 10; // the countdown's length as the game starts
         Assert.Empty(Engine.Errors);
     }
 
