@@ -443,6 +443,17 @@ public class ShootInfo
     public bool isAutoGun;
 
 
+    // guns: the laser's and the sniper's names for the same fields
+    public GameObject Origin { get { return shooter; } set { shooter = value; } }
+    public bool iscrit { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isHeadShoot { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isGun { get { return isAutoGun; } set { isAutoGun = value; } }
+    public Vector3 HitPoint { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 hit_point { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 NormalDir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public Vector3 hit_dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public int animType { get { return pushOriginType; } set { pushOriginType = value; } }
+    public bool isShowBlood { get { return ShowDienum; } set { ShowDienum = value; } }
     // bosses: the dog's, bomber's, animals' and bosses' names for the same data
     public float damageNumber { get { return ShootDamage; } set { ShootDamage = value; } }
     public float Damage { get { return ShootDamage; } set { ShootDamage = value; } }
