@@ -1313,6 +1313,9 @@ public class GuiderBehavior : MonoBehaviour
         EventManager.GetInstance().dispath(EventKey.RefreshBoss, null);
         Charge.CDRock = 3;
     }
+    // level: the HUD's guide values (its tip offset, and the step that sent a guide)
+    public static Vector3 halfTipPos = Vector3.zero;
+    public static int sourceEvent = 0;
     // uishop: the arsenal's and the lottery's names for the arrow's override pose and the cover tap
     public static Vector3 m_localScreenPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
     public static Vector3 guiderOffset { get { return modelArrowPos; } set { modelArrowPos = value; } }

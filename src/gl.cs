@@ -633,6 +633,96 @@ public class gl
     public static bool ࣇ = false;
     public static bool ࡏ = false;
 
+    // level: the in-level screens' names (UI_Game, UI_Pause, UI_Fail, CoinFly) for the flags PlayerControl and the level flow keep
+    public static bool isShoot { get { return isClickShoot; } set { isClickShoot = value; } }
+    public static bool onShootButton { get { return isOpenLong; } set { isOpenLong = value; } }
+    public static bool isCamFollowAim { get { return isCloseLong; } set { isCloseLong = value; } }
+    public static int isLeft { get { return isLeftMove; } set { isLeftMove = value; } }
+    public static int isRight { get { return isRightMove; } set { isRightMove = value; } }
+    public static bool isCanLeft { get { return CanMoveLeft; } set { CanMoveLeft = value; } }
+    public static bool isCanRight { get { return CanMoveRight; } set { CanMoveRight = value; } }
+    public static bool useShouleiing { get { return isPickFrag; } set { isPickFrag = value; } }
+    public static bool isShouleiFinish { get { return isBthRepickFrag; } set { isBthRepickFrag = value; } }
+    public static bool isRocketing { get { return isCanRocket; } set { isCanRocket = value; } }
+    public static bool isRocketFinish { get { return isLaunchRocket; } set { isLaunchRocket = value; } }
+    public static bool useYiliaoing { get { return isGetBlood; } set { isGetBlood = value; } }
+    public static bool isHide { get { return isCameraBullet; } set { isCameraBullet = value; } }
+    public static bool isAiming { get { return isSinperLine; } set { isSinperLine = value; } }
+    public static bool isAimOnEnemy { get { return ࡏ; } set { ࡏ = value; } }
+    public static bool playerBehaveShoot { get { return GlobalValue.isGunFiring; } set { GlobalValue.isGunFiring = value; } }
+    public static bool bCanShoot { get { return isAllowShoot; } set { isAllowShoot = value; } }
+    // Set while the reload ring runs (PlayerControl's reload starts it, the HUD ends it).
+    public static bool isReLoading { get { return reloading; } set { reloading = value; } }
+    public static float playerBloodMax { get { return playerMaxblood; } set { playerMaxblood = value; } }
+    public static float levelTimeLeft { get { return Time; } set { Time = value; } }
+    public static int isGameEnd { get { return basePanelState; } set { basePanelState = value; } }
+    public static int objectiveState { get { return failReason; } set { failReason = value; } }
+    public static int fail_place_index { get { return failReason; } set { failReason = value; } }
+    public static string[] fail_place { get { return reasons; } set { reasons = value; } }
+    public static int zhuWeaponID { get { return ScreenWeaponID; } set { ScreenWeaponID = value; } }
+    public static int fuWeaponID { get { return MirrorWeaponID; } set { MirrorWeaponID = value; } }
+    public static int currentWeaponId { get { return ScreenWeaponIDOld; } set { ScreenWeaponIDOld = value; } }
+    public static int weaponCrosshair { get { return nowGunType; } set { nowGunType = value; } }
+    public static int curBullet { get { return GlobalValue.weaponCurrentLeftCount; } set { GlobalValue.weaponCurrentLeftCount = value; } }
+    public static int bagBullet { get { return GlobalValue.weaponLoadedCount; } set { GlobalValue.weaponLoadedCount = value; } }
+    public static bool isTrain { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool bWujinMode { get { return ࡺ; } set { ࡺ = value; } }
+    public static bool isMulKill { get { return isContinueKill; } set { isContinueKill = value; } }
+    public static bool showMultDieScore { get { return isRefreshBulletMissNumber; } set { isRefreshBulletMissNumber = value; } }
+    public static bool showBingGoDieScore { get { return isRefreshBulletHitNumber; } set { isRefreshBulletHitNumber = value; } }
+    public static int multNOInfo { get { return currentMissValue; } set { currentMissValue = value; } }
+    public static int binggo { get { return currentHitValue; } set { currentHitValue = value; } }
+    public static int multNum { get { return allHitKindValue; } set { allHitKindValue = value; } }
+    public static int bingGoNumTrain { get { return currentHitKindValue; } set { currentHitKindValue = value; } }
+    public static int normalEnemyNum { get { return bulletkillAIHitNumber; } set { bulletkillAIHitNumber = value; } }
+    public static int bingGoNum { get { return bulletkillAINumber; } set { bulletkillAINumber = value; } }
+    public static bool resetFillAmount { get { return isRefreshKillUI; } set { isRefreshKillUI = value; } }
+    public static bool showBloodAll { get { return isBigVolume; } set { isBigVolume = value; } }
+    public static int parachuteDead { get { return LastDropProp; } set { LastDropProp = value; } }
+    public static bool isBufAdd { get { return GlobalValue.isBuffDoubleDamge; } set { GlobalValue.isBuffDoubleDamge = value; } }
+    public static int shouleiGiftNum { get { return damagePropCount; } set { damagePropCount = value; } }
+    public static int rocketGiftNum { get { return visionPropCount; } set { visionPropCount = value; } }
+    public static int yiliaoGiftNum { get { return firstAidPropCount; } set { firstAidPropCount = value; } }
+    public static string[] sEnemyInfo { get { return d_str; } set { d_str = value; } }
+    public static int eSpecialType { get { return enemyType; } set { enemyType = value; } }
+    public static bool isPaused { get { return isPause; } set { isPause = value; } }
+    public static bool isShootLocked = false;
+    public static bool isRepicked = false;
+    public static bool isSniper = false;
+    public static bool isShowTimeUI = true;
+    public static bool isStartTime = false;
+    public static bool isPlayerBloodLow = false;
+    public static bool useWujinGiftProp = false;
+    public static bool bloodRandom = false;
+    public static bool cpingLeft = false;
+    public static bool useShouleiInit = false;
+    public static bool useShouleiIcon = false;
+    public static bool playYiliaoEffect = false;
+    public static bool playRocketEffect = false;
+    public static bool isRocketInit = false;
+    public static bool needAddBuf = false;
+    public static int bufTimer = 0;
+    public static bool refreshXMark = false;
+    public static bool isTouchEnable = true;
+    public static bool showBlood = false;
+    public static bool showCpBlood = false;
+    public static bool isLeftEnemy = false;
+    public static bool isRightEnemy = false;
+    public static bool isCanShowRocketTip = false;
+    public static bool isCanShowShouleiTip = false;
+    public static bool isCanShowBoomTip = false;
+    public static bool isCanShowEnemyHead = false;
+    public static bool enableWenDing = false;
+    // The fail screen's way back to level select, as the win's levelSlectComplete (UI_MainAnim's backToLevel).
+    public static bool isReturnHome { get { return levelSlectComplete; } set { levelSlectComplete = value; } }
+    public static bool isSelectLv = false;
+    public static bool bBeKill = false;
+    // Seconds (no table holds them): the medkit and rocket cooldowns, the grenade's aim window and cooldown, the rocket's aim window.
+    public static float yiliaoTime = 10f;
+    public static float rocketTime = 10f;
+    public static float shouleiTime = 5f;
+    public static float shouleiCDTime = 10f;
+    public static float rocketAimTime = 5f;
     // uimenu: the menu's names. The endless flag that AIFactory and UIManage read; the prepare panel's "endless ready"
     // flag (UI_Wujin sets it on startSl/openSl); the first entry from the start screen plays the logo; the win's way
     // back to level select (UI_Success.ExitGame sets it, UI_MainAnim.GameToMain takes it); the wave counters
