@@ -278,6 +278,13 @@ public class AIGun : BasicGun
 
 
 
+    // bosses: the bosses' names for the magazine, shot info, barrier info and target
+    public int CurBulletNumbers { get { return maxBullet; } set { maxBullet = value; } }
+    public int m_n_BulletCount { get { return maxBullet; } set { maxBullet = value; } }
+    public ShootInfo m_st_ShootInfo { get { return shootInfo; } set { shootInfo = value; } }
+    public BarrierInfo m_st_BarrierInfo { get { return barrierInfo; } set { barrierInfo = value; } }
+    public Transform shootTarget { get { return shootingPlayerPos; } set { shootingPlayerPos = value; } }
+    public Transform target { get { return shootingPlayerPos; } set { shootingPlayerPos = value; } }
 }
 public abstract class BasicGun : MonoBehaviour
 {
@@ -466,6 +473,35 @@ public class ShootInfo
     public float damageNumber { get { return ShootDamage; } set { ShootDamage = value; } }
     public Transform toTransform { get { return shooter == null ? null : shooter.transform; } set { shooter = value == null ? null : value.gameObject; } }
     public int shootPart { get { return hitPartId; } set { hitPartId = value; } }
+
+    // guns: the laser's and the sniper's names for the same fields
+    public GameObject Origin { get { return shooter; } set { shooter = value; } }
+    public bool iscrit { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isHeadShoot { get { return isArrowHit; } set { isArrowHit = value; } }
+    public bool isGun { get { return isAutoGun; } set { isAutoGun = value; } }
+    public Vector3 HitPoint { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 hit_point { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 NormalDir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public Vector3 hit_dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public int animType { get { return pushOriginType; } set { pushOriginType = value; } }
+    public bool isShowBlood { get { return ShowDienum; } set { ShowDienum = value; } }
+    // bosses: the dog's, bomber's, animals' and bosses' names for the same data
+    public float Damage { get { return ShootDamage; } set { ShootDamage = value; } }
+    public GameObject Shooter { get { return shooter; } set { shooter = value; } }
+    public GameObject go { get { return shooter; } set { shooter = value; } }
+    public int type { get { return damageType; } set { damageType = value; } }
+    public Vector3 pos { get { return EnemyDead; } set { EnemyDead = value; } }
+    public Vector3 dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
+    public bool crit { get { return isCriEffect; } set { isCriEffect = value; } }
+    public bool burnOff { get { return kill_target; } set { kill_target = value; } }
+    public bool isKill { get { return kill_target; } set { kill_target = value; } }
+    public bool dead { get { return kill_target; } set { kill_target = value; } }
+    public bool AIdead { get { return kill_target; } set { kill_target = value; } }
+    public bool Head { get { return isArrowHit; } set { isArrowHit = value; } }
+    public int hurtValue { get { return hitPartId; } set { hitPartId = value; } }
+    public int bodypart { get { return hitPartId; } set { hitPartId = value; } }
+    public ATKKind mKind;
+    public bool IsBoss;
 }
 #endregion
 #region AI用假子弹

@@ -355,8 +355,8 @@ public class AISniper : AILevelBasic
                 // anywhere from 1.5 to 3 seconds.
                 aimTime = UnityEngine.Random.Range
                     (
-                        nowRunInfo[nowPathIndex].aimTime[0],
-                        nowRunInfo[nowPathIndex].aimTime[1]
+                        nowRunInfo[nowPathIndex].SpaceTime[0],
+                        nowRunInfo[nowPathIndex].SpaceTime[1]
                     );
 
                 whatDo = 1;               

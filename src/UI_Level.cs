@@ -25,8 +25,8 @@ public class UI_Level : MonoBehaviour
     private UIGrid levelGrid2;
     private UITexture indexLock;
     private UILabel CoinLabel;
-    private TweenPosition tweenBeforeShow;
-    private TweenPosition tweenCloud;
+    private TweenAlpha tweenBeforeShow;
+    private TweenAlpha tweenCloud;
 
     private GameObject cam;
 
@@ -62,9 +62,9 @@ public class UI_Level : MonoBehaviour
 
     void getTweens()
     {
-        // Of the TweenPositions on LevelIndexR, the Loop-style one becomes tweenBeforeShow and any
+        // Of the TweenAlphas on LevelIndexR, the Loop-style one becomes tweenBeforeShow and any
         // other becomes tweenCloud; with several non-loop tweens the last one wins.
-        TweenPosition[] t = levelIndexR.GetComponents<TweenPosition>(); //关卡右框
+        TweenAlpha[] t = levelIndexR.GetComponents<TweenAlpha>(); //关卡右框
         if (t == null)
         {
             return;
@@ -146,10 +146,11 @@ public class UI_Level : MonoBehaviour
     /// </summary>
     public void refreshLevelBut()
     {
-        // Called every frame from Update so the difficulty buttons follow any unlock change.
-        this.levelPanel_normals.updateButtonState(1);
-        this.levelPanel_hards.updateButtonState(1);
-        this.levelPanel_nightmares.updateButtonState(1);
+        // Called every frame from Update so the difficulty buttons follow any unlock change and the
+        // chapter shown (button ids count chapters from 1).
+        this.levelPanel_normals.updateButtonState(LevelDataManager.GetInstance().levelIndex + 1);
+        this.levelPanel_hards.updateButtonState(LevelDataManager.GetInstance().levelIndex + 1);
+        this.levelPanel_nightmares.updateButtonState(LevelDataManager.GetInstance().levelIndex + 1);
     }
 
     public void AddEvent()

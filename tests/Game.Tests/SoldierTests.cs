@@ -140,6 +140,7 @@ public class SoldierTests : LevelTest
         prefab.tag = "SOSAI";
         prefab.isSOS = true;
         prefab.Sos = Prefab("Sos");
+        ForgetSingletons(typeof(PlanTool)); // no timed task left from another level
         Make("GameThread", null, typeof(GameThread));
         StartLevel(prefab.gameObject);
         // The first man of the wave is a plain soldier; the second, released a second later, is a medic (kind 7).
