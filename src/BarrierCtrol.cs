@@ -25,10 +25,6 @@ public class BarrierCtrol : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        // ShowAll runs before BarrierHP is read from the level table, so the blocks start with the
-        // inspector value and not the level value.
-        ShowAll();
-
         if (isPropFriendly)
         {
             // GetCurrentLevel counts from 1 while mPropertyInfor counts from 0, so level 1 reads
@@ -39,6 +35,8 @@ public class BarrierCtrol : MonoBehaviour {
         {
             BarrierHP = SenceDateJSON.mPropertyInfor[(SenceDateJSON.GetCurrentLevel() - 1)].PropertyEdgeEnemySceneHP + SenceDateJSON.mPropertyInfor[(SenceDateJSON.GetCurrentLevel() - 1)].PropertyFlankEnemySceneHP;
         }
+        // The blocks start with the level's HP read above.
+        ShowAll();
 
 	
 	}

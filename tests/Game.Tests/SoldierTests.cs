@@ -230,4 +230,48 @@ public class SoldierTests : LevelTest
         Assert.Equal(1, DataBank.toWinCondition);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheCoverBlocksHoldTheLevelsHitPointsAndFallToTheEnemysShotsButNotToThePlayers()
+    {
+        init level = Make("init").AddComponent<init>();
+        level.enabled = false;
+        level.LevelIndex = "01";
+        SenceDateJSON.LoadPropDateFromJSON("01");
+        Make("Player").tag = "Player";
+        GameObject body = Make("PlayerBody", null, typeof(BoxCollider));
+        body.tag = "PlayerBody";
+        Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>().prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
+
+        // The player's cover, its first block between the player and a gunman six units away.
+        BarrierCtrol cover = Make("cover").AddComponent<BarrierCtrol>();
+        cover.isPropFriendly = true;
+        cover.ShootedEffect = Prefab("hole");
+        cover.DirtPrefab = Prefab("dirt");
+        cover.BarrierBlock = Enumerable.Range(0, 6).Select(i => Make("block" + i, cover.gameObject, typeof(BoxCollider))).ToArray();
+        for (int i = 0; i < 6; i++)
+        {
+            cover.BarrierBlock[i].tag = "shuinidun";
+            cover.BarrierBlock[i].transform.position = new Vector3(3 * i, 0, 3);
+        }
+        GameObject gunman = Make("gunman");
+        gunman.transform.position = new Vector3(0, 0, 6);
+        gunman.AddComponent<AILevelBasic>().shootingPlayerPos = body.transform;
+        AIGun gun = gunman.AddComponent<AIGun>();
+        gun.gentyEffect = gunman;
+        gun.shootEffectGameObject = Prefab("hit");
+        gun.shootInfo.ShootDamage = 100;
+        gun.maxBullet = 30;
+        Engine.Step();
+
+        // Level 1's friendly cover: 300 + 50 a block (PropDate), so the fourth shot of 100 brings the block down.
+        for (int shot = 0; shot < 3; shot++) gun.RealShoot();
+        Assert.True(cover.BarrierBlock[0].activeSelf);
+        // A shot of the player's own side (not an enemy's) leaves it standing.
+        cover.BarrierBlock[0].SendMessageUpwards("OnRayHit", new BarrierInfo { hurt = 1000, isEnemy = false });
+        Assert.True(cover.BarrierBlock[0].activeSelf);
+        gun.RealShoot();
+        Assert.False(cover.BarrierBlock[0].activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
 }
