@@ -274,4 +274,96 @@ public class SoldierTests : LevelTest
         Assert.False(cover.BarrierBlock[0].activeSelf);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ADropThatLandsOnTheGroundDiesWithoutGivingItsItem()
+    {
+        Make("Player").tag = "Player";
+        GameObject drop = Make("AIParachute");
+        AIParachute parachute = drop.AddComponent<AIParachute>();
+        GameObject factory = Make("AIFactory");
+        factory.SetActive(false);
+        parachute.father = factory.AddComponent<AIFactory>();
+        GameObject trigger = Make("trigger", drop, typeof(BoxCollider), typeof(ParachuteTigger));
+        trigger.GetComponent<BoxCollider>().isTrigger = true;
+        drop.transform.position = new Vector3(0, 5, 0);
+        GameObject ground = Make("Ground", null, typeof(BoxCollider));
+        ground.tag = "Ground";
+        ground.GetComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        gl.LastDropProp = 0;
+        GuiderManager.guiderState = 103; // the drops' guide is over
+        parachute.live();
+
+        Assert.True(Engine.RunUntil(() => !drop.activeSelf, 60));
+        Assert.True(parachute.dead);
+        Assert.InRange(drop.transform.position.y, 0.5f, 1.5f);
+        Assert.Equal(0, gl.LastDropProp);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheTrapPlaneCostsThePlayerATenthOfItsHealthAndASoldierHalfOfIts()
+    {
+        StartLevel(Soldier<AIGeneralSolider>("AISoldierPrefab", typeof(EnemyAnimManager)).gameObject);
+        gl.AdvState = 0;
+        AIGeneralSolider man = Live<AIGeneralSolider>().Single();
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        GameObject[] traps = new[] { player, man.gameObject }.Select(target => Make("trap", target, typeof(BoxCollider), typeof(ADVTrigger))).ToArray();
+        foreach (GameObject trap in traps) trap.GetComponent<BoxCollider>().isTrigger = true;
+        Engine.Step();
+        float full = gl.playerBlood;
+        foreach (GameObject trap in traps)
+        {
+            GameObject plane = Make("AdvPlane", null, typeof(BoxCollider));
+            plane.tag = "AdvPlane";
+            plane.transform.position = trap.transform.position;
+        }
+        Engine.Step();
+
+        Assert.InRange(full - gl.playerBlood, 90f, gl.playerMaxblood / 10); // less the player's armour
+        Assert.Equal(50f, man.blood);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AHostageGrabbedAtItsCatchPointRunsOnWhenItsCaptorDiesAndEscapesAtTheRoutesEnd()
+    {
+        AIGeneralSolider captor = Soldier<AIGeneralSolider>("AISoldierPrefab", typeof(EnemyAnimManager));
+        captor.collidCheck = Make("checker", captor.gameObject, typeof(BoxCollider)).AddComponent<AICollisionChecker>();
+        captor.collidCheck.enemyAna = captor.GetComponent<EnemyAnimManager>();
+        captor.collidCheck.aiGenSolider = captor;
+        AIHostage hostage = Hostage();
+        hostage.transform.Find("ColliderBody").localPosition = new Vector3(0, 1.5f, 0);
+        AICollisionChecker held = Make("checker", hostage.gameObject, typeof(BoxCollider)).AddComponent<AICollisionChecker>();
+        held.aiHostage = hostage;
+        held.hostageAna = hostage.GetComponent<RenZhiAnimCtrol>();
+        foreach (AICollisionChecker checker in new[] { captor.collidCheck, held }) checker.GetComponent<BoxCollider>().isTrigger = true;
+        DataBank.toWinCondition = 0;
+        StartLevel(captor.gameObject, "03", hostage.gameObject);
+        AIGeneralSolider man = Live<AIGeneralSolider>().Single();
+        hostage = Live<AIHostage>().Single();
+
+        // The hostage walks to its catch point (the second waypoint) and waits there.
+        hostage.transform.position = new Vector3(4, 0, 26);
+        Assert.True(Engine.RunUntil(() => hostage.nowPointIndex == 1, 30));
+        hostage.transform.position = new Vector3(4, 0, 22);
+        Engine.Step();
+
+        // Its captor, come to it while aiming, takes it.
+        Assert.True(Engine.RunUntil(() => man.transform.position == new Vector3(-6, 0, 24), 30));
+        man.transform.position = new Vector3(4.5f, 0, 22);
+        Engine.Step();
+        Assert.True(hostage.GetComponent<Animator>().GetBool("IsXieChi"));
+        Assert.True(man.GetComponent<Animator>().GetBool("JieChiRenZhi Trigger"));
+        Assert.Equal(1, hostage.nowPointIndex);
+
+        // The captor shot dead, the hostage runs on before its wait is over, and leaves at its route's end.
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.Equal(2, hostage.nowPointIndex);
+        hostage.transform.position = new Vector3(6, 0, 18);
+        Assert.True(Engine.RunUntil(() => !hostage.gameObject.activeSelf, 5));
+        Assert.True(hostage.isDead);
+        Assert.Equal(0, DataBank.toWinCondition);
+        Assert.Empty(Engine.Errors);
+    }
 }
