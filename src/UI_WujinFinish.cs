@@ -1,5 +1,4 @@
 using UnityEngine;
-using ABuilders;
 //无尽山谷模式--结算界面
 //本次搜集、累计搜集
 public class UI_WujinFinish : MonoBehaviour

@@ -560,7 +560,7 @@ public class gl
     public static int ReviveCoin = 0;
     public static bool MoveStopState = false;
     public static bool isLeaveLevel = false;
-    public static bool SpecialWujin = false;
+    public static bool SpecialWujin { get { return isEndlessMode; } set { isEndlessMode = value; } }
     #endregion
 
     #region kill score
@@ -589,7 +589,7 @@ public class gl
     public static int currentMissValue = 0;
     public static int killAICurrentScore = 0;
     public static int killAICurretScoreAppend = 0;
-    public static int killAISumScore = 0;
+    public static int killAISumScore { get { return WujinTotalScore; } set { WujinTotalScore = value; } }
     public static int killAINumber = 0;
     public static int killAIHitNumber = 0;
     public static int killAITotalScore = 0;
@@ -600,7 +600,7 @@ public class gl
 
     #region endless
     public static bool isEndlessMode = false;
-    public static bool isEndlessLevel { get { return isEndlessMode; } set { isEndlessMode = value; } }
+    public static bool isEndlessLevel { get { return ࡺ; } set { ࡺ = value; } }
     public static bool isCal_lifeCycle { get { return isEndlessMode; } set { isEndlessMode = value; } }
     public static bool ys { get { return isEndlessMode; } set { isEndlessMode = value; } }
     public static bool ࡺ = false;
@@ -609,11 +609,11 @@ public class gl
     public static bool isNormalGateChange = false;
     public static bool isKilledWEJinSpecialHostage = false;
     public static int WUjinSpecialHostageKind = 0;
-    public static bool Boss1IsComing = false;
+    public static bool Boss1IsComing { get { return ࡺ; } set { ࡺ = value; } }
     public static bool isCanMove = true;
     public static bool isPause = false;
     public static bool isLookAt = false;
-    public static int wujinScore = 0;
+    public static int wujinScore { get { return killAICurrentScore; } set { killAICurrentScore = value; } }
     public static int removeScore { get { return WujinTotalScore; } set { WujinTotalScore = value; } }
     // The wave shown is the wave in this scene plus the waves of every scene passed.
     public static int curWave = 1;
@@ -632,4 +632,51 @@ public class gl
     public static bool zo = false;
     public static bool ࣇ = false;
     public static bool ࡏ = false;
+
+    // endless: the battle HUD's, reward screens' and run screens' names for the wave, score, coin and rage members
+    public static bool isWujinOver { get { return ࡺ; } set { ࡺ = value; } }
+    public static bool finish { get { return ࡺ; } set { ࡺ = value; } }
+    public static bool isAngering { get { return isWujinAnger; } set { isWujinAnger = value; } }
+    public static float stBloodCur { get { return playerBlood; } set { playerBlood = value; } }
+    public static float stBloodMax { get { return playerMaxblood; } set { playerMaxblood = value; } }
+    public static int stWujinKillerNumMin { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
+    public static int nowWave { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
+    public static int stWujinWaveCur { get { return curWave; } set { curWave = value; } }
+    public static int currentlevel { get { return curWave; } set { curWave = value; } }
+    public static int stMeetKillerOne { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
+    public static int wujinLevel { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
+    public static int stWujinKillerNumCur { get { return killAICurrentScore; } set { killAICurrentScore = value; } }
+    public static int stWujinKillerNumTotal { get { return killAICurrentScore; } set { killAICurrentScore = value; } }
+    public static int totalScore { get { return killAICurrentScore; } set { killAICurrentScore = value; } }
+    public static int stKillNum { get { return allHitValue; } set { allHitValue = value; } }
+    public static int stKillMultipleNum { get { return allHitKindValue; } set { allHitKindValue = value; } }
+    public static int wujinPauseCount { get { return basePanelState; } set { basePanelState = value; } }
+    public static float removeTime { get { return Time; } set { Time = value; } }
+    public static int shootSpeedScale { get { return xz; } set { xz = value; } }
+    public static int kill { get { return xy; } set { xy = value; } }
+    public static bool dontMove { get { return isCanMove; } set { isCanMove = value; } }
+    public static bool gameOver { get { return isPause; } set { isPause = value; } }
+    // The rage meter fills with the endless kills AIFactory counts; the HUD empties it when rage starts.
+    public static int stAnger { get { return KillAIMaxNumber; } set { KillAIMaxNumber = value; } }
+    public static bool stAngeringIsWork = false;
+    // A gold-stage animal's death (AIFactory.HandlWuJinAiDead) gives the coin's kind; CoinFly's landing pays it.
+    public static int gl_earnMoneyKind { get { return WUjinSpecialHostageKind; } set { WUjinSpecialHostageKind = value; } }
+    public static bool gl_isRefreshMoney { get { return isKilledWEJinSpecialHostage; } set { isKilledWEJinSpecialHostage = value; } }
+    public static bool bBeKill = false;
+    public static bool stMoneyIsChange { get { return bBeKill; } set { bBeKill = value; } }
+    // The run's coins; the gold stage's time-out screen counts them up.
+    public static int stWujinMoneyNum = 0;
+    public static int wujinLevelAwardScore { get { return stWujinMoneyNum; } set { stWujinMoneyNum = value; } }
+    public static bool stGetIcom1 = false;
+    public static bool stGetIcom2 = false;
+    public static int stIconSpNum = 0;
+    public static bool isWujinBuff = false;
+    public static bool isBuJiao = false;
+    public static bool isNuQiBuJiao = false;
+    public static bool isBloodBuJiao = false;
+    public static int stGetRewardNum1 = 0;
+    public static int stGetRewardNum2 = 0;
+    public static bool isGetReward = false;
+    public static bool isGetReward_2 = false;
+    public static bool isGameOverUp = false;
 }
