@@ -1,0 +1,162 @@
+// The endless mode: the battle HUD, the prepare shop, the reward panels, and a run from the menu's start to its finish.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class EndlessTests : GameTest
+{
+    public EndlessTests()
+    {
+        ForgetSingletons(typeof(PlayerWeaponDataManager), typeof(PropManager), typeof(LevelDataManager), typeof(PlanTool));
+        PlayerWeaponDataManager.mWeaponCfgDataList.Clear();
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        Make("GameThread", null, typeof(GameThread));
+        Make("UI Root", null, typeof(UIRoot));
+        RegisterCommonPop();
+    }
+
+    public override void Dispose()
+    {
+        // The run's state is static and outlives the engine's reset.
+        gl.isEndlessMode = gl.isWujinOver = gl.isLookAt = gl.isWujinAnger = gl.stAngeringIsWork = false;
+        gl.curWave = 1;
+        gl.killAICurrentScore = gl.stWujinMoneyNum = gl.KillAIMaxNumber = gl.basePanelState = gl.allHitValue = gl.allHitKindValue = 0;
+        base.Dispose();
+    }
+
+    /// <summary>Builds the objects at these paths under root ("a/b:UILabel,UISprite"), each with its components.</summary>
+    static GameObject Tree(GameObject root, params string[] specs)
+    {
+        foreach (string spec in specs)
+        {
+            string[] parts = spec.Split(':');
+            GameObject at = root;
+            foreach (string name in parts[0].Split('/'))
+            {
+                Transform child = at.transform.Find(name);
+                at = child != null ? child.gameObject : Make(name, at);
+            }
+            if (parts.Length > 1)
+                foreach (string c in parts[1].Split(',')) at.AddComponent(Type.GetType(c + ", Stubs") ?? Type.GetType("UnityEngine." + c + ", Stubs"));
+        }
+        return root;
+    }
+
+    /// <summary>A hidden panel under parent with its children, its script waking when it is shown.</summary>
+    static GameObject Panel(GameObject parent, string name, Type script, params string[] specs)
+    {
+        GameObject go = Make(name, parent);
+        go.SetActive(false);
+        Tree(go, specs);
+        if (script != null) go.AddComponent(script);
+        return go;
+    }
+
+    static GameObject Find(GameObject root, string path) { return root.transform.Find(path).gameObject; }
+    static void Click(GameObject root, string path) { UICamera.SimulateClick(Find(root, path)); }
+    static string Text(GameObject root, string path) { return Find(root, path).GetComponent<UILabel>().text; }
+    static string Sprite(GameObject root, string path) { return Find(root, path).GetComponent<UISprite>().spriteName; }
+
+    static string[] RewardPanel()
+    {
+        var specs = new System.Collections.Generic.List<string> { "rewardPanel:TweenScale", "rewardPanel/exit", "rewardPanel/score:UILabel", "rewardPanel/score0:UILabel" };
+        for (int i = 1; i <= 3; i++)
+            foreach (string part in new[] { "getButton:UISprite", "bgGray:UISprite", "bgKuang:UISprite", "bgKuangGray:UISprite", "prop:UISprite", "propText:UILabel", "score:UILabel" })
+                specs.Add("rewardPanel/rewardPart" + i + "/" + part);
+        return specs.ToArray();
+    }
+
+    /// <summary>The menu's endless screen (UI_Wujin) with its prepare shop, its two reward panels and the reward popup beside them.</summary>
+    static GameObject WujinScreen()
+    {
+        GameObject screen = Tree(Make("WujinPanel"), "leftEarth:UISprite,TweenPosition", "leftEarth/Sl:Renderer", "leftEarth/wujinProgress:UISprite",
+            "rightPart:UIWidget,TweenAlpha", "rightPart/challengeAward", "rightPart/everydayAward", "rightPart/wujinScore:UILabel", "rightPart/wujinScore0:UILabel");
+        foreach (string c in new[] { "redCircle1", "redCircle2", "yellowCircle1", "yellowCircle2" }) Tree(screen, "leftEarth/" + c + ":UISprite,TweenScale,TweenAlpha");
+        GameObject prepare = Panel(screen, "WujinPrepare", null, "WujinProp:UIWidget,TweenAlpha");
+        prepare.AddComponent<TweenPosition>();
+        foreach (string p in new[] { "WujinRPG", "WujinShoulei", "WujinYiliao", "WujinTiaoguan" }) Tree(prepare, "WujinProp/" + p + "/buy", "WujinProp/" + p + "/nowNum:UILabel");
+        prepare.AddComponent<UI_WujinPre>();
+        Panel(screen, "WujinChallengeReward", typeof(UI_WujinChallenge), RewardPanel());
+        Panel(screen, "WujinEveryReward", typeof(UI_WujinEvery), RewardPanel());
+        Panel(screen, "GetReward", typeof(TweenScale), "getButton", "Des:UILabel", "Icon:UISprite", "RWHD/Beijing:Renderer", "RWHD/Xian:Renderer", "RWHD/ZiTi:Renderer").AddComponent<UI_WujinGetReward>();
+        UI_Wujin wujin = screen.AddComponent<UI_Wujin>();
+        wujin.ChallRewardPanel = Find(screen, "WujinChallengeReward/rewardPanel");
+        wujin.EveryRewardPanel = Find(screen, "WujinEveryReward/rewardPanel");
+        return screen;
+    }
+
+    /// <summary>The main menu scene (UIMain) as far as the endless mode goes: UI_MainAnim on "3DCamera" with its endless screen.</summary>
+    static UI_MainAnim Menu()
+    {
+        foreach (string n in new[] { "gotoLevel", "gotoMain", "gotoShop", "globalControl", "globalExit", "globalMoneyAdd", "globalEnergyAdd", "propBG", "superProp" }) Make(n);
+        Make("men", null, typeof(Animator));
+        foreach (string n in new[] { "gotoTask", "gotoArsenal" }) Make("Red", Make(n));
+        foreach (string n in new[] { "realmoneyNum", "realenergyNum" }) Make(n, null, typeof(UILabel));
+        foreach (string n in new[] { "globalTitle", "arsenalSel", "mainSel", "shopSel", "moreButton" }) Make(n, null, typeof(UISprite));
+        Make("GlobalBG", null, typeof(UISprite), typeof(TweenAlpha));
+        foreach (string n in new[] { "shangLoad", "xiaLoad" }) Make(n, null, typeof(UITexture), typeof(TweenPosition));
+        Make("logo", null, typeof(UITexture), typeof(TweenScale));
+        Make("propUV", null, typeof(Renderer));
+        Make("GunModel", null, typeof(UIGunModelManager));
+        GameObject camera = Make("3DCamera");
+        camera.SetActive(false);
+        camera.AddComponent<Animator>();
+        UI_MainAnim menu = camera.AddComponent<UI_MainAnim>();
+        menu.logoLight = Make("logoLight");
+        menu.blackBGPanel = Make("blackBGPanel");
+        menu.GlobalTop = Make("GlobalTop", null, typeof(TweenPosition));
+        menu.GlobalBottom = Make("GlobalBottom", null, typeof(TweenPosition));
+        menu.showWeaponPanel = Tree(Make("ShowWeapon"), "Weapon:TweenScale", "title:TweenScale", "bg").AddComponent<ArsenalShowWeapon>();
+        menu.clickPrefab = Make("click", null, typeof(AdjustEffectRQ));
+        menu.uiCamera = Make("UICamera", null, typeof(Camera)).GetComponent<Camera>();
+        menu.playerPanel = Make("PlayerPanel");
+        menu.arsenalPanel = Make("Arsenal");
+        menu.shopPanel = Make("ShopPanel");
+        menu.SelectModelPanel = Tree(Make("SelectModel"), "left:TweenRotation", "right:TweenRotation");
+        menu.WujinPanel = WujinScreen();
+        menu.WujinPanel.SetActive(false);
+        camera.SetActive(true);
+        Engine.Run(2);
+        return menu;
+    }
+
+    /// <summary>The menu's way to its endless screen: the GotoWujin event, then the camera clip's stop there.</summary>
+    static void ToEndlessScreen(UI_MainAnim menu)
+    {
+        EventManager.GetInstance().dispath(EventKey.GotoWujin);
+        Engine.Run(40);
+        menu.transform.position = new Vector3(3.054543f, 2.298968f, 0.005009197f);
+        Engine.Run(2);
+    }
+
+    [Fact]
+    public void TheMenusPlayButtonOpensThePrepareShopWhereGrenadesRocketsAndMedkitsAreBoughtAndAShortfallPrompts()
+    {
+        PropManager.GetInstance().Init();
+        UI_MainAnim menu = Menu();
+        ToEndlessScreen(menu);
+        Assert.True(menu.WujinPanel.activeSelf);
+
+        // Not ready yet: the play button opens the prepare shop instead of starting.
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        Engine.Run(2);
+        GameObject shop = Find(menu.WujinPanel, "WujinPrepare");
+        Assert.True(shop.activeSelf);
+        Charge.Money = 4000;
+        int grenades = Charge.ShouleiNum, rockets = Charge.RocketNum, medkits = Charge.YiliaoNum;
+        Click(shop, "WujinProp/WujinShoulei/buy");  // 3 at 300
+        Click(shop, "WujinProp/WujinYiliao/buy");   // 2 at 500
+        Engine.Step();
+        Assert.Equal(2100, Charge.Money);
+        Assert.Equal((grenades + 3).ToString(), Text(shop, "WujinProp/WujinShoulei/nowNum"));
+        Assert.Equal(medkits + 2, Charge.YiliaoNum);
+
+        // Five rockets cost 2500: the prompt asks for the 400 missing and nothing is taken.
+        Click(shop, "WujinProp/WujinRPG/buy");
+        Engine.Step();
+        Assert.Equal(2100, Charge.Money);
+        Assert.Equal(rockets, Charge.RocketNum);
+        Assert.Equal("金币不足", GameObject.Find("CommonPop(Clone)/View/Title").GetComponent<UILabel>().text);
+        Assert.Empty(Engine.Errors);
+    }
+}
