@@ -159,4 +159,47 @@ public class EndlessTests : GameTest
         Assert.Equal("金币不足", GameObject.Find("CommonPop(Clone)/View/Title").GetComponent<UILabel>().text);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TodaysScoreAndTheBestScoreUnlockTheirRewardsEachClaimedOnceAndKeptAndThePopupShowsTheGrant()
+    {
+        PropManager.GetInstance().Init();
+        GameObject screen = WujinScreen();
+        Engine.Step();
+        // Kept from today's runs (after the first heartbeat's new day, which clears today's score).
+        gl.wujinScoreToday = 35000;
+        gl.removeScore = 180000;
+        int coins = Charge.Money, frags = new PropData(10311).num;
+
+        // Today's 35000 reaches the first two daily rewards (10000 and 30000), not the third (70000).
+        Click(screen, "rightPart/everydayAward");
+        Engine.Run(3);
+        GameObject daily = Find(screen, "WujinEveryReward");
+        Assert.Equal("领取按钮-up", Sprite(daily, "rewardPanel/rewardPart2/getButton"));
+        Assert.Equal("未达到领取要求", Sprite(daily, "rewardPanel/rewardPart3/getButton"));
+        Click(daily, "rewardPanel/rewardPart1/getButton");
+        Click(daily, "rewardPanel/rewardPart1/getButton");
+        Click(daily, "rewardPanel/rewardPart3/getButton");
+        Engine.Step();
+        Assert.Equal(coins + 5000, Charge.Money);
+        Assert.Equal("10201", Sprite(screen, "GetReward/Icon"));
+        Assert.Equal("已领取", Sprite(daily, "rewardPanel/rewardPart1/getButton"));
+
+        // The best score of 180000 reaches the second challenge reward: one more 10311.
+        Click(screen, "rightPart/challengeAward");
+        Engine.Run(3);
+        GameObject challenge = Find(screen, "WujinChallengeReward");
+        Assert.Equal("180000", Text(challenge, "rewardPanel/score"));
+        Click(challenge, "rewardPanel/rewardPart2/getButton");
+        Click(challenge, "rewardPanel/rewardPart3/getButton");
+        Engine.Step();
+        Assert.Equal(frags + 1, new PropData(10311).num);
+        Assert.Equal("10311", Sprite(screen, "GetReward/Icon"));
+
+        // The claims are kept.
+        Engine.ReloadPlayerPrefs();
+        Assert.Equal(new[] { 1, 0, -1 }, new[] { WujinData.WJstate, WujinData.WujinKillerNumState, WujinData.WujinMoneyNumState });
+        Assert.Equal(new[] { 0, 1, -1 }, new[] { WujinData.getReward1, WujinData.getReward2, WujinData.getReward3 });
+        Assert.Empty(Engine.Errors);
+    }
 }
