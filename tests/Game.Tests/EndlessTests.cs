@@ -202,4 +202,87 @@ public class EndlessTests : GameTest
         Assert.Equal(new[] { 0, 1, -1 }, new[] { WujinData.getReward1, WujinData.getReward2, WujinData.getReward3 });
         Assert.Empty(Engine.Errors);
     }
+
+    /// <summary>The battle scene's enemies as AIFactory finds them (level 01's waves of rocket men), and the HUD on the in-level UI.</summary>
+    static GameObject BattleWithHud()
+    {
+        GameObject level = Make("init");
+        init levelInit = level.AddComponent<init>();
+        levelInit.enabled = false;
+        levelInit.LevelIndex = "01";
+        Make("Player").tag = "Player";
+        Make("PlayerBody").tag = "PlayerBody";
+        GameObject bar = Tree(new GameObject("BloodBar"), "Type:UISprite", "Type/Time:UISprite", "Detail/tip:UILabel", "Detail/Name:UILabel", "Detail/Level:UILabel",
+            "Detail/Type:UISprite", "Detail/Bar:UISprite", "Detail/BarEx:UISprite", "Detail/Time:UISprite", "Detail/Bg:UISprite");
+        Engine.RegisterPrefab("BloodBar", bar);
+        UIManage.bsp = bar;
+        GameObject man = new GameObject("AIRocketPrefab");
+        Engine.RegisterPrefab("AIRocketPrefab", man);
+        RocketMan(man);
+        man.AddComponent<AIGun>();
+        man.AddComponent<EnemyHUD>().HUDTarget = Make("head", man).transform;
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = new GameObject[7];
+        for (int i = 0; i < 7; i++) factory.AIPrefabs[i] = man;
+        factory.BloodSplatters = Make("blood");
+
+        GameObject root = Make("UI Root_Game");
+        foreach (string tip in new[] { "BloodTip", "DamageTip", "RPGTip" }) Tree(root, "GamePanel/Center/AwardTips/" + tip + ":UISprite,TweenScale,TweenAlpha");
+        Tree(root, "GamePanel/TopRight");
+        GameObject hud = Tree(Make("WujinPanel", root), "wujinWave/wujinWaveNum:UILabel", "topItem/wujinBinggoKill:UILabel", "topItem/wujinMultKill:UILabel", "topItem/wujinScore:UILabel",
+            "wujinBuff:UISprite", "wujinMoney:TweenScale", "wujinMoney/wujinMoneyNum:UILabel", "WujinKuang/WujinAnger:UISprite", "WujinKuang/WujinAnger/wujinNuqi",
+            "WujinKuang/WujinAnger/WujinAngerNum:UILabel", "wujinQiliu:UISprite", "Tips/angerTip:UIWidget,TweenAlpha", "Tips/angerTip/anger:UISprite,TweenScale",
+            "Tips/angerTip/bg:UISprite,TweenWidth", "shootNuqi", "getMoney:UISprite,TweenAlpha,TweenScale", "getMoney/moneyNum:UILabel");
+        hud.AddComponent<UI_WujinGame>();
+        return hud;
+    }
+
+    [Fact]
+    public void TheBattleHudShowsTheWaveAndWhatKillsScoreHealsOnAPickupRagesForTenSecondsAndPaysGoldStageCoinsByKind()
+    {
+        gl.isEndlessMode = true;
+        gl.curWave = 2;
+        GameObject hud = BattleWithHud();
+        Engine.Run(90);
+
+        // A head shot and a body shot kill the first wave's two men in a row.
+        AIRocket[] men = UnityEngine.Object.FindObjectsOfType<AIRocket>();
+        men[0].SendMessage("OnHit", new ShootInfo { damage = 1000, isArrowHit = true, isSameAiKind = true });
+        men[1].SendMessage("OnHit", new ShootInfo { damage = 1000, isSameAiKind = true });
+        Engine.Step();
+        // The next wave is the level's 2nd of 2, in the run's 2nd battle: wave 2 + (2 - 1) * 2.
+        Assert.Equal("第4波", Text(hud, "wujinWave/wujinWaveNum"));
+        Assert.Equal("1", Text(hud, "topItem/wujinBinggoKill"));
+        Assert.Equal("2", Text(hud, "topItem/wujinMultKill"));
+        Assert.InRange(gl.killAICurrentScore, 1090, 1110);
+        Assert.Equal(gl.killAICurrentScore.ToString(), Text(hud, "topItem/wujinScore"));
+        Assert.Equal(gl.killAICurrentScore, gl.removeScore);
+
+        // A pickup heals 30% of the player's health.
+        gl.playerMaxblood = 1000;
+        gl.playerBlood = 500;
+        gl.stGetIcom2 = true;
+        Engine.Step();
+        Assert.Equal(800f, gl.playerBlood);
+
+        // Ten kills fill the rage bar: rage for ten seconds, and the count starts over.
+        gl.KillAIMaxNumber = 10;
+        Assert.True(Engine.RunUntil(() => gl.isWujinAnger, 110));
+        Engine.Step();
+        Assert.Equal(0, gl.KillAIMaxNumber);
+        Engine.Run(285);
+        Assert.True(gl.isWujinAnger);
+        Assert.True(Engine.RunUntil(() => !gl.isWujinAnger, 30));
+
+        // In the gold stage a kind-12 animal's coin pays 30 into the wallet and the run's coins.
+        gl.isWujinOver = true;
+        int coins = Charge.Money;
+        gl.WUjinSpecialHostageKind = 12;
+        gl.isKilledWEJinSpecialHostage = gl.bBeKill = true;
+        Engine.Run(2);
+        Assert.Equal(coins + 30, Charge.Money);
+        Assert.Equal("30", Text(hud, "wujinMoney/wujinMoneyNum"));
+        Assert.Equal("30", Text(hud, "getMoney/moneyNum"));
+        Assert.Empty(Engine.Errors);
+    }
 }
