@@ -93,6 +93,9 @@ public class UI_WujinFinish : MonoBehaviour
 
     void init()
     {
+        // The run's score goes into today's, and the next run starts again from the first wave.
+        gl.wujinScoreToday += gl.stWujinKillerNumTotal;
+        gl.curWave = 1;
         gl.isGameOverUp = false;
         gl.isWujinOver = false;
     }

@@ -285,4 +285,129 @@ public class EndlessTests : GameTest
         Assert.Equal("30", Text(hud, "getMoney/moneyNum"));
         Assert.Empty(Engine.Errors);
     }
+
+    /// <summary>The in-level UI of an endless scene: UIManage with the HUD, the revive panel and the endless end screens.</summary>
+    static UIManage EndlessUI()
+    {
+        GameObject guider = Tree(new GameObject("Guider"), "UIArrow", "Handle:TweenPosition", "Medical:TweenPosition", "BackWeapon:TweenPosition", "Frag:TweenPosition",
+            "Rocket:TweenPosition", "GuiderRole/Words:UILabel", "ModelArrow/Tween", "Cover:UISprite", "TeXie:UILabel", "Camera:Camera");
+        Engine.RegisterPrefab("Guider", guider);
+        GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
+        Make("BloodBar", root);
+        GameObject manager = Make("UIManage", root);
+        manager.SetActive(false);
+        UIManage ui = manager.AddComponent<UIManage>();
+        ui.GamePanel = Make("GamePanel", root);
+        ui.uiCamera = Make("UI_Camera", root, typeof(Camera));
+        ui.WujinPanel = Panel(root, "WujinPanel", null);
+        ui.WujinGotoAwardPanel = Panel(root, "WujinGotoAward", typeof(UI_WujinGotoAward), "UI/kuang/score:UILabel", "UI/kuang/earth:UISprite", "UI/bg:UITexture",
+            "title:UISprite", "title/ wave:UILabel", "confirm", "blackBG");
+        ui.WujinAwardFailPanel = Panel(root, "WujinAwardFail", typeof(UI_WujinAwardFail), "UI/kuang/money:UILabel", "UI/kuang/needMoney:UILabel", "UI/kuang/jinbi:UISprite",
+            "UI/kuang/time:UISprite", "UI/bg:UITexture", "UI/money:UISprite", "title:UISprite", "confirm", "cancel", "blackBG");
+        ui.WujinFinishPanel = Panel(root, "WujinFinish", typeof(UI_WujinFinish), "historyScore:UILabel", "money:UILabel", "totalScore:UILabel", "wave:UILabel", "confirm", "blackBG");
+        ui.FuhuoPanel = Panel(root, "FuhuoPanel", typeof(TweenScale), "fuhuo", "fuhuoExit", "label:UILabel,TweenScale");
+        UI_Fuhuo revive = ui.FuhuoPanel.AddComponent<UI_Fuhuo>();
+        revive.label = Find(ui.FuhuoPanel, "label").GetComponent<UILabel>();
+        revive.WujinFinishPanel = ui.WujinFinishPanel;
+        revive.FailPanel = ui.FailPanel = Panel(root, "FailPanel", null);
+        manager.SetActive(true);
+        // The battle's start (glFuncion.Init) sets time going and the panel state to playing.
+        Time.timeScale = 1;
+        gl.basePanelState = 0;
+        Engine.Run(2);
+        return ui;
+    }
+
+    [Fact]
+    public void ARunFromTheMenuGoesThroughTheGoldStageAndItsTimeOutToTheNextBattleAndADeathEndsItOnTheFinishScreen()
+    {
+        UI_MainAnim menu = Menu();
+        ToEndlessScreen(menu);
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));   // the prepare shop
+        Engine.Run(2);
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));   // ready: into the game
+        Engine.Run(40);
+        menu.transform.position = new Vector3(4.107305f, 1.61165f, 7.016432f);   // the camera clip's stop at the door
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Loading.GameLoading, 10));
+        Assert.Equal("wujin101", SceneManager.GetInstance().nextScene);
+        Application.LoadLevel("wujin101");
+        Engine.Step();
+        UIManage ui = EndlessUI();
+        Assert.True(ui.WujinPanel.activeSelf);
+
+        // The battle is cleared on its 3rd wave of 10 with 150 points: the go-to-reward screen, whose confirm loads the gold stage.
+        gl.killAICurrentScore = 150;
+        gl.AIWaveIndex = 3;
+        gl.AIWaveIndexALL = 10;
+        gl.basePanelState = 1;
+        Engine.Run(2);
+        Assert.True(ui.WujinGotoAwardPanel.activeSelf);
+        Click(ui.WujinGotoAwardPanel, "blackBG");
+        Engine.Step();
+        Assert.Equal("150", Text(ui.WujinGotoAwardPanel, "UI/kuang/score"));
+        Assert.Equal("3", Text(ui.WujinGotoAwardPanel, "title/ wave"));
+        Click(ui.WujinGotoAwardPanel, "confirm");
+        Assert.True(gl.isWujinOver);
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Loading.GameLoading, 10));
+        Assert.Equal("wujin_jiangli", SceneManager.GetInstance().nextScene);
+        Application.LoadLevel("wujin_jiangli");
+        Engine.Step();
+        ui = EndlessUI();
+
+        // 250 coins in, the gold stage's clock runs out: 40 s more for 500, then the way on to the next battle.
+        gl.stWujinMoneyNum = 250;
+        Charge.Money = 600;
+        gl.Time = 0;
+        Engine.Run(2);
+        Assert.True(ui.WujinAwardFailPanel.activeSelf);
+        Assert.False(ui.FuhuoPanel.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Click(ui.WujinAwardFailPanel, "blackBG");
+        Engine.Step();
+        Assert.Equal("250", Text(ui.WujinAwardFailPanel, "UI/kuang/money"));
+        Assert.Equal("500", Text(ui.WujinAwardFailPanel, "UI/kuang/needMoney"));
+        Click(ui.WujinAwardFailPanel, "confirm");
+        Assert.Equal(100, Charge.Money);
+        Assert.Equal(40f, gl.Time);
+        Assert.False(ui.WujinAwardFailPanel.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Engine.Run(2);
+        Assert.Equal(0, gl.basePanelState);
+        gl.Time = 0;
+        Engine.Run(2);
+        Click(ui.WujinAwardFailPanel, "cancel");
+        Assert.False(gl.isWujinOver);
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Loading.GameLoading, 10));
+        Assert.Equal("wujin102", SceneManager.GetInstance().nextScene);
+        Application.LoadLevel("wujin102");
+        Engine.Step();
+        ui = EndlessUI();
+
+        // Killed on the 2nd wave with 400 points: revive is offered, and letting it go opens the finish screen.
+        gl.killAICurrentScore = 400;
+        gl.AIWaveIndex = 2;
+        gl.basePanelState = -1;
+        Engine.Step();
+        Assert.True(ui.FuhuoPanel.activeSelf);
+        Assert.False(ui.WujinAwardFailPanel.activeSelf);
+        Click(ui.FuhuoPanel, "fuhuoExit");
+        Engine.Run(30);
+        Assert.True(ui.WujinFinishPanel.activeSelf);
+        Assert.Equal("12", Text(ui.WujinFinishPanel, "wave"));
+        Click(ui.WujinFinishPanel, "blackBG");
+        Engine.Step();
+        Assert.Equal(new[] { "400", "0", "250" }, new[] { Text(ui.WujinFinishPanel, "totalScore"), Text(ui.WujinFinishPanel, "historyScore"), Text(ui.WujinFinishPanel, "money") });
+
+        // Its confirm keeps the run's score as today's and goes back to the menu, where time runs again.
+        Click(ui.WujinFinishPanel, "confirm");
+        Assert.Equal(400, gl.wujinScoreToday);
+        Assert.Equal(1, gl.curWave);
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Loading.GameToMain, 10));
+        Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
+        Application.LoadLevel("UIMain");
+        Engine.Step();
+        Menu();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.Errors);
+    }
 }
