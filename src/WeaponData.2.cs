@@ -603,6 +603,12 @@ public class WeaponData
         return values.Length;
     }
     
+    // guns: the laser's and the sniper's names for damage, fire interval and clip
+    public int shootDamage { get { return harm; } }
+    public float cold { get { return fireTime; } }
+    public float weaponShootColdTime { get { return fireTime; } }
+    public int bulletUniversalCount { get { return ammoNumber; } }
+    public int maxAmmo { get { return ammoNumber; } }
     // uishop: the arsenal's and the shop's names for these
     public bool cin { get { return isBroken; } set { isBroken = value; } }
     public bool inBreakStatus { get { return isBroken; } set { isBroken = value; } }

@@ -640,6 +640,8 @@ public class WeaponCfgData
     // 表中没有的列
     public int star;
     public float sensitivity, lightInterval, MoveHorizontalSpeed, heavyProbability;
+    // level: the HUD's name for the reload time
+    public float repickTime { get { return change_cd; } set { change_cd = value; } }
     // uishop: the arsenal's and the shop's names for these
     public int baseHuoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
     public int huoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
