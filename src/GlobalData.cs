@@ -17,7 +17,7 @@ public class GlobalData {
     public static int everyWujinOffWave { get { return gl.LevelStatusCount; } set { gl.LevelStatusCount = value; } }
     public static bool isPause { get { return gl.isPause; } set { gl.isPause = value; } }
     public static bool isInGame { get { return gl.is_game; } set { gl.is_game = value; } }
-    public static bool isTempWujin = false;
+    public static bool isTempWujin { get { return gl.isWujinOver; } set { gl.isWujinOver = value; } }
     // bosses: the bomber's guide is skipped when the guide is off
     public static bool isGuideSkipped { get { return !GuiderManager.IsOpenGuid; } set { GuiderManager.IsOpenGuid = !value; } }
     // uimenu: seconds left that UI_Medal's countdown shows
