@@ -401,13 +401,14 @@ public class EndlessTests : GameTest
         // Its confirm keeps the run's score as today's and goes back to the menu, where time runs again.
         Click(ui.WujinFinishPanel, "confirm");
         Assert.Equal(400, gl.wujinScoreToday);
-        Assert.Equal(1, gl.curWave);
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Loading.GameToMain, 10));
         Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
         Application.LoadLevel("UIMain");
         Engine.Step();
         Menu();
         Assert.Equal(1f, Time.timeScale);
+        // The next run starts from the first wave with no score and no coins.
+        Assert.Equal(new[] { 1, 0, 0 }, new[] { gl.curWave, gl.killAICurrentScore, gl.stWujinMoneyNum });
         Assert.Empty(Engine.Errors);
     }
 }
