@@ -151,7 +151,7 @@ public class EndlessTests : GameTest
         Assert.Equal((grenades + 3).ToString(), Text(shop, "WujinProp/WujinShoulei/nowNum"));
         Assert.Equal(medkits + 2, Charge.YiliaoNum);
 
-        // Five rockets cost 2500: the prompt asks for the 400 missing and nothing is taken.
+        // Five rockets cost 2500: short of it, the prompt for coins opens and nothing is taken.
         Click(shop, "WujinProp/WujinRPG/buy");
         Engine.Step();
         Assert.Equal(2100, Charge.Money);
