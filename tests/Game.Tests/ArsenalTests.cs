@@ -22,23 +22,6 @@ public class ArsenalTests : GameTest
         Engine.Step();
     }
 
-    /// <summary>Builds the objects at these paths under root ("a/b:UILabel,UISprite"), each with its components.</summary>
-    static GameObject Tree(GameObject root, params string[] specs)
-    {
-        foreach (string spec in specs)
-        {
-            string[] parts = spec.Split(':');
-            GameObject at = root;
-            foreach (string name in parts[0].Split('/'))
-            {
-                Transform child = at.transform.Find(name);
-                at = child != null ? child.gameObject : Make(name, at);
-            }
-            if (parts.Length > 1)
-                foreach (string c in parts[1].Split(',')) at.AddComponent(Type.GetType(c + ", Stubs"));
-        }
-        return root;
-    }
 
     static readonly string[] Card = { "Name:UILabel", "Icon:UISprite", "Selected", "Power:UILabel" };
 

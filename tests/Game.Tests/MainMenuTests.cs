@@ -45,20 +45,6 @@ public class MainMenuTests : GameTest
         return t.gameObject;
     }
 
-    /// <summary>Builds the objects at these paths under root, each spec "a/b:UILabel,TweenScale" adding its components.</summary>
-    static GameObject Tree(GameObject root, params string[] specs)
-    {
-        foreach (string spec in specs)
-        {
-            string[] parts = spec.Split(':');
-            GameObject at = At(root, parts[0]);
-            if (parts.Length > 1)
-                foreach (string c in parts[1].Split(','))
-                    at.AddComponent(Type.GetType(c + ", Stubs") ?? Type.GetType("UnityEngine." + c + ", Stubs") ?? Type.GetType(c + ", Game"));
-        }
-        return root;
-    }
-
     static string Text(GameObject root, string path) { return root.transform.Find(path).GetComponent<UILabel>().text; }
 
     static void Click(GameObject root, string path) { UICamera.SimulateClick(root.transform.Find(path).gameObject); }

@@ -79,4 +79,23 @@ public abstract class GameTest : IDisposable
         Make("Camera", prefab, typeof(Camera));
         Engine.RegisterPrefab("Guider", prefab);
     }
+
+    /// <summary>Builds the objects at these paths under root, each spec "a/b:UILabel,TweenScale" adding its components.</summary>
+    protected static GameObject Tree(GameObject root, params string[] specs)
+    {
+        foreach (string spec in specs)
+        {
+            string[] parts = spec.Split(':');
+            GameObject at = root;
+            foreach (string name in parts[0].Split('/'))
+            {
+                Transform child = at.transform.Find(name);
+                at = child != null ? child.gameObject : Make(name, at);
+            }
+            if (parts.Length > 1)
+                foreach (string c in parts[1].Split(','))
+                    at.AddComponent(Type.GetType(c + ", Stubs") ?? Type.GetType("UnityEngine." + c + ", Stubs") ?? Type.GetType(c + ", Game"));
+        }
+        return root;
+    }
 }

@@ -17,23 +17,6 @@ public class ShopTests : GameTest
         Engine.Step();
     }
 
-    /// <summary>Builds the objects at these paths under root ("a/b:UILabel,UISprite"), each with its components.</summary>
-    static GameObject Tree(GameObject root, params string[] specs)
-    {
-        foreach (string spec in specs)
-        {
-            string[] parts = spec.Split(':');
-            GameObject at = root;
-            foreach (string name in parts[0].Split('/'))
-            {
-                Transform child = at.transform.Find(name);
-                at = child != null ? child.gameObject : Make(name, at);
-            }
-            if (parts.Length > 1)
-                foreach (string c in parts[1].Split(',')) at.AddComponent(Type.GetType(c + ", Stubs"));
-        }
-        return root;
-    }
 
     static readonly string[] PropRow = { "Union/BuyBtn", "Union/Name:UILabel", "Union/Num:UILabel", "Union/HasNum:UILabel", "Union/Price:UILabel", "Scroll:UIScrollView,UIGrid" };
 
