@@ -203,11 +203,7 @@ public class ArsenalTests : GameTest
     [Fact]
     public void GuideLeadsFromTheM16CardThroughMakeEquipStarAndBreakToTheExit()
     {
-        GameObject prefab = new GameObject("Guider");
-        foreach (string c in new[] { "TeXie", "UIArrow", "ModelArrow", "Handle:TweenPosition", "Medical:TweenPosition", "Rocket:TweenPosition",
-            "BackWeapon:TweenPosition", "Frag:TweenPosition", "Cover:UISprite", "Camera:UnityEngine.Camera", "ModelArrow/Tween:TweenPosition", "GuiderRole/Words:UILabel" })
-            Tree(prefab, c);
-        Engine.RegisterPrefab("Guider", prefab);
+        RegisterGuider();
         bool exitShown = false;
         EventManager.GetInstance().addEvent(EventKey.GuiderCloseArsenal, (o, i) => exitShown = true); // UI_MainAnim points at the exit (77)
         PropManager.GetInstance().AddProp(10301, 1);

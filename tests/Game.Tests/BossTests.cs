@@ -24,12 +24,7 @@ public class BossTests : LevelTest
         pc.body.GetComponent<Animator>().SetCurrentAnimatorStateInfo(0, new AnimatorStateInfo("Base Layer.idle"));
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
 
-        GameObject bar = Prefab("BloodBar");
-        Make("Time", Make("Type", bar, typeof(UISprite)), typeof(UISprite));
-        GameObject detail = Make("Detail", bar);
-        foreach (string label in new[] { "tip", "Name", "Level" }) Make(label, detail, typeof(UILabel));
-        foreach (string sprite in new[] { "Type", "Bar", "BarEx", "Time", "Bg" }) Make(sprite, detail, typeof(UISprite));
-        UIManage.bsp = bar;
+        RegisterBloodBar();
         Make("Camera", Make("UI Root", null, typeof(UIRoot)), typeof(Camera), typeof(UICamera));
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
         factory.AIPrefabs = Enumerable.Repeat(prefab, 15).ToArray();
@@ -92,13 +87,7 @@ public class BossTests : LevelTest
     [Fact]
     public void TheBomberHidesAtItsStopsPlantsTheBombAtTheLastAndKilledDisarmsIt()
     {
-        GameObject guider = new GameObject("Guider");
-        foreach (string c in new[] { "TeXie", "UIArrow", "ModelArrow", "GuiderRole" }) Make(c, guider);
-        Make("Tween", guider.transform.Find("ModelArrow").gameObject, typeof(TweenPosition));
-        foreach (string c in new[] { "Medical", "Rocket", "BackWeapon", "Frag", "Handle" }) Make(c, guider, typeof(TweenPosition));
-        Make("Cover", guider, typeof(UISprite));
-        Make("Camera", guider, typeof(Camera));
-        Engine.RegisterPrefab("Guider", guider);
+        RegisterGuider();
         GameObject bomb = Prefab("boomProp");
         boomCount countdown = bomb.AddComponent<boomCount>();
         countdown.boomCountDown = Make("CountDown", bomb, typeof(UISprite)).GetComponent<UISprite>();

@@ -50,9 +50,9 @@ public class EndlessTests : GameTest
     }
 
     /// <summary>The menu's endless screen (UI_Wujin) with its prepare shop, its two reward panels and the reward popup beside them.</summary>
-    static GameObject WujinScreen()
+    static GameObject WujinScreen(GameObject parent = null)
     {
-        GameObject screen = Tree(Make("WujinPanel"), "leftEarth:UISprite,TweenPosition", "leftEarth/Sl:Renderer", "leftEarth/wujinProgress:UISprite",
+        GameObject screen = Tree(Make("WujinPanel", parent), "leftEarth:UISprite,TweenPosition", "leftEarth/Sl:Renderer", "leftEarth/wujinProgress:UISprite",
             "rightPart:UIWidget,TweenAlpha", "rightPart/challengeAward", "rightPart/everydayAward", "rightPart/wujinScore:UILabel", "rightPart/wujinScore0:UILabel");
         foreach (string c in new[] { "redCircle1", "redCircle2", "yellowCircle1", "yellowCircle2" }) Tree(screen, "leftEarth/" + c + ":UISprite,TweenScale,TweenAlpha");
         GameObject prepare = Panel(screen, "WujinPrepare", null, "WujinProp:UIWidget,TweenAlpha");
@@ -68,37 +68,10 @@ public class EndlessTests : GameTest
         return screen;
     }
 
-    /// <summary>The main menu scene (UIMain) as far as the endless mode goes: UI_MainAnim on "3DCamera" with its endless screen.</summary>
+    /// <summary>The main menu scene (UIMain) with its endless screen, woken.</summary>
     static UI_MainAnim Menu()
     {
-        foreach (string n in new[] { "gotoLevel", "gotoMain", "gotoShop", "globalControl", "globalExit", "globalMoneyAdd", "globalEnergyAdd", "propBG", "superProp" }) Make(n);
-        Make("men", null, typeof(Animator));
-        foreach (string n in new[] { "gotoTask", "gotoArsenal" }) Make("Red", Make(n));
-        foreach (string n in new[] { "realmoneyNum", "realenergyNum" }) Make(n, null, typeof(UILabel));
-        foreach (string n in new[] { "globalTitle", "arsenalSel", "mainSel", "shopSel", "moreButton" }) Make(n, null, typeof(UISprite));
-        Make("GlobalBG", null, typeof(UISprite), typeof(TweenAlpha));
-        foreach (string n in new[] { "shangLoad", "xiaLoad" }) Make(n, null, typeof(UITexture), typeof(TweenPosition));
-        Make("logo", null, typeof(UITexture), typeof(TweenScale));
-        Make("propUV", null, typeof(Renderer));
-        Make("GunModel", null, typeof(UIGunModelManager));
-        GameObject camera = Make("3DCamera");
-        camera.SetActive(false);
-        camera.AddComponent<Animator>();
-        UI_MainAnim menu = camera.AddComponent<UI_MainAnim>();
-        menu.logoLight = Make("logoLight");
-        menu.blackBGPanel = Make("blackBGPanel");
-        menu.GlobalTop = Make("GlobalTop", null, typeof(TweenPosition));
-        menu.GlobalBottom = Make("GlobalBottom", null, typeof(TweenPosition));
-        menu.showWeaponPanel = Tree(Make("ShowWeapon"), "Weapon:TweenScale", "title:TweenScale", "bg").AddComponent<ArsenalShowWeapon>();
-        menu.clickPrefab = Make("click", null, typeof(AdjustEffectRQ));
-        menu.uiCamera = Make("UICamera", null, typeof(Camera)).GetComponent<Camera>();
-        menu.playerPanel = Make("PlayerPanel");
-        menu.arsenalPanel = Make("Arsenal");
-        menu.shopPanel = Make("ShopPanel");
-        menu.SelectModelPanel = Tree(Make("SelectModel"), "left:TweenRotation", "right:TweenRotation");
-        menu.WujinPanel = WujinScreen();
-        menu.WujinPanel.SetActive(false);
-        camera.SetActive(true);
+        UI_MainAnim menu = MainMenuScene(root => WujinScreen(root));
         Engine.Run(2);
         return menu;
     }
@@ -189,26 +162,7 @@ public class EndlessTests : GameTest
     /// <summary>The battle scene's enemies as AIFactory finds them (level 01's waves of rocket men), and the HUD on the in-level UI.</summary>
     static GameObject BattleWithHud()
     {
-        GameObject level = Make("init");
-        init levelInit = level.AddComponent<init>();
-        levelInit.enabled = false;
-        levelInit.LevelIndex = "01";
-        Make("Player").tag = "Player";
-        Make("PlayerBody").tag = "PlayerBody";
-        GameObject bar = Tree(new GameObject("BloodBar"), "Type:UISprite", "Type/Time:UISprite", "Detail/tip:UILabel", "Detail/Name:UILabel", "Detail/Level:UILabel",
-            "Detail/Type:UISprite", "Detail/Bar:UISprite", "Detail/BarEx:UISprite", "Detail/Time:UISprite", "Detail/Bg:UISprite");
-        Engine.RegisterPrefab("BloodBar", bar);
-        UIManage.bsp = bar;
-        GameObject man = new GameObject("AIRocketPrefab");
-        Engine.RegisterPrefab("AIRocketPrefab", man);
-        RocketMan(man);
-        man.AddComponent<AIGun>();
-        man.AddComponent<EnemyHUD>().HUDTarget = Make("head", man).transform;
-        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
-        factory.AIPrefabs = new GameObject[7];
-        for (int i = 0; i < 7; i++) factory.AIPrefabs[i] = man;
-        factory.BloodSplatters = Make("blood");
-
+        RocketLevel();
         GameObject root = Make("UI Root_Game");
         foreach (string tip in new[] { "BloodTip", "DamageTip", "RPGTip" }) Tree(root, "GamePanel/Center/AwardTips/" + tip + ":UISprite,TweenScale,TweenAlpha");
         Tree(root, "GamePanel/TopRight");
@@ -272,9 +226,7 @@ public class EndlessTests : GameTest
     /// <summary>The in-level UI of an endless scene: UIManage with the HUD, the revive panel and the endless end screens.</summary>
     static UIManage EndlessUI()
     {
-        GameObject guider = Tree(new GameObject("Guider"), "UIArrow", "Handle:TweenPosition", "Medical:TweenPosition", "BackWeapon:TweenPosition", "Frag:TweenPosition",
-            "Rocket:TweenPosition", "GuiderRole/Words:UILabel", "ModelArrow/Tween", "Cover:UISprite", "TeXie:UILabel", "Camera:Camera");
-        Engine.RegisterPrefab("Guider", guider);
+        RegisterGuider();
         GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
         Make("BloodBar", root);
         GameObject manager = Make("UIManage", root);

@@ -18,37 +18,11 @@ public class EnemyTests : GameTest
         Assert.Null(AIDataManager.getData(new Vector2(6, 9)));
     }
 
-    /// <summary>The level scene as AIFactory finds it: init (level 01), the player, the blood-bar prefab, a rocket man for every kind.</summary>
+    /// <summary>The shared level scene (RocketLevel) with the player's body a metre up and the rocket men at speed 100.</summary>
     static void MakeLevel()
     {
-        GameObject level = Make("init");
-        init levelInit = level.AddComponent<init>();
-        levelInit.enabled = false;
-        levelInit.LevelIndex = "01";
-        Make("Player").tag = "Player";
-        GameObject body = Make("PlayerBody");
-        body.tag = "PlayerBody";
-        body.transform.position = new Vector3(0, 1, 0);
-
-        GameObject bar = new GameObject("BloodBar");
-        Make("Time", Make("Type", bar, typeof(UISprite)), typeof(UISprite));
-        GameObject detail = Make("Detail", bar);
-        foreach (string label in new[] { "tip", "Name", "Level" }) Make(label, detail, typeof(UILabel));
-        foreach (string sprite in new[] { "Type", "Bar", "BarEx", "Time", "Bg" }) Make(sprite, detail, typeof(UISprite));
-        Engine.RegisterPrefab("BloodBar", bar);
-        UIManage.bsp = bar;
-
-        GameObject man = new GameObject("AIRocketPrefab");
-        Engine.RegisterPrefab("AIRocketPrefab", man);
-        AIRocket rocket = RocketMan(man);
-        rocket.speedMax = 100;
-        man.AddComponent<AIGun>();
-        man.AddComponent<EnemyHUD>().HUDTarget = Make("head", man).transform;
-
-        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
-        factory.AIPrefabs = new GameObject[7];
-        for (int i = 0; i < 7; i++) factory.AIPrefabs[i] = man;
-        factory.BloodSplatters = Make("blood");
+        RocketLevel().speedMax = 100;
+        GameObject.Find("PlayerBody").transform.position = new Vector3(0, 1, 0);
     }
 
     static AIRocket[] Men() { return GameObject.FindObjectsOfType<AIRocket>(); }

@@ -17,14 +17,7 @@ public class GuideTests : GameTest
     [Fact]
     public void StepReachedIsSavedAndARestartRewindsItToTheCheckpoint()
     {
-        GameObject prefab = new GameObject("Guider");
-        foreach (string c in new[] { "TeXie", "UIArrow", "ModelArrow" }) Make(c, prefab);
-        Make("Tween", prefab.transform.Find("ModelArrow").gameObject, typeof(TweenPosition));
-        Make("Words", Make("GuiderRole", prefab), typeof(UILabel));
-        foreach (string c in new[] { "Medical", "Rocket", "BackWeapon", "Frag", "Handle" }) Make(c, prefab, typeof(TweenPosition));
-        Make("Cover", prefab, typeof(UISprite));
-        Make("Camera", prefab, typeof(Camera));
-        Engine.RegisterPrefab("Guider", prefab);
+        RegisterGuider();
         Make("UI Root", null, typeof(UIRoot));
         GameObject task = Make("TaskBtn", null, typeof(UISprite));
         bool opened = false;

@@ -142,15 +142,6 @@ public class InLevelTests : LevelTest
         Assert.Empty(Engine.Errors);
     }
 
-    /// <summary>The guide's prefab "Guider" with the parts GuiderBehavior looks up.</summary>
-    static void RegisterGuider()
-    {
-        GameObject prefab = new GameObject("Guider");
-        Build(prefab, "TeXie UIArrow ModelArrow/Tween:p GuiderRole/Words:L Medical:p Rocket:p BackWeapon:p Frag:p Handle:p Cover:S");
-        Make("Camera", prefab, typeof(Camera));
-        Engine.RegisterPrefab("Guider", prefab);
-    }
-
     /// <summary>The in-level UI's manager over the HUD, with its revive panel.</summary>
     static UIManage MakeUIManage(UI_Game hud)
     {

@@ -31,15 +31,7 @@ public class LevelTests : LevelTest
     /// <summary>The in-level UI prefab: game panel, blood bar, success and revive panels, and the gift panel beside them.</summary>
     static UIManage MakeGameUI()
     {
-        GameObject guider = new GameObject("Guider");
-        Engine.RegisterPrefab("Guider", guider);
-        Make("UIArrow", guider);
-        foreach (string part in new[] { "Handle", "Medical", "BackWeapon", "Frag", "Rocket" }) Make(part, guider, typeof(TweenPosition));
-        Make("Words", Make("GuiderRole", guider), typeof(UILabel));
-        Make("Tween", Make("ModelArrow", guider));
-        Make("Cover", guider, typeof(UISprite));
-        Make("TeXie", guider, typeof(UILabel));
-        Make("Camera", guider, typeof(Camera));
+        RegisterGuider();
         GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
         Make("UI_Camera", root, typeof(Camera));
         Make("BloodBar", root);

@@ -232,64 +232,24 @@ public class MainMenuTests : GameTest
     // ---- The main menu scene (UIMain) ----
 
     /// <summary>
-    /// The main menu scene as the game enters it: the objects kept from the start (audio, billing, the timer thread), the UI
-    /// root with its bars, the profile, the shop, the hidden level select, mode picker and endless panel, the 3D props the
-    /// menu looks up, and UI_MainAnim on the "3DCamera" at the lobby stop.
+    /// The main menu scene as the game enters it: the objects kept from the start (audio, billing, the timer thread, the guide's
+    /// and the prompt's prefabs), the shared scene with the real profile, level select and endless panel, the camera at the lobby stop.
     /// </summary>
     static UI_MainAnim MainMenu()
     {
-        GameObject guider = new GameObject("Guider");
-        Tree(guider, "UIArrow", "Handle:TweenPosition", "Medical:TweenPosition", "BackWeapon:TweenPosition", "Frag:TweenPosition", "Rocket:TweenPosition",
-            "GuiderRole/Words:UILabel", "ModelArrow/Tween", "Cover:UISprite", "TeXie:UILabel", "Camera:Camera");
-        Engine.RegisterPrefab("Guider", guider);
+        RegisterGuider();
         RegisterCommonPop();
         AudioManger audio = Make("AudioManger").AddComponent<AudioManger>();
         audio.mBackAudio = new[] { new AudioClip { name = AudioCfg.BackMusic.MainMenu } };
         Make("MMSDK", null, typeof(MMSDK));
         Make("GameThread", null, typeof(GameThread));
-        Tree(Make("GunModel", null, typeof(UIGunModelManager)), "0", "3");
-        Make("men", null, typeof(Animator));
-        Make("propUV", null, typeof(Renderer));
-
-        GameObject root = Make("UI Root");
-        root.SetActive(false);
-        root.AddComponent<UIRoot>();
-        Tree(root, "Camera:Camera", "GlobalBG:UISprite,TweenAlpha", "logo:UITexture,TweenScale", "shangLoad:UITexture,TweenPosition", "xiaLoad:UITexture,TweenPosition", "logoLight",
-            "GlobalTop:TweenPosition", "GlobalTop/realmoneyNum:UILabel", "GlobalTop/realenergyNum:UILabel", "GlobalTop/globalTitle:UISprite",
-            "GlobalTop/globalMoneyAdd", "GlobalTop/globalEnergyAdd", "GlobalTop/globalControl", "GlobalTop/globalExit",
-            "GlobalBottom:TweenPosition", "GlobalBottom/gotoLevel", "GlobalBottom/gotoMain", "GlobalBottom/gotoShop", "GlobalBottom/gotoTask/Red", "GlobalBottom/gotoArsenal/Red",
-            "GlobalBottom/mainSel:UISprite", "GlobalBottom/arsenalSel:UISprite", "GlobalBottom/shopSel:UISprite", "GlobalBottom/propBG", "GlobalBottom/superProp", "GlobalBottom/moreButton:UISprite",
-            "LotteryPanel/energyBG:TweenRotation", "LotteryPanel/moneyBG:TweenRotation", "blackBGPanel",
-            "ShowWeapon/Weapon:TweenScale", "ShowWeapon/title:TweenScale", "ShowWeapon/bg");
-        Tree(Hidden("SelectModelPanel", root, typeof(UI_SelectModel)), "left:TweenRotation", "right:TweenRotation");
-        Tree(Hidden("Arsenal", root), "Main");
-        PlayerPanel(root);
-        LevelPanel(root);
-        Hidden("ShopPanel", root);
-        WujinPanel(root);
-
-        GameObject cam = Make("3DCamera");
-        cam.SetActive(false);
-        cam.AddComponent<Animator>();
-        UI_MainAnim menu = cam.AddComponent<UI_MainAnim>();
-        Transform ui = root.transform;
-        menu.uiCamera = ui.Find("Camera").GetComponent<Camera>();
-        menu.logoLight = ui.Find("logoLight").gameObject;
-        menu.GlobalTop = ui.Find("GlobalTop").gameObject;
-        menu.GlobalBottom = ui.Find("GlobalBottom").gameObject;
-        menu.playerPanel = ui.Find("PlayerPanel").gameObject;
-        menu.levelPanel = ui.Find("LevelPanel").gameObject;
-        menu.levelBottom = ui.Find("LevelPanel/LeveBottomPanel/LevelBottom").gameObject;
-        menu.shopPanel = ui.Find("ShopPanel").gameObject;
-        menu.arsenalPanel = ui.Find("Arsenal").gameObject;
-        menu.WujinPanel = ui.Find("WujinPanel").gameObject;
-        menu.SelectModelPanel = ui.Find("SelectModelPanel").gameObject;
-        menu.blackBGPanel = ui.Find("blackBGPanel").gameObject;
-        menu.showWeaponPanel = ui.Find("ShowWeapon").gameObject.AddComponent<ArsenalShowWeapon>();
-        menu.clickPrefab = new GameObject("click", typeof(AdjustEffectRQ));
-        root.SetActive(true);
-        cam.SetActive(true);
-        cam.transform.position = Stops(menu)[0];
+        UI_MainAnim menu = MainMenuScene(root =>
+        {
+            PlayerPanel(root);
+            LevelPanel(root);
+            WujinPanel(root);
+        });
+        menu.transform.position = Stops(menu)[0];
         return menu;
     }
 

@@ -98,4 +98,84 @@ public abstract class GameTest : IDisposable
         }
         return root;
     }
+
+    /// <summary>
+    /// The main menu scene (UIMain): the UI root with its bars and buttons, the hidden mode picker and arsenal, the 3D props the
+    /// menu looks up, and UI_MainAnim on "3DCamera", woken. panels adds the caller's real panels under the UI root before it
+    /// wakes; the profile, shop and endless panels it leaves out stand there empty (the shop and endless panels hidden), and
+    /// the level select is wired only where it adds one.
+    /// </summary>
+    protected static UI_MainAnim MainMenuScene(Action<GameObject> panels = null)
+    {
+        Tree(Make("GunModel", null, typeof(UIGunModelManager)), "0", "3");
+        Make("men", null, typeof(Animator));
+        Make("propUV", null, typeof(Renderer));
+        GameObject root = Make("UI Root");
+        root.SetActive(false);
+        root.AddComponent<UIRoot>();
+        Tree(root, "Camera:Camera", "GlobalBG:UISprite,TweenAlpha", "logo:UITexture,TweenScale", "shangLoad:UITexture,TweenPosition", "xiaLoad:UITexture,TweenPosition", "logoLight",
+            "GlobalTop:TweenPosition", "GlobalTop/realmoneyNum:UILabel", "GlobalTop/realenergyNum:UILabel", "GlobalTop/globalTitle:UISprite",
+            "GlobalTop/globalMoneyAdd", "GlobalTop/globalEnergyAdd", "GlobalTop/globalControl", "GlobalTop/globalExit",
+            "GlobalBottom:TweenPosition", "GlobalBottom/gotoLevel", "GlobalBottom/gotoMain", "GlobalBottom/gotoShop", "GlobalBottom/gotoTask/Red", "GlobalBottom/gotoArsenal/Red",
+            "GlobalBottom/mainSel:UISprite", "GlobalBottom/arsenalSel:UISprite", "GlobalBottom/shopSel:UISprite", "GlobalBottom/propBG", "GlobalBottom/superProp", "GlobalBottom/moreButton:UISprite",
+            "LotteryPanel/energyBG:TweenRotation", "LotteryPanel/moneyBG:TweenRotation", "blackBGPanel",
+            "ShowWeapon/Weapon:TweenScale", "ShowWeapon/title:TweenScale", "ShowWeapon/bg", "Arsenal/Main", "SelectModelPanel/left:TweenRotation", "SelectModelPanel/right:TweenRotation");
+        Transform ui = root.transform;
+        ui.Find("SelectModelPanel").gameObject.AddComponent<UI_SelectModel>();
+        panels?.Invoke(root);
+        Tree(root, "PlayerPanel", "ShopPanel", "WujinPanel");
+        foreach (string hidden in new[] { "SelectModelPanel", "Arsenal", "ShopPanel", "WujinPanel" }) ui.Find(hidden).gameObject.SetActive(false);
+
+        GameObject cam = Make("3DCamera");
+        cam.SetActive(false);
+        cam.AddComponent<Animator>();
+        UI_MainAnim menu = cam.AddComponent<UI_MainAnim>();
+        menu.uiCamera = ui.Find("Camera").GetComponent<Camera>();
+        menu.logoLight = ui.Find("logoLight").gameObject;
+        menu.GlobalTop = ui.Find("GlobalTop").gameObject;
+        menu.GlobalBottom = ui.Find("GlobalBottom").gameObject;
+        menu.playerPanel = ui.Find("PlayerPanel").gameObject;
+        menu.levelPanel = ui.Find("LevelPanel")?.gameObject;
+        menu.levelBottom = ui.Find("LevelPanel/LeveBottomPanel/LevelBottom")?.gameObject;
+        menu.shopPanel = ui.Find("ShopPanel").gameObject;
+        menu.arsenalPanel = ui.Find("Arsenal").gameObject;
+        menu.WujinPanel = ui.Find("WujinPanel").gameObject;
+        menu.SelectModelPanel = ui.Find("SelectModelPanel").gameObject;
+        menu.blackBGPanel = ui.Find("blackBGPanel").gameObject;
+        menu.showWeaponPanel = ui.Find("ShowWeapon").gameObject.AddComponent<ArsenalShowWeapon>();
+        menu.clickPrefab = new GameObject("click", typeof(AdjustEffectRQ));
+        root.SetActive(true);
+        cam.SetActive(true);
+        return menu;
+    }
+
+    /// <summary>Registers the enemies' health-bar prefab "BloodBar" (UIManage.bsp) with the children it looks up.</summary>
+    protected static GameObject RegisterBloodBar()
+    {
+        GameObject bar = Tree(new GameObject("BloodBar"), "Type:UISprite", "Type/Time:UISprite", "Detail/tip:UILabel", "Detail/Name:UILabel", "Detail/Level:UILabel",
+            "Detail/Type:UISprite", "Detail/Bar:UISprite", "Detail/BarEx:UISprite", "Detail/Time:UISprite", "Detail/Bg:UISprite");
+        Engine.RegisterPrefab("BloodBar", bar);
+        return UIManage.bsp = bar;
+    }
+
+    /// <summary>The level scene as AIFactory finds it: init (level 01), the player, the health-bar prefab and a rocket man (returned) for every kind.</summary>
+    protected static AIRocket RocketLevel()
+    {
+        init level = Make("init").AddComponent<init>();
+        level.enabled = false;
+        level.LevelIndex = "01";
+        Make("Player").tag = "Player";
+        Make("PlayerBody").tag = "PlayerBody";
+        RegisterBloodBar();
+        GameObject man = new GameObject("AIRocketPrefab");
+        Engine.RegisterPrefab("AIRocketPrefab", man);
+        AIRocket rocket = RocketMan(man);
+        man.AddComponent<AIGun>();
+        man.AddComponent<EnemyHUD>().HUDTarget = Make("head", man).transform;
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = new GameObject[7];
+        for (int i = 0; i < 7; i++) factory.AIPrefabs[i] = man;
+        factory.BloodSplatters = Make("blood");
+        return rocket;
+    }
 }

@@ -21,9 +21,9 @@ public class ShopTests : GameTest
     static readonly string[] PropRow = { "Union/BuyBtn", "Union/Name:UILabel", "Union/Num:UILabel", "Union/HasNum:UILabel", "Union/Price:UILabel", "Scroll:UIScrollView,UIGrid" };
 
     /// <summary>The shop panel as the main menu scene holds it: four tabs, their lists' row templates and the buy windows.</summary>
-    static GameObject ShopObjects()
+    static GameObject ShopObjects(GameObject parent = null)
     {
-        GameObject shop = Make("ShopPanel");
+        GameObject shop = Make("ShopPanel", parent);
         string[] weaponRow = { "BuyBtn", "Icon:UISprite", "Name:UILabel", "PowAdd:UILabel", "Price:UILabel", "Apt:UISprite", "bg:UISprite", "UpArrow:UISprite", "coin" };
         Tree(Make("WeaponShop", shop), new[] {
             "BuyWin/Tips:UISprite", "BuyWin/BuyBtn", "BuyWin/ConfirmBtn", "BuyWin/ReplaceMain/Bg", "BuyWin/ReplaceMain/Check",
@@ -286,37 +286,12 @@ public class ShopTests : GameTest
     public void TheMenuOpensTheShopOnItsPackagesAndItsMainButtonClosesItBackToTheLobby()
     {
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
-        // The main menu scene (UIMain) as far as the way into the shop and out goes: UI_MainAnim on "3DCamera", its bars and buttons.
-        foreach (string n in new[] { "gotoLevel", "gotoMain", "gotoShop", "globalControl", "globalExit", "globalMoneyAdd", "globalEnergyAdd", "men", "propBG", "superProp" }) Make(n);
-        foreach (string n in new[] { "gotoTask", "gotoArsenal" }) Make("Red", Make(n));
-        foreach (string n in new[] { "realmoneyNum", "realenergyNum" }) Make(n, null, typeof(UILabel));
-        foreach (string n in new[] { "globalTitle", "arsenalSel", "mainSel", "shopSel", "moreButton" }) Make(n, null, typeof(UISprite));
-        Make("GlobalBG", null, typeof(UISprite), typeof(TweenAlpha));
-        foreach (string n in new[] { "shangLoad", "xiaLoad" }) Make(n, null, typeof(UITexture), typeof(TweenPosition));
-        Make("logo", null, typeof(UITexture), typeof(TweenScale));
-        Make("propUV", null, typeof(Renderer));
-        Make("GunModel", null, typeof(UIGunModelManager));
-        GameObject camera = Make("3DCamera");
-        camera.SetActive(false);
-        camera.AddComponent<Animator>();
-        UI_MainAnim menu = camera.AddComponent<UI_MainAnim>();
-        menu.logoLight = Make("logoLight");
-        menu.blackBGPanel = Make("blackBGPanel");
-        menu.GlobalTop = Make("GlobalTop", null, typeof(TweenPosition));
-        menu.GlobalBottom = Make("GlobalBottom", null, typeof(TweenPosition));
-        menu.showWeaponPanel = Tree(Make("ShowWeapon"), "Weapon:TweenScale", "title:TweenScale", "bg").AddComponent<ArsenalShowWeapon>();
-        menu.clickPrefab = Make("click", null, typeof(AdjustEffectRQ));
-        menu.uiCamera = Make("UICamera", null, typeof(Camera)).GetComponent<Camera>();
-        menu.playerPanel = Make("PlayerPanel");
-        menu.arsenalPanel = Make("Arsenal");
-        menu.shopPanel = ShopObjects();
-        menu.shopPanel.SetActive(false);
-        camera.SetActive(true);
+        UI_MainAnim menu = MainMenuScene(root => ShopObjects(root));
         Engine.Run(2);
 
         UICamera.SimulateClick(GameObject.Find("gotoShop"));
         Engine.Run(40);
-        camera.transform.position = new Vector3(-3.187089f, 1.469648f, 0.005009197f); // the camera clip's stop at the shop
+        menu.transform.position = new Vector3(-3.187089f, 1.469648f, 0.005009197f); // the camera clip's stop at the shop
         Engine.Run(2);
         Assert.True(menu.shopPanel.activeSelf);
         Assert.False(menu.playerPanel.activeSelf);

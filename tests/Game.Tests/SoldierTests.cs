@@ -22,12 +22,7 @@ public class SoldierTests : LevelTest
         SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
         foreach (string bullet in new[] { "AIFakeBullet", "AISniperBullet" })
             pool.prefabs[bullet] = Prefab(bullet).AddComponent<AIFakeBullet>().transform;
-        GameObject bar = Prefab("BloodBar");
-        Make("Time", Make("Type", bar, typeof(UISprite)), typeof(UISprite));
-        GameObject detail = Make("Detail", bar);
-        foreach (string label in new[] { "tip", "Name", "Level" }) Make(label, detail, typeof(UILabel));
-        foreach (string sprite in new[] { "Type", "Bar", "BarEx", "Time", "Bg" }) Make(sprite, detail, typeof(UISprite));
-        UIManage.bsp = bar;
+        RegisterBloodBar();
         HUDRoot.go = Make("HUDRoot");
 
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
