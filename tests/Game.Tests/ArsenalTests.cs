@@ -25,14 +25,14 @@ public class ArsenalTests : GameTest
 
     static readonly string[] Card = { "Name:UILabel", "Icon:UISprite", "Selected", "Power:UILabel" };
 
-    /// <summary>The arsenal panel as the main menu scene holds it, with the weapon models' stand and the panel's screens.</summary>
-    static ArsenalPanel Arsenal()
+    /// <summary>The arsenal panel as the main menu scene holds it (on panel, else a new one), with the weapon models' stand and the panel's screens.</summary>
+    static ArsenalPanel Arsenal(GameObject panel = null)
     {
-        GameObject models = Make("GunModel");
+        GameObject models = GameObject.Find("GunModel") ?? Make("GunModel");
         foreach (WeaponCfgData cfg in PlayerWeaponDataManager.GetInstance().GetConfigWeapons()) Make(cfg.propid.ToString(), models);
-        models.AddComponent<UIGunModelManager>();
+        if (models.GetComponent<UIGunModelManager>() == null) models.AddComponent<UIGunModelManager>();
         Make("ModelCamera", null, typeof(Camera), typeof(ArsenalModelCamera));
-        GameObject panel = Tree(Make("ArsenalPanel"), "LeftBg", "ArsenalBg", "Main:TweenPosition", "Main/ReplaceBut", "Main/CloseBtn",
+        panel = Tree(panel ?? Make("ArsenalPanel"), "LeftBg", "ArsenalBg", "Main:TweenPosition", "Main/ReplaceBut", "Main/CloseBtn",
             "WeaponDetail/UIGunPos", "WeaponDetail/AttrList:UIScrollView,UIGrid", "WeaponDetail/Attrunion/Name:UILabel", "WeaponDetail/Attrunion/Num:UILabel",
             "WeaponDetail/LoadMainBtn/Bg", "WeaponDetail/LoadMainBtn/Check", "WeaponDetail/LoadBackBtn/Bg", "WeaponDetail/LoadBackBtn/Check",
             "WeaponDetail/rightbg/light1", "WeaponDetail/rightbg/light2", "WeaponList/WeaponScroll:UIScrollView,SpringPanel,UIGrid",
@@ -236,6 +236,34 @@ public class ArsenalTests : GameTest
         Assert.Equal("BreakUI(Clone)", Guided(76).name);
         UICamera.SimulateClick(Guided(76));
         Assert.True(exitShown);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheMenusArsenalButtonOpensTheArsenalOnTheEquippedWeaponsAndItsMainButtonGoesBackToTheLobby()
+    {
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        weapons.BuyAndLoadWeapon(1020002, WeaponData.LoadPos.back);
+        UI_MainAnim menu = MainMenuScene(root => Arsenal(root.transform.Find("Arsenal").gameObject));
+        Engine.Run(2);
+
+        UICamera.SimulateClick(GameObject.Find("gotoArsenal"));
+        Engine.Run(40);
+        menu.transform.position = new Vector3(0.5454897f, 1.61165f, 3.119638f); // the camera clip's stop at the arsenal
+        Engine.Run(2);
+        Assert.Equal(1, menu.preState);
+        Assert.True(menu.arsenalPanel.activeSelf);
+        Assert.False(menu.playerPanel.activeSelf);
+        Transform cards = menu.arsenalPanel.transform.Find("WeaponList/WeaponScroll");
+        Assert.Equal(new[] { "AK47", "MP5" }, cards.Cast<Transform>().Take(2).Select(c => c.Find("Name").GetComponent<UILabel>().text));
+
+        UICamera.SimulateClick(GameObject.Find("gotoMain"));
+        Engine.Run(40);
+        menu.transform.position = new Vector3(0.2898593f, 1.61165f, 2.53146f); // the stop at the lobby
+        Engine.Run(2);
+        Assert.Equal(0, menu.preState);
+        Assert.False(menu.arsenalPanel.activeSelf);
+        Assert.True(menu.playerPanel.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 }
