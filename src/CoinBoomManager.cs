@@ -27,17 +27,12 @@ public static class CoinBoomManager
         ReadRate(table["firstRate"], firstRate);
         ReadRate(table["secondRate"], secondRate);
         ReadRate(table["thirdRate"], thirdRate);
-        LitJson.JsonData rows = table["boom"];
-        for (int i = 0; i < rows.Count; ++i)
+        ReadRows(table["boom"], boomDict, row =>
         {
             CoinBoom cb = new CoinBoom();
-            int tier = ReadRow(rows[i], out cb.propId, out cb.randomNum, out cb.NumA, out cb.NumB, out cb.NumC);
-            if (!boomDict.ContainsKey(tier))
-            {
-                boomDict[tier] = new List<CoinBoom>();
-            }
-            boomDict[tier].Add(cb);
-        }
+            ReadRow(row, out cb.propId, out cb.randomNum, out cb.NumA, out cb.NumB, out cb.NumC);
+            return cb;
+        });
     }
 
     /// <summary>
@@ -51,17 +46,12 @@ public static class CoinBoomManager
         }
         LitJson.JsonData table = LoadTable("CoinBoom");
         ReadRate(table["extraRate"], extraRate);
-        LitJson.JsonData rows = table["extra"];
-        for (int i = 0; i < rows.Count; ++i)
+        ReadRows(table["extra"], extraDict, row =>
         {
             CoinBoomExtra cb = new CoinBoomExtra();
-            int tier = ReadRow(rows[i], out cb.propId, out cb.randomNum, out cb.numA, out cb.numB, out cb.numC);
-            if (!extraDict.ContainsKey(tier))
-            {
-                extraDict[tier] = new List<CoinBoomExtra>();
-            }
-            extraDict[tier].Add(cb);
-        }
+            ReadRow(row, out cb.propId, out cb.randomNum, out cb.numA, out cb.numB, out cb.numC);
+            return cb;
+        });
     }
 
     public static LitJson.JsonData LoadTable(string name)
@@ -83,9 +73,25 @@ public static class CoinBoomManager
     }
 
     /// <summary>
-    /// A prize row: its tier, the item id, its weight within the tier and the three amounts ("a_b_c").
+    /// Prize rows into the lists of their tiers, each prize made by read.
     /// </summary>
-    public static int ReadRow(LitJson.JsonData row, out int propId, out float randomNum, out int numA, out int numB, out int numC)
+    public static void ReadRows<T>(LitJson.JsonData rows, Dictionary<int, List<T>> dict, System.Func<LitJson.JsonData, T> read)
+    {
+        for (int i = 0; i < rows.Count; ++i)
+        {
+            int tier = rows[i]["tier"].ValueAsInt();
+            if (!dict.ContainsKey(tier))
+            {
+                dict[tier] = new List<T>();
+            }
+            dict[tier].Add(read(rows[i]));
+        }
+    }
+
+    /// <summary>
+    /// A prize row: the item id, its weight within the tier and the three amounts ("a_b_c").
+    /// </summary>
+    public static void ReadRow(LitJson.JsonData row, out int propId, out float randomNum, out int numA, out int numB, out int numC)
     {
         propId = row["id"].ValueAsInt();
         randomNum = (float)row["rate"].ValueAsDouble();
@@ -93,6 +99,5 @@ public static class CoinBoomManager
         numA = num[0];
         numB = num[1];
         numC = num[2];
-        return row["tier"].ValueAsInt();
     }
 }

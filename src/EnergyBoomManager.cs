@@ -23,17 +23,12 @@ public static class EnergyBoomManager
         }
         LitJson.JsonData table = CoinBoomManager.LoadTable("EnergyBoom");
         CoinBoomManager.ReadRate(table["typeRate"], typeRate);
-        LitJson.JsonData rows = table["boom"];
-        for (int i = 0; i < rows.Count; ++i)
+        CoinBoomManager.ReadRows(table["boom"], boomDict, row =>
         {
             EnergyBoom eb = new EnergyBoom();
-            int tier = CoinBoomManager.ReadRow(rows[i], out eb.propId, out eb.randomNum, out eb.NumA, out eb.NumB, out eb.NumC);
-            if (!boomDict.ContainsKey(tier))
-            {
-                boomDict[tier] = new List<EnergyBoom>();
-            }
-            boomDict[tier].Add(eb);
-        }
+            CoinBoomManager.ReadRow(row, out eb.propId, out eb.randomNum, out eb.NumA, out eb.NumB, out eb.NumC);
+            return eb;
+        });
     }
 
     /// <summary>
@@ -47,16 +42,11 @@ public static class EnergyBoomManager
         }
         LitJson.JsonData table = CoinBoomManager.LoadTable("EnergyBoom");
         CoinBoomManager.ReadRate(table["extraRate"], extraRate);
-        LitJson.JsonData rows = table["extra"];
-        for (int i = 0; i < rows.Count; ++i)
+        CoinBoomManager.ReadRows(table["extra"], extraDict, row =>
         {
             EnergyBoomExtra eb = new EnergyBoomExtra();
-            int tier = CoinBoomManager.ReadRow(rows[i], out eb.propId, out eb.randomNum, out eb.numA, out eb.numB, out eb.numC);
-            if (!extraDict.ContainsKey(tier))
-            {
-                extraDict[tier] = new List<EnergyBoomExtra>();
-            }
-            extraDict[tier].Add(eb);
-        }
+            CoinBoomManager.ReadRow(row, out eb.propId, out eb.randomNum, out eb.numA, out eb.numB, out eb.numC);
+            return eb;
+        });
     }
 }
