@@ -76,10 +76,11 @@ public class UI_Success : MonoBehaviour
         LocalDataManager.saveData(LevelDataManager.GetInstance());
         LevelDataManager.GetInstance().GetReward();
         OnceShow();
-        int locked = LevelDataManager.GetInstance().levelIsLock.Cast<int>().Count(v => v == -1);
+        System.Func<int> locked = () => LevelDataManager.GetInstance().levelIsLock.Cast<int>().Count(v => v == -1);
+        int lockedBefore = locked();
         GetLevelInfo();
         // 每次通关新的关卡就可以获得两次的强化机会 (GuiderCfg.OpenPros1)
-        if (LevelDataManager.GetInstance().levelIsLock.Cast<int>().Count(v => v == -1) < locked) Charge.cpl += 2;
+        if (locked() < lockedBefore) Charge.cpl += 2;
         // Rewards are paid only after the tutorial is done or at player level 50 and above.
         if (GuiderManager.IsFinishGuide()||pl.lv>=50)
         {
