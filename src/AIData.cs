@@ -80,7 +80,7 @@ public class AIData
         this.reduction_nu = reduction_nu;
     }
 
-    // soldiers: the soldiers' and hostage's names for the columns (a burst is att_speed shots a second, every (int)(att_speed*hit)-th one real; the hit rates are laid out as in AIBoom)
+    // The soldiers' and hostage's names for the columns (a burst is att_speed shots a second, every (int)(att_speed*hit)-th one real; the hit rates are laid out as in AIBoom)
     public float inClip { get { return danjia; } set { danjia = value; } }
     public float AIBulletNumbers { get { return danjia; } set { danjia = value; } }
     public float dw { get { return danjia; } set { danjia = value; } }
@@ -115,7 +115,7 @@ public class AIData
     public float bodyRate { get { return reduction_juji; } set { reduction_juji = value; } }
     public float legRate { get { return reduction_jiguang; } set { reduction_jiguang = value; } }
     public float armRate { get { return reduction_nu; } set { reduction_nu = value; } }
-    // bosses: the dog's, bomber's, animals' and bosses' names for the same columns
+    // The dog's, bomber's, animals' and bosses' names for the same columns
     public float hp_max { get { return hp; } set { hp = value; } }
     public float _battlePara { get { return hp; } set { hp = value; } }
     public float mBullet { get { return danjia; } set { danjia = value; } }

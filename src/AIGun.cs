@@ -269,7 +269,7 @@ public class AIGun : BasicGun
 
     #endregion
 
-    // soldiers: the soldiers' names for the rounds left and the shot info
+    // The soldiers' names for the rounds left and the shot info
     public int curRoundBulletNumber { get { return maxBullet; } set { maxBullet = value; } }
     public int totalBulletNumbers { get { return maxBullet; } set { maxBullet = value; } }
     public int TotalBulletNumber { get { return maxBullet; } set { maxBullet = value; } }
@@ -278,7 +278,7 @@ public class AIGun : BasicGun
 
 
 
-    // bosses: the bosses' names for the magazine, shot info, barrier info and target
+    // The bosses' names for the magazine, shot info, barrier info and target
     public int CurBulletNumbers { get { return maxBullet; } set { maxBullet = value; } }
     public int m_n_BulletCount { get { return maxBullet; } set { maxBullet = value; } }
     public ShootInfo m_st_ShootInfo { get { return shootInfo; } set { shootInfo = value; } }
@@ -449,7 +449,7 @@ public class ShootInfo
     public int nMoveType;
     public bool isAutoGun;
 
-    // soldiers: the soldiers' and hostage's names for the kill kind, hit, dead, headshot and always-react flags, damage, shooter and hit part
+    // The soldiers' and hostage's names for the kill kind, hit, dead, headshot and always-react flags, damage, shooter and hit part
     public int index { get { return damageType; } set { damageType = value; } }
     public int weaponID { get { return damageType; } set { damageType = value; } }
     public int judge { get { return damageType; } set { damageType = value; } }
@@ -474,7 +474,7 @@ public class ShootInfo
     public Transform toTransform { get { return shooter == null ? null : shooter.transform; } set { shooter = value == null ? null : value.gameObject; } }
     public int shootPart { get { return hitPartId; } set { hitPartId = value; } }
 
-    // guns: the laser's and the sniper's names for the same fields
+    // The laser's and the sniper's names for the same fields
     public GameObject Origin { get { return shooter; } set { shooter = value; } }
     public bool iscrit { get { return isArrowHit; } set { isArrowHit = value; } }
     public bool isHeadShoot { get { return isArrowHit; } set { isArrowHit = value; } }
@@ -485,7 +485,7 @@ public class ShootInfo
     public Vector3 hit_dir { get { return arrowHitDir; } set { arrowHitDir = value; } }
     public int animType { get { return pushOriginType; } set { pushOriginType = value; } }
     public bool isShowBlood { get { return ShowDienum; } set { ShowDienum = value; } }
-    // bosses: the dog's, bomber's, animals' and bosses' names for the same data
+    // The dog's, bomber's, animals' and bosses' names for the same data
     public float Damage { get { return ShootDamage; } set { ShootDamage = value; } }
     public GameObject Shooter { get { return shooter; } set { shooter = value; } }
     public GameObject go { get { return shooter; } set { shooter = value; } }

@@ -474,7 +474,7 @@ public class AILevelBasic : MonoBehaviour {
     }
 	
 
-    // soldiers: the rifleman's, machine gunner's, medic's and sniper's names for the route, its index and length, speed, transform, burn time, dead flag and spare vector
+    // The rifleman's, machine gunner's, medic's and sniper's names for the route, its index and length, speed, transform, burn time, dead flag and spare vector
     public AIRunPoint[] runPointList { get { return runRoad; } set { runRoad = value; } }
     public AIRunPoint[] runPointsQueue { get { return runRoad; } set { runRoad = value; } }
     public AIRunPoint[] runpoints { get { return runRoad; } set { runRoad = value; } }
@@ -504,7 +504,7 @@ public class AILevelBasic : MonoBehaviour {
     public Vector3 shootingPosition { get { return startPostion; } set { startPostion = value; } }
     public Vector3 runStartPostion { get { return startPostion; } set { startPostion = value; } }
     public bool isCatchContactable { get { return isCatching; } set { isCatching = value; } }
-    // bosses: the dog's, bomber's, animals' and bosses' names for the same route, speed, transform, burn time and dead flag
+    // The dog's, bomber's, animals' and bosses' names for the same route, speed, transform, burn time and dead flag
     public AIRunPoint[] shellPosition { get { return runRoad; } set { runRoad = value; } }
     public AIRunPoint[] way { get { return runRoad; } set { runRoad = value; } }
     public AIRunPoint[] nextRunPoint { get { return runRoad; } set { runRoad = value; } }

@@ -776,7 +776,7 @@ public class AIRunPoint  //单个巡逻点属性
         
     }
 
-    // soldiers: the soldiers' names for the position, the attack kinds and their count; a walking-fire point is pointKind 1 (the sniper reads its aim window as SpaceTime, the dog has aimTime)
+    // The soldiers' names for the position, the attack kinds and their count; a walking-fire point is pointKind 1 (the sniper reads its aim window as SpaceTime, the dog has aimTime)
     public Vector3 mRunPosition { get { return RunPoint; } set { RunPoint = value; } }
     public Vector3 targetPos { get { return RunPoint; } set { RunPoint = value; } }
     public Vector3 position { get { return RunPoint; } set { RunPoint = value; } }
@@ -790,7 +790,7 @@ public class AIRunPoint  //单个巡逻点属性
     public int[] bptype { get { return AttackKindArr; } set { AttackKindArr = value; } }
     public int[] shootAnimArray { get { return AttackKindArr; } set { AttackKindArr = value; } }
     public bool isWalk { get { return trackKind == 1; } }
-    // bosses: the dog's and the ground boss's names for the same point data
+    // The dog's and the ground boss's names for the same point data
     public Vector3 positon { get { return RunPoint; } set { RunPoint = value; } }
     public int attachModeNumber { get { return AttackNum; } set { AttackNum = value; } }
     public int NextMoveNums { get { return AttackNum; } set { AttackNum = value; } }

@@ -800,7 +800,7 @@ public class ArsenalEditor : MonoBehaviour
 	{
 		EventManager.GetInstance().dispath(EventKey.PLAYER_HELP_FISRT , null);
 	}
-    // uishop: the names other screens use for these
+    // The names other screens use for these
     public static Vector3 view { get { return pos_toast; } set { pos_toast = value; } }
     public static bool showingDir { get { return IsGoBackFromStore; } set { IsGoBackFromStore = value; } }
 }

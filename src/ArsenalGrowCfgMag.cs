@@ -31,7 +31,7 @@ public class WeaponGrowCfg
     public int starCoinCost { get { return upStarCoin; } set { upStarCoin = value; } }
     public int energyCost { get { return upStarEnergy; } set { upStarEnergy = value; } }
     public int coinCost2 { get { return breakCoin; } set { breakCoin = value; } }
-    // uishop: the arsenal's names for these
+    // The arsenal's names for these
     public List<int> makeCard { get { return cardList; } set { cardList = value; } }
     public List<int> makeFrag { get { return fragList; } set { fragList = value; } }
     public List<int> breakCard { get { return breakCardList; } set { breakCardList = value; } }

@@ -681,6 +681,6 @@ public class ArsenalList : MonoBehaviour
         GuiderBehavior.isNormalClick = true;
         GameObject go = GuiderManager.CheckGuidClone(75, mWeaponScroll.transform.gameObject, false, null, true);
     }
-    // uishop: the arsenal editor's name for the selected weapon
+    // The arsenal editor's name for the selected weapon
     public static WeaponData selectedWeapon { get { return mCurSelectWeapon; } set { mCurSelectWeapon = value; } }
 }

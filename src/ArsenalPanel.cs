@@ -160,6 +160,6 @@ public class ArsenalPanel : MonoBehaviour
         updateweapon = 4
     }
 
-    // uimenu: UI_MainAnim's name for the delay before the model camera shows again, set per entry path
+    // UI_MainAnim's name for the delay before the model camera shows again, set per entry path
     public static float arsenalMax { get { return changeTime; } set { changeTime = value; } }
 }

@@ -33,6 +33,6 @@ public class AttackUnit
 
     public AttackUnit.BossCurrAttackState CurrAttackState;
 
-    // bosses: BOSS_Bird's name for the attack state
+    // BOSS_Bird's name for the attack state
     public AttackUnit.BossCurrAttackState CurrState { get { return CurrAttackState; } set { CurrAttackState = value; } }
 }

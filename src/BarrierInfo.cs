@@ -17,11 +17,11 @@ public class BarrierInfo
     public RaycastHit hitRay { get { return raycastHit; } set { raycastHit = value; } }
     public float damage { get { return hurt; } set { hurt = value; } }
     public bool isRepel { get { return isEnemy; } set { isEnemy = value; } }
-    // guns: the laser's and the sniper's names
+    // The laser's and the sniper's names
     public RaycastHit HitObject { get { return raycastHit; } set { raycastHit = value; } }
     public bool initBarrier { get { return isEnemy; } set { isEnemy = value; } }
     public bool isHitCarSpeedDown { get { return isEnemy; } set { isEnemy = value; } }
-    // bosses: 鸟BOSS尾巴、激光的叫法
+    // 鸟BOSS尾巴、激光的叫法
     public RaycastHit hitRaycast { get { return raycastHit; } set { raycastHit = value; } }
     public float damagePoint { get { return hurt; } set { hurt = value; } }
     public bool knockedhitTargetBarrier { get { return isEnemy; } set { isEnemy = value; } }

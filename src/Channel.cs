@@ -15,7 +15,7 @@ public class Channel
 	// App id of the build that shows the state label on the About page.
 	public static int dm = 0;
 
-	// uimenu: the channels whose builds use the SDK's own exit (UI_MainAnim); their ids are not known, and MM.getAppid() is null here
+	// The channels whose builds use the SDK's own exit (UI_MainAnim); their ids are not known, and MM.getAppid() is null here
 	public static int MegafonId;
 	public static int CMMM1;
 }

@@ -46,7 +46,7 @@ public class CoinBoom
 
 
 
-    // uishop: a lottery prize row of CoinBoomManager's table (the item, its weight in its tier, its three amounts)
+    // A lottery prize row of CoinBoomManager's table (the item, its weight in its tier, its three amounts)
     public int propId;
     public float randomNum;
     public int NumA;

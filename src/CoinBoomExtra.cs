@@ -46,7 +46,7 @@ public class CoinBoomExtra
         effectTrace = _effectTrace;
     }
 
-    // uishop: a ten-draw's extra prize row of CoinBoomManager's table (the item, its weight in its tier, its three amounts)
+    // A ten-draw's extra prize row of CoinBoomManager's table (the item, its weight in its tier, its three amounts)
     public int propId;
     public float randomNum;
     public int numA;

@@ -16,7 +16,7 @@ public class DataBank
 	public static int toWinCondition = 0;
 	public static int iissIDDead = 0;
 
-	// soldiers: the soldiers' names for the stage multiplier (extenalProper, curStage_Data and level_basic_data name this class) and the endless mode
+	// The soldiers' names for the stage multiplier (extenalProper, curStage_Data and level_basic_data name this class) and the endless mode
 	public static int damageplus { get { return extblood; } set { extblood = value; } }
 	public static int CurKillNum { get { return extblood; } set { extblood = value; } }
 	public static int zc { get { return extblood; } set { extblood = value; } }

@@ -10,7 +10,7 @@ public class DateSence {
     public float ࢵ;           //蹲下镜头灵敏度
     public float ࠀ;           //冲锋枪/步枪开镜灵敏度
     public float ࡉ;           //狙击枪开镜灵敏度
-    // level: the row's id and the look limits at covers 01-03 (truck, car, wood), for PlayerViewClamp
+    // The row's id and the look limits at covers 01-03 (truck, car, wood), for PlayerViewClamp
     public int RowID;
     public float HideTruckLeftViewCamp, HideTruckRightViewCamp, HideTruckUptViewCamp, HideTruckDownViewCamp;
     public float HideCarLeftViewCamp, HideCarRightViewCamp, HideCarUptViewCamp, HideCarDownViewCamp;

@@ -8,7 +8,7 @@ public class G
     public static int thirdGun { get { return gl.MirrorWeaponID; } set { gl.MirrorWeaponID = value; } }
     // ShootObj.Type of the gun in hand, a gl.GunType value.
     public static int gunType = 0;
-    // guns: the laser gun's names for the gun state that AutoShootGun keeps in GlobalValue and gl
+    // The laser gun's names for the gun state that AutoShootGun keeps in GlobalValue and gl
     public static bool isPause1 { get { return GlobalValue.bUpdateBulletUI; } set { GlobalValue.bUpdateBulletUI = value; } }
     public static bool invincible { get { return GlobalValue.hackGun; } set { GlobalValue.hackGun = value; } }
     public static bool repicking { get { return gl.isRepick; } set { gl.isRepick = value; } }

@@ -3,7 +3,7 @@ public class Global
 {
 	// While set, AI walks its queued random points.
 	public static bool isRandomPointGoing = true;
-	// guns: the sniper gun's names for the gun state that AutoShootGun keeps in GlobalValue and gl
+	// The sniper gun's names for the gun state that AutoShootGun keeps in GlobalValue and gl
 	public static bool IsInAiming { get { return gl.isSinperLine; } set { gl.isSinperLine = value; } }
 	public static bool InfinitBullet { get { return GlobalValue.hackGun; } set { GlobalValue.hackGun = value; } }
 	public static bool needToPick { get { return gl.isRepick; } set { gl.isRepick = value; } }

@@ -1314,20 +1314,20 @@ public class GuiderBehavior : MonoBehaviour
         Charge.CDRock = 3;
     }
 
-    // soldiers: the sniper's name for the aimed target and the rifleman's for the item to remove
+    // The sniper's name for the aimed target and the rifleman's for the item to remove
     public static Transform obj { get { return aimFirst; } set { aimFirst = value; } }
     public static GameObject enableitem { get { return lastNeedRemove; } set { lastNeedRemove = value; } }
-    // level: the HUD's guide values (its tip offset, and the step that sent a guide)
+    // The HUD's guide values (its tip offset, and the step that sent a guide)
     public static Vector3 halfTipPos = Vector3.zero;
     public static int sourceEvent = 0;
-    // uishop: the arsenal's and the lottery's names for the arrow's override pose and the cover tap
+    // The arsenal's and the lottery's names for the arrow's override pose and the cover tap
     public static Vector3 m_localScreenPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
     public static Vector3 guiderOffset { get { return modelArrowPos; } set { modelArrowPos = value; } }
     public static Vector3 screenPos { get { return modelArrowPos; } set { modelArrowPos = value; } }
     public static Vector3 localRotate { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
     public static bool isNormalClick { get { return aimFirstClick; } set { aimFirstClick = value; } }
 
-    // uimenu: the menu's names for the next arrow's override rotation and position; offsetPos's value is always
+    // The menu's names for the next arrow's override rotation and position; offsetPos's value is always
     // (0,0,-120), the rotation pattern of the callers beside it
     public static Vector3 eulerAngles { get { return modelArrowRoate; } set { modelArrowRoate = value; } }
     public static Vector3 position { get { return modelArrowPos; } set { modelArrowPos = value; } }

@@ -259,6 +259,6 @@ public class GuiderCfg {
 
 		over,	//结束
 	};
-	// level: the grenade step under the HUD's name
+	// The grenade step under the HUD's name
 	public static int throwFrag = (int)SeptDef.throwfrag;
 }

@@ -213,13 +213,13 @@ public class GuiderManager {
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 
-	// soldiers: the soldiers' names for the step; isGuideScene is set by AIFactory.init when the level runs its guide layout
+	// The soldiers' names for the step; isGuideScene is set by AIFactory.init when the level runs its guide layout
 	public static int mainStep { get { return GuideStep; } set { GuideStep = value; } }
 	public static int guiderID { get { return GuideStep; } set { GuideStep = value; } }
 	public static bool isGuideScene = false;
 	public static bool isGuiderLevel { get { return isGuideScene; } set { isGuideScene = value; } }
 	public static bool isShootReload = false;
-	// level: the in-level screens' names for the saved step, the goods and ad sub-steps and the guide switch
+	// The in-level screens' names for the saved step, the goods and ad sub-steps and the guide switch
 	public static int mGuideStep { get { return GuideStep; } set { GuideStep = value; } }
 	public static int cur_step { get { return GuideStep; } set { GuideStep = value; } }
 	public static int guideMainStep { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }
@@ -228,14 +228,14 @@ public class GuiderManager {
 	public static bool ifHadSpaceDelet { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	// Set where the reload step must wait for the reload to end before it is over.
 	public static bool needWaitRepick = false;
-	// bosses: the bomber's one-time guide flag
+	// The bomber's one-time guide flag
 	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
-	// uishop: the arsenal's and the lottery's names for the saved step
+	// The arsenal's and the lottery's names for the saved step
 	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
 	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }
 	public static int currGuidingIndex { get { return GuideStep; } set { GuideStep = value; } }
 	public static int CheckCurrentStep { get { return GuideStep; } set { GuideStep = value; } }
-	// uimenu: the menu's names for the saved step and for the guide being on
+	// The menu's names for the saved step and for the guide being on
 	public static int step { get { return GuideStep; } set { GuideStep = value; } }
 	public static int currentGuideId { get { return GuideStep; } set { GuideStep = value; } }
 	public static bool isFirstScene { get { return IsOpenGuid; } set { IsOpenGuid = value; } }

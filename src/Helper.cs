@@ -7,7 +7,7 @@ public class Helper {
     public static void ToastShow(string message) {
         Debug.Log("Toast: " + message);
     }
-    // uishop: the toast at a position on the screen (the arsenal's)
+    // The toast at a position on the screen (the arsenal's)
     public static void ToastShow(string message, Vector3 pos) {
         ToastShow(message);
     }

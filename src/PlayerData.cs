@@ -20,7 +20,7 @@ public class PlayerData
     public float BQU { get { return physical_attackDamage; } }
     public float PlayerDefense { get { return physical_defend; } }
 
-    // uimenu: the profile's and level-up panel's names. top_level is the row's level (a table column); the table has no
+    // The profile's and level-up panel's names. top_level is the row's level (a table column); the table has no
     // speed or crit columns, so those read 0.
     public int top_level;
     public float move_speed;

@@ -45,11 +45,11 @@ public class PlayerDataManager
     public float AddBlood { get { return data.addBlood; } }
     public PlayerData playerInfoBasicEx { get { return data; } }
     public PlayerData attributeInfo { get { return data; } }
-    // bosses: the bird's rocket's names
+    // The bird's rocket's names
     public static PlayerDataManager Instab { get { return Instance; } }
     public float MaxBlood { get { return maxBlood; } }
 
-    // uimenu: the menu's names. The level-up panel's rocket, grenade and medkit values are what the player's rocket
+    // The menu's names. The level-up panel's rocket, grenade and medkit values are what the player's rocket
     // (Projectile: the level's attack), grenade (Frag: attack with the strengthen bonus) and medkit heal for.
     public static PlayerData CurrentData { get { return data; } }
     public static PlayerDataManager playerdatamanager { get { return mInstance; } }

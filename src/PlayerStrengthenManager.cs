@@ -14,7 +14,7 @@ public class PlayerStrengthenData
 
     public float ADDBLOOD { get { return addHP; } }
 
-    // uimenu: the level-up panel's names. The table has no speed or crit columns, so these read 0.
+    // The level-up panel's names. The table has no speed or crit columns, so these read 0.
     public float addSpeed;
     public float strengthenitemGcrit;
     public float strengthenitemGdef { get { return addArmor; } }

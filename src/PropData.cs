@@ -207,6 +207,6 @@ public class PropData
         return PropManager.GetInstance().GetCfg(id);
     }
 
-    // endless: the prepare shop's medkit price list is the class's one static price-sized array
+    // The prepare shop's medkit price list is the class's one static price-sized array
     static public int[] prices { get { return karWeight; } set { karWeight = value; } }
 }

@@ -193,6 +193,6 @@ public class SenceDateJSON{
         }
         return CurrentLevel;
     }
-    // level: PlayerViewClamp's name for the scene rows
+    // PlayerViewClamp's name for the scene rows
     public static Dictionary<int, DateSence> mSenceInfor { get { return ࢊ; } set { ࢊ = value; } }
 }

@@ -4,6 +4,6 @@ public class StyleManager
 	// While set, enemy name labels are hidden.
 	public static bool isShowGUI = false;
 
-	// soldiers: the sniper's name for the rocket warning flag
+	// The sniper's name for the rocket warning flag
 	public static bool isRPC { get { return gl.isRocket; } set { gl.isRocket = value; } }
 }

@@ -696,7 +696,7 @@ public class UI_Lottery : MonoBehaviour {
             EventManager.GetInstance().dispath(EventKey.GuiderArsenal, null, 0);
         }
     }
-    // uishop: the prize popup's names for the draw costs
+    // The prize popup's names for the draw costs
     public static int OneLucky { get { return coinOneCost; } set { coinOneCost = value; } }
     public static int MultiLucky { get { return coinTenCost; } set { coinTenCost = value; } }
     public static int Single_CaiKuang_Energy { get { return energyOneCost; } set { energyOneCost = value; } }

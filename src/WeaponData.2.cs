@@ -603,13 +603,13 @@ public class WeaponData
         return values.Length;
     }
     
-    // guns: the laser's and the sniper's names for damage, fire interval and clip
+    // The laser's and the sniper's names for damage, fire interval and clip
     public int shootDamage { get { return harm; } }
     public float cold { get { return fireTime; } }
     public float weaponShootColdTime { get { return fireTime; } }
     public int bulletUniversalCount { get { return ammoNumber; } }
     public int maxAmmo { get { return ammoNumber; } }
-    // uishop: the arsenal's and the shop's names for these
+    // The arsenal's and the shop's names for these
     public bool cin { get { return isBroken; } set { isBroken = value; } }
     public bool inBreakStatus { get { return isBroken; } set { isBroken = value; } }
     public int starNum { get { return Star; } set { Star = value; } }
@@ -623,6 +623,6 @@ public class WeaponData
     public static string[] tipText { get { return typeAttrNames; } set { typeAttrNames = value; } }
     public static string[] m_attrName { get { return typeAttrNames; } set { typeAttrNames = value; } }
     public int price { get { return GetCfg().coinPirce; } }
-    // uimenu: the level card's name for the gun's firepower (火力)
+    // The level card's name for the gun's firepower (火力)
     public int weaponAttack { get { return huolizhi; } }
 }

@@ -640,9 +640,9 @@ public class WeaponCfgData
     // 表中没有的列
     public int star;
     public float sensitivity, lightInterval, MoveHorizontalSpeed, heavyProbability;
-    // level: the HUD's name for the reload time
+    // The HUD's name for the reload time
     public float repickTime { get { return change_cd; } set { change_cd = value; } }
-    // uishop: the arsenal's and the shop's names for these
+    // The arsenal's and the shop's names for these
     public int baseHuoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
     public int huoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
     public float breakRate { get { return breakdata; } set { breakdata = value; } }
@@ -659,7 +659,7 @@ public class WeaponGrowCheck
     public WeaponConditionCheck errorCode { get { return wcc; } set { wcc = value; } }
     public int prop { get { return nextid; } set { nextid = value; } }
     public int dif { get { return price; } set { price = value; } }
-    // uishop: the arsenal's names for these
+    // The arsenal's names for these
     public WeaponConditionCheck result { get { return wcc; } set { wcc = value; } }
     public int propId { get { return nextid; } set { nextid = value; } }
     public int needNum { get { return price; } set { price = value; } }

@@ -633,11 +633,11 @@ public class gl
     public static bool ࣇ = false;
     public static bool ࡏ = false;
 
-    // soldiers: the trap's names for the shoot switch and the player's max health; set when the trap hits the player
+    // The trap's names for the shoot switch and the player's max health; set when the trap hits the player
     public static bool isCanShoot { get { return canShoot; } set { canShoot = value; } }
     public static float playerMaxBlood { get { return playerMaxblood; } set { playerMaxblood = value; } }
     public static bool isTrapKill = false;
-    // endless: the battle HUD's, reward screens' and run screens' names for the wave, score, coin and rage members
+    // The battle HUD's, reward screens' and run screens' names for the wave, score, coin and rage members
     public static bool isWujinOver { get { return ࡺ; } set { ࡺ = value; } }
     public static bool finish { get { return ࡺ; } set { ࡺ = value; } }
     public static bool isAngering { get { return isWujinAnger; } set { isWujinAnger = value; } }
@@ -682,7 +682,7 @@ public class gl
     public static bool isGetReward = false;
     public static bool isGetReward_2 = false;
     public static bool isGameOverUp = false;
-    // level: the in-level screens' names (UI_Game, UI_Pause, UI_Fail, CoinFly) for the flags PlayerControl and the level flow keep
+    // The in-level screens' names (UI_Game, UI_Pause, UI_Fail, CoinFly) for the flags PlayerControl and the level flow keep
     public static bool isShoot { get { return isClickShoot; } set { isClickShoot = value; } }
     public static bool onShootButton { get { return isOpenLong; } set { isOpenLong = value; } }
     public static bool isCamFollowAim { get { return isCloseLong; } set { isCloseLong = value; } }
@@ -771,7 +771,7 @@ public class gl
     public static float shouleiTime = 5f;
     public static float shouleiCDTime = 10f;
     public static float rocketAimTime = 5f;
-    // uimenu: the menu's names. The endless flag that AIFactory and UIManage read; the prepare panel's "endless ready"
+    // The menu's names. The endless flag that AIFactory and UIManage read; the prepare panel's "endless ready"
     // flag (UI_Wujin sets it on startSl/openSl); the first entry from the start screen plays the logo; the win's way
     // back to level select (UI_Success.ExitGame sets it, UI_MainAnim.GameToMain takes it); the wave counters
     public static bool isWujinGame { get { return isEndlessMode; } set { isEndlessMode = value; } }

@@ -113,7 +113,7 @@ public class pl
     public static int exp { get { return nowLevelExp; } set { nowLevelExp = value; } }
     // init loads the player's stats by this index, which is the player's level.
     public static int SelectPlayerIndex { get { return nowLevel; } set { nowLevel = value; } }
-    // uimenu: the menu's names for the player's level and experience
+    // The menu's names for the player's level and experience
     public static int MainPlayer { get { return nowLevel; } set { nowLevel = value; } }
     public static int myClassID { get { return nowLevel; } set { nowLevel = value; } }
     public static int currentLV { get { return nowLevel; } set { nowLevel = value; } }
