@@ -229,8 +229,9 @@ public class UI_Success : MonoBehaviour
         if(reachMaxLV)
         {
             pl.exp += 10;
-            // Overflow left after the level-up, e.g. old 80 + reward 50 - max 100 = 30.
-            maxexp= Mathf.Abs(LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1]+oldexp-(int)PlayerDataManager.data.maxExperience);
+            // Overflow left after the level-up, worked out from the old cap before the level-up
+            // switches it, e.g. old 80 + reward 50 - max 100 = 30.
+            if (!levelUp) maxexp= Mathf.Abs(LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1]+oldexp-(int)PlayerDataManager.data.maxExperience);
             if (pl.exp == (int)PlayerDataManager.data.maxExperience)
             {
                 pl.lv += 1;

@@ -598,4 +598,20 @@ public class MainMenuTests : GameTest
         Assert.Equal(LevelUnlock.LevelState.unlock, hard.m_curState);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ALevelUpOnTheSuccessScreenKeepsTheExperienceOverTheOldCap()
+    {
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
+        Offer(root, typeof(UI_TuisongSuccess));
+        GameObject success = SuccessScreen(root);
+        pl.lv = 1;
+        pl.exp = 80; // level 1 (cap 100) winning level 1-1's 50: old 80 + 50 - 100 = 30
+        success.SetActive(true);
+        Engine.Run(20);
+        Assert.Equal(2, pl.lv);
+        Assert.Equal(30, pl.exp);
+        Assert.Empty(Engine.Errors);
+    }
 }
