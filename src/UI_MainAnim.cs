@@ -517,11 +517,11 @@ public class UI_MainAnim : MonoBehaviour
         Umeng.Analytics.Event("pay_6neng","event_pay");
         Umeng.Analytics.Event("pay_10neng");
         AudioManger.isLoadAllScene = false;
-        isBegin = true;
         // On the endless screen (5) the play button starts endless directly. If endless is not
         // ready, it only sends WujinNotReady.
         if (preState != 5)
         {
+            isBegin = true;
             SelectModelPanel.SetActive(true);
             SelectModelPanel.transform.Find("left").GetComponent<TweenRotation>().PlayForward();
             SelectModelPanel.transform.Find("right").GetComponent<TweenRotation>().PlayForward();
@@ -1014,6 +1014,7 @@ public class UI_MainAnim : MonoBehaviour
 
 
                         SelectModelPanel.SetActive(false);
+                        isBegin = false;
                         preState = targetIndex;
                         EventManager.GetInstance().dispath(EventKey.WujinPanelChanged, null, 0);
                         break;

@@ -235,7 +235,7 @@ public class MainMenuTests : GameTest
     /// The main menu scene as the game enters it: the objects kept from the start (audio, billing, the timer thread, the guide's
     /// and the prompt's prefabs), the shared scene with the real profile, level select and endless panel, the camera at the lobby stop.
     /// </summary>
-    static UI_MainAnim MainMenu()
+    static UI_MainAnim MainMenu(Action<GameObject> more = null)
     {
         RegisterGuider();
         RegisterCommonPop();
@@ -248,6 +248,7 @@ public class MainMenuTests : GameTest
             PlayerPanel(root);
             LevelPanel(root);
             WujinPanel(root);
+            more?.Invoke(root);
         });
         menu.transform.position = Stops(menu)[0];
         return menu;
@@ -612,6 +613,25 @@ public class MainMenuTests : GameTest
         Engine.Run(20);
         Assert.Equal(2, pl.lv);
         Assert.Equal(30, pl.exp);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AfterEndlessTheShopsFirstExitGoesBackToTheLobby()
+    {
+        UI_MainAnim menu = MainMenu(root => ShopTests.ShopObjects(root));
+        Engine.Run(35);
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        UICamera.SimulateClick(GameObject.Find("SelectModelPanel/right"));
+        Settle(menu);
+        UICamera.SimulateClick(GameObject.Find("gotoLevel")); // the endless prepare page, closed again
+        UICamera.SimulateClick(GameObject.Find("globalExit"));
+        UICamera.SimulateClick(GameObject.Find("gotoShop"));
+        Settle(menu);
+        Assert.Equal(2, menu.preState);
+        UICamera.SimulateClick(GameObject.Find("globalExit"));
+        Settle(menu);
+        Assert.Equal(0, menu.preState);
         Assert.Empty(Engine.Errors);
     }
 }

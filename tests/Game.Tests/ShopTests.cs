@@ -21,7 +21,7 @@ public class ShopTests : GameTest
     static readonly string[] PropRow = { "Union/BuyBtn", "Union/Name:UILabel", "Union/Num:UILabel", "Union/HasNum:UILabel", "Union/Price:UILabel", "Scroll:UIScrollView,UIGrid" };
 
     /// <summary>The shop panel as the main menu scene holds it: four tabs, their lists' row templates and the buy windows.</summary>
-    static GameObject ShopObjects(GameObject parent = null)
+    internal static GameObject ShopObjects(GameObject parent = null)
     {
         GameObject shop = Make("ShopPanel", parent);
         string[] weaponRow = { "BuyBtn", "Icon:UISprite", "Name:UILabel", "PowAdd:UILabel", "Price:UILabel", "Apt:UISprite", "bg:UISprite", "UpArrow:UISprite", "coin" };
