@@ -83,5 +83,7 @@ public class GameThread : MonoBehaviour
         {
             lastCheck = curTime;
         }
+        // 保存今日在线时间 (TaskOnline)
+        EventManager.GetInstance().dispath(EventKey.saveOnlineTime, null, 0);
     }
 }

@@ -119,6 +119,21 @@ public class TaskTests : GameTest
         Assert.Equal(LevelDataManager.levelDifficulty.hard, LevelDataManager.GetInstance().levelDiff);
     }
 
+    [Fact]
+    public void TodaysOnlineTimeIsSavedByTheHeartbeatAndKeptOverARestart()
+    {
+        Make("GameThread", null, typeof(GameThread));
+        Engine.Step();
+        TaskOnline.onLineStartTime = TimeTool.GetCurTimeUnix() - 600; // ten minutes played
+        Engine.Run(400);                                                // a heartbeat
+        Assert.Equal(10, PlayerTaskDataManager.GetInstance().mOnlineTask[0].mCurStep);
+
+        Engine.ReloadPlayerPrefs();                                     // a restart
+        typeof(TaskOnline).GetField("_sumOnlineTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+        TaskOnline.Init();
+        Assert.InRange(TaskOnline.GetCurOnlineTime(), 600, 610);
+    }
+
     /// <summary>The object at path under root, made with the parents it lacks.</summary>
     static GameObject At(GameObject root, string path, params Type[] components)
     {
