@@ -146,7 +146,8 @@ public class TaskTests : GameTest
     public void AFinishedTasksRewardIsClaimedFromItsRowOnlyOnce()
     {
         PlayerTaskDataManager.Init();
-        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 3000 coins
+        Charge.achieve = TaskAchieve.CurAchieve = 0;
+        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 1000 achievement points
         GameObject panel = Make("TaskPanel");
         foreach (string tab in new[] { "AchieveTab", "DailyTab", "OnlineTab" }) At(panel, "View/Top/" + tab, typeof(UIToggle));
         foreach (string s in new[] { "Bg", "Online/LeftTip", "Online/RightTip", "Online/LeftAward/Icon", "Online/LeftAward/Bg", "Online/RightAward/Icon", "Online/RightAward/Bg", "Daily/RightAward/Icon", "Achieve/RightAward/Icon", "Achieve/RightAward/Bg" })
@@ -165,12 +166,17 @@ public class TaskTests : GameTest
         UICamera.SimulateClick(At(panel, "View/Top/AchieveTab"));
 
         GameObject award = panel.GetComponentsInChildren<Taskunion>().Single(u => u.mCurData.id == 130005).transform.Find("State").gameObject;
-        int coins = Charge.Money;
         UICamera.SimulateClick(award);
-        Assert.Equal(coins + 3000, Charge.Money);
+        Assert.Equal(1000, Charge.achieve);
         Assert.True(PlayerTaskDataManager.GetInstance().mAchieveTask.Single(t => t.id == 130005).mGetAward);
         UICamera.SimulateClick(award);
-        Assert.Equal(coins + 3000, Charge.Money);
+        Assert.Equal(1000, Charge.achieve);
+
+        // The points fill the achievement bar: its first milestone (100) pays 2000 coins, then it shows the next (500).
+        int coins = Charge.Money;
+        UICamera.SimulateClick(At(panel, "View/Bottom/Achieve/RightAward"));
+        Assert.Equal(coins + 2000, Charge.Money);
+        Assert.Equal("1000/500", At(panel, "View/Bottom/Achieve/Progress").GetComponent<UILabel>().text);
         Assert.Empty(Engine.Errors);
     }
 }
