@@ -412,8 +412,8 @@ public class AutoShootGun : BasicPlayerGun {
                 {
                     barrierInfo.hitRay = rayHit;
                     barrierInfo.isRepel = false;
-                    // Unlike createRay, this path never resets barrierInfo.damage to ShootDamage,
-                    // so it carries on from whatever value it held before.
+                    // Starts from ShootDamage on every hit, as in createRay.
+                    barrierInfo.damage = ShootDamage;
                     barrierInfo.damage = AddGunDamageBuf(barrierInfo.damage);
                     rayHit.transform.SendMessageUpwards("OnRayHit", barrierInfo, SendMessageOptions.DontRequireReceiver);
                 }

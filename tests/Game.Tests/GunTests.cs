@@ -55,6 +55,30 @@ public class GunTests : LevelTest
         return pc;
     }
 
+    /// <summary>Concrete cover five units in front, its first block the one in the line of fire.</summary>
+    static BarrierCtrol Cover()
+    {
+        BarrierCtrol cover = Make("cover").AddComponent<BarrierCtrol>();
+        cover.BarrierBlock = new GameObject[6];
+        for (int i = 0; i < 6; i++) cover.BarrierBlock[i] = Make("block" + i, cover.gameObject);
+        cover.BarrierBlock[0].AddComponent<BoxCollider>().tag = "shuinidun";
+        cover.BarrierBlock[0].transform.position = new Vector3(0, 0, 5);
+        cover.ShootedEffect = Prefab("shot");
+        cover.DirtPrefab = Prefab("dirt");
+        return cover;
+    }
+
+    [Fact]
+    public void HeldFireOfTheAutomaticGunBringsDownTheConcreteBlockInFront()
+    {
+        HoldInLevel(1020003);
+        PathologicalGames.PoolManager.Pools["EeffectPool"].prefabs["InstantBullet"] = Prefab("InstantBullet").AddComponent<FakeBullet>().transform;
+        BarrierCtrol cover = Cover();
+        gl.isOpenLong = true;
+        Assert.True(Engine.RunUntil(() => !cover.BarrierBlock[0].activeSelf, 100));
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void LaserTapsHitForTheGunsDamageEachTimeAndHeldFireRunsTheClipDownToAReload()
     {
@@ -88,13 +112,7 @@ public class GunTests : LevelTest
 
         // Concrete cover in front takes the ray's hit: its hit block falls.
         enemy.gameObject.SetActive(false);
-        BarrierCtrol cover = Make("cover").AddComponent<BarrierCtrol>();
-        cover.BarrierBlock = new GameObject[6];
-        for (int i = 0; i < 6; i++) cover.BarrierBlock[i] = Make("block" + i, cover.gameObject);
-        cover.BarrierBlock[0].AddComponent<BoxCollider>().tag = "shuinidun";
-        cover.BarrierBlock[0].transform.position = new Vector3(0, 0, 5);
-        cover.ShootedEffect = Prefab("shot");
-        cover.DirtPrefab = Prefab("dirt");
+        BarrierCtrol cover = Cover();
         gl.isOpenLong = true;
         Assert.True(Engine.RunUntil(() => !cover.BarrierBlock[0].activeSelf, 60));
         Assert.Empty(Engine.Errors);
