@@ -277,7 +277,7 @@ public class EventKey
     public static string showMainUi = "showmainui";
     public static string sniper_aim = "sniper_aim";
     public static string soldierTeXie = "soldiertexie";
-    public static string weaponSelectd = "weaponselectd";
+    public static string weaponSelectd = UICancelSelectWeapon; // WeaponUnion's select tells ArsenalList to clear the other marks
     public static string wujin_gaun_level_add = "wujin_gaun_level_add";
     public static string wujin_next = "wujin_next";
     // 同一事件的其他名字: each equals the key its sender or listener uses

@@ -126,6 +126,22 @@ public class ArsenalTests : GameTest
         Assert.Empty(Engine.Errors);
     }
 
+    static string[] Marked(Component panel) { return panel.transform.Find("WeaponList/WeaponScroll").Cast<Transform>().Where(c => c.Find("Selected").gameObject.activeSelf).Select(c => c.Find("Name").GetComponent<UILabel>().text).ToArray(); }
+
+    [Fact]
+    public void TheListShownAgainMarksOnlyItsNewlySelectedCard()
+    {
+        weapons.BuyAndLoadWeapon(1020002);
+        ArsenalPanel panel = Arsenal();
+        panel.showListWin(null, 0);
+        Engine.Run(3);
+        UICamera.SimulateClick(panel.transform.Find("WeaponList/WeaponScroll").GetChild(1).gameObject);
+        Assert.Equal(new[] { "MP5" }, Marked(panel));
+        panel.showListWin(null, 0); // shown again, as after a make: its first card selected
+        Engine.Run(3);
+        Assert.Equal(new[] { "AK47" }, Marked(panel));
+    }
+
     static string Prompt() { return UnityEngine.Object.FindObjectOfType<ComDialogWin>().transform.Find("View/Title").GetComponent<UILabel>().text; }
 
     [Fact]
