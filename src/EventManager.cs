@@ -139,7 +139,7 @@ public class EventKey
     public static string ARSENAL_GUIDERXIAOFEI = GuiderMakeMaterial;
     public static string ARSENAL_MAKE_CLICK = "arsenal_make_click";
     public static string ARSENAL_PLAY_SAOGUANG_EFFECT = HandleModelCamera;
-    public static string ARSENAL_REPLACE_WEAPON_EVENT = "arsenal_replace_weapon_event";
+    public static string ARSENAL_REPLACE_WEAPON_EVENT = ArsenalOpenList; // the main view's replace buttons open the weapon list
     public static string ARSENAL_TAKALL_XIAOFEI = GuiderBreakTab;
     public static string ASH_CHEAT_SEND_LEVEL = "ash_cheat_send_level";
     public static string AVOID_AD_OVER = "avoid_ad_over";

@@ -142,6 +142,19 @@ public class ArsenalTests : GameTest
         Assert.Equal(new[] { "AK47" }, Marked(panel));
     }
 
+    [Fact]
+    public void TheMainViewsReplaceButtonsOpenTheWeaponList()
+    {
+        ArsenalPanel panel = Arsenal();
+        panel.OpenUI();
+        Click(panel, "Main/MainWeapon/Replace/bg");
+        Engine.Run(3);
+        Assert.False(panel.transform.Find("Main").gameObject.activeSelf);
+        Assert.True(panel.transform.Find("WeaponList").gameObject.activeSelf);
+        Assert.Equal(new[] { "AK47" }, Marked(panel));
+        Assert.Empty(Engine.Errors);
+    }
+
     static string Prompt() { return UnityEngine.Object.FindObjectOfType<ComDialogWin>().transform.Find("View/Title").GetComponent<UILabel>().text; }
 
     [Fact]
