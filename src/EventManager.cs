@@ -229,7 +229,7 @@ public class EventKey
     public static string ThirdFragEffect = GuiderBreakMaterial;
     public static string ThrowFragUI = "throwfragui";
     public static string TryPet = "trypet";
-    public static string UNION_WEAPON_CHANGE = "union_weapon_change";
+    public static string UNION_WEAPON_CHANGE = PushRefreshWeaponModel; // a break: the weapon's model shown anew
     public static string UPDATA_ARSENAL_DATA = KEY_SELECT_WEAPON_DETAIL;
     public static string UPDATA_ARSENAL_MATERIAL = ArsenalOpenList;
     public static string UPDATA_ARSENAL_POPBG = "updata_arsenal_popbg";
@@ -249,7 +249,7 @@ public class EventKey
     public static string ask = "ask";
     public static string closeBuyTimePanel = "closebuytimepanel";
     public static string eHostageFollowedDead = "ehostagefolloweddead";
-    public static string eJoystickShow = "ejoystickshow";
+    public static string eJoystickShow = PushRefreshWeaponModel; // ArsenalDetail's model refresh
     public static string guideChangeWeapon = ChangeWeapon; // sent by GuiderBehavior once the back gun is loaded
     public static string guidePause = "guidepause";
     public static string guideRepick = "guiderepick";

@@ -155,6 +155,30 @@ public class ArsenalTests : GameTest
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void ABreakThroughShowsTheBrokenModelOnTheStand()
+    {
+        ArsenalPanel panel = Arsenal();
+        Transform model = GameObject.Find("GunModel").transform.Find("1020001");
+        Make("1020001g", model.gameObject);
+        Make("1020001g_tupo", model.gameObject);
+        WeaponData m16 = weapons.GetWeaponByIdEx(1020001);
+        weapons.addWeapon(m16);
+        m16.Star = WeaponData.fullStarCount;
+        PropManager.GetInstance().AddProp(10312, 1);
+        Charge.coin = 5000;
+        panel.showListWin(null, 3); // the M16 first and selected
+        Engine.Run(3);
+        Click(panel, "WeaponEditor/BreakTab");
+        Engine.Run(3);
+        Assert.True(model.Find("1020001g").gameObject.activeSelf);
+        Click(panel, "WeaponEditor/BreakUI/UpButton");
+        Assert.True(m16.isBroken);
+        Assert.True(model.Find("1020001g_tupo").gameObject.activeSelf);
+        Assert.False(model.Find("1020001g").gameObject.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
     static string Prompt() { return UnityEngine.Object.FindObjectOfType<ComDialogWin>().transform.Find("View/Title").GetComponent<UILabel>().text; }
 
     [Fact]
