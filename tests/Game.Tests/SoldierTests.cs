@@ -164,8 +164,8 @@ public class SoldierTests : LevelTest
         prefab.LC.LaserLine = Prefab("LaserLine");
         StartLevel(prefab.gameObject);
         AISniper sniper = Live<AISniper>().Single();
-        // The level's first man released again as the factory releases a sniper (kind 3).
-        sniper.AIKind = 3;
+        // The level's first man released again as the factory releases a sniper (kind 8).
+        sniper.AIKind = 8;
         ((AILevelBasic)sniper).live();
         Assert.Equal(100f, sniper.blood);
 
