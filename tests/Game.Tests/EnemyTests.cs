@@ -15,7 +15,7 @@ public class EnemyTests : GameTest
         Assert.Equal(1f, rocketMan.bullet);
         Assert.Equal(3.5f, rocketMan.moveSpeed);
         Assert.Equal(0.6f, rocketMan.hit);
-        Assert.Null(AIDataManager.getData(new Vector2(6, 9)));
+        Assert.Null(AIDataManager.getData(new Vector2(6, 17)));
     }
 
     /// <summary>The shared level scene (RocketLevel) with the player's body a metre up and the rocket men at speed 100.</summary>

@@ -26,7 +26,7 @@ public class SoldierTests : LevelTest
         HUDRoot.go = Make("HUDRoot");
 
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
-        factory.AIPrefabs = Enumerable.Repeat(prefab, 10).ToArray();
+        factory.AIPrefabs = Enumerable.Repeat(prefab, 11).ToArray();
         factory.AIPrefabs[9] = hostage ?? prefab;
         factory.BloodSplatters = Prefab("blood");
         factory.addBloodSpec = Prefab("addBlood");
