@@ -95,9 +95,9 @@ public class UI_Fuhuo : MonoBehaviour {
             Time.timeScale = 0;
             gl.PropIsFromNian = true;
             PropData data = new PropData(10201, 10000 - Charge.cash);
-            // Cancelling the prompt only clears the pause flag, so the countdown resumes with time
-            // still frozen at scale 0.
-            ComDialog.GetInstance().ShowProp(data, null, Cancle);
+            // Cancelling the prompt, or buying (the billing answers later, paid or not), only clears
+            // the pause flag, so the countdown resumes with time still frozen at scale 0.
+            ComDialog.GetInstance().ShowProp(data, Cancle, Cancle);
         }
         else
         {

@@ -142,7 +142,7 @@ public class InLevelTests : LevelTest
         Assert.Empty(Engine.Errors);
     }
 
-    /// <summary>The in-level UI's manager over the HUD, with its revive panel.</summary>
+    /// <summary>The in-level UI's manager over the HUD, with its revive panel and the fail panel that follows it.</summary>
     static UIManage MakeUIManage(UI_Game hud)
     {
         GameObject root = hud.transform.parent.gameObject;
@@ -152,7 +152,40 @@ public class InLevelTests : LevelTest
         ui.uiCamera = Make("UI_Camera", root, typeof(Camera));
         ui.FuhuoPanel = Make("FuhuoPanel", root, typeof(TweenScale));
         ui.FuhuoPanel.SetActive(false);
+        Build(ui.FuhuoPanel, "fuhuo fuhuoExit label:Ls");
+        UI_Fuhuo revive = ui.FuhuoPanel.AddComponent<UI_Fuhuo>();
+        revive.label = Child(revive, "label").GetComponent<UILabel>();
+        revive.FailPanel = Make("FailPanel", root);
+        revive.FailPanel.SetActive(false);
         return ui;
+    }
+
+    /// <summary>An enemy's shot takes the last of the player's health: the level is lost and the revive panel opens.</summary>
+    static void KillPlayer()
+    {
+        Engine.Run(60); // past the player's start-up protection
+        ShootInfo shot = new ShootInfo { to = MakeEnemy(new Vector3(0, 0, 10)).gameObject, playerLoss = 100000 };
+        GameObject.FindGameObjectWithTag("Player").SendMessage("OnHit", shot);
+        Engine.Step();
+    }
+
+    [Fact]
+    public void AnUnpaidBuyOnTheRevivePanelGoesOnAsACancelAndItsCountdownEndsOnTheFailScreen()
+    {
+        UIManage ui = MakeUIManage(StartLevelWithHud());
+        RegisterCommonPop();
+        Make("MMSDK", null, typeof(MMSDK));
+        KillPlayer();
+        Charge.cash = 3000;
+        UICamera.SimulateClick(Child(ui.FuhuoPanel.transform, "fuhuo"));
+        UICamera.SimulateClick(GameObject.Find("CommonPop(Clone)/View/BuyBtn"));
+        Engine.Run(2); // the billing answers unpaid
+
+        Assert.False(gl.PropIsFromNian);
+        Assert.Equal(3000, Charge.cash);
+        Assert.True(Engine.RunUntil(() => ui.FuhuoPanel.GetComponent<UI_Fuhuo>().FailPanel.activeSelf, 240)); // six seconds, then the panel closes
+        Assert.False(ui.FuhuoPanel.activeSelf);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
