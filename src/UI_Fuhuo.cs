@@ -142,6 +142,7 @@ public class UI_Fuhuo : MonoBehaviour {
         gl.MyselfRestoreState = gl.MyselfBeforSate;
 		//执行复活的时候，但是出现过一个很nb的事情，复活后游戏的状态又自己变成了mydeeath的状态！！！！
         gl.MyselfState = 0;
+        gl.basePanelState = 0; // back in play: the clock and the time-out check run again
 
         Time.timeScale = 1.0f;
 

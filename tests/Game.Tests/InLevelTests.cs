@@ -189,6 +189,26 @@ public class InLevelTests : LevelTest
     }
 
     [Fact]
+    public void ARevivePutsTheLevelBackInPlaySoItsClockRunsAndItsEndLosesTheLevel()
+    {
+        UIManage ui = MakeUIManage(StartLevelWithHud());
+        KillPlayer();
+        Assert.True(ui.FuhuoPanel.activeSelf);
+        Charge.cash = 10000;
+        UICamera.SimulateClick(Child(ui.FuhuoPanel.transform, "fuhuo"));
+        Assert.True(Engine.RunUntil(() => !ui.FuhuoPanel.activeSelf, 30));
+
+        float left = gl.Time;
+        Engine.Run(30);
+        Assert.True(gl.Time < left);
+        gl.Time = 0.01f;
+        Engine.Run(3);
+        Assert.Equal(2, gl.failReason);
+        Assert.True(ui.FuhuoPanel.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheHudMovesThePlayerSpendsGiftPropsFirstShowsHealthAndAmmoAndTheClocksEndLosesTheLevel()
     {
         UI_Game hud = StartLevelWithHud();
