@@ -199,8 +199,10 @@ public class AIHostage : AILevelBasic
 			myAnimCtrol.Dead();
 			isRemove=true;
 			father.AIdead(gameObject, info);
-			// Killing a hostage sets the losing condition for the round.
+			// Killing a hostage loses the level, for its reason (人质死亡), as the bomb's blast does for its own.
 			DataBank.toWinCondition = 1;
+			gl.failReason = 1;
+			gl.basePanelState = -1;
 			DataBank.iissIDDead = -1;
 		}
 	}

@@ -202,7 +202,6 @@ public class SoldierTests : LevelTest
     [Fact]
     public void TheHostageWaitsAtEachWaypointOnceAndTheLevelIsLostWhenThePlayerShootsIt()
     {
-        DataBank.toWinCondition = 0;
         StartLevel(Soldier<AIGeneralSolider>("AISoldierPrefab", typeof(EnemyAnimManager)).gameObject, "03", Hostage().gameObject);
         AIHostage hostage = Live<AIHostage>().Single();
         Assert.Equal(200f, hostage.blood);
@@ -217,12 +216,14 @@ public class SoldierTests : LevelTest
         Engine.Run(30);
         Assert.Equal(1, hostage.nowPointIndex);
 
-        // A soldier's stray shot does it no harm; the player's shot kills it and the level's win condition is lost.
+        // A soldier's stray shot does it no harm; the player's shot kills it and loses the level for that reason.
         hostage.SendMessage("OnHit", new ShootInfo { hurt = 300, shooter = Live<AIGeneralSolider>()[0].gameObject });
         Assert.Equal(200f, hostage.blood);
+        Assert.Equal(0, gl.basePanelState);
         hostage.SendMessage("OnHit", new ShootInfo { hurt = 300, shooter = GameObject.FindGameObjectWithTag("Player") });
         Assert.True(hostage.isDead);
-        Assert.Equal(1, DataBank.toWinCondition);
+        Assert.Equal(-1, gl.basePanelState);
+        Assert.Equal("人质死亡", gl.reasons[gl.failReason]);
         Assert.Empty(Engine.Errors);
     }
 
