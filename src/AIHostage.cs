@@ -67,8 +67,8 @@ public class AIHostage : AILevelBasic
 		goToNextPos ();
 	}
 	private void goToNextPos () {
-		// After the last waypoint the hostage counts as gone and is reported dead with part 6,
-		// without the loss flags that OnHit sets.
+		// After the last waypoint the hostage is gone: reported with part 6 as an animal's escape
+		// (TreatMonster), which is not counted a kill, and without the loss that OnHit sets.
 		if(nowPointIndex < numbersOfPoint -1) {
 			nowPointIndex++;
 			PlayerHostageSound();
@@ -80,6 +80,7 @@ public class AIHostage : AILevelBasic
 			isRemove=true;
 			ShootInfo info = new ShootInfo();
 			info.shootPart = 6;
+			info.mKind = ATKKind.TreatMonster;
 			father.AIdead(gameObject, info);
 			gameObject.SetActive(false);
 		}

@@ -334,7 +334,6 @@ public class SoldierTests : LevelTest
         held.aiHostage = hostage;
         held.hostageAna = hostage.GetComponent<RenZhiAnimCtrol>();
         foreach (AICollisionChecker checker in new[] { captor.collidCheck, held }) checker.GetComponent<BoxCollider>().isTrigger = true;
-        DataBank.toWinCondition = 0;
         StartLevel(captor.gameObject, "03", hostage.gameObject);
         AIGeneralSolider man = Live<AIGeneralSolider>().Single();
         hostage = Live<AIHostage>().Single();
@@ -353,13 +352,15 @@ public class SoldierTests : LevelTest
         Assert.True(man.GetComponent<Animator>().GetBool("JieChiRenZhi Trigger"));
         Assert.Equal(1, hostage.nowPointIndex);
 
-        // The captor shot dead, the hostage runs on before its wait is over, and leaves at its route's end.
+        // The captor shot dead, the hostage runs on before its wait is over, and leaves at its route's end: no kill, no loss.
         man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
         Assert.Equal(2, hostage.nowPointIndex);
+        int kills = LevelAcount.killEnemysStru.Count;
         hostage.transform.position = new Vector3(6, 0, 18);
         Assert.True(Engine.RunUntil(() => !hostage.gameObject.activeSelf, 5));
         Assert.True(hostage.isDead);
-        Assert.Equal(0, DataBank.toWinCondition);
+        Assert.Equal(kills, LevelAcount.killEnemysStru.Count);
+        Assert.Equal(0, gl.basePanelState);
         Assert.Empty(Engine.Errors);
     }
 }
