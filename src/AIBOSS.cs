@@ -299,7 +299,7 @@ public class AIBOSS : AILevelBasic
                 }
                 else
                 {
-                    NowSkillType = nextRunPoint[nowRunPostionCount].m_n_NextMoveType[Random.Range(0,nextRunPoint[nowRunPostionCount].NextMoveNums - 1)];
+                    NowSkillType = nextRunPoint[nowRunPostionCount].m_n_NextMoveType[Random.Range(0,nextRunPoint[nowRunPostionCount].NextMoveNums)];
                 }
                 NowSkillCD = Random.Range(my_data.attackBeginColdTime, my_data.attackEndColdTime);
                 MoveCD = Random.Range(5, 6);
@@ -593,7 +593,7 @@ public class AIBOSS : AILevelBasic
         {
             // The skill is picked again after the wait, so the choice made in state -1 only
             // decides whether to run or attack.
-            NowSkillType = nextRunPoint[nowRunPostionCount].m_n_NextMoveType[Random.Range(0,nextRunPoint[nowRunPostionCount].NextMoveNums - 1)];
+            NowSkillType = nextRunPoint[nowRunPostionCount].m_n_NextMoveType[Random.Range(0,nextRunPoint[nowRunPostionCount].NextMoveNums)];
             IsIDLEOrMove = 2;
         }
     }

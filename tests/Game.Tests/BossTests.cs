@@ -152,8 +152,8 @@ public class BossTests : LevelTest
         Assert.Empty(Engine.Errors);
     }
 
-    [Fact]
-    public void TheGroundBossFiresItsBurstAtAStopMovesOnAndItsDeathEndsTheWave()
+    /// <summary>The ground boss's prefab (animations, AI, gun with its muzzle) and the effect pool its bullets come from.</summary>
+    static GameObject GroundBossPrefab()
     {
         Make("EeffectPool", null, typeof(PathologicalGames.SpawnPool)).GetComponent<PathologicalGames.SpawnPool>()
             .prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
@@ -166,7 +166,13 @@ public class BossTests : LevelTest
         prefabGun.shooter = prefab;
         prefabGun.gentyEffect = Make("muzzle", prefab);
         prefabGun.shootEffectGameObject = Prefab("hit");
-        Level("44", prefab);
+        return prefab;
+    }
+
+    [Fact]
+    public void TheGroundBossFiresItsBurstAtAStopMovesOnAndItsDeathEndsTheWave()
+    {
+        Level("44", GroundBossPrefab());
         AIBOSS boss = First<AIBOSS>();
         BOSSAIGun gun = boss.GetComponent<BOSSAIGun>();
         Animator anim = boss.GetComponent<Animator>();
@@ -191,6 +197,22 @@ public class BossTests : LevelTest
         Assert.Equal(kills + 1, LevelAcount.killEnemysStru.Count);
         Engine.Step();
         Assert.Equal(2, gl.AIWaveIndex);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheGroundBossPicksEachSkillItsStopsListTheLastOneToo()
+    {
+        Level("44", GroundBossPrefab());
+        AIBOSS boss = First<AIBOSS>();
+        Animator anim = boss.GetComponent<Animator>();
+        for (int i = 0; i < 2; i++) // both stops list the machine gun (1) and the hand gun (3)
+        {
+            boss.nextRunPoint[i].NextMoveNums = 2;
+            boss.nextRunPoint[i].m_n_NextMoveType[1] = 3;
+        }
+        bool gun = false, hand = false;
+        Assert.True(Engine.RunUntil(() => (gun |= anim.GetBool("IsGunAttack")) & (hand |= anim.GetBool("IsHandAttack")), 600));
         Assert.Empty(Engine.Errors);
     }
 
