@@ -67,8 +67,8 @@ public class AIHostage : AILevelBasic
 		goToNextPos ();
 	}
 	private void goToNextPos () {
-		// After the last waypoint the hostage counts as gone and is reported dead with part 6,
-		// without the loss flags that OnHit sets.
+		// After the last waypoint the hostage is gone: reported with part 6 as an animal's escape
+		// (TreatMonster), which is not counted a kill, and without the loss that OnHit sets.
 		if(nowPointIndex < numbersOfPoint -1) {
 			nowPointIndex++;
 			PlayerHostageSound();
@@ -80,6 +80,7 @@ public class AIHostage : AILevelBasic
 			isRemove=true;
 			ShootInfo info = new ShootInfo();
 			info.shootPart = 6;
+			info.mKind = ATKKind.TreatMonster;
 			father.AIdead(gameObject, info);
 			gameObject.SetActive(false);
 		}
@@ -199,8 +200,10 @@ public class AIHostage : AILevelBasic
 			myAnimCtrol.Dead();
 			isRemove=true;
 			father.AIdead(gameObject, info);
-			// Killing a hostage sets the losing condition for the round.
+			// Killing a hostage loses the level, for its reason (人质死亡), as the bomb's blast does for its own.
 			DataBank.toWinCondition = 1;
+			gl.failReason = 1;
+			gl.basePanelState = -1;
 			DataBank.iissIDDead = -1;
 		}
 	}
