@@ -437,7 +437,7 @@ public class ShootInfo
     public int passGate;
     public GameObject sameKillTarget;
     public bool isSameAiKind;
-    public bool isPrimary;
+    public bool isPrimary { get { return isSameAiKind; } set { isSameAiKind = value; } } // AIFactory's gold-stage name for the player's kill
     public bool isCameraBulletShoot;
     public bool isSuperShooter;
     public bool kill_target;

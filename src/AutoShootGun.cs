@@ -28,6 +28,7 @@ public class AutoShootGun : BasicPlayerGun {
     {
         base.Awake();
         shootinfo = new ShootInfo();
+        shootinfo.isSameAiKind = true;
         barrierInfo = new BarrierInfo();
         InitGunStates();
         MFireObj.SetActive(false);

@@ -83,6 +83,7 @@ public class BasicPlayerGun : BasicGun
     public virtual void Awake()
     {
         shootinfo = new ShootInfo();
+        shootinfo.isSameAiKind = true; // the player's hits: their kills score
         DataGunEx = PlayerWeaponDataManager.GetInstance().GetWeaponByIdEx(GunConfigId);
         savedBulletNumbers = DataGunEx.ammoNumber;
         ShootObj.Type = DataGunEx.type;

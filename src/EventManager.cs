@@ -243,7 +243,7 @@ public class EventKey
     public static string WujinExit = CloseWujinPrepare;
     public static string WujinNotReady = OpenWujinPrepare;
     public static string WujinPanelChanged = OpenWujinPanel;
-    public static string addGlod = "addglod";
+    public static string addGlod = WuJinHostageSaved; // CoinFlyManager's name for the gold-stage kill that AIFactory sends
     public static string all_game_over = "all_game_over";
     public static string ara = "ara";
     public static string ask = "ask";

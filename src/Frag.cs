@@ -128,6 +128,7 @@ public class Frag : MonoBehaviour
 		// E.g. a damager of 10 gives (int)(5 * 2.5) = 12.
 		shootInfo.damage = (int)(damager/2 * 2.5f);
 		shootInfo.sender = Shooter; 
+		shootInfo.isSameAiKind = !isAi;
 		birdNum_Fishreward = 0;
 		foreach(Collider col in cols)
 		{

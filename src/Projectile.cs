@@ -93,6 +93,7 @@ public class Projectile : MonoBehaviour
         mShootInfo.damage = damager / 2 * 2.5f;
         // Overwrites the gameObject assigned just above, so from ends up as mTarget.
         mShootInfo.from = mTarget;
+        mShootInfo.isSameAiKind = !isEnmey;
         birdValue = 0;
         // mShootInfo is shared across targets, so a damage set for one collider carries into the
         // next unless reset.

@@ -39,11 +39,11 @@ public class UI_WujinAccount : MonoBehaviour {
         // played.
         gl.curWave++;
 
-        // Only remainders 1 and 3 load a scene; for remainders 0 and 2 nothing is loaded.
-        if (gl.curWave % 4 == 1) {
+        // Odd battles load wujin101 and even ones wujin102, as UI_WujinAwardFail picks them.
+        if (gl.curWave % 2 == 1) {
             Loading.GetInstance().loadScene("wujin101");
         }
-        else if (gl.curWave % 4 == 3) {
+        else if (gl.curWave % 2 == 0) {
             Loading.GetInstance().loadScene("wujin102");
         }
     }

@@ -605,7 +605,7 @@ public class gl
     public static bool ys { get { return isEndlessMode; } set { isEndlessMode = value; } }
     public static bool ࡺ = false;
     public static bool isWujinAnger = false;
-    public static bool wuJinHostageComing = false;
+    public static bool wuJinHostageComing { get { return ࡺ; } set { ࡺ = value; } } // AIFactory's name for the gold stage
     public static bool isNormalGateChange = false;
     public static bool isKilledWEJinSpecialHostage = false;
     public static int WUjinSpecialHostageKind = 0;

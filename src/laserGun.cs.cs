@@ -19,6 +19,7 @@ public class laserGun : BasicPlayerGun {
         base.Awake();
         // ressulData must exist before InitGunStates writes Origin and hurt into it.
         ressulData = new ShootInfo();
+        ressulData.isSameAiKind = true;
         InitGunStates();
         showBullet.SetActive(false);
         baInfo = new BarrierInfo();

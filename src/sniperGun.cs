@@ -34,6 +34,7 @@ public class sniperGun : BasicPlayerGun
 	{
 		base.Awake();
 		this.shootInfo = new ShootInfo();
+		this.shootInfo.isSameAiKind = true;
 		this.barrierInfo = new BarrierInfo();
 		this.InitGunStates();
 	}

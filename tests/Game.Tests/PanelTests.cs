@@ -98,7 +98,7 @@ public class PanelTests : GameTest
         Assert.Equal("8", wave.text);
         UICamera.SimulateClick(confirm);
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == Loading.GameLoading, 10));
-        Assert.Equal("wujin102", SceneManager.GetInstance().nextScene);
+        Assert.Equal("wujin101", SceneManager.GetInstance().nextScene);   // the 3rd battle, odd
         Assert.Empty(Engine.Errors);
     }
 }
