@@ -6,7 +6,10 @@ using UnityEngine;
 public static class Program
 {
     // The scenes in the build, in build order.
-    public static readonly string[] Scenes = { "MainLoading", "UIMain", "GameLoading", "GameToMain", "wujin101", "wujin102", "wujin_jiangli" };
+    public static readonly string[] Scenes = { "MainLoading", "UIMain", "GameLoading", "GameToMain",
+        "level1_1", "level1_2", "level1_3", "level1_4", "level1_5", "level1_6", "level1_7", "level1_8",
+        "level2_1", "level2_2", "level2_3", "level2_4", "level2_5", "level2_6", "level2_7", "level2_8",
+        "wujin101", "wujin102", "wujin_jiangli" };   // the endless battles at 20 and 21, where init.Awake picks their layouts
 
     public static int Main()
     {

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class EndlessTests : GameTest
+public partial class EndlessTests : GameTest
 {
     public EndlessTests()
     {
@@ -163,10 +163,16 @@ public class EndlessTests : GameTest
     static GameObject BattleWithHud()
     {
         RocketLevel();
-        GameObject root = Make("UI Root_Game");
+        return Hud(Make("WujinPanel", Make("UI Root_Game")));
+    }
+
+    /// <summary>The endless HUD (UI_WujinGame) on panel, with the award tips and the corner it looks up on the UI root.</summary>
+    static GameObject Hud(GameObject panel)
+    {
+        GameObject root = panel.transform.root.gameObject;
         foreach (string tip in new[] { "BloodTip", "DamageTip", "RPGTip" }) Tree(root, "GamePanel/Center/AwardTips/" + tip + ":UISprite,TweenScale,TweenAlpha");
         Tree(root, "GamePanel/TopRight");
-        GameObject hud = Tree(Make("WujinPanel", root), "wujinWave/wujinWaveNum:UILabel", "topItem/wujinBinggoKill:UILabel", "topItem/wujinMultKill:UILabel", "topItem/wujinScore:UILabel",
+        GameObject hud = Tree(panel, "wujinWave/wujinWaveNum:UILabel", "topItem/wujinBinggoKill:UILabel", "topItem/wujinMultKill:UILabel", "topItem/wujinScore:UILabel",
             "wujinBuff:UISprite", "wujinMoney:TweenScale", "wujinMoney/wujinMoneyNum:UILabel", "WujinKuang/WujinAnger:UISprite", "WujinKuang/WujinAnger/wujinNuqi",
             "WujinKuang/WujinAnger/WujinAngerNum:UILabel", "wujinQiliu:UISprite", "Tips/angerTip:UIWidget,TweenAlpha", "Tips/angerTip/anger:UISprite,TweenScale",
             "Tips/angerTip/bg:UISprite,TweenWidth", "shootNuqi", "getMoney:UISprite,TweenAlpha,TweenScale", "getMoney/moneyNum:UILabel");
@@ -239,6 +245,7 @@ public class EndlessTests : GameTest
             "title:UISprite", "title/ wave:UILabel", "confirm", "blackBG");
         ui.WujinAwardFailPanel = Panel(root, "WujinAwardFail", typeof(UI_WujinAwardFail), "UI/kuang/money:UILabel", "UI/kuang/needMoney:UILabel", "UI/kuang/jinbi:UISprite",
             "UI/kuang/time:UISprite", "UI/bg:UITexture", "UI/money:UISprite", "title:UISprite", "confirm", "cancel", "blackBG");
+        ui.WujinAccountPanel = Panel(root, "WujinAccount", typeof(UI_WujinAccount), " wave:UILabel", "score:UILabel", "confirm");
         ui.WujinFinishPanel = Panel(root, "WujinFinish", typeof(UI_WujinFinish), "historyScore:UILabel", "money:UILabel", "totalScore:UILabel", "wave:UILabel", "confirm", "blackBG");
         ui.FuhuoPanel = Panel(root, "FuhuoPanel", typeof(TweenScale), "fuhuo", "fuhuoExit", "label:UILabel,TweenScale");
         UI_Fuhuo revive = ui.FuhuoPanel.AddComponent<UI_Fuhuo>();
@@ -253,8 +260,8 @@ public class EndlessTests : GameTest
         return ui;
     }
 
-    [Fact]
-    public void ARunFromTheMenuGoesThroughTheGoldStageAndItsTimeOutToTheNextBattleAndADeathEndsItOnTheFinishScreen()
+    /// <summary>The menu's endless start: its play button opens the prepare shop, a second tap goes in, and the door loads wujin101.</summary>
+    static void StartRun()
     {
         UI_MainAnim menu = Menu();
         ToEndlessScreen(menu);
@@ -267,6 +274,12 @@ public class EndlessTests : GameTest
         Assert.Equal("wujin101", SceneManager.GetInstance().nextScene);
         Application.LoadLevel("wujin101");
         Engine.Step();
+    }
+
+    [Fact]
+    public void ARunFromTheMenuGoesThroughTheGoldStageAndItsTimeOutToTheNextBattleAndADeathEndsItOnTheFinishScreen()
+    {
+        StartRun();
         UIManage ui = EndlessUI();
         Assert.True(ui.WujinPanel.activeSelf);
 
