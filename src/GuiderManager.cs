@@ -226,8 +226,8 @@ public class GuiderManager {
 	public static int curSubMainStep { get { return IfGuiderADPanel; } set { IfGuiderADPanel = value; } }
 	public static bool isRunning { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool ifHadSpaceDelet { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
-	// Set where the reload step must wait for the reload to end before it is over.
-	public static bool needWaitRepick = false;
+	// The reload step waits for the reload to end where the enemy fell before it (the wave is held at step 11)
+	public static bool needWaitRepick { get { return isShootReload; } set { isShootReload = value; } }
 	// The bomber's one-time guide flag
 	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
 	// The arsenal's and the lottery's names for the saved step

@@ -371,6 +371,8 @@ public class PlayerControl : MonoBehaviour
            EventManager.GetInstance().dispath(EventKey.pickGreenBullet, null, 0);
            EventManager.GetInstance().dispath(EventKey.GuideViewLeft, null, 0);
            GuiderManager.guideStep = 7;
+           GuiderManager.CleanGuider();
+           UICamera.handleInput = true;
        }
    }
    void OnGUI()
