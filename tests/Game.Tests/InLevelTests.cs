@@ -24,7 +24,7 @@ public class InLevelTests : LevelTest
     }
 
     /// <summary>The HUD panel (GamePanel) under the in-level UI root, with every widget UI_Game looks up, and its pause panel.</summary>
-    static UI_Game MakeHud()
+    internal static UI_Game MakeHud()
     {
         RegisterGuider();
         GameObject panel = new GameObject("GamePanel");
@@ -143,7 +143,7 @@ public class InLevelTests : LevelTest
     }
 
     /// <summary>The in-level UI's manager over the HUD, with its revive panel.</summary>
-    static UIManage MakeUIManage(UI_Game hud)
+    internal static UIManage MakeUIManage(UI_Game hud)
     {
         GameObject root = hud.transform.parent.gameObject;
         Make("BloodBar", root);
