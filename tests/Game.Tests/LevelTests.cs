@@ -29,7 +29,7 @@ public class LevelTests : LevelTest
     }
 
     /// <summary>The in-level UI prefab: game panel, blood bar, success and revive panels, and the gift panel beside them.</summary>
-    static UIManage MakeGameUI()
+    internal static UIManage MakeGameUI()
     {
         RegisterGuider();
         GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));

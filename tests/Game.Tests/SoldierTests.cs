@@ -36,7 +36,7 @@ public class SoldierTests : LevelTest
 
     /// <summary>A soldier prefab: its animator and AI script, then its gun (which reads the AI script as it wakes), its HUD,
     /// its body box tagged "enemy", the muzzle flash and the colour effects.</summary>
-    static T Soldier<T>(string name, Type animator) where T : AILevelBasic
+    internal static T Soldier<T>(string name, Type animator) where T : AILevelBasic
     {
         GameObject go = Prefab(name);
         Make("ColliderBody", go, typeof(BoxCollider)).tag = "enemy";
@@ -58,7 +58,7 @@ public class SoldierTests : LevelTest
         return ai;
     }
 
-    static T[] Live<T>() where T : AILevelBasic
+    internal static T[] Live<T>() where T : AILevelBasic
     {
         return GameObject.FindObjectsOfType<T>().Where(s => s.my_data != null && !s.isDead).ToArray();
     }

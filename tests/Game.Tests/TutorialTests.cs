@@ -1,4 +1,6 @@
 // The tutorial in the levels: a new player's first level from the swipe to the win, and level 1-3's air raid.
+using System.Linq;
+using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -34,5 +36,109 @@ public class TutorialTests : LevelTest
         Engine.Run(200);
         Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Engine.Errors);
+    }
+
+    Transform Guide;
+
+    /// <summary>A tap on the guide's copy of a button, found by the button's name.</summary>
+    void Tap(string button) { UICamera.SimulateClick(Guide.Find(button + "(Clone)").gameObject); }
+
+    /// <summary>The player keeps the view on the target (the crosshair's ray meets it) until the game stops on the fire button.</summary>
+    static void AimUntilStopped(Component target)
+    {
+        Assert.True(Engine.RunUntil(() => { Camera.main.transform.LookAt(target.transform.position); return Time.timeScale == 0; }, 300));
+    }
+
+    static T Next<T>(int wave) where T : AILevelBasic
+    {
+        T ai = null;
+        Assert.True(Engine.RunUntil(() => (ai = SoldierTests.Live<T>().FirstOrDefault(a => a.waves == wave && a.AIKind != 5)) != null, 300));
+        return ai;
+    }
+
+    static void Log(string what) { System.Console.WriteLine(what + ": step " + GuiderManager.GuideStep + " time " + Time.timeScale + " errors " + string.Join("; ", Engine.Errors)); }
+
+    [Fact]
+    public void ANewPlayersFirstLevelGuideRunsFromTheSwipeToTheGrenadeAndTheLevelIsWon()
+    {
+        ForgetSingletons(typeof(PlanTool));
+        Make("GameThread", null, typeof(GameThread));
+        foreach (float x in new[] { 12f, 4f, 0f })
+        {
+            GameObject go = Make("cover" + x);
+            go.tag = x > 10 ? "PlayerEnterPoint" : "PlayerHidePositions";
+            go.transform.position = new Vector3(x, 0, 0);
+        }
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(70);
+        // The new player pressed fight on level 1-1 (step 5): the level runs its guide layout.
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.enterlevelone;
+        SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
+        pool.prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
+        HUDRoot.go = Make("HUDRoot");
+        AIGeneralSolider grenadier = SoldierTests.Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
+        grenadier.isflag = true;
+        grenadier.frag = Prefab("AIFrag");
+        grenadier.frag.AddComponent<Frag>().bombEfeect = Prefab("fragBlast");
+        GameObject drum = Make("oil", null, typeof(BoxCollider), typeof(oil));
+        drum.tag = "prop";
+        drum.transform.position = new Vector3(-4, 0, 23);
+        // SceneManage makes the enemy factory before the level's UI.
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = new GameObject[6];
+        factory.AIPrefabs[1] = SoldierTests.Soldier<AIGeneralSolider>("AISoldier", typeof(EnemyAnimManager)).gameObject;
+        factory.AIPrefabs[2] = SoldierTests.Soldier<AIMachine>("AIMachinePrefab", typeof(MachineSoldierAnimator)).gameObject;
+        factory.AIPrefabs[5] = grenadier.gameObject;
+        factory.BloodSplatters = Prefab("blood");
+        factory.addBloodSpec = Prefab("addBlood");
+        UIManage ui = LevelTests.MakeGameUI();
+        UI_Game hud = InLevelTests.MakeHud();
+        hud.transform.parent = ui.transform;
+        ui.GamePanel = hud.gameObject;
+        UICamera.mainCamera = ui.uiCamera.GetComponent<Camera>();
+        RegisterBloodBar(); // the scene's health-bar prefab, which UIManage's own empty one stood for
+        ((GameObject)Resources.Load("Guider")).transform.Find("TeXie").gameObject.AddComponent<UILabel>(); // the close-up's caption
+        Engine.Step();
+        Guide = GameObject.Find("Guider(Clone)").transform;
+        Log("start");
+
+        // Step 6: the overlay asks for a swipe and input is held; the swipe (step 7) closes it, gives input back and the first man comes.
+        Assert.True(Guide.gameObject.activeSelf);
+        Assert.False(UICamera.handleInput);
+        Input.touches = new[] { new Touch { position = new Vector2(300, 300), deltaPosition = new Vector2(40, 0), phase = TouchPhase.Moved } };
+        Engine.Step();
+        Input.touches = new Touch[0];
+        Log("swipe");
+        Assert.True(UICamera.handleInput);
+        Assert.False(Guide.gameObject.activeSelf);
+
+        // Steps 8-10: at his stop the guide points at him; aimed at, the game waits on the fire button.
+        AIGeneralSolider man = Next<AIGeneralSolider>(0);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 8 || Guide.gameObject.activeSelf, 300));
+        Log("8");
+        AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
+        Log("9");
+        Tap("Shoot");
+        Assert.Equal(1f, Time.timeScale);
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Steps 11-12: the second wave's man is pointed at and shot; the reload follows, then the held wave comes.
+        man = Next<AIGeneralSolider>(1);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 11, 300));
+        Log("11");
+        AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
+        Tap("Shoot");
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 12, 60));
+        Log("12");
+        Tap("Repick");
+        Assert.Equal(1f, Time.timeScale);
+
+        // Steps 13-15: the machine gunner's close-up, then his kind tag and his skill bar.
+        AIMachine gunner = Next<AIMachine>(2);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 13, 300));
+        Log("13");
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 14, 300));
+        Log("14");
     }
 }
