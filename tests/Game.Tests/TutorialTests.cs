@@ -56,18 +56,20 @@ public class TutorialTests : LevelTest
         return ai;
     }
 
-    static void Log(string what) { System.Console.WriteLine(what + ": step " + GuiderManager.GuideStep + " time " + Time.timeScale + " errors " + string.Join("; ", Engine.Errors)); }
-
     [Fact]
     public void ANewPlayersFirstLevelGuideRunsFromTheSwipeToTheGrenadeAndTheLevelIsWon()
     {
         ForgetSingletons(typeof(PlanTool));
         Make("GameThread", null, typeof(GameThread));
-        foreach (float x in new[] { 12f, 4f, 0f })
+        // The layout: the entry, two covers each behind its barrier, and the exit.
+        foreach (float x in new[] { 12f, 4f, 0f, -12f })
         {
             GameObject go = Make("cover" + x);
-            go.tag = x > 10 ? "PlayerEnterPoint" : "PlayerHidePositions";
+            go.tag = x > 10 ? "PlayerEnterPoint" : x < -10 ? "PlayerExitPoint" : "PlayerHidePositions";
             go.transform.position = new Vector3(x, 0, 0);
+            GameObject barrier = Make("barrier");
+            barrier.tag = "Barriers";
+            barrier.transform.position = new Vector3(x, 0, 1.5f);
         }
         MakeLevel(MakePlayerPrefab());
         Engine.Run(70);
@@ -79,7 +81,11 @@ public class TutorialTests : LevelTest
         AIGeneralSolider grenadier = SoldierTests.Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
         grenadier.isflag = true;
         grenadier.frag = Prefab("AIFrag");
-        grenadier.frag.AddComponent<Frag>().bombEfeect = Prefab("fragBlast");
+        Frag frag = grenadier.frag.AddComponent<Frag>();
+        frag.bombEfeect = Prefab("fragBlast");
+        frag.speed = 1;
+        frag.objspeed = 20;
+        frag.FragTips = Prefab("FragTips");
         GameObject drum = Make("oil", null, typeof(BoxCollider), typeof(oil));
         drum.tag = "prop";
         drum.transform.position = new Vector3(-4, 0, 23);
@@ -100,7 +106,6 @@ public class TutorialTests : LevelTest
         ((GameObject)Resources.Load("Guider")).transform.Find("TeXie").gameObject.AddComponent<UILabel>(); // the close-up's caption
         Engine.Step();
         Guide = GameObject.Find("Guider(Clone)").transform;
-        Log("start");
 
         // Step 6: the overlay asks for a swipe and input is held; the swipe (step 7) closes it, gives input back and the first man comes.
         Assert.True(Guide.gameObject.activeSelf);
@@ -108,16 +113,13 @@ public class TutorialTests : LevelTest
         Input.touches = new[] { new Touch { position = new Vector2(300, 300), deltaPosition = new Vector2(40, 0), phase = TouchPhase.Moved } };
         Engine.Step();
         Input.touches = new Touch[0];
-        Log("swipe");
         Assert.True(UICamera.handleInput);
         Assert.False(Guide.gameObject.activeSelf);
 
         // Steps 8-10: at his stop the guide points at him; aimed at, the game waits on the fire button.
         AIGeneralSolider man = Next<AIGeneralSolider>(0);
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 8 || Guide.gameObject.activeSelf, 300));
-        Log("8");
         AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
-        Log("9");
         Tap("Shoot");
         Assert.Equal(1f, Time.timeScale);
         man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
@@ -125,20 +127,52 @@ public class TutorialTests : LevelTest
         // Steps 11-12: the second wave's man is pointed at and shot; the reload follows, then the held wave comes.
         man = Next<AIGeneralSolider>(1);
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 11, 300));
-        Log("11");
         AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
         Tap("Shoot");
         man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 12, 60));
-        Log("12");
         Tap("Repick");
         Assert.Equal(1f, Time.timeScale);
 
         // Steps 13-15: the machine gunner's close-up, then his kind tag and his skill bar.
         AIMachine gunner = Next<AIMachine>(2);
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 13, 300));
-        Log("13");
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 14, 300));
-        Log("14");
+        Tap("Type");
+        Tap("Time");
+        Assert.Equal(1f, Time.timeScale);
+        gunner.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Steps 16-17: the guide points at the oil drum; aimed at, the game waits on the fire button.
+        AimUntilStopped(drum.GetComponent<BoxCollider>());
+        Tap("Shoot");
+        Assert.Equal(1f, Time.timeScale);
+        man = Next<AIGeneralSolider>(3);
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Steps 18-21: the grenadier's close-up; his grenade slows time on the dodge step until the player moves right.
+        AIGeneralSolider thrower = null;
+        Assert.True(Engine.RunUntil(() => (thrower = SoldierTests.Live<AIGeneralSolider>().FirstOrDefault(a => a.AIKind == 5)) != null, 300));
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 18, 300));
+        Assert.True(Engine.RunUntil(() => thrower.GetComponent<Animator>().GetBool("IsThrowFrag"), 600));
+        thrower.SendMessage("ThrowFragAnimCall");
+        Tap("Right");
+        Assert.Equal(1f, Time.timeScale);
+        thrower.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Step 22, the level's last: the last machine gunner comes up and the game waits on the grenade button.
+        gunner = Next<AIMachine>(4);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 22, 300));
+        Assert.Equal(0f, Time.timeScale);
+        Tap("btnShoulei");
+        Assert.Equal(1f, Time.timeScale);
+        // The grenade kills him: the level is won, and the success screen points at the next level.
+        gunner.SendMessage("OnHit", new ShootInfo { damage = 1000, WeaponTye = 4 });
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CAM.VictoryUICallback();
+        Engine.Run(20);
+        Assert.True(ui.SuccessPanel.activeSelf);
+        Assert.NotNull(Guide.Find("success_goto(Clone)"));
+        Assert.Empty(Engine.Errors);
+
     }
 }
