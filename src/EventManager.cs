@@ -164,7 +164,7 @@ public class EventKey
     public static string CreatePlayerForces = "createplayerforces";
     public static string DOUDONG_SEC_FINISH = "doudong_sec_finish";
     public static string DeliverAimTarget = "deliveraimtarget";
-    public static string EVENT_TIPS_SAY_SENTENCE = "event_tips_say_sentence";
+    public static string EVENT_TIPS_SAY_SENTENCE = GuiderAimFirstTarget; // step 101: the supply drop is pointed at
     public static string FireContinue = "firecontinue";
     public static string FireEffUpdate = "fireeffupdate";
     public static string FragAimTargets = "fragaimtargets";
@@ -267,7 +267,7 @@ public class EventKey
     public static string guider_sniperaim = AimSniperTarget; // step 28: aim at the far enemy
     public static string guider_sniperclose = GuiderSniperClose; // the HUD's step 32
     public static string guider_sniperopen = "guider_sniperopen";
-    public static string guider_sniperopen_callback = "guider_sniperopen_callback";
+    public static string guider_sniperopen_callback = AimSniperTarget; // step 30: each soldier left is pointed at through the scope
     public static string guider_sniperopen_over = "guider_sniperopen_over";
     public static string guider_sos = GuideFirAppearAIMac; // step 18: the close-up of the grenadier
     public static string guiderbloodmedical = GuiderUseMedical; // the HUD's step 36
@@ -275,7 +275,7 @@ public class EventKey
     public static string recyclePlayBack = "recycleplayback";
     public static string saveOnlineTime = "saveonlinetime";
     public static string showMainUi = "showmainui";
-    public static string sniper_aim = "sniper_aim";
+    public static string sniper_aim = guideWeaponChanged; // step 28: the back gun is in hand, the far enemy is pointed at
     public static string soldierTeXie = TexieStart; // the HUD hands the close-up to the guide
     public static string weaponSelectd = "weaponselectd";
     public static string wujin_gaun_level_add = "wujin_gaun_level_add";
