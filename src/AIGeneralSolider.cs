@@ -144,6 +144,11 @@ public class AIGeneralSolider : AILevelBasic
 
     void OpenSniperAim(object user, int gde)
     {
+        // Only the living are pointed at through the scope (step 30), as in SniperAim.
+        if (blood <= 0)
+        {
+            return;
+        }
         EventManager.GetInstance().dispath(EventKey.guider_sniperopen_callback, transform, gde);
     }
     public void setBurnTime(float time)

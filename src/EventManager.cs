@@ -175,7 +175,7 @@ public class EventKey
     public static string GotoLevel = "gotolevel";
     public static string GotoWujin = "gotowujin";
     public static string GudieShowThrowFrag = GuiderThrowFrag; // the HUD's grenade step (22)
-    public static string GuideFirAppearAIMac = "guidefirappearaimac";
+    public static string GuideFirAppearAIMac = CreatePlayerForces; // step 13: the close-up of the machine gunner (and of the sniper at 33-34)
     public static string GuideMedicalFin = ADVPLANE_AVOID; // step 104 over: time runs, step 105 follows
     public static string GuideViewLeft = GuiderCreateAI; // step 7: the swipe releases the first enemy
     public static string GuiderArsenal = "guiderarsenal";

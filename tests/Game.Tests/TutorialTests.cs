@@ -56,8 +56,9 @@ public class TutorialTests : LevelTest
         return ai;
     }
 
-    [Fact]
-    public void ANewPlayersFirstLevelGuideRunsFromTheSwipeToTheGrenadeAndTheLevelIsWon()
+    /// <summary>A guided level as the player enters it at the given guide step: its layout, the enemies of the guided layouts
+    /// (soldier 1, machine gunner 2, grenadier 5, rocket man 6), the oil drum, the enemy factory and then the level's UI.</summary>
+    UIManage GuidedLevel(string index, int levelInfo, int step)
     {
         ForgetSingletons(typeof(PlanTool));
         Make("GameThread", null, typeof(GameThread));
@@ -71,10 +72,11 @@ public class TutorialTests : LevelTest
             barrier.tag = "Barriers";
             barrier.transform.position = new Vector3(x, 0, 1.5f);
         }
-        MakeLevel(MakePlayerPrefab());
+        MakeLevel(MakePlayerPrefab()).LevelIndex = index;
         Engine.Run(70);
-        // The new player pressed fight on level 1-1 (step 5): the level runs its guide layout.
-        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.enterlevelone;
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().blood = Prefab("heal");
+        LevelDataManager.GetInstance().levelInfo = levelInfo;
+        GuiderManager.GuideStep = step;
         SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
         pool.prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
         HUDRoot.go = Make("HUDRoot");
@@ -91,21 +93,36 @@ public class TutorialTests : LevelTest
         drum.transform.position = new Vector3(-4, 0, 23);
         // SceneManage makes the enemy factory before the level's UI.
         AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
-        factory.AIPrefabs = new GameObject[6];
+        factory.AIPrefabs = new GameObject[7];
         factory.AIPrefabs[1] = SoldierTests.Soldier<AIGeneralSolider>("AISoldier", typeof(EnemyAnimManager)).gameObject;
         factory.AIPrefabs[2] = SoldierTests.Soldier<AIMachine>("AIMachinePrefab", typeof(MachineSoldierAnimator)).gameObject;
         factory.AIPrefabs[5] = grenadier.gameObject;
+        GameObject rocketMan = Prefab("AIRocketPrefab");
+        RocketMan(rocketMan).speedMax = 100;
+        rocketMan.AddComponent<AIGun>();
+        EnemyHUD hud = rocketMan.AddComponent<EnemyHUD>();
+        hud.HUDTarget = Make("head", rocketMan).transform;
+        hud.HUDPrefab = Prefab("HUDText");
+        hud.HUDPrefab.AddComponent<HUDText>();
+        factory.AIPrefabs[6] = rocketMan;
         factory.BloodSplatters = Prefab("blood");
         factory.addBloodSpec = Prefab("addBlood");
         UIManage ui = LevelTests.MakeGameUI();
-        UI_Game hud = InLevelTests.MakeHud();
-        hud.transform.parent = ui.transform;
-        ui.GamePanel = hud.gameObject;
+        ui.GamePanel = InLevelTests.MakeHud().gameObject;
+        ui.GamePanel.transform.parent = ui.transform;
         UICamera.mainCamera = ui.uiCamera.GetComponent<Camera>();
         RegisterBloodBar(); // the scene's health-bar prefab, which UIManage's own empty one stood for
         ((GameObject)Resources.Load("Guider")).transform.Find("TeXie").gameObject.AddComponent<UILabel>(); // the close-up's caption
         Engine.Step();
-        Guide = GameObject.Find("Guider(Clone)").transform;
+        Guide = UIRoot.list[0].transform.Find("Guider(Clone)");
+        return ui;
+    }
+
+    [Fact]
+    public void ANewPlayersFirstLevelGuideRunsFromTheSwipeToTheGrenadeAndTheLevelIsWon()
+    {
+        // The new player pressed fight on level 1-1 (step 5): the level runs its guide layout.
+        UIManage ui = GuidedLevel("01", 0, (int)GuiderCfg.SeptDef.enterlevelone);
 
         // Step 6: the overlay asks for a swipe and input is held; the swipe (step 7) closes it, gives input back and the first man comes.
         Assert.True(Guide.gameObject.activeSelf);
@@ -138,13 +155,14 @@ public class TutorialTests : LevelTest
         AIMachine gunner = Next<AIMachine>(2);
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 13, 300));
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 14, 300));
+        Assert.Equal(GuiderCfg.DescMachine, Guide.Find("TeXie").GetComponent<UILabel>().text);
         Tap("Type");
         Tap("Time");
         Assert.Equal(1f, Time.timeScale);
         gunner.SendMessage("OnHit", new ShootInfo { damage = 1000 });
 
         // Steps 16-17: the guide points at the oil drum; aimed at, the game waits on the fire button.
-        AimUntilStopped(drum.GetComponent<BoxCollider>());
+        AimUntilStopped(GameObject.Find("oil").GetComponent<BoxCollider>());
         Tap("Shoot");
         Assert.Equal(1f, Time.timeScale);
         man = Next<AIGeneralSolider>(3);
@@ -174,5 +192,53 @@ public class TutorialTests : LevelTest
         Assert.NotNull(Guide.Find("success_goto(Clone)"));
         Assert.Empty(Engine.Errors);
 
+    }
+
+    [Fact]
+    public void Level2sGuideHandsOverTheBackGunThenRunsTheScopeCoverRocketManMedkitAndRocketStepsToTheWin()
+    {
+        // From level 1-1's success screen (step 26) the player enters level 1-2; its warm-up wave falls.
+        Application.LoadLevel("level1_2");
+        Engine.Step();
+        UIManage ui = GuidedLevel("02", 1, (int)GuiderCfg.SeptDef.enterleveltwo);
+        Engine.Run(200);
+        foreach (AILevelBasic ai in SoldierTests.Live<AILevelBasic>()) ai.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Step 27: the back gun is handed over and the game waits on the swap button.
+        Assert.True(Engine.RunUntil(() => Guide.Find("change(Clone)") != null, 600));
+        Assert.Equal(0f, Time.timeScale);
+        Tap("change");
+        Assert.Equal(1f, Time.timeScale);
+        // Steps 28-31: with the swapped gun each man left is pointed at; aimed at, the game waits on the fire button.
+        foreach (int step in new[] { 28, 30 })
+        {
+            Assert.Equal(step, GuiderManager.GuideStep);
+            AILevelBasic man = GuiderBehavior.aimFirst.GetComponent<AILevelBasic>();
+            AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
+            Tap("Shoot");
+            Assert.Equal(1f, Time.timeScale);
+            man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        }
+        // Step 32: taking cover lets the held wave come: the rocket man's close-ups (33-35).
+        Tap("Hide");
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 35, 600));
+        Engine.Run(150);
+        // His rocket hits: the medkit step (36), then the rocket is handed over (37-38) and the game waits on its button (39).
+        AIRocket rocketMan = Object.FindObjectOfType<AIRocket>();
+        GameObject.FindGameObjectWithTag("Player").SendMessage("OnHit", new ShootInfo { to = rocketMan.gameObject, playerLoss = 100 });
+        Assert.True(Engine.RunUntil(() => Guide.Find("btnYiliao(Clone)") != null, 100));
+        Tap("btnYiliao");
+        Assert.True(Engine.RunUntil(() => Guide.Find("btnRocket(Clone)") != null, 200));
+        Assert.Equal(39, GuiderManager.GuideStep);
+        Tap("btnRocket");
+        Assert.Equal(1f, Time.timeScale);
+        // The rocket kills him: the level is won and the success screen points back to the menu (step 40).
+        rocketMan.SendMessage("OnHit", new ShootInfo { damage = 1000, Kind = 4, WeaponTye = 4 });
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CAM.VictoryUICallback();
+        Engine.Run(20);
+        Assert.True(ui.SuccessPanel.activeSelf);
+        Assert.Equal(40, GuiderManager.GuideStep);
+        Assert.NotNull(Guide.Find("success_exit(Clone)"));
+        Assert.Empty(Engine.Errors);
     }
 }
