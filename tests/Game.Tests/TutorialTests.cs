@@ -39,6 +39,22 @@ public class TutorialTests : LevelTest
     }
 
     Transform Guide;
+    readonly System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> before = new System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object>();
+
+    public TutorialTests()
+    {
+        // What earlier levels leave behind: the scope, the bullet camera, the grenade, rocket and reload states.
+        gl.isSinperLine = gl.isCameraBullet = gl.isPickFrag = gl.isBthRepickFrag = gl.isCanRocket = gl.isLaunchRocket = gl.isReLoading = false;
+        foreach (System.Reflection.FieldInfo f in typeof(gl).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            if (!f.IsInitOnly && !f.IsLiteral) before[f] = f.GetValue(null);
+    }
+
+    /// <summary>The guided levels leave the game's shared state as they found it (the back gun in hand, the scope, the props).</summary>
+    public override void Dispose()
+    {
+        foreach (var field in before) field.Key.SetValue(null, field.Value);
+        base.Dispose();
+    }
 
     /// <summary>A tap on the guide's copy of a button, found by the button's name.</summary>
     void Tap(string button) { UICamera.SimulateClick(Guide.Find(button + "(Clone)").gameObject); }
