@@ -1,5 +1,7 @@
-// The tutorial in the levels: a new player's first level from the swipe to the win, and level 1-3's air raid.
+// The tutorial in the levels: the guided levels 1-1 and 1-2 from their first step to the win, and level 1-3's air raid.
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
@@ -39,17 +41,17 @@ public class TutorialTests : LevelTest
     }
 
     Transform Guide;
-    readonly System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> before = new System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object>();
+    readonly Dictionary<FieldInfo, object> before = new Dictionary<FieldInfo, object>();
 
     public TutorialTests()
     {
         // What earlier levels leave behind: the scope, the bullet camera, the grenade, rocket and reload states.
         gl.isSinperLine = gl.isCameraBullet = gl.isPickFrag = gl.isBthRepickFrag = gl.isCanRocket = gl.isLaunchRocket = gl.isReLoading = false;
-        foreach (System.Reflection.FieldInfo f in typeof(gl).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+        foreach (FieldInfo f in typeof(gl).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             if (!f.IsInitOnly && !f.IsLiteral) before[f] = f.GetValue(null);
     }
 
-    /// <summary>The guided levels leave the game's shared state as they found it (the back gun in hand, the scope, the props).</summary>
+    /// <summary>The game's shared state is left as it was found (the back gun in hand, the scope, the props).</summary>
     public override void Dispose()
     {
         foreach (var field in before) field.Key.SetValue(null, field.Value);
@@ -151,7 +153,7 @@ public class TutorialTests : LevelTest
 
         // Steps 8-10: at his stop the guide points at him; aimed at, the game waits on the fire button.
         AIGeneralSolider man = Next<AIGeneralSolider>(0);
-        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 8 || Guide.gameObject.activeSelf, 300));
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 8, 300));
         AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
         Tap("Shoot");
         Assert.Equal(1f, Time.timeScale);
@@ -207,7 +209,6 @@ public class TutorialTests : LevelTest
         Assert.True(ui.SuccessPanel.activeSelf);
         Assert.NotNull(Guide.Find("success_goto(Clone)"));
         Assert.Empty(Engine.Errors);
-
     }
 
     [Fact]
