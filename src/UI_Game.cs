@@ -337,6 +337,8 @@ public class UI_Game : MonoBehaviour
 		UICamera.isOnHuDong = true;
 		EventManager.GetInstance ().dispath (EventKey.guideRepick, null, 0);
 		UI_Tools.enableUI (repick, true);
+		// The reload step ends the fire prompt's retry, which would take the step back to 10.
+		PlanTool.instance.RemoveTask (PlanToolCfg.GuiderShootAgain);
 		GuiderBehavior.halfTipPos = new Vector3 (0, 0, 30);
 		GuiderManager.CheckGuidClone (12, repick,false);
 	}

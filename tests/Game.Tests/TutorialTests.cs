@@ -166,6 +166,7 @@ public class TutorialTests : LevelTest
         Tap("Shoot");
         man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 12, 60));
+        Engine.Run(90); // a few seconds to find the button
         Tap("Repick");
         Assert.Equal(1f, Time.timeScale);
 
