@@ -192,6 +192,7 @@ public class TutorialTests : LevelTest
         Assert.True(Engine.RunUntil(() => (thrower = SoldierTests.Live<AIGeneralSolider>().FirstOrDefault(a => a.AIKind == 5)) != null, 300));
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 18, 300));
         Assert.True(Engine.RunUntil(() => thrower.GetComponent<Animator>().GetBool("IsThrowFrag"), 600));
+        Assert.Equal(GuiderCfg.GreandSolider, Guide.Find("TeXie").GetComponent<UILabel>().text);
         thrower.SendMessage("ThrowFragAnimCall");
         Tap("Right");
         Assert.Equal(1f, Time.timeScale);
