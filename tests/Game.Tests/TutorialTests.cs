@@ -1,0 +1,263 @@
+// The tutorial in the levels: the guided levels 1-1 and 1-2 from their first step to the win, and level 1-3's air raid.
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : LevelTest
+{
+    [Fact]
+    public void Level3sAirRaidStopsTimeShowsItsStepAndTimeRunsAgainOnceThePlayerTakesCover()
+    {
+        ForgetSingletons(typeof(PlanTool));
+        Make("GameThread", null, typeof(GameThread));
+        MakeLevel(MakePlayerPrefab()).LevelIndex = "03";
+        LevelDataManager.GetInstance().levelInfo = 2;
+        Engine.Run(2);
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        UI_Game hud = InLevelTests.MakeHud();
+        UICamera.mainCamera = InLevelTests.MakeUIManage(hud).uiCamera.GetComponent<Camera>();
+
+        // Five seconds in, the game stops on the air raid's step (104).
+        Assert.True(Engine.RunUntil(() => Time.timeScale == 0, 200));
+        Transform guide = GameObject.Find("Guider(Clone)").transform;
+        Assert.Equal(GuiderCfg.AvoidStep1, guide.Find("GuiderRole/Words").GetComponent<UILabel>().text);
+        // A tap on the overlay ends it: time runs, and a second later step 105 stops it again on the cover button.
+        UICamera.SimulateClick(guide.Find("Cover").gameObject);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Engine.RunUntil(() => Time.timeScale == 0, 60));
+        Assert.Equal(105, GuiderManager.IfGuiderADPanel);
+        // The player takes cover through the guide's copy of the button: time runs again.
+        UICamera.SimulateClick(guide.Find("Hide(Clone)").gameObject);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(gl.isHide);
+        Assert.False(guide.gameObject.activeSelf);
+        Assert.Equal(106, GuiderManager.IfGuiderADPanel);
+        Engine.Run(200);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.Errors);
+    }
+
+    Transform Guide;
+    readonly Dictionary<FieldInfo, object> before = new Dictionary<FieldInfo, object>();
+
+    public TutorialTests()
+    {
+        // What earlier levels leave behind: the scope, the bullet camera, the grenade, rocket and reload states.
+        gl.isSinperLine = gl.isCameraBullet = gl.isPickFrag = gl.isBthRepickFrag = gl.isCanRocket = gl.isLaunchRocket = gl.isReLoading = false;
+        foreach (FieldInfo f in typeof(gl).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            if (!f.IsInitOnly && !f.IsLiteral) before[f] = f.GetValue(null);
+    }
+
+    /// <summary>The game's shared state is left as it was found (the back gun in hand, the scope, the props).</summary>
+    public override void Dispose()
+    {
+        foreach (var field in before) field.Key.SetValue(null, field.Value);
+        base.Dispose();
+    }
+
+    /// <summary>A tap on the guide's copy of a button, found by the button's name.</summary>
+    void Tap(string button) { UICamera.SimulateClick(Guide.Find(button + "(Clone)").gameObject); }
+
+    /// <summary>The player keeps the view on the target (the crosshair's ray meets it) until the game stops on the fire button.</summary>
+    static void AimUntilStopped(Component target)
+    {
+        Assert.True(Engine.RunUntil(() => { Camera.main.transform.LookAt(target.transform.position); return Time.timeScale == 0; }, 300));
+    }
+
+    static T Next<T>(int wave) where T : AILevelBasic
+    {
+        T ai = null;
+        Assert.True(Engine.RunUntil(() => (ai = SoldierTests.Live<T>().FirstOrDefault(a => a.waves == wave && a.AIKind != 5)) != null, 300));
+        return ai;
+    }
+
+    /// <summary>A guided level as the player enters it at the given guide step: its layout, the enemies of the guided layouts
+    /// (soldier 1, machine gunner 2, grenadier 5, rocket man 6), the oil drum, the enemy factory and then the level's UI.</summary>
+    UIManage GuidedLevel(string index, int levelInfo, int step)
+    {
+        ForgetSingletons(typeof(PlanTool));
+        Make("GameThread", null, typeof(GameThread));
+        // The layout: the entry, two covers each behind its barrier, and the exit.
+        foreach (float x in new[] { 12f, 4f, 0f, -12f })
+        {
+            GameObject go = Make("cover" + x);
+            go.tag = x > 10 ? "PlayerEnterPoint" : x < -10 ? "PlayerExitPoint" : "PlayerHidePositions";
+            go.transform.position = new Vector3(x, 0, 0);
+            GameObject barrier = Make("barrier");
+            barrier.tag = "Barriers";
+            barrier.transform.position = new Vector3(x, 0, 1.5f);
+        }
+        MakeLevel(MakePlayerPrefab()).LevelIndex = index;
+        Engine.Run(70);
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().blood = Prefab("heal");
+        LevelDataManager.GetInstance().levelInfo = levelInfo;
+        GuiderManager.GuideStep = step;
+        SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
+        pool.prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
+        HUDRoot.go = Make("HUDRoot");
+        AIGeneralSolider grenadier = SoldierTests.Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
+        grenadier.isflag = true;
+        grenadier.frag = Prefab("AIFrag");
+        Frag frag = grenadier.frag.AddComponent<Frag>();
+        frag.bombEfeect = Prefab("fragBlast");
+        frag.speed = 1;
+        frag.objspeed = 20;
+        frag.FragTips = Prefab("FragTips");
+        GameObject drum = Make("oil", null, typeof(BoxCollider), typeof(oil));
+        drum.tag = "prop";
+        drum.transform.position = new Vector3(-4, 0, 23);
+        // SceneManage makes the enemy factory before the level's UI.
+        AIFactory factory = Make("AIFactory").AddComponent<AIFactory>();
+        factory.AIPrefabs = new GameObject[7];
+        factory.AIPrefabs[1] = SoldierTests.Soldier<AIGeneralSolider>("AISoldier", typeof(EnemyAnimManager)).gameObject;
+        factory.AIPrefabs[2] = SoldierTests.Soldier<AIMachine>("AIMachinePrefab", typeof(MachineSoldierAnimator)).gameObject;
+        factory.AIPrefabs[5] = grenadier.gameObject;
+        GameObject rocketMan = Prefab("AIRocketPrefab");
+        RocketMan(rocketMan).speedMax = 100;
+        rocketMan.AddComponent<AIGun>();
+        EnemyHUD hud = rocketMan.AddComponent<EnemyHUD>();
+        hud.HUDTarget = Make("head", rocketMan).transform;
+        hud.HUDPrefab = Prefab("HUDText");
+        hud.HUDPrefab.AddComponent<HUDText>();
+        factory.AIPrefabs[6] = rocketMan;
+        factory.BloodSplatters = Prefab("blood");
+        factory.addBloodSpec = Prefab("addBlood");
+        UIManage ui = LevelTests.MakeGameUI();
+        ui.GamePanel = InLevelTests.MakeHud().gameObject;
+        ui.GamePanel.transform.parent = ui.transform;
+        UICamera.mainCamera = ui.uiCamera.GetComponent<Camera>();
+        RegisterBloodBar(); // the scene's health-bar prefab, which UIManage's own empty one stood for
+        ((GameObject)Resources.Load("Guider")).transform.Find("TeXie").gameObject.AddComponent<UILabel>(); // the close-up's caption
+        Engine.Step();
+        Guide = UIRoot.list[0].transform.Find("Guider(Clone)");
+        return ui;
+    }
+
+    [Fact]
+    public void ANewPlayersFirstLevelGuideRunsFromTheSwipeToTheGrenadeAndTheLevelIsWon()
+    {
+        // The new player pressed fight on level 1-1 (step 5): the level runs its guide layout.
+        UIManage ui = GuidedLevel("01", 0, (int)GuiderCfg.SeptDef.enterlevelone);
+
+        // Step 6: the overlay asks for a swipe and input is held; the swipe (step 7) closes it, gives input back and the first man comes.
+        Assert.True(Guide.gameObject.activeSelf);
+        Assert.False(UICamera.handleInput);
+        Input.touches = new[] { new Touch { position = new Vector2(300, 300), deltaPosition = new Vector2(40, 0), phase = TouchPhase.Moved } };
+        Engine.Step();
+        Input.touches = new Touch[0];
+        Assert.True(UICamera.handleInput);
+        Assert.False(Guide.gameObject.activeSelf);
+
+        // Steps 8-10: at his stop the guide points at him; aimed at, the game waits on the fire button.
+        AIGeneralSolider man = Next<AIGeneralSolider>(0);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 8, 300));
+        AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
+        Tap("Shoot");
+        Assert.Equal(1f, Time.timeScale);
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Steps 11-12: the second wave's man is pointed at and shot; the reload follows, then the held wave comes.
+        man = Next<AIGeneralSolider>(1);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 11, 300));
+        AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
+        Tap("Shoot");
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 12, 60));
+        Engine.Run(90); // a few seconds to find the button
+        Tap("Repick");
+        Assert.Equal(1f, Time.timeScale);
+
+        // Steps 13-15: the machine gunner's close-up, then his kind tag and his skill bar.
+        AIMachine gunner = Next<AIMachine>(2);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 13, 300));
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 14, 300));
+        Assert.Equal(GuiderCfg.DescMachine, Guide.Find("TeXie").GetComponent<UILabel>().text);
+        Tap("Type");
+        Tap("Time");
+        Assert.Equal(1f, Time.timeScale);
+        gunner.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Steps 16-17: the guide points at the oil drum; aimed at, the game waits on the fire button.
+        AimUntilStopped(GameObject.Find("oil").GetComponent<BoxCollider>());
+        Tap("Shoot");
+        Assert.Equal(1f, Time.timeScale);
+        man = Next<AIGeneralSolider>(3);
+        man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Steps 18-21: the grenadier's close-up; his grenade slows time on the dodge step until the player moves right.
+        AIGeneralSolider thrower = null;
+        Assert.True(Engine.RunUntil(() => (thrower = SoldierTests.Live<AIGeneralSolider>().FirstOrDefault(a => a.AIKind == 5)) != null, 300));
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 18, 300));
+        Assert.True(Engine.RunUntil(() => thrower.GetComponent<Animator>().GetBool("IsThrowFrag"), 600));
+        Assert.Equal(GuiderCfg.GreandSolider, Guide.Find("TeXie").GetComponent<UILabel>().text);
+        thrower.SendMessage("ThrowFragAnimCall");
+        Tap("Right");
+        Assert.Equal(1f, Time.timeScale);
+        thrower.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Step 22, the level's last: the last machine gunner comes up and the game waits on the grenade button.
+        gunner = Next<AIMachine>(4);
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 22, 300));
+        Assert.Equal(0f, Time.timeScale);
+        Tap("btnShoulei");
+        Assert.Equal(1f, Time.timeScale);
+        // The grenade kills him: the level is won, and the success screen points at the next level.
+        gunner.SendMessage("OnHit", new ShootInfo { damage = 1000, WeaponTye = 4 });
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CAM.VictoryUICallback();
+        Engine.Run(20);
+        Assert.True(ui.SuccessPanel.activeSelf);
+        Assert.NotNull(Guide.Find("success_goto(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Level2sGuideHandsOverTheBackGunThenRunsTheScopeCoverRocketManMedkitAndRocketStepsToTheWin()
+    {
+        // From level 1-1's success screen (step 26) the player enters level 1-2; its warm-up wave falls.
+        Application.LoadLevel("level1_2");
+        Engine.Step();
+        UIManage ui = GuidedLevel("02", 1, (int)GuiderCfg.SeptDef.enterleveltwo);
+        Engine.Run(200);
+        foreach (AILevelBasic ai in SoldierTests.Live<AILevelBasic>()) ai.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+
+        // Step 27: the back gun is handed over and the game waits on the swap button.
+        Assert.True(Engine.RunUntil(() => Guide.Find("change(Clone)") != null, 600));
+        Assert.Equal(0f, Time.timeScale);
+        Tap("change");
+        Assert.Equal(1f, Time.timeScale);
+        // Steps 28-31: with the swapped gun each man left is pointed at; aimed at, the game waits on the fire button.
+        foreach (int step in new[] { 28, 30 })
+        {
+            Assert.Equal(step, GuiderManager.GuideStep);
+            AILevelBasic man = GuiderBehavior.aimFirst.GetComponent<AILevelBasic>();
+            AimUntilStopped(man.GetComponentInChildren<BoxCollider>());
+            Tap("Shoot");
+            Assert.Equal(1f, Time.timeScale);
+            man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        }
+        // Step 32: taking cover lets the held wave come: the rocket man's close-ups (33-35).
+        Tap("Hide");
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 35, 600));
+        Engine.Run(150);
+        // His rocket hits: the medkit step (36), then the rocket is handed over (37-38) and the game waits on its button (39).
+        AIRocket rocketMan = Object.FindObjectOfType<AIRocket>();
+        GameObject.FindGameObjectWithTag("Player").SendMessage("OnHit", new ShootInfo { to = rocketMan.gameObject, playerLoss = 100 });
+        Assert.True(Engine.RunUntil(() => Guide.Find("btnYiliao(Clone)") != null, 100));
+        Tap("btnYiliao");
+        Assert.True(Engine.RunUntil(() => Guide.Find("btnRocket(Clone)") != null, 200));
+        Assert.Equal(39, GuiderManager.GuideStep);
+        Tap("btnRocket");
+        Assert.Equal(1f, Time.timeScale);
+        // The rocket kills him: the level is won and the success screen points back to the menu (step 40).
+        rocketMan.SendMessage("OnHit", new ShootInfo { damage = 1000, Kind = 4, WeaponTye = 4 });
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CAM.VictoryUICallback();
+        Engine.Run(20);
+        Assert.True(ui.SuccessPanel.activeSelf);
+        Assert.Equal(40, GuiderManager.GuideStep);
+        Assert.NotNull(Guide.Find("success_exit(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
+}
