@@ -117,18 +117,7 @@ public class InLevelTests : LevelTest
     {
         MakeLevel(MakePlayerPrefab());
         Engine.Run(2);
-        SenceDateXML layout = Make("SenceDate").AddComponent<SenceDateXML>();
-        layout.BarrierPrefab = Prefab("Barrier");
-        layout.BarrierPrefab.AddComponent<BarrierCtrol>().BarrierBlock = new GameObject[0];
-        layout.OilPrefab_0 = Prefab("Oil0");
-        layout.OilPrefab_0.AddComponent<oil>();
-        layout.OilPrefab_1 = Prefab("Oil1");
-        layout.OilPrefab_1.AddComponent<oil>();
-        layout.PlayerHidePrefab = Prefab("Hide");
-        layout.PlayerHidePrefab.tag = "PlayerHidePositions";
-        layout.PlayerRunEnterPrefab = Prefab("Enter");
-        layout.PlayerRunEnterPrefab.tag = "PlayerEnterPoint";
-        layout.PlayerRunExitPrefab = Prefab("Exit");
+        CoverLayout();
         Engine.Run(2);
 
         Assert.Equal(3, SenceDateXML.alm.Count);

@@ -47,6 +47,24 @@ public abstract class LevelTest : GameTest
         return level;
     }
 
+    /// <summary>The scene's cover loader ("SenceDate") with its cover, oil drum, hide spot and run point prefabs.</summary>
+    protected static SenceDateXML CoverLayout()
+    {
+        SenceDateXML layout = Make("SenceDate").AddComponent<SenceDateXML>();
+        layout.BarrierPrefab = Prefab("Barrier");
+        layout.BarrierPrefab.AddComponent<BarrierCtrol>().BarrierBlock = new GameObject[0];
+        layout.OilPrefab_0 = Prefab("Oil0");
+        layout.OilPrefab_0.AddComponent<oil>();
+        layout.OilPrefab_1 = Prefab("Oil1");
+        layout.OilPrefab_1.AddComponent<oil>();
+        layout.PlayerHidePrefab = Prefab("Hide");
+        layout.PlayerHidePrefab.tag = "PlayerHidePositions";
+        layout.PlayerRunEnterPrefab = Prefab("Enter");
+        layout.PlayerRunEnterPrefab.tag = "PlayerEnterPoint";
+        layout.PlayerRunExitPrefab = Prefab("Exit");
+        return layout;
+    }
+
     /// <summary>A rocket soldier as the enemy factory releases it, its body box tagged "enemy".</summary>
     protected static AIRocket MakeEnemy(Vector3 at, int level = 1)
     {
