@@ -63,17 +63,24 @@ public class SoldierTests : LevelTest
         return GameObject.FindObjectsOfType<T>().Where(s => s.my_data != null && !s.isDead).ToArray();
     }
 
-    [Fact]
-    public void TheGrenadierRunsAimsFiresABurstAtThePlayerReloadsThrowsAGrenadeAndItsDeathMovesTheWaveOn()
+    /// <summary>The grenadier prefab: a soldier with its grenade.</summary>
+    internal static AIGeneralSolider Grenadier()
     {
-        AIGeneralSolider prefab = Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
-        prefab.isflag = true;
-        prefab.frag = Prefab("AIFrag");
-        Frag frag = prefab.frag.AddComponent<Frag>();
+        AIGeneralSolider grenadier = Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
+        grenadier.isflag = true;
+        grenadier.frag = Prefab("AIFrag");
+        Frag frag = grenadier.frag.AddComponent<Frag>();
         frag.bombEfeect = Prefab("fragBlast");
         frag.speed = 1;
         frag.objspeed = 20;
         frag.FragTips = Prefab("FragTips");
+        return grenadier;
+    }
+
+    [Fact]
+    public void TheGrenadierRunsAimsFiresABurstAtThePlayerReloadsThrowsAGrenadeAndItsDeathMovesTheWaveOn()
+    {
+        AIGeneralSolider prefab = Grenadier();
         StartLevel(prefab.gameObject);
         AIGeneralSolider man = Live<AIGeneralSolider>().Single();
         float full = gl.playerBlood;

@@ -98,14 +98,7 @@ public class TutorialTests : LevelTest
         SpawnPool pool = Make("EeffectPool", null, typeof(SpawnPool)).GetComponent<SpawnPool>();
         pool.prefabs["AIFakeBullet"] = Prefab("AIFakeBullet").AddComponent<AIFakeBullet>().transform;
         HUDRoot.go = Make("HUDRoot");
-        AIGeneralSolider grenadier = SoldierTests.Soldier<AIGeneralSolider>("AIFrag01Prefab", typeof(EnemyAnimManager));
-        grenadier.isflag = true;
-        grenadier.frag = Prefab("AIFrag");
-        Frag frag = grenadier.frag.AddComponent<Frag>();
-        frag.bombEfeect = Prefab("fragBlast");
-        frag.speed = 1;
-        frag.objspeed = 20;
-        frag.FragTips = Prefab("FragTips");
+        AIGeneralSolider grenadier = SoldierTests.Grenadier();
         GameObject drum = Make("oil", null, typeof(BoxCollider), typeof(oil));
         drum.tag = "prop";
         drum.transform.position = new Vector3(-4, 0, 23);
