@@ -239,6 +239,10 @@ public class UI_MainAnim : MonoBehaviour
         gl.wujinStar = 0;
         gl.wujinExp = 0;
         gl.wujinLevel = 0;
+        gl.allHitValue = 0;
+        gl.allHitKindValue = 0;
+        gl.currentHitKindValue = 0;
+        gl.maxHitKindValue = 0;
     }
 
     void UpdateTaskRedFlag(object data, int id)

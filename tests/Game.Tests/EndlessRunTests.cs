@@ -117,4 +117,23 @@ public partial class EndlessTests
         Assert.Contains(Object.FindObjectsOfType<AIRocket>(), e => e.waves == 0);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ASecondRunFromTheMenuStartsItsStreakAtZero()
+    {
+        // The last run ended with 5 head shots and a streak of 13.
+        gl.allHitValue = gl.currentHitKindValue = 5;
+        gl.allHitKindValue = gl.maxHitKindValue = 13;
+        StartRun();
+        AutoShootGun gun;
+        UIManage ui = EndlessScene(null, out gun);
+        Engine.Step();
+        Assert.Equal(new[] { "0", "0" }, new[] { Text(ui.WujinPanel, "topItem/wujinBinggoKill"), Text(ui.WujinPanel, "topItem/wujinMultKill") });
+
+        // Its first kill, a body shot, scores about 300 + 100 and starts the streak at 1.
+        ShootFirst<AIRocket>(gun);
+        Assert.InRange(gl.killAICurrentScore, 395, 405);
+        Assert.Equal(new[] { 0, 1, 1 }, new[] { gl.allHitValue, gl.allHitKindValue, gl.maxHitKindValue });
+        Assert.Empty(Engine.Errors);
+    }
 }

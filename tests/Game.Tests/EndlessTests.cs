@@ -20,7 +20,7 @@ public partial class EndlessTests : GameTest
         // The run's state is static and outlives the engine's reset.
         gl.isEndlessMode = gl.isWujinOver = gl.isLookAt = gl.isWujinAnger = gl.stAngeringIsWork = false;
         gl.curWave = 1;
-        gl.killAICurrentScore = gl.stWujinMoneyNum = gl.KillAIMaxNumber = gl.basePanelState = gl.allHitValue = gl.allHitKindValue = 0;
+        gl.killAICurrentScore = gl.stWujinMoneyNum = gl.KillAIMaxNumber = gl.basePanelState = gl.allHitValue = gl.allHitKindValue = gl.currentHitKindValue = gl.maxHitKindValue = 0;
         base.Dispose();
     }
 
