@@ -201,18 +201,26 @@ public class BossTests : LevelTest
     }
 
     [Fact]
-    public void TheGroundBossPicksEachSkillItsStopsListTheLastOneToo()
+    public void OnItsShippedRouteTheGroundBossUsesEachAttackItsStopsListTheLastOneToo()
     {
-        Level("44", GroundBossPrefab());
-        AIBOSS boss = First<AIBOSS>();
-        Animator anim = boss.GetComponent<Animator>();
-        for (int i = 0; i < 2; i++) // both stops list the machine gun (1) and the hand gun (3)
+        // Level 12: two waves (copies of the same prefab here, shot as they come), then the boss, whose stops list all five attacks.
+        Level("12", GroundBossPrefab());
+        Assert.True(Engine.RunUntil(() =>
         {
-            boss.nextRunPoint[i].NextMoveNums = 2;
-            boss.nextRunPoint[i].m_n_NextMoveType[1] = 3;
-        }
-        bool gun = false, hand = false;
-        Assert.True(Engine.RunUntil(() => (gun |= anim.GetBool("IsGunAttack")) & (hand |= anim.GetBool("IsHandAttack")), 600));
+            foreach (AIBOSS e in Object.FindObjectsOfType<AIBOSS>().Where(e => e.waves < 2 && !e.isDead)) e.SendMessage("OnHit", new ShootInfo { damage = e.blood });
+            return gl.AIWaveIndex == 3;
+        }, 300));
+        AIBOSS boss = Object.FindObjectsOfType<AIBOSS>().Single(e => e.waves == 2);
+        Animator anim = boss.GetComponent<Animator>();
+        // Grenade, machine gun, rifle and hand gun each play their attack; the run-away (4) plays none, the boss stands and moves on.
+        string[] attacks = { "IsGrenadeAttack", "IsGunAttack", "IsRocketAttack", "IsHandAttack" };
+        bool[] seen = new bool[5];
+        Assert.True(Engine.RunUntil(() =>
+        {
+            for (int i = 0; i < 4; i++) seen[i] |= anim.GetBool(attacks[i]);
+            seen[4] |= boss.muzzleFlashFront.activeSelf && anim.GetBool("IsIdle");
+            return seen.All(s => s);
+        }, 3000));
         Assert.Empty(Engine.Errors);
     }
 
