@@ -35,6 +35,7 @@ public class UI_Success : MonoBehaviour
     public GameObject newLight;
     bool Tuisong;
     int levelAllInfo;
+    int rewardRow;      // the finished level's levelReward row, read before GetLevelInfo moves levelIndex and levelInfo on
     GameObject tuisongPanel;
 
     private void Awake()
@@ -188,6 +189,7 @@ public class UI_Success : MonoBehaviour
             star[i].enabled = true;
         }
            }
+        rewardRow = LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo;
         getMoney.text = "" + LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8+LevelDataManager.GetInstance().levelInfo, 0];
         getExp.text = "" + LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1];      
     }
@@ -195,12 +197,12 @@ public class UI_Success : MonoBehaviour
     public void GetReward()
     {
         PlayerData levelData = PlayerDataManager.GetData(pl.lv);
-        Charge.gold += LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 0];
+        Charge.gold += LevelDataManager.GetInstance().levelReward[rewardRow, 0];
         // Decides whether the reward overflows the current level's maxExperience, choosing between
         // the two paths in EXPAnim.
-        if (pl.exp+ LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1] >= PlayerDataManager.data.maxExperience)
+        if (pl.exp+ LevelDataManager.GetInstance().levelReward[rewardRow, 1] >= PlayerDataManager.data.maxExperience)
 		{
-            newexp=LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1];
+            newexp=LevelDataManager.GetInstance().levelReward[rewardRow, 1];
             oldexp = pl.exp;
 			reachMaxLV = true;
         }
@@ -221,7 +223,7 @@ public class UI_Success : MonoBehaviour
         if (addtionExp)
         {
             pl.exp += 10;
-            if (pl.exp == (oldexp+ LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1]))
+            if (pl.exp == (oldexp+ LevelDataManager.GetInstance().levelReward[rewardRow, 1]))
             {
                 addtionExp = false;
             }
@@ -231,7 +233,7 @@ public class UI_Success : MonoBehaviour
             pl.exp += 10;
             // Overflow left after the level-up, worked out from the old cap before the level-up
             // switches it, e.g. old 80 + reward 50 - max 100 = 30.
-            if (!levelUp) maxexp= Mathf.Abs(LevelDataManager.GetInstance().levelReward[LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo, 1]+oldexp-(int)PlayerDataManager.data.maxExperience);
+            if (!levelUp) maxexp= Mathf.Abs(LevelDataManager.GetInstance().levelReward[rewardRow, 1]+oldexp-(int)PlayerDataManager.data.maxExperience);
             if (pl.exp == (int)PlayerDataManager.data.maxExperience)
             {
                 pl.lv += 1;

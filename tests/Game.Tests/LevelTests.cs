@@ -94,6 +94,30 @@ public class LevelTests : LevelTest
     }
 
     [Fact]
+    public void TheLastStageOfAChapterPaysTheRewardItsScreenShowsNotTheNextChapters()
+    {
+        Engine.SceneNames.Clear();
+        Engine.SceneNames.AddRange(Scenes);
+        Application.LoadLevel("level1_8");
+        Engine.Step();
+        LevelDataManager.GetInstance().levelInfo = 7;
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        UIManage ui = MakeGameUI();
+        int gold = Charge.gold, lv = pl.lv;
+        pl.exp = 0;
+
+        ui.SuccessPanel.SetActive(true);
+        Engine.Run(20);
+
+        // 1-8 shows and pays 1200 coins and 120 experience (level 1's 100 filled, 20 over), and opens chapter 2.
+        Assert.Equal("1200", ui.SuccessPanel.transform.Find("success_ui/getMoney").GetComponent<UILabel>().text);
+        Assert.Equal(gold + 1200, Charge.gold);
+        Assert.Equal((lv + 1, 20), (pl.lv, pl.exp));
+        Assert.Equal(0, LevelDataManager.GetInstance().levelIsLock[1, 0]);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void ALossOpensTheRevivePanelWhereRevivingCosts10000CoinsOrPromptsToBuy()
     {
         MakeLevel(MakePlayerPrefab());
