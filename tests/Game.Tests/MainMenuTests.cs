@@ -569,7 +569,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(new[] { true, false, false }, stars.Select(s => s.enabled));
         Assert.False(first.Find("lock").GetComponent<UISprite>().enabled);
         Assert.True(cards.GetChild(1).Find("lock").GetComponent<UISprite>().enabled);
-        Assert.Equal("消灭10个敌人", GameObject.Find("LevelRight/task1").GetComponent<UILabel>().text);
+        Assert.Equal("消灭4个敌人", GameObject.Find("LevelRight/task1").GetComponent<UILabel>().text);
         Assert.Equal(LevelUnlock.LevelState.unlock, hard.m_curState);
 
         // A locked stage: a toast, and nothing loads.

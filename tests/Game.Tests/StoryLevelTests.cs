@@ -82,9 +82,10 @@ public class StoryLevelTests : LevelTest
     }
 
     [Fact]
-    public void EveryStoryLevelStartsWithThePlayerAtItsFirstCoverAndItsWavesComeUntilTheLastIsKilled()
+    public void EveryStoryLevelStartsWithThePlayerAtItsFirstCoverAndItsWavesComeUntilTheLastIsKilledWhichMeetsItsKillTask()
     {
         GameObject manager = Prefabs();
+        LevelTaskManager.LoadInfo();
         // Level after level, as the success screen's next button plays them: the player and the game manager go on.
         for (int level = 1; level <= 16; level++)
         {
@@ -101,6 +102,8 @@ public class StoryLevelTests : LevelTest
                 foreach (AILevelBasic e in Wave(w)) e.SendMessage("OnHit", new ShootInfo { damage = 100000, WeaponTye = 5 });
             }
             Assert.All(Object.FindObjectsOfType<AILevelBasic>(), e => Assert.True(e.isRemove));
+            // Its kill task (消灭N个敌人, the first of its three) is one its route's kills meet.
+            Assert.Equal(1, LevelAcount.CheckTaskState(LevelTaskManager.getLevelTaskData(level)[0], 0));
             Assert.Empty(Engine.Errors);
         }
     }
