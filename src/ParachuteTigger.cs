@@ -23,6 +23,7 @@ public class ParachuteTigger : MonoBehaviour {
           {
               shootinfo .hurt = 1000;
               shootinfo .hurtType = 4;
+              shootinfo .mKind = ATKKind.TreatMonster;   // not a kill, as a hostage's or an animal's escape
               // Must be set before OnHit, because OnHit reads it to decide whether an item is
               // given.
               transform.root.GetComponent<AIParachute>().RandomDropProp = false;

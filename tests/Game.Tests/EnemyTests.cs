@@ -1,4 +1,4 @@
-// The enemies: their data table, the level's waves and kills, the oil drum and the health bar.
+// The enemies: their data table, the level's waves and kills, the oil drum, the health bar and the supply drop.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -94,6 +94,30 @@ public class EnemyTests : GameTest
         Assert.Equal(gl.soldierTypeNames[0], detail.Find("Name").GetComponent<UILabel>().text);
         Assert.Equal("1", detail.Find("Level").GetComponent<UILabel>().text);
         Assert.False(other.bloodBar.transform.Find("Detail").gameObject.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ASupplyDropThatLandsUnshotIsNoKill()
+    {
+        RocketLevel();
+        GameObject.Find("init").GetComponent<init>().LevelIndex = "04"; // 1-4: its second wave brings a supply drop (kind 15)
+        GameObject prefab = new GameObject("AIParachutePrefab");
+        Engine.RegisterPrefab("AIParachutePrefab", prefab);
+        prefab.AddComponent<AIParachute>();
+        Make("trigger", prefab, typeof(BoxCollider), typeof(ParachuteTigger)).GetComponent<BoxCollider>().isTrigger = true;
+        AIFactory factory = Object.FindObjectOfType<AIFactory>();
+        factory.AIPrefabs = factory.AIPrefabs.Concat(Enumerable.Repeat(prefab, 9)).ToArray();
+        GameObject ground = Make("Ground", null, typeof(BoxCollider));
+        ground.tag = "Ground";
+        ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+        GuiderManager.guiderState = 103; // the drops' guide is over
+        Engine.Run(90);
+        // Wave 0's two men are shot; wave 1's drop falls and lands unshot.
+        foreach (AIRocket man in Men()) man.SendMessage("OnHit", new ShootInfo { damage = 1000 });
+        AIParachute drop = null;
+        Assert.True(Engine.RunUntil(() => (drop = drop ?? Object.FindObjectOfType<AIParachute>()) != null && drop.dead, 300));
+        Assert.Equal(2, LevelAcount.killEnemysStru.Count); // wave 0's two men only
         Assert.Empty(Engine.Errors);
     }
 }
