@@ -893,6 +893,7 @@ public class TaskPanel : MonoBehaviour
         {
             onlineTask.mAwards[0].AddToPlayer();
             onlineTask.mGetAward = true;
+            PlayerTaskDataManager.SaveData();
             //领取之后，红点消失
             PlayerTaskDataManager.UpdateMainRedFlag();
 

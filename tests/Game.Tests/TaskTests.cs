@@ -142,12 +142,9 @@ public class TaskTests : GameTest
         return root;
     }
 
-    [Fact]
-    public void AFinishedTasksRewardIsClaimedFromItsRowOnlyOnce()
+    /// <summary>The task panel as the main menu holds it: tabs, bottom bar with its online boxes, row template, scroll view, pop-up, and the tweens it opens with.</summary>
+    static GameObject TaskPanelUI()
     {
-        PlayerTaskDataManager.Init();
-        Charge.achieve = TaskAchieve.CurAchieve = 0;
-        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 1000 achievement points
         GameObject panel = Make("TaskPanel");
         foreach (string tab in new[] { "AchieveTab", "DailyTab", "OnlineTab" }) At(panel, "View/Top/" + tab, typeof(UIToggle));
         foreach (string s in new[] { "Bg", "Online/LeftTip", "Online/RightTip", "Online/LeftAward/Icon", "Online/LeftAward/Bg", "Online/RightAward/Icon", "Online/RightAward/Bg", "Daily/RightAward/Icon", "Achieve/RightAward/Icon", "Achieve/RightAward/Bg" })
@@ -162,6 +159,18 @@ public class TaskTests : GameTest
         At(panel, "View/Center/TaskUnion/Des", typeof(UILabel));
         At(panel, "View/Center/TaskUnion/Progess", typeof(UILabel));
         At(panel, "View/Center/ScrollView", typeof(UIPanel), typeof(UIScrollView), typeof(UIGrid));
+        foreach (string slides in new[] { "View", "View/Right", "View/Bottom", "View/Center/TaskUnion" }) At(panel, slides, typeof(TweenPosition));
+        foreach (string flare in new[] { "FlareLeft", "FlareRight" }) At(panel, "View/Bottom/Flare/" + flare, typeof(TweenScale));
+        return panel;
+    }
+
+    [Fact]
+    public void AFinishedTasksRewardIsClaimedFromItsRowOnlyOnce()
+    {
+        PlayerTaskDataManager.Init();
+        Charge.achieve = TaskAchieve.CurAchieve = 0;
+        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 1000 achievement points
+        GameObject panel = TaskPanelUI();
         panel.AddComponent<TaskPanel>().OpenUI(false);
         UICamera.SimulateClick(At(panel, "View/Top/AchieveTab"));
 
@@ -178,5 +187,43 @@ public class TaskTests : GameTest
         Assert.Equal(coins + 2000, Charge.Money);
         Assert.Equal("1000/500", At(panel, "View/Bottom/Achieve/Progress").GetComponent<UILabel>().text);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheTaskPanelOpensOnItsOnlineTabAndSlidesInItsFirstThreeRows()
+    {
+        Make("GameThread", null, typeof(GameThread));
+        Engine.Step();
+        GameObject panel = TaskPanelUI();
+        panel.AddComponent<TaskPanel>().OpenUI();                      // as the main menu's task button opens it
+        Engine.Run(60);
+
+        Transform rows = At(panel, "View/Center/ScrollView").transform;
+        Assert.Equal(3, rows.childCount);                              // the online tab's shipped rows
+        for (int i = 0; i < 3; i++) Assert.Equal(0f, rows.GetChild(i).localPosition.x);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheOnlineBoxPaysOnceEvenOverARestartTheSameDay()
+    {
+        PlayerTaskDataManager.Init();
+        TaskOnline.mSumOnlineTime = 1800;                              // thirty minutes online today
+        GameObject panel = TaskPanelUI();
+        panel.AddComponent<TaskPanel>().OpenUI(false);
+        int coins = Charge.Money;
+        UICamera.SimulateClick(At(panel, "View/Bottom/Online/LeftAward/Icon"));
+        Assert.Equal(coins + 2000, Charge.Money);
+
+        GameObject.Destroy(panel);                                     // a restart
+        Engine.Step();
+        ForgetSingletons(typeof(PlayerTaskDataManager));
+        Engine.ReloadPlayerPrefs();
+        PlayerTaskDataManager.Init();
+        panel = TaskPanelUI();
+        panel.AddComponent<TaskPanel>().OpenUI(false);
+        UICamera.SimulateClick(At(panel, "View/Bottom/Online/LeftAward/Icon"));
+        Assert.Equal(coins + 2000, Charge.Money);
+        Assert.True(PlayerTaskDataManager.GetInstance().mOnlineTask.Single(t => t.id == 100001).mGetAward);
     }
 }
