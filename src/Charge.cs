@@ -257,9 +257,11 @@ public class Charge
     /// </summary>
     public static bool isCharging;
     /// <summary>
-    /// 引导发放手雷、医疗包、火箭弹后设置的冷却
+    /// 引导发放的手雷、医疗包、火箭弹: the level's gift counts, which the HUD's buttons spend first
     /// </summary>
-    public static int ThrowFrag, UseMedical, CDRock;
+    public static int ThrowFrag { get { return gl.shouleiGiftNum; } set { gl.shouleiGiftNum = value; } }
+    public static int UseMedical { get { return gl.yiliaoGiftNum; } set { gl.yiliaoGiftNum = value; } }
+    public static int CDRock { get { return gl.rocketGiftNum; } set { gl.rocketGiftNum = value; } }
     /// <summary>
     /// 引导回退步骤时清零的奖励
     /// </summary>

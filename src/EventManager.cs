@@ -174,14 +174,14 @@ public class EventKey
     public static string GUIDE_GUIDE_AI_APPEAR_OK = "guide_guide_ai_appear_ok";
     public static string GotoLevel = "gotolevel";
     public static string GotoWujin = "gotowujin";
-    public static string GudieShowThrowFrag = GuiderThrowFrag; // the HUD's grenade step (22)
+    public static string GudieShowThrowFrag = "throwfragui"; // step 22: the grenade is handed over (GuiderBehavior.ThrowFrag, ThrowFragUI)
     public static string GuideFirAppearAIMac = CreatePlayerForces; // step 13: the close-up of the machine gunner (and of the sniper at 33-34)
     public static string GuideMedicalFin = ADVPLANE_AVOID; // step 104 over: time runs, step 105 follows
     public static string GuideViewLeft = GuiderCreateAI; // step 7: the swipe releases the first enemy
     public static string GuiderArsenal = "guiderarsenal";
     public static string GuiderLotteryBoom = GUIDER_LOTTERY_START;
     public static string GuiderLotteryClose = "guiderlotteryclose";
-    public static string GuiderMainLook = "guidermainlook";
+    public static string GuiderMainLook = GuiderClickMainAttrBtn; // step 48: the task panel closed, the profile is pointed at
     public static string GuiderMedicalBegin = "guidermedicalbegin";
     public static string GuiderRedArrow = "guiderredarrow";
     public static string GuiderSistorShot = "guidersistorshot";
@@ -224,7 +224,7 @@ public class EventKey
     public static string ShowWeaponModel = "showweaponmodel";
     public static string Snow_Wujin_Refresh = "snow_wujin_refresh";
     public static string StopChargetipsFrag = "stopchargetipsfrag";
-    public static string Task_GetAward = "task_getaward";
+    public static string Task_GetAward = HandleGuiderFinish; // step 43: the achievement tab is open, a finished row is pointed at
     public static string TexieStart = "texiestart";
     public static string ThirdFragEffect = GuiderBreakMaterial;
     public static string ThrowFragUI = "throwfragui";
@@ -233,8 +233,8 @@ public class EventKey
     public static string UPDATA_ARSENAL_DATA = KEY_SELECT_WEAPON_DETAIL;
     public static string UPDATA_ARSENAL_MATERIAL = ArsenalOpenList;
     public static string UPDATA_ARSENAL_POPBG = "updata_arsenal_popbg";
-    public static string UpdateKeFragUI = "updatekefragui";
-    public static string UseFragEffect = "usefrageffect";
+    public static string UpdateKeFragUI = GuiderShowFrag; // step 22: the grenade has flown in, the HUD shows its button
+    public static string UseFragEffect = GuiderThrowFrag; // ... and points at it
     public static string UseMedicalBox = "usemedicalbox";
     public static string VUFORIA_NOT_SHOW_RAYSLIDE = "vuforia_not_show_rayslide";
     public static string WaitStartFire = GuiderBeginBlueBar; // step 15: the machine gunner starts its skill bar

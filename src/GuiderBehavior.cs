@@ -1273,9 +1273,9 @@ public class GuiderBehavior : MonoBehaviour
         EventManager.GetInstance().dispath(EventKey.UpdateKeFragUI, null);
         EventManager.GetInstance().dispath(EventKey.UseFragEffect, null);
         Time.timeScale = 1f;
-        // Cooldown values are set to 3 after each scripted pickup: here and in FinishTweenMedical
+        // Each scripted pickup hands over three to use in the level: here and in FinishTweenMedical
         // and FinishTweenRocket.
-        Charge.ThrowFrag = 3; //手榴弹冷却
+        Charge.ThrowFrag = 3; //手榴弹
     }
 
     void FinishTweenWeapon()

@@ -349,7 +349,7 @@ public class UI_Game : MonoBehaviour
 		UI_Tools.enableUI (this.gameObject, true);
 		GuiderBehavior.sourceEvent = GuiderCfg.throwFrag;
 		gl.isShootLocked=false;
-		GuiderManager.CheckGuidClone (22, shoulei, true);
+		GuiderManager.CheckGuidClone (22, shoulei, true, null, true);
 	}
 	void ChangeWeapon(object obj=null,int step=0)
 	{

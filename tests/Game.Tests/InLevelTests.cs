@@ -433,7 +433,7 @@ public class InLevelTests : LevelTest
 
         events.dispath(EventKey.guider_avoid, null, 0);          // a grenadier throws (step 20)
         Assert.True(Child(hud, "TopRight/Right").activeSelf);
-        events.dispath(EventKey.GudieShowThrowFrag, null, 0);    // the machine gunner is up (22)
+        events.dispath(EventKey.UseFragEffect, null, 0);         // the grenades are handed over (22)
         Assert.Equal(GuiderCfg.throwFrag, GuiderBehavior.sourceEvent);
         events.dispath(EventKey.ChangeWeapon, null);             // the back gun is given (27)
         Assert.True(gl.isHide);

@@ -191,18 +191,23 @@ public class TutorialTests : LevelTest
         Assert.Equal(1f, Time.timeScale);
         thrower.SendMessage("OnHit", new ShootInfo { damage = 1000 });
 
-        // Step 22, the level's last: the last machine gunner comes up and the game waits on the grenade button.
+        // Step 22, the level's last: the last machine gunner comes up, the game stops while grenades are handed over, then
+        // the grenade button is pointed at.
         gunner = Next<AIMachine>(4);
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 22, 300));
         Assert.Equal(0f, Time.timeScale);
+        Assert.True(Engine.RunUntil(() => Guide.Find("btnShoulei(Clone)") != null, 100));
+        Assert.Equal(GuiderCfg.TaozhBoomGuidStep1, Guide.Find("GuiderRole/Words").GetComponent<UILabel>().text);
         Tap("btnShoulei");
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(gl.useShouleiing); // a handed-over grenade in hand
         // The grenade kills him: the level is won, and the success screen points at the next level.
         gunner.SendMessage("OnHit", new ShootInfo { damage = 1000, WeaponTye = 4 });
         GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CAM.VictoryUICallback();
         Engine.Run(20);
         Assert.True(ui.SuccessPanel.activeSelf);
         Assert.NotNull(Guide.Find("success_goto(Clone)"));
+        Assert.Equal(GuiderCfg.ShowNextLevel, Guide.Find("GuiderRole/Words").GetComponent<UILabel>().text);
         Assert.Empty(Engine.Errors);
     }
 
@@ -244,6 +249,7 @@ public class TutorialTests : LevelTest
         Assert.Equal(39, GuiderManager.GuideStep);
         Tap("btnRocket");
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(gl.isRocketing); // the handed-over rocket in hand
         // The rocket kills him: the level is won and the success screen points back to the menu (step 40).
         rocketMan.SendMessage("OnHit", new ShootInfo { damage = 1000, Kind = 4, WeaponTye = 4 });
         GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CAM.VictoryUICallback();
