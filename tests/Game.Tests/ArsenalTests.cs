@@ -194,23 +194,20 @@ public class ArsenalTests : GameTest
         Engine.Run(30);
         Assert.True(modelCamera.activeSelf);
         Assert.Equal("M16", Text(panel, "WeaponEditor/TopName/CenterName"));
-        Assert.Equal("1000", Text(panel, "WeaponEditor/MakerUI/CostNum"));
+        Assert.Equal("0", Text(panel, "WeaponEditor/MakerUI/CostNum"));
 
-        // gungrow 1020001: card 10301 x1, fragment 10311 x10 and 1000 coins to make. Four fragments short of ten: the prompt.
+        // gungrow 1020001, the guide's M4A1: its card 10301 x1 alone makes it. Without the card: the prompt.
         PropManager props = PropManager.GetInstance();
-        props.AddProp(10301, 1);
-        props.AddProp(10311, 4);
-        Charge.coin = 2000;
+        Charge.coin = 1000;
         Click(panel, "WeaponEditor/MakerUI/UpButton");
         Assert.Equal("材料不足", Prompt());
         Assert.False(weapons.ifGetThisWeapon(1020001));
-        Assert.Equal(2000, Charge.coin);
 
-        props.AddProp(10311, 6);
+        props.AddProp(10301, 1);
         Click(panel, "WeaponEditor/MakerUI/UpButton");
         Assert.True(weapons.ifGetThisWeapon(1020001));
         Assert.Equal(1000, Charge.coin);
-        Assert.Equal(0, props.GetPropData(10311).num);
+        Assert.Equal(0, props.GetPropData(10301).num);
         Assert.True(panel.transform.Find("WeaponEditor/PopWin/Make").gameObject.activeInHierarchy);
         Assert.False(panel.transform.Find("WeaponEditor/PopWin/Break").gameObject.activeSelf);
         Assert.False(modelCamera.activeSelf); // the popup hides the weapon model's camera, its close shows it again
@@ -260,8 +257,6 @@ public class ArsenalTests : GameTest
         bool exitShown = false;
         EventManager.GetInstance().addEvent(EventKey.GuiderCloseArsenal, (o, i) => exitShown = true); // UI_MainAnim points at the exit (77)
         PropManager.GetInstance().AddProp(10301, 1);
-        PropManager.GetInstance().AddProp(10311, 10);
-        Charge.coin = 1000;
         GuiderManager.GuideStep = 63; // the arsenal button tapped
         ArsenalPanel panel = Arsenal();
         panel.showListWin(null, 0);

@@ -483,11 +483,11 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void StrengtheningSpendsCoinsEnergyAndAChanceAndRaisesTheLevelShownWhileTheGuideGoesFromStep48To53()
+    public void StrengtheningSpendsItsCostAndAChanceAndRaisesTheLevelShownWhileTheGuideGoesFromStep48To53()
     {
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.clickclosetask;
         Charge.cpi = 5000;
-        Charge.cpj = 1000;
+        Charge.cpj = 500;
         Charge.cpl = 2;
         pl.exp = 50;
         UI_MainAnim menu = MainMenu();
@@ -500,7 +500,8 @@ public class MainMenuTests : GameTest
         Click(profile, "infoPanel");
         Click(profile, "playerRight/playerAttribute");
         Engine.Step();
-        Assert.Equal(new[] { "100", "105", "2", "2000", "500" }, new[] { "now/binggo", "next/binggo", "strenNum", "moneyNum", "energyNum" }.Select(l => Text(profile, "playerRight/playerAttributeData/" + l)));
+        // The first strengthen costs 2000 coins and no energy (the coins the guide's first achievement box pays).
+        Assert.Equal(new[] { "100", "105", "2", "2000", "0" }, new[] { "now/binggo", "next/binggo", "strenNum", "moneyNum", "energyNum" }.Select(l => Text(profile, "playerRight/playerAttributeData/" + l)));
         Click(profile, "playerRight/playerAttributeData/strength");
         Engine.Run(40);
         Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.cpi, Charge.cpj, Charge.cpl, Charge.lv });

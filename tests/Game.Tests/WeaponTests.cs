@@ -28,26 +28,24 @@ public class WeaponTests : GameTest
         Assert.Equal(1020003, weapons.getWeapon(WeaponData.LoadPos.back).id);
         Assert.Equal(3, gl.MirrorWeaponID);
 
-        // gungrow 1020001: card 10301 x1, fragment 10311 x10, 1000 coins to make; 500 coins and 5 energy a star, x1.5 a star;
+        // gungrow 1020001 (the guide's M4A1): its card 10301 x1 alone to make; 500 coins and 5 energy a star, x1.5 a star;
         // break card 10312 x1 and 5000 coins to break through.
         WeaponData m16 = weapons.GetWeaponByIdEx(1020001);
-        props.AddProp(10301, 1);
-        props.AddProp(10311, 4);
-        Charge.coin = 20000;
+        Charge.coin = 19000;
         Charge.energy = 0;
         WeaponGrowCheck check = m16.CheckMake();
-        Assert.Equal(WeaponConditionCheck.frag, check.errorCode);
-        Assert.Equal(10311, check.prop);
-        Assert.Equal(6, check.dif);
+        Assert.Equal(WeaponConditionCheck.makecard, check.errorCode);
+        Assert.Equal(10301, check.prop);
+        Assert.Equal(1, check.dif);
 
-        props.AddProp(10311, 6);
+        props.AddProp(10301, 1);
         Assert.True(m16.CanMake());
         m16.PayMake();
         weapons.addWeapon(m16);
         weapons.loadWeapon(1020001, WeaponData.LoadPos.back);
         Assert.Equal(1020001, weapons.getWeapon(WeaponData.LoadPos.back).id);
         Assert.Equal(1, gl.MirrorWeaponID);
-        Assert.Equal(0, props.GetPropData(10311).num);
+        Assert.Equal(0, props.GetPropData(10301).num);
         Assert.Equal(19000, Charge.coin);
 
         for (int star = 0; star < 2; star++) { m16.PayUpStar(); m16.Star++; }
