@@ -762,7 +762,7 @@ public class gl
     public static bool isCanShowBoomTip = false;
     public static bool isCanShowEnemyHead = false;
     public static bool enableWenDing = false;
-    // The fail screen's way back to level select, as the win's levelSlectComplete (UI_MainAnim's backToLevel).
+    // The fail screen's way back, as the win's levelSlectComplete.
     public static bool isReturnHome { get { return levelSlectComplete; } set { levelSlectComplete = value; } }
     public static bool isSelectLv = false;
     // Seconds (no table holds them): the medkit and rocket cooldowns, the grenade's aim window and cooldown, the rocket's aim window.
@@ -772,12 +772,13 @@ public class gl
     public static float shouleiCDTime = 10f;
     public static float rocketAimTime = 5f;
     // The menu's names. The endless flag that AIFactory and UIManage read; the prepare panel's "endless ready"
-    // flag (UI_Wujin sets it on startSl/openSl); the first entry from the start screen plays the logo; the win's way
-    // back to level select (UI_Success.ExitGame sets it, UI_MainAnim.GameToMain takes it); the wave counters
+    // flag (UI_Wujin sets it on startSl/openSl); the first entry from the start screen plays the logo; the wave counters.
+    // backToLevel, the int that UI_MainAnim.GameToMain takes, is not the win's bool levelSlectComplete (nothing here sets it):
+    // after a win the menu opens in the lobby, where the guide's next steps (41-56, 58-63) point
     public static bool isWujinGame { get { return isEndlessMode; } set { isEndlessMode = value; } }
     public static bool isWujinMode { get { return isLookAt; } set { isLookAt = value; } }
     public static bool isShowLogo { get { return GlobalData.isBackMain; } set { GlobalData.isBackMain = value; } }
-    public static int backToLevel { get { return levelSlectComplete ? 1 : 0; } set { levelSlectComplete = value == 1; } }
+    public static int backToLevel = 0;
     public static int wujinWave { get { return AIWaveIndex; } set { AIWaveIndex = value; } }
     public static int wujinLevel { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
     // Set as level select comes up (UI_MainAnim.initLevel); UI_Level then pages to the furthest chapter and clears it.

@@ -357,8 +357,6 @@ public class InLevelTests : LevelTest
         Assert.Equal("level1_1", SceneManager.GetInstance().nextScene);
         UICamera.SimulateClick(Child(fail.transform, "fail_button/fail_main"));
         Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
-        Assert.Equal(1, gl.backToLevel); // the menu opens on level select
-        gl.backToLevel = 0;
         Assert.Empty(Engine.Errors);
     }
 

@@ -444,7 +444,7 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void AfterAWinTheWayBackLandsOnLevelSelectAtTheNewlyUnlockedLevel()
+    public void AfterAWinTheWayBackLandsInTheLobbyAndLevelSelectOpensAtTheNewlyUnlockedLevel()
     {
         PlayerWeaponDataManager.GetInstance().Init(); // the gun the guide gave the new player
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
@@ -464,13 +464,19 @@ public class MainMenuTests : GameTest
         Engine.Step();
         Assert.Equal((int)GuiderCfg.SeptDef.clickmainboom, GuiderManager.GuideStep);
         Settle(menu);
+        Assert.Equal(0, menu.preState);
+        Assert.True(menu.playerPanel.activeSelf);
+
+        // The play button's left door: level select, at the newly unlocked level.
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        UICamera.SimulateClick(GameObject.Find("SelectModelPanel/left"));
+        Settle(menu);
         Assert.Equal(3, menu.preState);
         Assert.True(menu.levelPanel.activeSelf);
         Transform cards = GameObject.Find("LevelGrid").transform;
         Assert.Equal(8, cards.childCount);
         Assert.True(cards.GetChild(1).GetComponent<UIToggle>().value);
         Assert.Equal(1, LevelDataManager.GetInstance().levelInfo);
-        Assert.False(gl.levelSlectComplete);
 
         // The exit button goes back to the lobby.
         UICamera.SimulateClick(GameObject.Find("globalExit"));
