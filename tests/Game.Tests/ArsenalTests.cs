@@ -26,7 +26,7 @@ public class ArsenalTests : GameTest
     static readonly string[] Card = { "Name:UILabel", "Icon:UISprite", "Selected", "Power:UILabel" };
 
     /// <summary>The arsenal panel as the main menu scene holds it (on panel, else a new one), with the weapon models' stand and the panel's screens.</summary>
-    static ArsenalPanel Arsenal(GameObject panel = null)
+    internal static ArsenalPanel Arsenal(GameObject panel = null)
     {
         GameObject models = GameObject.Find("GunModel") ?? Make("GunModel");
         foreach (WeaponCfgData cfg in PlayerWeaponDataManager.GetInstance().GetConfigWeapons()) Make(cfg.propid.ToString(), models);

@@ -235,7 +235,7 @@ public class MainMenuTests : GameTest
     /// The main menu scene as the game enters it: the objects kept from the start (audio, billing, the timer thread, the guide's
     /// and the prompt's prefabs), the shared scene with the real profile, level select and endless panel, the camera at the lobby stop.
     /// </summary>
-    static UI_MainAnim MainMenu(Action<GameObject> more = null)
+    internal static UI_MainAnim MainMenu(Action<GameObject> more = null)
     {
         RegisterGuider();
         RegisterCommonPop();
@@ -349,7 +349,7 @@ public class MainMenuTests : GameTest
     }
 
     /// <summary>Lets the bars' tweens finish; then, if a camera move was started, ends its clip at the stop, as the Animator would.</summary>
-    static void Settle(UI_MainAnim menu)
+    internal static void Settle(UI_MainAnim menu)
     {
         Engine.Run(35);
         if (menu.targetIndex != -1)

@@ -143,10 +143,10 @@ public class ShopTests : GameTest
         Assert.Empty(Engine.Errors);
     }
 
-    /// <summary>The lottery panel as the main menu scene holds it: the coin and energy machines, their buttons and the prize popup.</summary>
-    static GameObject Lottery()
+    /// <summary>The lottery panel as the main menu scene holds it (on panel, else a new one): the coin and energy machines, their buttons and the prize popup.</summary>
+    internal static GameObject Lottery(GameObject panel = null)
     {
-        GameObject panel = Tree(Make("LotteryPanel"), "AwardPop/ConfirmBtn", "AwardPop/AgainBtn/energy", "AwardPop/AgainBtn/money", "AwardPop/AgainBtn/Num:UILabel",
+        panel = Tree(panel ?? Make("LotteryPanel"), "AwardPop/ConfirmBtn", "AwardPop/AgainBtn/energy", "AwardPop/AgainBtn/money", "AwardPop/AgainBtn/Num:UILabel",
             "AwardPop/LeftArraw", "AwardPop/RightArraw", "AwardPop/Union/Name:UILabel", "AwardPop/Union/Num:UILabel", "AwardPop/Scroll:UIScrollView,UIGrid", "exit");
         foreach (string[] m in new[] { new[] { "moneyBG", "money" }, new[] { "energyBG", "energy" } })
             Tree(panel, m[0] + ":UITexture,TweenPosition,TweenScale,TweenRotation", m[0] + "/" + m[0] + "Mask:UITexture,TweenAlpha",

@@ -142,13 +142,10 @@ public class TaskTests : GameTest
         return root;
     }
 
-    [Fact]
-    public void AFinishedTasksRewardIsClaimedFromItsRowOnlyOnce()
+    /// <summary>The task panel (TaskPanel) as the main menu scene holds it: its tabs, bottom bars, row template, reward popup and tweens.</summary>
+    internal static GameObject TaskPanelObjects(GameObject parent = null)
     {
-        PlayerTaskDataManager.Init();
-        Charge.achieve = TaskAchieve.CurAchieve = 0;
-        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 1000 achievement points
-        GameObject panel = Make("TaskPanel");
+        GameObject panel = Make("TaskPanel", parent);
         foreach (string tab in new[] { "AchieveTab", "DailyTab", "OnlineTab" }) At(panel, "View/Top/" + tab, typeof(UIToggle));
         foreach (string s in new[] { "Bg", "Online/LeftTip", "Online/RightTip", "Online/LeftAward/Icon", "Online/LeftAward/Bg", "Online/RightAward/Icon", "Online/RightAward/Bg", "Daily/RightAward/Icon", "Achieve/RightAward/Icon", "Achieve/RightAward/Bg" })
             At(panel, "View/Bottom/" + s, typeof(UISprite));
@@ -162,6 +159,19 @@ public class TaskTests : GameTest
         At(panel, "View/Center/TaskUnion/Des", typeof(UILabel));
         At(panel, "View/Center/TaskUnion/Progess", typeof(UILabel));
         At(panel, "View/Center/ScrollView", typeof(UIPanel), typeof(UIScrollView), typeof(UIGrid));
+        // What the menu's animated opening moves: the view, its close and bottom bars, the rows and the bottom's flares.
+        foreach (string t in new[] { "View", "View/Right", "View/Bottom", "View/Center/TaskUnion" }) At(panel, t, typeof(TweenPosition));
+        foreach (string f in new[] { "FlareLeft", "FlareRight" }) At(panel, "View/Bottom/Flare/" + f, typeof(TweenScale));
+        return panel;
+    }
+
+    [Fact]
+    public void AFinishedTasksRewardIsClaimedFromItsRowOnlyOnce()
+    {
+        PlayerTaskDataManager.Init();
+        Charge.achieve = TaskAchieve.CurAchieve = 0;
+        for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 1000 achievement points
+        GameObject panel = TaskPanelObjects();
         panel.AddComponent<TaskPanel>().OpenUI(false);
         UICamera.SimulateClick(At(panel, "View/Top/AchieveTab"));
 

@@ -1,4 +1,5 @@
-// The tutorial in the levels: the guided levels 1-1 and 1-2 from their first step to the win, and level 1-3's air raid.
+// The tutorial: the guided levels 1-1 and 1-2 from their first step to the win, level 1-3's air raid, and the menu's steps
+// from level 1-2's win to the guide's end.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -47,11 +48,12 @@ public class TutorialTests : LevelTest
     {
         // What earlier levels leave behind: the scope, the bullet camera, the grenade, rocket and reload states.
         gl.isSinperLine = gl.isCameraBullet = gl.isPickFrag = gl.isBthRepickFrag = gl.isCanRocket = gl.isLaunchRocket = gl.isReLoading = false;
-        foreach (FieldInfo f in typeof(gl).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            if (!f.IsInitOnly && !f.IsLiteral) before[f] = f.GetValue(null);
+        foreach (System.Type t in new[] { typeof(gl), typeof(Charge), typeof(pl), typeof(TaskAchieve) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsInitOnly && !f.IsLiteral) before[f] = f.GetValue(null);
     }
 
-    /// <summary>The game's shared state is left as it was found (the back gun in hand, the scope, the props).</summary>
+    /// <summary>The game's shared state is left as it was found (the back gun in hand, the scope, the props, the wallet).</summary>
     public override void Dispose()
     {
         foreach (var field in before) field.Key.SetValue(null, field.Value);
@@ -257,6 +259,101 @@ public class TutorialTests : LevelTest
         Assert.True(ui.SuccessPanel.activeSelf);
         Assert.Equal(40, GuiderManager.GuideStep);
         Assert.NotNull(Guide.Find("success_exit(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>Once the menu's camera has reached its stop and the guide the step, the player taps what it points at: its one copy
+    /// on the overlay, or what path names there (a button on the copy, the overlay's cover).</summary>
+    static void TapGuide(int step, string path = null)
+    {
+        UI_MainAnim menu = Object.FindObjectOfType<UI_MainAnim>();
+        if (menu != null) MainMenuTests.Settle(menu);
+        Transform copy = null;
+        Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == step &&
+            (copy = Object.FindObjectOfType<GuiderBehavior>()?.transform.Cast<Transform>().LastOrDefault(t => t && t.name.EndsWith("(Clone)"))) != null, 300));
+        UICamera.SimulateClick((path == null ? copy : copy.parent.Find(path)).gameObject);
+    }
+
+    /// <summary>A guided level played to its win, level 1-3's air raid on the way (the overlay tapped, then the guide's copy
+    /// of the cover button); the success screen's exit, pointed at (step), leads back to the menu with the guide's panels.</summary>
+    static UI_MainAnim WinAndBackToTheMenu(int levelInfo, int step)
+    {
+        Application.LoadLevel("level1_" + (levelInfo + 1)); // as the loading screen does
+        Engine.Step();
+        Make("GameThread", null, typeof(GameThread));
+        Make("FPScamra", null, typeof(Camera)).tag = "MainCamera";
+        Make("Player").tag = "Player";
+        LevelDataManager.GetInstance().levelInfo = levelInfo;
+        UIManage ui = LevelTests.MakeGameUI();
+        ui.GamePanel = InLevelTests.MakeHud().gameObject;
+        UICamera.mainCamera = ui.uiCamera.GetComponent<Camera>();
+        if (levelInfo == 2)
+            foreach (string tap in new[] { "Cover", "Hide(Clone)" })
+            {
+                Assert.True(Engine.RunUntil(() => Time.timeScale == 0, 200));
+                UICamera.SimulateClick(GameObject.Find("Guider(Clone)/" + tap));
+            }
+        gl.basePanelState = 1; // the player's victory animation is over
+        TapGuide(step);
+        Engine.Step();
+        Application.LoadLevel("UIMain"); // as the way-back screen does
+        Engine.Step();
+        GameObject tasks = null;
+        UI_MainAnim menu = MainMenuTests.MainMenu(root =>
+        {
+            (tasks = TaskTests.TaskPanelObjects(root)).SetActive(false);
+            ArsenalTests.Arsenal(root.transform.Find("Arsenal").gameObject);
+        });
+        menu.taskPanel = tasks;
+        ShopTests.Lottery(GameObject.Find("LotteryPanel"));
+        return menu;
+    }
+
+    [Fact]
+    public void AfterLevel2TheGuideTakesAPlayerWhoPaysNothingThroughTasksStrengthLevel3TheLotteryAndTheArsenalToItsEnd()
+    {
+        // A fresh save, the billing unpaid, that levels 1-1 and 1-2 took through their guides up to level 1-2's win (39).
+        Engine.SceneNames.Clear();
+        Engine.SceneNames.AddRange(Scenes);
+        ForgetSingletons(typeof(PlayerTaskDataManager), typeof(PlanTool));
+        foreach (System.Type t in new[] { typeof(Charge), typeof(TaskAchieve) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.FieldType == typeof(int)) f.SetValue(null, 0);
+        pl.lv = 1;
+        PlayerWeaponDataManager.GetInstance().Init(); // the new player's AK47 (step 1)
+        GuiderManager.GuideStep = 39;
+
+        // Back in the menu (40): the tasks, the achievement tab, the finished achievement and the first box its points reach
+        // (their rewards shown and closed), the close, the profile's attributes and the strengthen, the play button, the left
+        // door, level 1-3's card and the start button.
+        UI_MainAnim menu = WinAndBackToTheMenu(1, 40);
+        foreach (int step in new[] { 41, 42, 43, 45, 47, 48, 49, 50, 52, 53, 54, 55, 55 })
+        {
+            TapGuide(step);
+            if (step == 43 || step == 45) UICamera.SimulateClick(menu.taskPanel.transform.Find("PopWin/Button").gameObject);
+        }
+        Assert.Equal(1, Charge.lv);
+        MainMenuTests.Settle(menu);
+        Assert.Equal("level1_3", SceneManager.GetInstance().nextScene);
+
+        // Level 1-3 won (57): the lottery's free draw (the M4A1's card), then the arsenal: the M4A1 made (its popup closed),
+        // equipped and starred up, the break tab, its list and materials, and the exit (77) back to the lobby.
+        menu = WinAndBackToTheMenu(2, 57);
+        foreach (int step in new[] { 58, 59, 61, 62, 63, 64, 65 }) TapGuide(step);
+        TapGuide(66, "MakerUI(Clone)/UpButton");
+        Engine.Run(3);
+        UICamera.SimulateClick(GameObject.Find("WeaponEditor/PopWin/Make/Close"));
+        foreach (int step in new[] { 68, 70, 71 }) TapGuide(step);
+        TapGuide(72, "StarUI(Clone)/UpButton");
+        TapGuide(74);
+        TapGuide(75, "Cover");
+        TapGuide(76);
+        TapGuide(77);
+        MainMenuTests.Settle(menu);
+        Assert.Equal((int)GuiderCfg.SeptDef.over, GuiderManager.GuideStep);
+        Assert.Equal(0, menu.preState);
+        Assert.Equal(1020001, PlayerWeaponDataManager.GetInstance().getWeapon(WeaponData.LoadPos.main).id);
+        Assert.Equal(1, PlayerWeaponDataManager.GetInstance().getWeaponById(1020001).Star);
+        Assert.Empty(MM.Bought);
         Assert.Empty(Engine.Errors);
     }
 }
