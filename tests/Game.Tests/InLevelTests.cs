@@ -357,8 +357,6 @@ public class InLevelTests : LevelTest
         Assert.Equal("level1_1", SceneManager.GetInstance().nextScene);
         UICamera.SimulateClick(Child(fail.transform, "fail_button/fail_main"));
         Assert.Equal("UIMain", SceneManager.GetInstance().nextScene);
-        Assert.Equal(1, gl.backToLevel); // the menu opens on level select
-        gl.backToLevel = 0;
         Assert.Empty(Engine.Errors);
     }
 
@@ -433,7 +431,7 @@ public class InLevelTests : LevelTest
 
         events.dispath(EventKey.guider_avoid, null, 0);          // a grenadier throws (step 20)
         Assert.True(Child(hud, "TopRight/Right").activeSelf);
-        events.dispath(EventKey.GudieShowThrowFrag, null, 0);    // the machine gunner is up (22)
+        events.dispath(EventKey.UseFragEffect, null, 0);         // the grenades are handed over (22)
         Assert.Equal(GuiderCfg.throwFrag, GuiderBehavior.sourceEvent);
         events.dispath(EventKey.ChangeWeapon, null);             // the back gun is given (27)
         Assert.True(gl.isHide);

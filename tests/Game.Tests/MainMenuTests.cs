@@ -235,7 +235,7 @@ public class MainMenuTests : GameTest
     /// The main menu scene as the game enters it: the objects kept from the start (audio, billing, the timer thread, the guide's
     /// and the prompt's prefabs), the shared scene with the real profile, level select and endless panel, the camera at the lobby stop.
     /// </summary>
-    static UI_MainAnim MainMenu(Action<GameObject> more = null)
+    internal static UI_MainAnim MainMenu(Action<GameObject> more = null)
     {
         RegisterGuider();
         RegisterCommonPop();
@@ -349,7 +349,7 @@ public class MainMenuTests : GameTest
     }
 
     /// <summary>Lets the bars' tweens finish; then, if a camera move was started, ends its clip at the stop, as the Animator would.</summary>
-    static void Settle(UI_MainAnim menu)
+    internal static void Settle(UI_MainAnim menu)
     {
         Engine.Run(35);
         if (menu.targetIndex != -1)
@@ -444,7 +444,7 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void AfterAWinTheWayBackLandsOnLevelSelectAtTheNewlyUnlockedLevel()
+    public void AfterAWinTheWayBackLandsInTheLobbyAndLevelSelectOpensAtTheNewlyUnlockedLevel()
     {
         PlayerWeaponDataManager.GetInstance().Init(); // the gun the guide gave the new player
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
@@ -464,13 +464,19 @@ public class MainMenuTests : GameTest
         Engine.Step();
         Assert.Equal((int)GuiderCfg.SeptDef.clickmainboom, GuiderManager.GuideStep);
         Settle(menu);
+        Assert.Equal(0, menu.preState);
+        Assert.True(menu.playerPanel.activeSelf);
+
+        // The play button's left door: level select, at the newly unlocked level.
+        UICamera.SimulateClick(GameObject.Find("gotoLevel"));
+        UICamera.SimulateClick(GameObject.Find("SelectModelPanel/left"));
+        Settle(menu);
         Assert.Equal(3, menu.preState);
         Assert.True(menu.levelPanel.activeSelf);
         Transform cards = GameObject.Find("LevelGrid").transform;
         Assert.Equal(8, cards.childCount);
         Assert.True(cards.GetChild(1).GetComponent<UIToggle>().value);
         Assert.Equal(1, LevelDataManager.GetInstance().levelInfo);
-        Assert.False(gl.levelSlectComplete);
 
         // The exit button goes back to the lobby.
         UICamera.SimulateClick(GameObject.Find("globalExit"));
@@ -483,11 +489,11 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void StrengtheningSpendsCoinsEnergyAndAChanceAndRaisesTheLevelShownWhileTheGuideGoesFromStep48To53()
+    public void StrengtheningSpendsItsCostAndAChanceAndRaisesTheLevelShownWhileTheGuideGoesFromStep48To53()
     {
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.clickclosetask;
         Charge.cpi = 5000;
-        Charge.cpj = 1000;
+        Charge.cpj = 500;
         Charge.cpl = 2;
         pl.exp = 50;
         UI_MainAnim menu = MainMenu();
@@ -500,7 +506,8 @@ public class MainMenuTests : GameTest
         Click(profile, "infoPanel");
         Click(profile, "playerRight/playerAttribute");
         Engine.Step();
-        Assert.Equal(new[] { "100", "105", "2", "2000", "500" }, new[] { "now/binggo", "next/binggo", "strenNum", "moneyNum", "energyNum" }.Select(l => Text(profile, "playerRight/playerAttributeData/" + l)));
+        // The first strengthen costs 2000 coins and no energy (the coins the guide's first achievement box pays).
+        Assert.Equal(new[] { "100", "105", "2", "2000", "0" }, new[] { "now/binggo", "next/binggo", "strenNum", "moneyNum", "energyNum" }.Select(l => Text(profile, "playerRight/playerAttributeData/" + l)));
         Click(profile, "playerRight/playerAttributeData/strength");
         Engine.Run(40);
         Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.cpi, Charge.cpj, Charge.cpl, Charge.lv });

@@ -142,10 +142,10 @@ public class TaskTests : GameTest
         return root;
     }
 
-    /// <summary>The task panel as the main menu holds it: tabs, bottom bar with its online boxes, row template, scroll view, pop-up, and the tweens it opens with.</summary>
-    static GameObject TaskPanelUI()
+    /// <summary>The task panel (TaskPanel) as the main menu scene holds it: its tabs, bottom bars, row template, reward popup and tweens.</summary>
+    internal static GameObject TaskPanelObjects(GameObject parent = null)
     {
-        GameObject panel = Make("TaskPanel");
+        GameObject panel = Make("TaskPanel", parent);
         foreach (string tab in new[] { "AchieveTab", "DailyTab", "OnlineTab" }) At(panel, "View/Top/" + tab, typeof(UIToggle));
         foreach (string s in new[] { "Bg", "Online/LeftTip", "Online/RightTip", "Online/LeftAward/Icon", "Online/LeftAward/Bg", "Online/RightAward/Icon", "Online/RightAward/Bg", "Daily/RightAward/Icon", "Achieve/RightAward/Icon", "Achieve/RightAward/Bg" })
             At(panel, "View/Bottom/" + s, typeof(UISprite));
@@ -159,8 +159,9 @@ public class TaskTests : GameTest
         At(panel, "View/Center/TaskUnion/Des", typeof(UILabel));
         At(panel, "View/Center/TaskUnion/Progess", typeof(UILabel));
         At(panel, "View/Center/ScrollView", typeof(UIPanel), typeof(UIScrollView), typeof(UIGrid));
-        foreach (string slides in new[] { "View", "View/Right", "View/Bottom", "View/Center/TaskUnion" }) At(panel, slides, typeof(TweenPosition));
-        foreach (string flare in new[] { "FlareLeft", "FlareRight" }) At(panel, "View/Bottom/Flare/" + flare, typeof(TweenScale));
+        // What the menu's animated opening moves: the view, its close and bottom bars, the rows and the bottom's flares.
+        foreach (string t in new[] { "View", "View/Right", "View/Bottom", "View/Center/TaskUnion" }) At(panel, t, typeof(TweenPosition));
+        foreach (string f in new[] { "FlareLeft", "FlareRight" }) At(panel, "View/Bottom/Flare/" + f, typeof(TweenScale));
         return panel;
     }
 
@@ -170,7 +171,7 @@ public class TaskTests : GameTest
         PlayerTaskDataManager.Init();
         Charge.achieve = TaskAchieve.CurAchieve = 0;
         for (int i = 0; i < 10; i++) TaskRecord.Instance.RecordData(TaskType.endless, 1); // achievement 130005: ten endless runs, 1000 achievement points
-        GameObject panel = TaskPanelUI();
+        GameObject panel = TaskPanelObjects();
         panel.AddComponent<TaskPanel>().OpenUI(false);
         UICamera.SimulateClick(At(panel, "View/Top/AchieveTab"));
 
@@ -194,7 +195,7 @@ public class TaskTests : GameTest
     {
         Make("GameThread", null, typeof(GameThread));
         Engine.Step();
-        GameObject panel = TaskPanelUI();
+        GameObject panel = TaskPanelObjects();
         panel.AddComponent<TaskPanel>().OpenUI();                      // as the main menu's task button opens it
         Engine.Run(60);
 
@@ -209,7 +210,7 @@ public class TaskTests : GameTest
     {
         PlayerTaskDataManager.Init();
         TaskOnline.mSumOnlineTime = 1800;                              // thirty minutes online today
-        GameObject panel = TaskPanelUI();
+        GameObject panel = TaskPanelObjects();
         panel.AddComponent<TaskPanel>().OpenUI(false);
         int coins = Charge.Money;
         UICamera.SimulateClick(At(panel, "View/Bottom/Online/LeftAward/Icon"));
@@ -220,7 +221,7 @@ public class TaskTests : GameTest
         ForgetSingletons(typeof(PlayerTaskDataManager));
         Engine.ReloadPlayerPrefs();
         PlayerTaskDataManager.Init();
-        panel = TaskPanelUI();
+        panel = TaskPanelObjects();
         panel.AddComponent<TaskPanel>().OpenUI(false);
         UICamera.SimulateClick(At(panel, "View/Bottom/Online/LeftAward/Icon"));
         Assert.Equal(coins + 2000, Charge.Money);
