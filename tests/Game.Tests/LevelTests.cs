@@ -115,6 +115,8 @@ public class LevelTests : LevelTest
         Assert.Equal((lv + 1, 20), (pl.lv, pl.exp));
         Assert.Equal(0, LevelDataManager.GetInstance().levelIsLock[1, 0]);
         Assert.Empty(Engine.Errors);
+        pl.lv = lv; // the player's level outlives the engine's reset
+        pl.exp = 0;
     }
 
     [Fact]

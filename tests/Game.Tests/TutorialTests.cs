@@ -50,7 +50,7 @@ public class TutorialTests : LevelTest
         gl.isSinperLine = gl.isCameraBullet = gl.isPickFrag = gl.isBthRepickFrag = gl.isCanRocket = gl.isLaunchRocket = gl.isReLoading = false;
         foreach (System.Type t in new[] { typeof(gl), typeof(Charge), typeof(pl), typeof(TaskAchieve) })
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsInitOnly && !f.IsLiteral) before[f] = f.GetValue(null);
+                if (!f.IsInitOnly && !f.IsLiteral && f.FieldType != t) before[f] = f.GetValue(null); // a singleton stays: a new one would listen twice
     }
 
     /// <summary>The game's shared state is left as it was found (the back gun in hand, the scope, the props, the wallet).</summary>
