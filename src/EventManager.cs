@@ -182,7 +182,7 @@ public class EventKey
     public static string GuiderLotteryBoom = GUIDER_LOTTERY_START;
     public static string GuiderLotteryClose = "guiderlotteryclose";
     public static string GuiderMainLook = GuiderClickMainAttrBtn; // step 48: the task panel closed, the profile is pointed at
-    public static string GuiderMedicalBegin = "guidermedicalbegin";
+    public static string GuiderMedicalBegin = GuiderShowMedical; // step 36: the medkit has flown in, the HUD shows its button
     public static string GuiderRedArrow = "guiderredarrow";
     public static string GuiderSistorShot = "guidersistorshot";
     public static string GuiderSkillUI = "guiderskillui";
@@ -235,7 +235,7 @@ public class EventKey
     public static string UPDATA_ARSENAL_POPBG = "updata_arsenal_popbg";
     public static string UpdateKeFragUI = GuiderShowFrag; // step 22: the grenade has flown in, the HUD shows its button
     public static string UseFragEffect = GuiderThrowFrag; // ... and points at it
-    public static string UseMedicalBox = "usemedicalbox";
+    public static string UseMedicalBox = GuiderUseMedical; // ... and points at it
     public static string VUFORIA_NOT_SHOW_RAYSLIDE = "vuforia_not_show_rayslide";
     public static string WaitStartFire = GuiderBeginBlueBar; // step 15: the machine gunner starts its skill bar
     public static string WuJinHostageSaved = "wujinhostagesaved";
@@ -270,7 +270,7 @@ public class EventKey
     public static string guider_sniperopen_callback = AimSniperTarget; // step 30: each soldier left is pointed at through the scope
     public static string guider_sniperopen_over = "guider_sniperopen_over";
     public static string guider_sos = GuideFirAppearAIMac; // step 18: the close-up of the grenadier
-    public static string guiderbloodmedical = GuiderUseMedical; // the HUD's step 36
+    public static string guiderbloodmedical = GuiderBloodFlash; // step 36: the player is hit, the screen flashes and the medkit flies in
     public static string pickGreenBullet = "pickgreenbullet";
     public static string recyclePlayBack = "recycleplayback";
     public static string saveOnlineTime = "saveonlinetime";

@@ -97,6 +97,7 @@ public class UI_Pause : MonoBehaviour {
 			Time.timeScale = 1;
 			GlobalData.isPause = true;
 			GlobalData.isInGame = false;
+			EventManager.GetInstance().dispath(EventKey.REMOVE_TIME_TASK, null); // level 1-3's air-raid timer ends with the level
 			Loading.GetInstance().loadSceneToMain("UIMain");
 		}
 		// Runs on both exit paths, after the scene load has been requested.

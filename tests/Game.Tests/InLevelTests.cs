@@ -291,10 +291,9 @@ public class InLevelTests : LevelTest
         Assert.True(gl.isAllowShoot);
     }
 
-    [Fact]
-    public void PauseStopsTimeShowsTheLevelAndItsTasksResumesSetsTheSensitivityAndExitsToTheMenu()
+    /// <summary>The HUD's pause panel, with the widgets UI_Pause looks up.</summary>
+    internal static UI_Pause MakePause(UI_Game hud)
     {
-        UI_Game hud = StartLevelWithHud();
         GameObject pause = hud.PausePanel;
         pause.transform.parent = hud.transform.parent;
         Build(pause, "Global/Exit Global/Goto Global/lingminMax Global/lingminMin Global/lingminNum:L Global/lingminSlider:S " +
@@ -303,6 +302,15 @@ public class InLevelTests : LevelTest
         UI_Pause up = pause.AddComponent<UI_Pause>();
         up.PausePanel = pause;
         up.star = new[] { Make("s1", pause, typeof(UISprite)).GetComponent<UISprite>(), Make("s2", pause, typeof(UISprite)).GetComponent<UISprite>(), Make("s3", pause, typeof(UISprite)).GetComponent<UISprite>() };
+        return up;
+    }
+
+    [Fact]
+    public void PauseStopsTimeShowsTheLevelAndItsTasksResumesSetsTheSensitivityAndExitsToTheMenu()
+    {
+        UI_Game hud = StartLevelWithHud();
+        UI_Pause up = MakePause(hud);
+        GameObject pause = up.gameObject;
         gl.Lingmin = 0.5f;
 
         UICamera.SimulateClick(Child(hud, "TopLeft/Pause"));
@@ -437,7 +445,9 @@ public class InLevelTests : LevelTest
         Assert.True(gl.isHide);
         events.dispath(EventKey.guider_sniperclose, null, 0);    // close the scope (32)
         Assert.True(hide.enabled);
-        events.dispath(EventKey.guiderbloodmedical, null, 1);    // hurt: use the medkit (36)
+        events.dispath(EventKey.guiderbloodmedical, null, 1);    // hurt: the screen flashes, the medkit flies in (36)
+        Assert.False(Child(hud, "ButtomLeft/btnYiliao").activeSelf);
+        events.dispath(EventKey.UseMedicalBox, null);            // ... and is pointed at
         Assert.True(Child(hud, "ButtomLeft/btnYiliao").activeSelf);
         events.dispath(EventKey.SHOW_GUIDER_AVOID_AD, null, 0); // avoid the air raid (105)
         Assert.Equal(105, GuiderManager.IfGuiderADPanel);

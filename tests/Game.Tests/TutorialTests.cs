@@ -10,6 +10,30 @@ using Xunit;
 public class TutorialTests : LevelTest
 {
     [Fact]
+    public void LeavingLevel3ByThePauseScreenBeforeItsAirRaidLeavesTheMenuRunning()
+    {
+        ForgetSingletons(typeof(PlanTool));
+        Make("GameThread", null, typeof(GameThread));
+        Make("FPScamra", null, typeof(Camera)).tag = "MainCamera";
+        Make("Player").tag = "Player";
+        LevelDataManager.GetInstance().levelInfo = 2;
+        GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.over;
+        UI_Game hud = InLevelTests.MakeHud();
+        UICamera.mainCamera = InLevelTests.MakeUIManage(hud).uiCamera.GetComponent<Camera>();
+        UI_Pause pause = InLevelTests.MakePause(hud);
+        Engine.Run(30);
+
+        UICamera.SimulateClick(hud.transform.Find("TopLeft/Pause").gameObject);
+        UICamera.SimulateClick(pause.transform.Find("Global/Exit").gameObject);
+        Application.LoadLevel("UIMain"); // as the way-back screen does
+        Engine.Step();
+        Make("GameThread", null, typeof(GameThread)); // the menu's own
+        Engine.Run(300);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void Level3sAirRaidStopsTimeShowsItsStepAndTimeRunsAgainOnceThePlayerTakesCover()
     {
         ForgetSingletons(typeof(PlanTool));
@@ -242,11 +266,23 @@ public class TutorialTests : LevelTest
         Tap("Hide");
         Assert.True(Engine.RunUntil(() => GuiderManager.GuideStep == 35, 600));
         Engine.Run(150);
-        // His rocket hits: the medkit step (36), then the rocket is handed over (37-38) and the game waits on its button (39).
+        // His rocket hits: the medkit step (36) hands three over to a player with none of his own, and its button spends one;
+        // then the rocket is handed over (37-38) and the game waits on its button (39).
         AIRocket rocketMan = Object.FindObjectOfType<AIRocket>();
+        Charge.yiliaoCharge = 0;
+        UILabel medkits = ui.GamePanel.transform.Find("ButtomLeft/btnYiliao/GiftYilaioNum").GetComponent<UILabel>();
+        var console = new System.IO.StringWriter();
+        System.IO.TextWriter stdout = System.Console.Out;
+        System.Console.SetOut(console);
         GameObject.FindGameObjectWithTag("Player").SendMessage("OnHit", new ShootInfo { to = rocketMan.gameObject, playerLoss = 100 });
         Assert.True(Engine.RunUntil(() => Guide.Find("btnYiliao(Clone)") != null, 100));
+        Engine.Step();
+        Assert.Equal("3", medkits.text);
         Tap("btnYiliao");
+        Engine.Step();
+        System.Console.SetOut(stdout);
+        Assert.Equal("2", medkits.text);
+        Assert.DoesNotContain("Toast", console.ToString());
         Assert.True(Engine.RunUntil(() => Guide.Find("btnRocket(Clone)") != null, 200));
         Assert.Equal(39, GuiderManager.GuideStep);
         Tap("btnRocket");
