@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 public class AIFactory : MonoBehaviour
 {
@@ -368,9 +369,9 @@ private float lastHitTime;
 				continue;
 			}
 			
-			// Enemies inside the wedge are skipped; only those outside it are counted as blocking
+			// Enemies outside the wedge are skipped; only those inside it are counted as blocking
 			// a side.
-			if(isINTriangle(o.transform.position , thisT.position,oLeft,oRight))
+			if(!isINTriangle(o.transform.position , thisT.position,oLeft,oRight) || o.transform == thisT)
 			{
 				continue;	
 			}
@@ -833,6 +834,7 @@ private float lastHitTime;
 			
 			if(o == null)
 			{
+				index ++;
 				continue;
 			}
 			
@@ -844,11 +846,14 @@ private float lastHitTime;
 				min = tmpDis;
 			}
 			
-			// index only advances for non-null entries, so a null earlier in the list makes the
-			// returned entry differ from the closest one.
+			// index advances for every entry, so it always matches the list position.
 			index ++;
 		}
 		
+		if(cur < 0)
+		{
+			return null;
+		}
 		return liveList[cur];
 	}
 	
@@ -901,14 +906,17 @@ private float lastHitTime;
 	
 	private void prasePointWaitMode(ref AIRunPoint mpointCfg, string str)
 	{
-		
+		if(str.Length == 0)
+		{
+			return ;
+		}
 		string[] strlist = str.Split(',');
 		int[] list = new int[strlist.Length];
 		
 		int index = 0;
 		foreach(int k in list)
 		{
-			mpointCfg.attckWaitTime[index] = float.Parse(strlist[index]);
+			mpointCfg.attckWaitTime[index] = float.Parse(strlist[index], CultureInfo.InvariantCulture);
 			index ++;
 		}
 	}
@@ -978,12 +986,12 @@ private float lastHitTime;
 			foreach(XmlElement n in node.ChildNodes)
 			{
 				if( n.Name=="x")
-					aiPointCfg.transform.x = float.Parse(n.InnerText);
+					aiPointCfg.transform.x = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 				if( n.Name=="y")
-					aiPointCfg.transform.y = float.Parse(n.InnerText);
+					aiPointCfg.transform.y = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 				
 				if( n.Name=="z")
-					aiPointCfg.transform.z = float.Parse(n.InnerText);
+					aiPointCfg.transform.z = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 				
 				if( n.Name == "kind")
 				{
@@ -992,7 +1000,7 @@ private float lastHitTime;
 				
 				if( n.Name == "burnWaitTime")
 				{
-					aiWaveTime   = float.Parse(n.InnerText);
+					aiWaveTime   = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 			
 				}
 				
@@ -1058,7 +1066,7 @@ private float lastHitTime;
 				
 				if(n.Name == "DogEvent_waitTime")
 				{
-					aiPointCfg.DogEvent_OnattackWaitTime = float.Parse(n.InnerText);
+					aiPointCfg.DogEvent_OnattackWaitTime = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 				}
 				if(n.Name == "pointKind")
 				{
@@ -1067,7 +1075,7 @@ private float lastHitTime;
 				
 				if(n.Name == "hostageWaiteTime")
 				{
-					aiPointCfg.hostageWaiteTime = float.Parse(n.InnerText);
+					aiPointCfg.hostageWaiteTime = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 				}
 				
 				if(n.Name == "hostageCatchedFlag")
