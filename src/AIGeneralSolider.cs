@@ -616,8 +616,8 @@ public class AIGeneralSolider : AILevelBasic
         shotCount = 0;
         // Every shot whose count is a multiple of this interval goes through RealShoot, and the
         // others only FakeShoot. With spurtNum 10 and spurtRate 0.3 the interval is 3, so shots 0,
-        // 3, 6 and 9 are real. If the product is below 1 the cast gives 0 and the modulo throws.
-        realShotInterval = (int)(my_data.spurtNum * my_data.spurtRate);
+        // 3, 6 and 9 are real. If the product is below 1 the interval is held at 1, so every shot is real.
+        realShotInterval = Mathf.Max(1, (int)(my_data.spurtNum * my_data.spurtRate));
 
         while (true)
         {
