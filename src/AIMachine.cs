@@ -29,7 +29,7 @@ public class AIMachine : AILevelBasic
     public GameObject GreenEfect ;
     public GameObject GoldEfect  ;
 
-    bool isRunEndToAim;
+    bool isRunEndToAim = true;
     int hitRandomCount;
 
     float runInterval = 2f;
@@ -477,9 +477,9 @@ public class AIMachine : AILevelBasic
         nextFireTime = Time.time;
         int fireCount = 0;
         // Every fireCountLerp-th shot is real and the rest are fake. For example, 10 shots per
-        // second times 0.3 gives 3, so shots 0, 3 and 6 hit. The product must be at least 1,
-        // because a cast result of 0 makes the modulo below throw.
-        int fireCountLerp = (int) (my_data.AIShootPerSecondBullet * my_data.AIShootPerSecondBulletLerp );
+        // second times 0.3 gives 3, so shots 0, 3 and 6 hit. A product below 1 is raised to 1,
+        // so every shot is real.
+        int fireCountLerp = Mathf.Max(1, (int) (my_data.AIShootPerSecondBullet * my_data.AIShootPerSecondBulletLerp ));
         float startTime = Time.time ;
         while (isNotToShoot)
         {
