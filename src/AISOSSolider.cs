@@ -576,8 +576,8 @@ public class AISOSSolider : AILevelBasic
         int shootIndex = 0;
         // Every shootedNum-th shot is real and the others are visual only. For example, ec=5 and
         // ed=0.4 give shootedNum 2: shots 0, 2 and 4 are real. If ec*ed is below 1, shootedNum is
-        // 0 and the modulo throws.
-        int shootedNum = (int)(my_data.ec * my_data.ed);
+        // raised to 1 and every shot is real.
+        int shootedNum = Mathf.Max(1, (int)(my_data.ec * my_data.ed));
         while (true)
         {
             // Shots are spaced 1/ec seconds apart. The loop ends after ec+1 shots.
