@@ -109,8 +109,7 @@ public class ArsenalList : MonoBehaviour
             return -1;
         }
 
-        // Equal ids fall through to 1 rather than 0, so the sort is not stable for duplicates.
-        return 1;
+        return 0;
     }
 
     /// <summary>
@@ -173,7 +172,7 @@ public class ArsenalList : MonoBehaviour
             return -1;
         }
 
-        return 1;
+        return 0;
     }
 
     /// <summary>
@@ -232,7 +231,7 @@ public class ArsenalList : MonoBehaviour
             return -1;
         }
 
-        return 1;
+        return 0;
     }
 
     /// <summary>
@@ -335,6 +334,12 @@ public class ArsenalList : MonoBehaviour
             }
         }
 
+        if (selectUnion == null && mCurSelectWeaponUnion != null)
+        {
+            mCurSelectWeaponUnion.SetSelected(false);
+            mCurSelectWeaponUnion = null;
+        }
+
         if (flag == 0)
         {
             HideWeaponModel();
@@ -390,6 +395,10 @@ public class ArsenalList : MonoBehaviour
     void CheckShowOrOff(WeaponUnion cur)
     {
         mWeaponScroll.transform.GetComponent<SpringPanel>().enabled = true;
+        if (cur == null)
+        {
+            return;
+        }
         UIGrid gridScript = mWeaponScroll.transform.GetComponent<UIGrid>();
         float itemHeight = gridScript.cellHeight;
         float index = cur.transform.localPosition.y / itemHeight;
