@@ -53,7 +53,7 @@ public class AudioController : MonoBehaviour
     }
 
     public void Stop(System.Object data=null,int index=0) {
-        if (soundEffect != null && soundEffect.isPlaying) {
+        if (soundEffect != null && (soundEffect.isPlaying || pauseflag)) {
             soundEffect.Stop();
             // Clears the pause mark so a later resume does not restart a stopped sound.
             pauseflag = false;
