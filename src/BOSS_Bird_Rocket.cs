@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Homing rocket: while on, it flies at constant speed along its facing and turns toward
@@ -65,14 +66,15 @@ public class BOSS_Bird_Rocket : MonoBehaviour {
 
     private void ExplodHit()
     {
-        // Every collider tagged "PlayerBody" within boobRadius is hit, so one target with several
-        // such colliders gets several hits.
+        // Every collider tagged "PlayerBody" within boobRadius is hit, with each target root
+        // hit at most once.
         Collider[] cols = Physics.OverlapSphere(transform.position, boobRadius);
         shootInfo.mKind = ATKKind.AIRoleBoss;
+        HashSet<Transform> hitRoots = new HashSet<Transform>();
 
         foreach (Collider col in cols)
         {
-            if (col.tag.Equals("PlayerBody"))
+            if (col.tag.Equals("PlayerBody") && hitRoots.Add(col.transform.root))
             {
 
                 AdjustDemageValue(col, shootInfo);
@@ -124,7 +126,7 @@ public class BOSS_Bird_Rocket : MonoBehaviour {
             // Random.Range with ints returns -5 to 4, giving a random spread scaled by Speed.
             float zhankai = shootInfo.Damage * obj.my_data.Speed * 0.01f * UnityEngine.Random.Range(-5, 5);
 
-            shootInfo.Damage = (int)(shootInfo.Damage * (1 - obj.my_data.Speed) + zhankai);
+            shootInfo.Damage = (int)(shootInfo.Damage * (1 - obj.my_data.Speed * 0.01f) + zhankai);
         }
     }
 }
