@@ -43,7 +43,7 @@ public class CheckVisiable : MonoBehaviour {
                 isUpVisiable = value;
                 break;
             case Pos.down:
-                isDownVisiable = !value;
+                isDownVisiable = value;
                 break;
             default:
                 break;
