@@ -51,8 +51,8 @@ public class DragChater : MonoBehaviour {
             yRota += 0.2f;
             if (!isDraging)
             {
-                 // The saved Y euler angle is used as the Z value here.
-                 mTransform.localRotation = Quaternion.Euler(InitRota.x, yRota, InitRota.y);
+                 // The saved Z euler angle is kept as the Z value here.
+                 mTransform.localRotation = Quaternion.Euler(InitRota.x, yRota, InitRota.z);
             }
         
     }
