@@ -413,9 +413,9 @@ public class EnemyAnimManager : MonoBehaviour
         // 90 degrees; targets behind the soldier fold back into this range.
         float angle = Mathf.Asin(Vector3.Distance(Vector3.zero, Vector3.Cross(transform.forward.normalized, dir.normalized))) * Mathf.Rad2Deg;
         Vector3 direction = Vector3.Cross(transform.forward, dir);
-        // The sign of the cross product's z gives the side; angle / 60 maps ±60 degrees to ±1,
+        // The sign of the cross product's y gives the side; angle / 60 maps ±60 degrees to ±1,
         // e.g. 30 degrees gives 0.5.
-        if (direction.z < 0)
+        if (direction.y < 0)
         {
             angle *= -1f;
         }
@@ -738,7 +738,7 @@ public class EnemyAnimManager : MonoBehaviour
         if (Anim.layerCount >= 2)
         {
             // Standing aim or shoot plays the big hit, squatting plays the little one.
-            if (CurState.IsName("Base Layer.StandAim") || CurState.IsName("Base Layer.ShandShoot"))
+            if (CurState.IsName("Base Layer.StandAim") || CurState.IsName("Base Layer.StandShoot"))
             {
                 if (isHitedPending)
                 {
