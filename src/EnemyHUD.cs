@@ -20,8 +20,9 @@ public class EnemyHUD : MonoBehaviour
 		
 		if(HUDTarget == null)
 		{
-			// HUDTarget becomes this transform, so lifting it by 2 moves this object itself.
-			this.HUDTarget = this.transform;
+			// HUDTarget becomes a child of this transform, lifted by 2 so only the label is offset.
+			this.HUDTarget = new GameObject("HUDTarget").transform;
+			this.HUDTarget.parent = this.transform;
 			Vector3 abc = this.transform.position;
 			abc.y += 2.0f;
 			HUDTarget.position = abc;
