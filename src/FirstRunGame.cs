@@ -17,7 +17,6 @@ public class FirstRunGame : MonoBehaviour {
 		if(flag == 0)
 		{
 			StartCoroutine(LoadVersionXml(HotUpdateCfg.localVersion, moveList, MoveFile));
-			PlayerPrefs.SetInt(flagKey, 1);
 		}else
 		{
             this.gameObject.AddComponent<TestAB>();
@@ -26,6 +25,8 @@ public class FirstRunGame : MonoBehaviour {
 
 	void MoveAllOver()
 	{		
+		PlayerPrefs.SetInt(flagKey, 1);
+		PlayerPrefs.Save();
 		this.gameObject.AddComponent<TestAB>();
 	}
 
