@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Frag : MonoBehaviour
 {
@@ -88,7 +89,7 @@ public class Frag : MonoBehaviour
 				AIisHitGround = true;
 			}		
 		}
-		else if(other.tag == "player" || other.tag == "PlayerHidePositions")
+		else if(other.tag == "Player" || other.tag == "PlayerHidePositions")
 		{
 			// don't do anything	
 		}
@@ -130,11 +131,13 @@ public class Frag : MonoBehaviour
 		shootInfo.sender = Shooter; 
 		shootInfo.isSameAiKind = !isAi;
 		birdNum_Fishreward = 0;
+		HashSet<Transform> hitRoots = new HashSet<Transform>();
 		foreach(Collider col in cols)
 		{
+			shootInfo.damage = (int)(damager/2 * 2.5f);
 			if(isAi)
 			{
-				if(col.tag.Equals("PlayerBody"))
+				if(col.tag.Equals("PlayerBody") && hitRoots.Add(col.transform.root))
 				{
 					AdjustDemageValue(col, shootInfo);
 					col.transform.root.SendMessage("OnHit", shootInfo,SendMessageOptions.DontRequireReceiver);
@@ -191,7 +194,7 @@ public class Frag : MonoBehaviour
 				shootInfo.damage = baseValue * boobDemageRate;
 				//add the Demage value
 				float offsetValue = shootInfo.damage * ai.my_data.offsets * 0.01f * Random.Range(-5, 5);
-				shootInfo.damage = (int)(shootInfo.damage * (1f - ai.my_data.offsets) + offsetValue);
+				shootInfo.damage = (int)(shootInfo.damage * (1f - ai.my_data.offsets * 0.01f) + offsetValue);
 			}
 		}
 	}
