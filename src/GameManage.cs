@@ -77,7 +77,7 @@ public class GameManage : MonoBehaviour
 				player.transform.position = hidePositon.transform.position;
 				PlayerControl pc = player.GetComponent<PlayerControl>();
 				pc.body.transform.rotation = hidePositon.transform.rotation;
-				pc.body.transform.position = Vector3.zero;
+				pc.body.transform.position = hidePositon.transform.position;
 				PlayerControl pcUI = player.GetComponent<PlayerControl>();
 				pcUI.UIShowInit();
 			}
