@@ -12,6 +12,8 @@ public class HotUpdate : MonoBehaviour {
 	private string updatePath;
 	private Dictionary<string, ABInfo> serverVersionDic = new Dictionary<string, ABInfo>();
 	private Dictionary<string, ABInfo> localVersionDic = new Dictionary<string, ABInfo>();
+	//服务器版本文件内容，全部AB更新完成后再写入本地
+	private byte[] serverVersionBytes;
 
 	public delegate void LoadXmlOver();
 	void Awake()
@@ -30,6 +32,9 @@ public class HotUpdate : MonoBehaviour {
 
 	void FinishUpdate(bool ok = false){
 		if(ok) {
+			if(serverVersionBytes != null) {
+				HotUpdateTools.ReplaceLocalRes(HotUpdateCfg.versionName, serverVersionBytes);
+			}
 			TestUIFunction();
 		}
 	}
@@ -66,6 +71,10 @@ public class HotUpdate : MonoBehaviour {
 	}
 
 	void FinishUpdateOne(string path, WWW www) {
+		if(!string.IsNullOrEmpty(www.error)) {
+			FinishUpdate();
+			return;
+		}
 		HotUpdateTools.ReplaceLocalRes(updatePath, www.bytes);
 		www.assetBundle.Unload(false);
 		UpdateLocalFile();
@@ -120,6 +129,13 @@ public class HotUpdate : MonoBehaviour {
 	{
 		WWW www = new WWW(url);
 		yield return www;
+		if(!string.IsNullOrEmpty(www.error) || www.assetBundle == null) {
+			www.Dispose();
+			if(loadBack != null){
+				loadBack();
+			}
+			yield break;
+		}
 		TextAsset xmlText = www.assetBundle.mainAsset as TextAsset;
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.XmlResolver = null;
@@ -127,7 +143,9 @@ public class HotUpdate : MonoBehaviour {
 		xmlDoc.LoadXml(xmlStr);
 		SaveXmlToDir(xmlDoc, dic);
 
-		HotUpdateTools.ReplaceLocalRes(HotUpdateCfg.versionName, www.bytes);
+		if(dic == serverVersionDic) {
+			serverVersionBytes = www.bytes;
+		}
 		www.assetBundle.Unload(false);
 		www.Dispose();
 		if(loadBack != null){
