@@ -108,6 +108,11 @@ public class LaserLineManger : MonoBehaviour
     }
     void Update()
     {
+        if (LockFindPlayer && laslin != null)
+        {
+            findposition = Player.transform.position - laslin.transform.position;
+            laslin.transform.rotation = Quaternion.LookRotation(findposition);
+        }
     }
     //获取玩家位置
 
