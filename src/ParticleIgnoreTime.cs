@@ -32,7 +32,7 @@ public class ParticleIgnoreTime : MonoBehaviour {
         if (anim != null)
         {
             float time = Time.realtimeSinceStartup % state.length;
-            state.normalizedTime = time;
+            state.time = time;
             anim.Sample();
         }
 	}
