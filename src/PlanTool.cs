@@ -69,7 +69,7 @@ public class PlanTool
         {
             // A time task is refused only while a started task of the same name exists, so a
             // stopped one still waiting for removal does not block a new one.
-            if (mTaskList[i].mName.Equals(name) && mTaskList[i].mIsStart == true)
+            if (mTaskList[i].m_Name.Equals(name) && mTaskList[i].m_bRun == true)
             {
                 return;
             }
@@ -84,7 +84,7 @@ public class PlanTool
         for (int i = 0; i < mTaskList.Count; ++i) 
         {
             // Frame tasks are refused on any same-named entry, started or not.
-            if (mTaskList[i].mName.Equals(name))
+            if (mTaskList[i].m_Name.Equals(name))
             {
                 return;
             }
@@ -98,11 +98,11 @@ public class PlanTool
     {
         for (int i = mTaskList.Count-1; i >=0; --i)
         {
-            if (mTaskList[i].mName.Equals(name))
+            if (mTaskList[i].m_Name.Equals(name))
             {
-                // Only clears mIsStart; the entry stays in the list until its next Update returns
+                // Only clears m_bRun; the entry stays in the list until its next Update returns
                 // false, so HasTask can still report it as present.
-                mTaskList[i].mIsStart = false;
+                mTaskList[i].m_bRun = false;
             }
         }
     }
@@ -111,7 +111,7 @@ public class PlanTool
     {
         for (int i = mTaskList.Count-1; i >=0; --i)
         {
-            if (mTaskList[i].mName.Equals(name))
+            if (mTaskList[i].m_Name.Equals(name))
             {
                 return true;
             }
