@@ -183,6 +183,11 @@ public class PlayerAnimManager : MonoBehaviour
                 Anim.SetTrigger("IsRunChangGun");
                 runChangeGunFlag = false;
             }
+            if (runchangeReloadFlag)
+            {
+                Anim.SetTrigger(isRunReload);
+                runchangeReloadFlag = false;
+            }
             if ((stateinfo.IsName("Base Layer.StandAim") ||
                  stateinfo.IsName("Base Layer.StandShoot") ||
                  stateinfo.IsName("Base Layer.longshoot")))
@@ -616,13 +621,12 @@ public class PlayerAnimManager : MonoBehaviour
 
     /// <summary>
     /// Picks the first barrier within 2 units to get its left-hand target for the vault. If none is
-    /// that close, transform stays null and the lookup throws.
+    /// that close, the in-place victory plays instead.
     /// </summary>
     public void VictoryJumpRun()
     {
         GameObject[] array = GameObject.FindGameObjectsWithTag("Barriers");
         Transform transform = null;
-        this.Anim.applyRootMotion = true;
         for (int i = 0; i < array.Length; i++)
         {
             if (Vector3.Distance(this.transform.position, array[i].transform.position) <= 2)
@@ -631,6 +635,12 @@ public class PlayerAnimManager : MonoBehaviour
                 break;
             }
         }
+        if (transform == null)
+        {
+            this.Anim.SetBool(this.isVictory, true);
+            return;
+        }
+        this.Anim.applyRootMotion = true;
         this.barrierlefthand = transform.root.transform.FindChild("LefttHandTarget");
         this.transform.rotation = Quaternion.LookRotation(GameObject.FindGameObjectWithTag("PlayerExitPoint").transform.position - this.transform.position);
         this.Anim.SetTrigger(this.barrierTrigger);
