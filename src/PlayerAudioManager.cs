@@ -83,6 +83,7 @@ public class PlayerAudioManager : MonoBehaviour
     /// </summary>
     public void PlayWeaponsAudioClips(int audioclip)
     {
+        audioClip = WeaponAudioSource.clip;
         switch (audioclip)
         {
             case 1:
@@ -130,6 +131,7 @@ public class PlayerAudioManager : MonoBehaviour
     public void GunChongfengStopFire()
     {
         isGunChongfengFire = false;
+        if (!GunChongfeng) return;
         AudioSource aus = GunChongfeng.transform.GetComponent<AudioSource>();
         aus.Stop();
     }
@@ -139,6 +141,7 @@ public class PlayerAudioManager : MonoBehaviour
     /// </summary>
     public void PlayTipsAudioClips(int tipsAC)
     {
+        audioClip = TipsAudioSource.clip;
         switch (tipsAC)
         {
             case 1:
@@ -175,6 +178,7 @@ public class PlayerAudioManager : MonoBehaviour
 
     public void PlayAnimsAudioClips(int AnimNum)
     {
+        audioClip = PlayerAimAudioSource.clip;
         switch (AnimNum)
         {
             case 1:
