@@ -600,7 +600,7 @@ public class PlayerControl : MonoBehaviour
        RaycastHit hit;
        LayerMask m = 1 << LayerMask.NameToLayer("talkRangerLayer") | 1 << LayerMask.NameToLayer("listhenLayer");
        m.value = ~m.value;
-       if (Physics.Raycast(pos, dir, out hit)) 
+       if (Physics.Raycast(pos, dir, out hit, Mathf.Infinity, m.value)) 
        {
            if (hit.collider.tag.CompareTo("Ground") == 0)
            {
