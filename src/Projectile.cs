@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Thrown grenade: flies to a point with iTween, then explodes and damages colliders in its radius.
@@ -95,13 +96,14 @@ public class Projectile : MonoBehaviour
         mShootInfo.from = mTarget;
         mShootInfo.isSameAiKind = !isEnmey;
         birdValue = 0;
-        // mShootInfo is shared across targets, so a damage set for one collider carries into the
-        // next unless reset.
+        // mShootInfo is shared across targets, so its damage is reset for each collider.
+        HashSet<Transform> hitRoots = new HashSet<Transform>();
         foreach (Collider collider in cols)
         {
+            mShootInfo.damage = damager / 2 * 2.5f;
             if (isEnmey)
             {
-                if (collider.tag.Equals("PlayerBody"))
+                if (collider.tag.Equals("PlayerBody") && hitRoots.Add(collider.transform.root))
                 {
                     AdjustDemageValue(collider, mShootInfo);//模糊伤害计算
                     collider.transform.root.SendMessage("OnHit", mShootInfo, SendMessageOptions.DontRequireReceiver);
@@ -165,8 +167,8 @@ public class Projectile : MonoBehaviour
                 // Random.Range with ints returns -5 to 4, so the spread is FireRange percent times
                 // -5 to 4 of the base.
                 float xishu1 = mShootInfo.damage * ai.my_data.FireRange * 0.01f * UnityEngine.Random.Range(-5,5);
-                // Base is scaled by 1 minus FireRange and the result truncated to a whole number.
-                mShootInfo.damage = (int)((mShootInfo.damage * (1 - ai.my_data.FireRange)) + xishu1);
+                // Base is scaled by 1 minus FireRange percent and the result truncated to a whole number.
+                mShootInfo.damage = (int)((mShootInfo.damage * (1 - ai.my_data.FireRange * 0.01f)) + xishu1);
             }
         }
     }
