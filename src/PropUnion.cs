@@ -89,7 +89,7 @@ public class PropUnion : MonoBehaviour
     {
         mCurPropData = data;
         // Config is read before the null check so the field is reset even when data is null;
-        // mUIpriceType below assumes the config exists.
+        // mUIpriceType below is only set when the config exists.
         PropCfgData propdata = data != null ? mCurPropData.GetCfg() : null;
         if (data == null)
         {
@@ -97,7 +97,7 @@ public class PropUnion : MonoBehaviour
         }
         if (mUInameLabel != null)
         {
-            mUInameLabel.text = data.name;
+            mUInameLabel.text = data.curName;
         }
         if (mUInumLbl != null)
         {
@@ -117,13 +117,13 @@ public class PropUnion : MonoBehaviour
         {
             mUIpriceLbl.text = data.price.ToString();
         }
-        if (mUIpriceType != null)
+        if (mUIpriceType != null && propdata != null)
         {
             mUIpriceType.spriteName = (propdata.mptype == 1) ? "moneya" : "energyicon";
         }
         if (mUIdesLabel != null)
         {
-            mUIdesLabel.text = data.description;
+            mUIdesLabel.text = data.desText;
         }
         if (mUIicon != null)
         {
