@@ -36,12 +36,12 @@ public class ScaleParticles : MonoBehaviour
         var systems = gameObject.GetComponentsInChildren<ParticleSystem>();        
         foreach (ParticleSystem ps in systems)
         {
-            ps.startSize = save[i++] * gameObject.transform.localScale.magnitude;
+            ps.startSize = save[i++] * ScaleSize;
             var r = ps.GetComponent<ParticleSystemRenderer>();
             if (r)
             {
-                r.lengthScale = save[i++] * gameObject.transform.localScale.magnitude;
-                r.velocityScale = save[i++] * gameObject.transform.localScale.magnitude;
+                r.lengthScale = save[i++] * ScaleSize;
+                r.velocityScale = save[i++] * ScaleSize;
             }
         }
     }
