@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using System.Globalization;
+using System.Threading;
 
 public class SenceDateXML : MonoBehaviour
 {
@@ -16,8 +18,8 @@ public class SenceDateXML : MonoBehaviour
     Transform tran;
 
     /// <summary>
-    /// Static, so shared by every instance. GetAllPropKind appends without clearing, and only
-    /// ReadPropTransfromFromXML empties them.
+    /// Static, so shared by every instance. GetAllPropKind refills the list of the kind it is
+    /// given, and ReadPropTransfromFromXML empties all three before reading.
     /// </summary>
     public static List<GameObject> alm = new List<GameObject>();     //Barriers的列表
     public static List<GameObject> aln = new List<GameObject>();     //Oils的列表
@@ -55,6 +57,7 @@ public class SenceDateXML : MonoBehaviour
         //分类各种物体放入列表
         if (kind == "Barriers")
         {
+            alm.Clear();
             foreach (GameObject Prop in props)
             {
                 alm.Add(Prop);
@@ -62,6 +65,7 @@ public class SenceDateXML : MonoBehaviour
         }
         if (kind == "Oils")
         {
+            aln.Clear();
             foreach (GameObject Prop in props)
             {
                 aln.Add(Prop);
@@ -69,6 +73,7 @@ public class SenceDateXML : MonoBehaviour
         }
         if (kind == "PlayerHidePositions")
         {
+            alo.Clear();
             foreach (GameObject Prop in props)
             {
                 alo.Add(Prop);
@@ -81,6 +86,14 @@ public class SenceDateXML : MonoBehaviour
         XmlElement element = doc.CreateElement(kind);
         element.InnerText = data;
         parent.AppendChild(element);
+    }
+
+    void AddPropStateInXml(XmlDocument doc, XmlElement parent, GameObject prop, string propName)
+    {
+        if (propName == "Oil" && prop.GetComponent<oil>() != null)
+            AddKeyInXml(doc, parent, "OilKind", "" + prop.GetComponent<oil>().oilkind);
+        if (propName == "Barrier" && prop.GetComponent<BarrierCtrol>() != null)
+            AddKeyInXml(doc, parent, "PropFriend", "" + prop.GetComponent<BarrierCtrol>().isPropFriendly);
     }
 
     /// <summary>
@@ -101,8 +114,8 @@ public class SenceDateXML : MonoBehaviour
                 XmlNode Node = Doc.SelectSingleNode("SenceDate");
                 XmlElement Prop_ = Doc.CreateElement(PropName);
                 // The id and every value below are turned to text with the current culture's
-                // number format, and the reader uses float.Parse under the current culture, so
-                // both sides need the same decimal separator.
+                // number format; CreatXMLFile and the reader both switch to the invariant
+                // culture, so both sides use the same decimal separator.
                 Prop_.SetAttribute("id", "" + PropNum);
                 //添加位置信息
                 AddKeyInXml(Doc, Prop_, "PosX", "" + Prop.transform.position.x);
@@ -122,6 +135,7 @@ public class SenceDateXML : MonoBehaviour
                 AddKeyInXml(Doc, Prop_, "ScaZ", "" + Prop.transform.localScale.z);
                 //添加种类信息
                 AddKeyInXml(Doc, Prop_, "kind", "" + PropKind);
+                AddPropStateInXml(Doc, Prop_, Prop, PropName);
                 Node.AppendChild(Prop_);
                 Doc.AppendChild(Node);
                 Doc.Save(Path);
@@ -148,6 +162,7 @@ public class SenceDateXML : MonoBehaviour
             AddKeyInXml(Doc, Prop_, "ScaZ", "" + Prop.transform.localScale.z);
             //添加种类信息
             AddKeyInXml(Doc, Prop_, "kind", "" + PropKind);
+            AddPropStateInXml(Doc, Prop_, Prop, PropName);
 
             Node.AppendChild(Prop_);
             Doc.AppendChild(Node);
@@ -166,6 +181,8 @@ public class SenceDateXML : MonoBehaviour
 
         XmlDocument Doc = new XmlDocument();
         Doc.XmlResolver = null;
+        CultureInfo prevCulture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         //如果xml文件存在的话先删除原先的xml文件
         if (File.Exists(path))
         {
@@ -195,6 +212,7 @@ public class SenceDateXML : MonoBehaviour
             //添加Prop类
             PropTransfromConvertXML(Doc, alo[i], path, "PlayerHidePositions", i + alm.Count + aln.Count, "PlayerHidePositions");
         }
+        Thread.CurrentThread.CurrentCulture = prevCulture;
     }
 
     /// <summary>
@@ -206,14 +224,15 @@ public class SenceDateXML : MonoBehaviour
         alm.Clear();              //扫描读取前，清空列表
         aln.Clear();
         alo.Clear();
+        CultureInfo prevCulture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         // Declared once for all entries, so an element missing from an entry keeps the previous
         // entry's value, and a missing scale on the first entry stays zero.
         Vector3 PosV3 = Vector3.zero;
         Vector3 RotV3 = Vector3.zero;
         Vector3 ScaV3 = Vector3.zero;
-        // These also carry over between entries. The export writes no OilKind or PropFriend
-        // elements, so a file from CreatXMLFile leaves every oil at kind 0 and every barrier
-        // unfriendly.
+        // These also carry over between entries. The export writes OilKind for oils and
+        // PropFriend for barriers that carry those components.
         float OilKind = 0.0f;
         bool isFriendly = false;
         // Resources paths carry no extension.
@@ -284,13 +303,13 @@ public class SenceDateXML : MonoBehaviour
                         isFriendly = bool.Parse(state.InnerText);
                     }
                 }
-                // Adds this loader's own object, not the spawned barrier, once per Barrier entry.
-                alm.Add(tran.gameObject);
+                // The spawned barrier is added to alm once per Barrier entry.
                 // The clone takes position and rotation only; the scale read from XML stays on
                 // this loader's transform.
                 GameObject barrier = (GameObject)Instantiate(BarrierPrefab, tran.transform.position, tran.transform.rotation);
                 // BarrierPrefab must carry a BarrierCtrol component.
                 barrier.GetComponent<BarrierCtrol>().isPropFriendly = isFriendly;
+                alm.Add(barrier);
             }
             if (kind.Name == "Oil")
             {
@@ -341,18 +360,18 @@ public class SenceDateXML : MonoBehaviour
                     tran.rotation = Quaternion.Euler(RotV3);
                     tran.localScale = ScaV3;
                 }
-                aln.Add(tran.gameObject);
-                // An OilKind other than 0 or 1 spawns nothing, though the entry was already added
-                // to aln.
+                // An OilKind other than 0 or 1 spawns nothing and adds nothing to aln.
                 if (OilKind == 0)
                 {
                     GameObject oilObject = (GameObject)Instantiate(OilPrefab_0, tran.transform.position, tran.transform.rotation);
                     oilObject.GetComponent<oil>().oilkind = 0;
+                    aln.Add(oilObject);
                 }
                 else if (OilKind == 1)
                 {
                     GameObject oilObject = (GameObject)Instantiate(OilPrefab_1, tran.transform.position, tran.transform.rotation);
                     oilObject.GetComponent<oil>().oilkind = 1;
+                    aln.Add(oilObject);
                 }
 
                
@@ -507,6 +526,8 @@ public class SenceDateXML : MonoBehaviour
                 Instantiate(PlayerRunExitPrefab, tran.transform.position, tran.transform.rotation);
             }
         }
+
+        Thread.CurrentThread.CurrentCulture = prevCulture;
 
         // Runs only after every entry is spawned, and an object tagged Player must exist.
         GameObject Player = GameObject.FindGameObjectWithTag("Player");
