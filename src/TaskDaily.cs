@@ -97,14 +97,14 @@ public class TaskDaily
 
 		TaskRecord.TaskMessage message = param as TaskRecord.TaskMessage;
 		List<TaskData> taskList = PlayerTaskDataManager.GetInstance().mDailyTask;
-		TaskType taskType = message.mTaskType;
+		TaskType taskType = message.type;
 		for(int i=0;i<taskList.Count;i++){
 			if(taskList[i].type == (int)taskType)
 				taskList[i].UpdateData(message);
 		}
 		// Kill messages skip saving, as they may come often; their progress is saved on the next
 		// other message.
-		if(message.mTaskType!= TaskType.killenemy)
+		if(taskType!= TaskType.killenemy)
 			PlayerTaskDataManager.SaveData();
 
 	}
