@@ -60,6 +60,10 @@ public class Taskunion : MonoBehaviour
     private void OnDestroy()
     {
         EventManager.GetInstance().removeEvent(EventKey.Task_GetAward, GuiderGetAward);
+        if (mCurData != null)
+        {
+            PlanTool.Instance.RemoveTask(mCurData.id.ToString());
+        }
     }
 
 
