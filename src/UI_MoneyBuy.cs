@@ -28,16 +28,16 @@ public class UI_MoneyBuy : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The handler is added again on every close, so repeated closes stack further ShowMain calls
-	/// on the same tween.
+	/// The handler is added once per close and removed after it runs, so ShowMain fires once
+	/// at the end of the reverse tween.
 	/// </summary>
 	public void ExitMoney(GameObject go){
 		MoneyPanelview.GetComponent<TweenScale>().PlayReverse ();
-		MoneyPanelview.GetComponent<TweenScale> ().onFinished.Add (new EventDelegate (this, "ShowMain"));
+		EventDelegate.Add (MoneyPanelview.GetComponent<TweenScale> ().onFinished, ShowMain, true);
 	}
 
 	/// <summary>
-	/// Called by name through EventDelegate, so renaming this method breaks the close animation.
+	/// Runs once the close tween has ended.
 	/// </summary>
 	public void ShowMain(){
 		NGUITools.SetActive(this.gameObject,false);
