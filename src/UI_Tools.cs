@@ -10,7 +10,7 @@ public class UI_Tools  {
     {
         if(obj == null) return;
 
-        BoxCollider[] boc = obj.GetComponentsInChildren<BoxCollider>();
+        BoxCollider[] boc = obj.GetComponentsInChildren<BoxCollider>(true);
 
         for (int i = 0; i < boc.Length; i++)
         {
