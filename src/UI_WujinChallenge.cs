@@ -104,13 +104,15 @@ public class UI_WujinChallenge : MonoBehaviour {
         GetAward();
         ShowHistroyScore();
 
-        // Keys A and D lift the best score and set reward 1 as claimed, without any checks.
+        // In the editor only, keys A and D lift the best score and set reward 1 as claimed, without any checks.
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.A)) {
             gl.removeScore += 500000000;
         }
         if (Input.GetKeyDown(KeyCode.D)) {
             getReward1 = 1;
         }
+#endif
 	}
 
     void FindObj() {
