@@ -92,16 +92,16 @@ public class UI_WujinEvery : MonoBehaviour
 
         showDailyScore();
 
-        if (Input.GetKeyDown(KeyCode.A))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.A))
         {
-            // Pressing A adds 5000 to today's score, which unlocks a reward on the same frame once
-            // a threshold is crossed.
+            // In debug builds, pressing A adds 5000 to today's score, which unlocks a reward on the
+            // same frame once a threshold is crossed.
             gl.wujinScoreToday += 5000;
         }
 
-        if (Input.GetKeyDown(KeyCode.D))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.D))
         {
-            // Pressing D marks reward 1 as claimed without granting its item.
+            // In debug builds, pressing D marks reward 1 as claimed without granting its item.
             prop1State = 1;
         }
     }
