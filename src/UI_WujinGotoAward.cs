@@ -109,7 +109,7 @@ public class UI_WujinGotoAward : MonoBehaviour
     {
         if (totalGoldScore - nowScore >= 1000000)
         {
-            nowScore += 1111111;
+            nowScore += 111111;
         }
         else if (totalGoldScore - nowScore >= 100000)
         {
