@@ -64,7 +64,7 @@ public class aaa : MonoBehaviour
                 Quaternion currentBackY = Quaternion.Euler(0, wantedRotationAngle, 0);
                 if (!start1)
                 {
-                    if (transform.eulerAngles.y - startYrotatoin < startAngle)
+                    if (Mathf.DeltaAngle(startYrotatoin, transform.eulerAngles.y) < startAngle && transform.eulerAngles.y - startYrotatoin < 180f)
                     {
                         transform.RotateAround(target.position, Vector3.up, RSpeed * RealTime.deltaTime);
                     }
