@@ -101,7 +101,7 @@ public class sniperGun : BasicPlayerGun
 		{
 			return;
 		}
-		transform.position = hit.transform.position;
+		transform.position = hit.point;
 		transform.rotation = hit.transform.rotation;
 		// Offsets half a unit along the hit object's forward axis, not along the surface normal.
 		transform.position = transform.position + transform.forward * 0.5f;
