@@ -231,7 +231,7 @@ public class TaskPanel : MonoBehaviour
             return -1;
         }
 
-        return 1;
+        return 0;
     }
 
     private void PlayOpenAna(object arg)
