@@ -102,15 +102,14 @@ public class UI_WujinFinish : MonoBehaviour
 
     /// <summary>
     /// Counts up in steps sized to the remaining gap, so large totals finish quickly. For example,
-    /// a gap of 250 adds 11 each frame until the gap drops below 100, then adds 1. The step sizes
-    /// can overshoot the target within a band; for example, a gap of 1000000 plus 1111111 ends
-    /// above the total.
+    /// a gap of 250 adds 11 each frame until the gap drops below 100, then adds 1. Each step is
+    /// smaller than the gap it is taken for, so the count never passes the target.
     /// </summary>
     private void AddTotalNum()
     {
         if (total - totalCurr >= 1000000)
         {
-            totalCurr += 1111111;
+            totalCurr += 111111;
         }
         else if (total - totalCurr >= 100000)
         {
@@ -141,7 +140,7 @@ public class UI_WujinFinish : MonoBehaviour
     {
         if (before - beforeCurr >= 1000000)
         {
-            beforeCurr += 1111111;
+            beforeCurr += 111111;
         }
         else if (before - beforeCurr >= 100000)
         {
@@ -168,7 +167,7 @@ public class UI_WujinFinish : MonoBehaviour
     {
         if (money - moneyCurr >= 1000000)
         {
-            moneyCurr += 1111111;
+            moneyCurr += 111111;
         }
         else if (money - moneyCurr >= 100000)
         {
