@@ -183,7 +183,7 @@ public class UI_WujinAwardFail : MonoBehaviour {
     /// </summary>
     void AddNum() {
         if (levelAwardScore - AddScoreNum >= 1000000) {
-            AddScoreNum += 1111111;
+            AddScoreNum += 111111;
         }
         else if (levelAwardScore - AddScoreNum >= 100000) {
             AddScoreNum += 11111;
