@@ -221,8 +221,7 @@ public class PlayerTaskDataManager
         {
             return 1;
         }
-        // Ties return 1 rather than 0, so equal tasks never compare as equal.
-        return 1;
+        return 0;
     }
 
     // 类型转换
