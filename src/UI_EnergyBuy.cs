@@ -32,8 +32,7 @@ public class UI_EnergyBuy : MonoBehaviour
     public void ExitMoney(GameObject gameObj)
     {
         moneyPanelView.GetComponent<TweenScale>().PlayReverse();
-        // Callbacks stack on every close, because the list is never cleared.
-        moneyPanelView.GetComponent<TweenScale>().bjo.Add(new EventDelegate(this, "ShowMain"));
+        EventDelegate.Add(moneyPanelView.GetComponent<TweenScale>().bjo, ShowMain, true);
     }
     public void ShowMain()
     {
