@@ -136,9 +136,8 @@ public class UI_Control : MonoBehaviour
     {
         AudioManger.aboutState = false;
         controlBg.GetComponent<TweenScale>().PlayReverse();
-        // Hides the panel in ShowMain once the close tween ends; the callback list isn't cleared,
-        // so callbacks from earlier closes run too.
-        controlBg.GetComponent<TweenScale>().bjo.Add(new EventDelegate(this, "ShowMain"));
+        // Hides the panel in ShowMain once the close tween ends.
+        EventDelegate.Add(controlBg.GetComponent<TweenScale>().bjo, ShowMain, true);
         if (AudioManger.Instance != null)
         {
             AudioManger.Instance.PlayGeneAudio(transform.parent.gameObject, AudioCfg.UISound.panel_close, false, false, 1.0f);
