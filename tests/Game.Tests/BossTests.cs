@@ -339,4 +339,26 @@ public class BossTests : LevelTest
         Assert.Contains(barrier.BarrierBlock, b => !b.activeSelf);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void AnEnemyWhosePrefabNamesNoHudTargetIsNotLiftedAndItsLabelRidesTwoUnitsAbove()
+    {
+        GameObject prefab = EnemyPrefab("AIDogPrefab");
+        EnemyHUD prefabHud = prefab.GetComponent<EnemyHUD>();
+        prefabHud.HUDTarget = null;
+        prefabHud.HUDPrefab = Prefab("HUDText");
+        prefabHud.HUDPrefab.AddComponent<HUDText>();
+        HUDRoot.go = Make("HUDRoot");
+        prefab.AddComponent<DogAnimatorCtrol>();
+        prefab.AddComponent<AIDog>();
+        Level("41", prefab);
+        AIDog dog = First<AIDog>();
+        Assert.True(Engine.RunUntil(() => dog.gameObject.activeSelf, 60));
+        Engine.Step();
+
+        // It stands on the route's ground (y 0); its label's anchor and health bar ride two units above it.
+        Assert.Equal(0f, dog.transform.position.y);
+        Assert.Equal(dog.transform.position + new Vector3(0, 2, 0), dog.GetComponent<EnemyHUD>().HUDTarget.position);
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -47,4 +47,25 @@ public class HotUpdateTests : GameTest
         Assert.Contains("md5=\"a2\"", Local("ABVersion.unity3d"));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void ABundleTheServerLacksIsLeftOutAndTheVersionListWaitsSoTheNextUpdateFetchesIt()
+    {
+        string v1 = "<root><Test md5=\"a1\" size=\"1\" path=\"Test.unity3d\"/></root>";
+        string v2 = "<root><Test md5=\"a2\" size=\"1\" path=\"Test.unity3d\"/><Map md5=\"c1\" size=\"3\" path=\"map.unity3d\"/></root>";
+        Write(Application.persistentDataPath, "ABVersion.unity3d", v1, "Test.unity3d", "test v1\0");
+        Write(Server, "ABVersion.unity3d", v2, "Test.unity3d", "test v2\0"); // map.unity3d not uploaded yet
+        GameObject root = Make("UI Root", null, typeof(UIRoot));
+        root.AddComponent<HotUpdate>();
+        Engine.Run(10);
+        Assert.Equal("test v2\0", Local("Test.unity3d"));
+        Assert.Null(Local("map.unity3d"));
+        Assert.Equal(v1, Local("ABVersion.unity3d"));
+
+        File.WriteAllText(Path.Combine(Server, "map.unity3d"), "map v1");
+        root.AddComponent<HotUpdate>();
+        Assert.True(Engine.RunUntil(() => Local("map.unity3d") == "map v1", 100));
+        Assert.Equal(v2, Local("ABVersion.unity3d"));
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -1,5 +1,6 @@
 // In a level: start-up through SceneManage, the cover layout, the HUD, pause, the fail screen, the bomb and the coins.
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -477,5 +478,22 @@ public class InLevelTests : LevelTest
         Assert.Equal(0, pc.nowHideIndex);
         Assert.Equal(new[] { -40f, 40f, -20f, 20f }, new[] { pc.LeftViewCamp, pc.RightViewCamp, pc.UptViewCamp, pc.DownViewCamp });
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheCoverLayoutIsPlacedAlikeOnADeviceWhoseNumbersUseADecimalComma()
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            MakeLevel(MakePlayerPrefab());
+            Engine.Run(2);
+            CoverLayout();
+            Engine.Run(2);
+            Assert.All(SenceDateXML.alm, b => Assert.Equal(1.5f, b.GetComponent<BarrierCtrol>().transform.position.z));
+            Assert.Equal(3, SenceDateXML.alm.Count);
+        }
+        finally { CultureInfo.CurrentCulture = before; }
     }
 }

@@ -158,4 +158,20 @@ public class LevelTests : LevelTest
         Assert.Equal(300f, gl.playerBlood);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheWinPlaysTheVictoryInPlaceWhenNoCoverStandsNearForTheVault()
+    {
+        MakeLevel(MakePlayerPrefab());
+        Engine.Run(2);
+        PlayerControl pc = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+
+        // The last kill's hand-back picks the vault over the cover (seed 2), but no cover stands within 2 units.
+        UnityEngine.Random.seed = 2;
+        pc.CameraBulletCallback();
+        Assert.True(pc.CAM.Anim.GetBool("IsVictory"));
+        Assert.False(pc.CAM.Anim.applyRootMotion);
+        Assert.Equal(1f, pc.CAM.Anim.speed);
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -370,4 +370,25 @@ public class SoldierTests : LevelTest
         Assert.Equal(0, gl.basePanelState);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void OnADeviceWithADecimalCommaTheHostageStillWaitsHalfASecondAtItsWaypoint()
+    {
+        System.Globalization.CultureInfo was = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            StartLevel(Soldier<AIGeneralSolider>("AISoldierPrefab", typeof(EnemyAnimManager)).gameObject, "03", Hostage().gameObject);
+            AIHostage hostage = Live<AIHostage>().Single();
+            // Level 03's layout gives its first waypoint a wait of 0.5 s, written with a point.
+            hostage.transform.position = new Vector3(4, 0, 26);
+            Engine.Run(30);
+            Assert.Equal(1, hostage.nowPointIndex);
+            Assert.Empty(Engine.Errors);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = was;
+        }
+    }
 }

@@ -227,4 +227,22 @@ public class TaskTests : GameTest
         Assert.Equal(coins + 2000, Charge.Money);
         Assert.True(PlayerTaskDataManager.GetInstance().mOnlineTask.Single(t => t.id == 100001).mGetAward);
     }
+
+    [Fact]
+    public void DailyTasksOfEqualStandingKeepTheirOrderOnTheDailyTab()
+    {
+        PlayerTaskDataManager.Init();
+        List<TaskData> daily = PlayerTaskDataManager.GetInstance().mDailyTask;
+        daily.Clear();                                                 // today's three tasks: one step each, none done
+        foreach (int id in new[] { 111002, 112001, 113002 }) daily.Add(new TaskData(id));
+        GameObject panel = TaskPanelObjects();
+        At(panel, "View/Bottom/Daily/Num", typeof(UILabel));           // the daily tab's all-done reward
+        At(panel, "View/Bottom/Daily/RightAward/Bg", typeof(UISprite));
+        panel.AddComponent<TaskPanel>().OpenUI(false);
+
+        UICamera.SimulateClick(At(panel, "View/Top/DailyTab"));
+        Transform rows = At(panel, "View/Center/ScrollView").transform;
+        Assert.Equal(new[] { 111002, 112001, 113002 }, Enumerable.Range(0, 3).Select(i => rows.GetChild(i).GetComponent<Taskunion>().mCurData.id));
+        Assert.Empty(Engine.Errors);
+    }
 }
