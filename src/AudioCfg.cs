@@ -121,7 +121,6 @@ public class AudioCfg {
         // 开始界面的背景音乐, the base track
         public static string MAIN { get { return bg; } set { bg = value; } }
         public static string MainMenu { get { return bg; } set { bg = value; } }
-        public static string ࣉ { get { return bg_loading; } set { bg_loading = value; } }
         public static string Fail { get { return bg_fail; } set { bg_fail = value; } }
         public static string success { get { return bg_success; } set { bg_success = value; } }
         public static string gunplay { get { return bg_chapter1; } set { bg_chapter1 = value; } }
@@ -263,7 +262,6 @@ public class AudioCfg {
         public static string Lastfly = "最后一枪飞射";
         // 其他名字
         public static string NuqiKey { get { return RanShao; } set { RanShao = value; } }
-        public static string ࠆ { get { return Lastfly; } set { Lastfly = value; } }
         public static string fire_AIfeibei = "fire_AIfeibei";
         public static string BombActive = "BombActive";
         public static string dijiImpactSandGround = "dijiImpactSandGround";

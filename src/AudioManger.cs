@@ -15,7 +15,6 @@ public class AudioManger : MonoBehaviour {
     public static AudioManger ins { get { return Instance; } set { Instance = value; } }
     public static AudioManger thisAudio { get { return Instance; } set { Instance = value; } }
     public static AudioManger audioMger { get { return Instance; } set { Instance = value; } }
-    public static AudioManger ࢵ { get { return Instance; } set { Instance = value; } }
     // 界面点击前设置的开关 (flags the panels set before a click sound; nothing reads them)
     public static bool isplay, isCancel, isCan, isLoadAllScene, bgDisabled, checkAudioState, aboutState, Th, shot, isPlayBgAudio, playAble, rn, IsTriggerShow, inBattle, m_isPlayBackMusic;
     public static bool IsGameOn = true;

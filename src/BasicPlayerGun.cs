@@ -40,7 +40,7 @@ public class BasicPlayerGun : BasicGun
     public Transform SlowerBullet;
 
     protected WeaponData DataGunEx;
-    //枪械类型（1、3 用 akx 视野，2、4 用 aky 视野）
+    //枪械类型（1、3 用 cfqShootCamField 视野，2、4 用 sniperShootCamField 视野）
     public class GunShootObj { public int Type; }
     public GunShootObj ShootObj = new GunShootObj();
     public int Kind { get { return ShootObj.Type; } set { ShootObj.Type = value; } }

@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class DateSence {
     public float cameraFov;   //蹲下视野
-    public float akx;         //冲锋枪/步枪开镜视野
-    public float aky;         //狙击枪开镜视野
-    public float ࢵ;           //蹲下镜头灵敏度
-    public float ࠀ;           //冲锋枪/步枪开镜灵敏度
-    public float ࡉ;           //狙击枪开镜灵敏度
+    public float cfqShootCamField;         //冲锋枪/步枪开镜视野
+    public float sniperShootCamField;         //狙击枪开镜视野
+    public float squatCamMoveSens;           //蹲下镜头灵敏度
+    public float cfqCamMoveSens;           //冲锋枪/步枪开镜灵敏度
+    public float sniperCamMoveSens;           //狙击枪开镜灵敏度
     // The row's id and the look limits at covers 01-03 (truck, car, wood), for PlayerViewClamp
     public int RowID;
     public float HideTruckLeftViewCamp, HideTruckRightViewCamp, HideTruckUptViewCamp, HideTruckDownViewCamp;
@@ -24,11 +24,11 @@ public class DateSence {
         float CharBarr04, float CharBarr04_Left, float CharBarr04_Right, float CharBarr04_Up, float CharBarr04_Down)
     {
         cameraFov = SquatCamField;
-        akx = CFQShootCamField;
-        aky = SniperShootCamFiled;
-        ࢵ = SquatCamMoveSens;
-        ࠀ = CFQCamMoveSens;
-        ࡉ = SniperCamMoveSens;
+        cfqShootCamField = CFQShootCamField;
+        sniperShootCamField = SniperShootCamFiled;
+        squatCamMoveSens = SquatCamMoveSens;
+        cfqCamMoveSens = CFQCamMoveSens;
+        sniperCamMoveSens = SniperCamMoveSens;
         RowID = ID;
         HideTruckLeftViewCamp = CharBarr01_Left; HideTruckRightViewCamp = CharBarr01_Right; HideTruckUptViewCamp = CharBarr01_Up; HideTruckDownViewCamp = CharBarr01_Down;
         HideCarLeftViewCamp = CharBarr02_Left; HideCarRightViewCamp = CharBarr02_Right; HideCarUptViewCamp = CharBarr02_Up; HideCarDownViewCamp = CharBarr02_Down;

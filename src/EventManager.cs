@@ -340,8 +340,6 @@ public class EventKey
     public static string showUV = CloseUVSprite;
     public static string startSl = OpenWujinPrepare;
     public static string weapon_skin_refresh_model = PushRefreshWeaponModel;
-    public static string ࠍ = GuiderOilBoxShoot;
-    public static string ࡥ = GuiderShootGoods;
 }
 
 /// <summary> 事件管理者

@@ -19,7 +19,6 @@ public class GuiderBehavior : MonoBehaviour
     // Other scripts' names for the aimed target.
     public static Transform s_curAimAI { get { return aimFirst; } set { aimFirst = value; } }
     public static Transform targetTrans { get { return aimFirst; } set { aimFirst = value; } }
-    public static Transform ࡅ { get { return aimFirst; } set { aimFirst = value; } }
     public static GameObject lastNeedRemove;
     Camera main_camera;                     //指引摄像机
     bool isFinshTween = false;         //镜头转向是否结束

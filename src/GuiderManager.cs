@@ -200,7 +200,6 @@ public class GuiderManager {
 	public static int currenRuning { get { return GuideStep; } set { GuideStep = value; } }
 	public static int TaskState { get { return GuideStep; } set { GuideStep = value; } }
 	public static int GID { get { return GuideStep; } set { GuideStep = value; } }
-	public static int ࢆ { get { return GuideStep; } set { GuideStep = value; } }
 	public static int CurGuiderID { get { return GuideStep; } set { GuideStep = value; } }
 	// 物资引导 (GoodsGuideStep) and 空袭引导 (AdGuideStep) keep their own saved steps.
 	public static int guiderState { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }

@@ -36,7 +36,6 @@ public class PlanTool
     static public PlanTool ZZCoroutines { get { return Instance; } }
     static public PlanTool GetInstance() { return Instance; }
     static public PlanTool getInstance() { return Instance; }
-    static public PlanTool ࠑ { get { return Instance; } }
 
     public void Update()
     {

@@ -18,13 +18,11 @@ public class SenceDateJSON{
     /// <summary>
     /// Rebuilt on every LoadDateSecenFromJSON. Keys are row positions in levelSettingDate.
     /// </summary>
-    public static Dictionary<int, DateSence> ࢊ = new Dictionary<int, DateSence>();          //场景数据集合
+    public static Dictionary<int, DateSence> SenceDatas = new Dictionary<int, DateSence>();          //场景数据集合
 
-    public static Dictionary<int, DateSence> SenceDatas { get { return ࢊ; } set { ࢊ = value; } }
 
-    public static Dictionary<int, PropDate> ࢵ = new Dictionary<int, PropDate>();          //道具属性集合
+    public static Dictionary<int, PropDate> mPropertyInfor = new Dictionary<int, PropDate>();          //道具属性集合
 
-    public static Dictionary<int, PropDate> mPropertyInfor { get { return ࢵ; } set { ࢵ = value; } }
 
     /// <summary>
     /// 获取瞄准镜fov值
@@ -36,13 +34,13 @@ public class SenceDateJSON{
         // States 3 and 4 repeat 1 and 2, and any other state returns 0. levelIndex is the row
         // position, and a row that was not loaded throws KeyNotFoundException.
         if (State == 1)
-            return ࢊ[levelIndex].akx;
+            return SenceDatas[levelIndex].cfqShootCamField;
         else if (State == 2)
-            return ࢊ[levelIndex].aky;
+            return SenceDatas[levelIndex].sniperShootCamField;
         else if (State == 3)
-            return ࢊ[levelIndex].akx;
+            return SenceDatas[levelIndex].cfqShootCamField;
         else if (State == 4)
-            return ࢊ[levelIndex].aky;
+            return SenceDatas[levelIndex].sniperShootCamField;
         else
             return 0;
     }
@@ -70,23 +68,23 @@ public class SenceDateJSON{
         // Modes 3 and 4 return the same fields as 1 and 2, and other modes return 0.
         if (mode == 0) 
         {
-            return ࢊ[DocIndex].ࢵ;
+            return SenceDatas[DocIndex].squatCamMoveSens;
         }
         else if (mode == 1)
         {
-            return ࢊ[DocIndex].ࠀ;
+            return SenceDatas[DocIndex].cfqCamMoveSens;
         }
         else if (mode == 2)
         {
-            return ࢊ[DocIndex].ࡉ;
+            return SenceDatas[DocIndex].sniperCamMoveSens;
         }
         else if (mode == 3)
         {
-            return ࢊ[DocIndex].ࠀ;
+            return SenceDatas[DocIndex].cfqCamMoveSens;
         }
         else if (mode == 4)
         {
-            return ࢊ[DocIndex].ࡉ;
+            return SenceDatas[DocIndex].sniperCamMoveSens;
         }
         else
             return 0;
@@ -116,7 +114,7 @@ public class SenceDateJSON{
         int count = jsonData.Count;
         // As with the scene table, this is replaced rather than cleared. Keys are row positions in
         // PropDate.
-        ࢵ = new Dictionary<int, PropDate>();
+        mPropertyInfor = new Dictionary<int, PropDate>();
         for (int i = 0; i < count; i++)
         {
             JsonData data = jsonData[i];
@@ -126,7 +124,7 @@ public class SenceDateJSON{
             (float)data["type2hpADD"].ValueAsDouble(), (float)data["type3hpADD"].ValueAsDouble());
             // Keyed by row position 0..count-1, not by the ID column, so Add never meets a
             // duplicate key.
-            ࢵ.Add(i, propDate);
+            mPropertyInfor.Add(i, propDate);
         }
     }
 
@@ -156,7 +154,7 @@ public class SenceDateJSON{
         Debuger.Log("AI属性数据表的数据行数：" + count);
         // A new dictionary replaces the old one, so a reference taken before this call keeps the
         // previous table.
-        ࢊ = new Dictionary<int, DateSence>();
+        SenceDatas = new Dictionary<int, DateSence>();
         for (int i = 0; i < count; i++)
         {
             JsonData data = jsonData[i];
@@ -171,7 +169,7 @@ public class SenceDateJSON{
                 (float)data["CharBarr02"].ValueAsDouble(), data["CharBarr02_Left"].ValueAsInt(), data["CharBarr02_Right"].ValueAsInt(), data["CharBarr02_Up"].ValueAsInt(), data["CharBarr02_Down"].ValueAsInt(),
                 (float)data["CharBarr03"].ValueAsDouble(), data["CharBarr03_Left"].ValueAsInt(), data["CharBarr03_Right"].ValueAsInt(), data["CharBarr03_Up"].ValueAsInt(), data["CharBarr03_Down"].ValueAsInt(),
                 (float)data["CharBarr04"].ValueAsDouble(), (float)data["CharBarr04_Left"].ValueAsDouble(), (float)data["CharBarr04_Right"].ValueAsDouble(), (float)data["CharBarr04_Up"].ValueAsDouble(), (float)data["CharBarr04_Down"].ValueAsDouble());
-            ࢊ.Add(i, situation);
+            SenceDatas.Add(i, situation);
         }
     }
     /// <summary>
@@ -194,5 +192,5 @@ public class SenceDateJSON{
         return CurrentLevel;
     }
     // PlayerViewClamp's name for the scene rows
-    public static Dictionary<int, DateSence> mSenceInfor { get { return ࢊ; } set { ࢊ = value; } }
+    public static Dictionary<int, DateSence> mSenceInfor { get { return SenceDatas; } set { SenceDatas = value; } }
 }

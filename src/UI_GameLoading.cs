@@ -31,10 +31,10 @@ public class UI_GameLoading : MonoBehaviour
         backWujin = transform.Find("bgWujin").GetComponent<UITexture>();
         backWujinGold = transform.Find("bgWujinGold").GetComponent<UITexture>();
 
-        // Exactly one of the three backgrounds stays enabled; gl.ࡺ only matters when gl.ys is set.
+        // Exactly one of the three backgrounds stays enabled; gl.isEndlessLevel only matters when gl.ys is set.
         if (gl.ys) //无尽版动态路径背景
         {
-            if (gl.ࡺ) //金币版
+            if (gl.isEndlessLevel) //金币版
             {
                 backNor.enabled = false;
                 backWujin.enabled = false;
@@ -62,9 +62,9 @@ public class UI_GameLoading : MonoBehaviour
 		// The load starts here, so async stays null for the first frames and handleProgress
 		// returns early until the coroutine has run.
 		StartCoroutine(loadScene(name));
-        if (name.Equals("UIMain") == false && AudioManger.ࢵ != null)
+        if (name.Equals("UIMain") == false && AudioManger.Instance != null)
         {
-            AudioManger.ࢵ.PlayBackAudio(AudioCfg.BackMusic.ࣉ, false, 1f);
+            AudioManger.Instance.PlayBackAudio(AudioCfg.BackMusic.bg_loading, false, 1f);
         }
 
 

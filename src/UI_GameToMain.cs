@@ -27,9 +27,9 @@ public class UI_GameToMain : MonoBehaviour
         string name = SceneManager.GetInstance().nextScene;
         StartCoroutine(loadScene(name));
 
-        if (name.Equals("UIMain") == false && AudioManger.ࢵ != null)
+        if (name.Equals("UIMain") == false && AudioManger.Instance != null)
         {
-            AudioManger.ࢵ.PlayBackAudio(AudioCfg.BackMusic.ࣉ, false, 1f);
+            AudioManger.Instance.PlayBackAudio(AudioCfg.BackMusic.bg_loading, false, 1f);
         }
 
 

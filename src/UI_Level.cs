@@ -93,12 +93,12 @@ public class UI_Level : MonoBehaviour
         currentLevelNumber = LevelDataManager.GetInstance().levelInfo + LevelDataManager.GetInstance().levelIndex * 8;
         // One-shot request from elsewhere: jump to the highest reached chapter and select its
         // level, then clear the flag so this runs only once.
-        if (gl.ࠈ == true)
+        if (gl.levelInit == true)
         {
             LevelDataManager.GetInstance().GetRealLevel();
             LevelDataManager.GetInstance().levelIndex = LevelDataManager.GetInstance().maxLevelIndex; //最大的关卡走到哪一关
             levelPanel.GetComponent<UI_Level>().SelCurrentLevel(); //选中关卡
-            gl.ࠈ = false;
+            gl.levelInit = false;
         }
     }
 
@@ -355,9 +355,9 @@ public class UI_Level : MonoBehaviour
     public void GotoLastLevel(GameObject button)
     {
         AudioManger.rn = false;
-        if (AudioManger.ࢵ != null)
+        if (AudioManger.Instance != null)
         {
-            AudioManger.ࢵ.PlayGeneAudio(this.gameObject, AudioCfg.UISound.rh, false, false, 1f, false);
+            AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.UISound.rh, false, false, 1f, false);
         }
         this.levelIndex--;
         if (this.levelIndex < 1)
@@ -434,9 +434,9 @@ public class UI_Level : MonoBehaviour
     public void GotoNextLevel(GameObject button)
     {
         AudioManger.rn = false;
-        if (AudioManger.ࢵ != null)
+        if (AudioManger.Instance != null)
         {
-            AudioManger.ࢵ.PlayGeneAudio(this.gameObject, AudioCfg.UISound.rh, false, false, 1f, false);
+            AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.UISound.rh, false, false, 1f, false);
         }
         this.levelIndex++;
         // The upper bound for the page counter comes from the length of isLevelHard.

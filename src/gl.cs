@@ -600,16 +600,15 @@ public class gl
 
     #region endless
     public static bool isEndlessMode = false;
-    public static bool isEndlessLevel { get { return ࡺ; } set { ࡺ = value; } }
     public static bool isCal_lifeCycle { get { return isEndlessMode; } set { isEndlessMode = value; } }
     public static bool ys { get { return isEndlessMode; } set { isEndlessMode = value; } }
-    public static bool ࡺ = false;
+    public static bool isEndlessLevel = false;
     public static bool isWujinAnger = false;
-    public static bool wuJinHostageComing { get { return ࡺ; } set { ࡺ = value; } } // AIFactory's name for the gold stage
+    public static bool wuJinHostageComing { get { return isEndlessLevel; } set { isEndlessLevel = value; } } // AIFactory's name for the gold stage
     public static bool isNormalGateChange = false;
     public static bool isKilledWEJinSpecialHostage = false;
     public static int WUjinSpecialHostageKind = 0;
-    public static bool Boss1IsComing { get { return ࡺ; } set { ࡺ = value; } }
+    public static bool Boss1IsComing { get { return isEndlessLevel; } set { isEndlessLevel = value; } }
     public static bool isCanMove = true;
     public static bool isPause = false;
     public static bool isLookAt = false;
@@ -631,15 +630,15 @@ public class gl
     public static bool wz = false;
     public static bool zo = false;
     public static bool ࣇ = false;
-    public static bool ࡏ = false;
+    public static bool isAimOnEnemy = false;
 
     // The trap's names for the shoot switch and the player's max health; set when the trap hits the player
     public static bool isCanShoot { get { return canShoot; } set { canShoot = value; } }
     public static float playerMaxBlood { get { return playerMaxblood; } set { playerMaxblood = value; } }
     public static bool isTrapKill = false;
     // The battle HUD's, reward screens' and run screens' names for the wave, score, coin and rage members
-    public static bool isWujinOver { get { return ࡺ; } set { ࡺ = value; } }
-    public static bool finish { get { return ࡺ; } set { ࡺ = value; } }
+    public static bool isWujinOver { get { return isEndlessLevel; } set { isEndlessLevel = value; } }
+    public static bool finish { get { return isEndlessLevel; } set { isEndlessLevel = value; } }
     public static bool isAngering { get { return isWujinAnger; } set { isWujinAnger = value; } }
     public static float stBloodCur { get { return playerBlood; } set { playerBlood = value; } }
     public static float stBloodMax { get { return playerMaxblood; } set { playerMaxblood = value; } }
@@ -697,7 +696,6 @@ public class gl
     public static bool useYiliaoing { get { return isGetBlood; } set { isGetBlood = value; } }
     public static bool isHide { get { return isCameraBullet; } set { isCameraBullet = value; } }
     public static bool isAiming { get { return isSinperLine; } set { isSinperLine = value; } }
-    public static bool isAimOnEnemy { get { return ࡏ; } set { ࡏ = value; } }
     public static bool playerBehaveShoot { get { return GlobalValue.isGunFiring; } set { GlobalValue.isGunFiring = value; } }
     public static bool bCanShoot { get { return isAllowShoot; } set { isAllowShoot = value; } }
     // Set while the reload ring runs (PlayerControl's reload starts it, the HUD ends it).
@@ -715,7 +713,7 @@ public class gl
     public static int curBullet { get { return GlobalValue.weaponCurrentLeftCount; } set { GlobalValue.weaponCurrentLeftCount = value; } }
     public static int bagBullet { get { return GlobalValue.weaponLoadedCount; } set { GlobalValue.weaponLoadedCount = value; } }
     public static bool isTrain { get { return isEndlessMode; } set { isEndlessMode = value; } }
-    public static bool bWujinMode { get { return ࡺ; } set { ࡺ = value; } }
+    public static bool bWujinMode { get { return isEndlessLevel; } set { isEndlessLevel = value; } }
     public static bool isMulKill { get { return isContinueKill; } set { isContinueKill = value; } }
     public static bool showMultDieScore { get { return isRefreshBulletMissNumber; } set { isRefreshBulletMissNumber = value; } }
     public static bool showBingGoDieScore { get { return isRefreshBulletHitNumber; } set { isRefreshBulletHitNumber = value; } }
@@ -783,7 +781,6 @@ public class gl
     public static int wujinLevel { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
     // Set as level select comes up (UI_MainAnim.initLevel); UI_Level then pages to the furthest chapter and clears it.
     public static bool levelInit = false;
-    public static bool ࠈ { get { return levelInit; } set { levelInit = value; } }
     public static bool isfirstLottery = true;
     public static int wujinPlayCount = 0;
     public static bool wujinOver = false;

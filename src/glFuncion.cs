@@ -82,7 +82,7 @@ public class glFuncion
         gl.hurtCount = 0;
         gl.hostageMode = false;
         gl.ChargeAllFree = false;
-        StoryData.ࡔ = 0;
+        StoryData.step = 0;
         gl.firstEnter = true;
         gl.preScene = false;
         gl.lastStoryIndex = -1;
@@ -154,14 +154,14 @@ public class glFuncion
     public static void PlayJumpNumFun(GameObject target, bool bPlay = true, string playName = null, bool loop = true)
     {
         // With no audio manager, the call does nothing instead of throwing.
-        if (AudioManger.ࢵ == null) return;
+        if (AudioManger.Instance == null) return;
         if (bPlay)
         {
-            AudioManger.ࢵ.PlayGeneAudio(target, playName, loop, false, 1f, false);
+            AudioManger.Instance.PlayGeneAudio(target, playName, loop, false, 1f, false);
         }
         else
         {
-            AudioManger.ࢵ.StopGeneAudio(target);
+            AudioManger.Instance.StopGeneAudio(target);
         }
     }
 
@@ -200,12 +200,12 @@ public class glFuncion
     public static void BuyGoldPackage(bool needShow = true)
     {
         TuisongData.cpm = 1;
-        // Entry 0 of ࠕ is the weapon, and entries 1 to 3 are props whose amounts come from the
-        // same positions in ࠇ.
-        PlayerWeaponDataManager.GetInstance().BuyAndLoadWeapon(ShopBuyPackageWin.ࠕ[0], WeaponData.LoadPos.main);
-        PropData.AddToPlayer(ShopBuyPackageWin.ࠕ[1], ShopBuyPackageWin.ࠇ[1]);
-        PropData.AddToPlayer(ShopBuyPackageWin.ࠕ[2], ShopBuyPackageWin.ࠇ[2]);
-        PropData.AddToPlayer(ShopBuyPackageWin.ࠕ[3], ShopBuyPackageWin.ࠇ[3]);
+        // Entry 0 of yellowBoxIds is the weapon, and entries 1 to 3 are props whose amounts come from the
+        // same positions in yellowBoxNums.
+        PlayerWeaponDataManager.GetInstance().BuyAndLoadWeapon(ShopBuyPackageWin.yellowBoxIds[0], WeaponData.LoadPos.main);
+        PropData.AddToPlayer(ShopBuyPackageWin.yellowBoxIds[1], ShopBuyPackageWin.yellowBoxNums[1]);
+        PropData.AddToPlayer(ShopBuyPackageWin.yellowBoxIds[2], ShopBuyPackageWin.yellowBoxNums[2]);
+        PropData.AddToPlayer(ShopBuyPackageWin.yellowBoxIds[3], ShopBuyPackageWin.yellowBoxNums[3]);
 
         Charge.cpi += 100000;
 
@@ -228,10 +228,10 @@ public class glFuncion
         TuisongData.ࠏ = 1;
 
         // Same layout as the gold package: entry 0 is the weapon, and 1 to 3 pair with awf.
-        PlayerWeaponDataManager.GetInstance().BuyAndLoadWeapon(ShopBuyPackageWin.ࢍ[0], WeaponData.LoadPos.main);
-        PropData.AddToPlayer(ShopBuyPackageWin.ࢍ[1], ShopBuyPackageWin.awf[1]);
-        PropData.AddToPlayer(ShopBuyPackageWin.ࢍ[2], ShopBuyPackageWin.awf[2]);
-        PropData.AddToPlayer(ShopBuyPackageWin.ࢍ[3], ShopBuyPackageWin.awf[3]);
+        PlayerWeaponDataManager.GetInstance().BuyAndLoadWeapon(ShopBuyPackageWin.redBoxIds[0], WeaponData.LoadPos.main);
+        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[1], ShopBuyPackageWin.awf[1]);
+        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[2], ShopBuyPackageWin.awf[2]);
+        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[3], ShopBuyPackageWin.awf[3]);
 
         Charge.cpi += 30000;
 

@@ -66,23 +66,23 @@ public class perFrameRaycast : MonoBehaviour
 				CheckGoodsGuider();
 			}
 		}
-		gl.ࡏ = isAimingAtEnemy;
+		gl.isAimOnEnemy = isAimingAtEnemy;
 	}
 
 	private void CheckGoodsGuider()
 	{
 		if (GuiderManager.cik == 101)
 		{
-			EventManager.GetInstance().dispath(EventKey.ࡥ, null, 0);
-			GuiderBehavior.ࡅ = null;
+			EventManager.GetInstance().dispath(EventKey.GuiderShootGoods, null, 0);
+			GuiderBehavior.aimFirst = null;
 		}
 	}
 
 	private void CheckOilGuider()
 	{
-		if (GuiderManager.asu && GuiderManager.ࢆ == 16)
+		if (GuiderManager.asu && GuiderManager.GuideStep == 16)
 		{
-			EventManager.GetInstance().dispath(EventKey.ࠍ, null, 0);
+			EventManager.GetInstance().dispath(EventKey.GuiderOilBoxShoot, null, 0);
 		}
 	}
 

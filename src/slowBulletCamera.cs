@@ -69,15 +69,15 @@ public class slowBulletCamera : MonoBehaviour
 		CameraFileChange03();		
 		BulletParentRoation01();
 		
-		PlanTool.ࠑ.AddTimeTask("playlastbulletsound",2.5f,PlayBulletSound,null,1);
+		PlanTool.Instance.AddTimeTask("playlastbulletsound",2.5f,PlayBulletSound,null,1);
 	}
 	
 	
 	
 	void PlayBulletSound(object state)
 	{
-		if(AudioManger.ࢵ!=null)
-			AudioManger.ࢵ.PlayGeneAudio(gameObject, AudioCfg.EventSount.ࠆ, false, false, 1, false);
+		if(AudioManger.Instance!=null)
+			AudioManger.Instance.PlayGeneAudio(gameObject, AudioCfg.EventSount.Lastfly, false, false, 1, false);
 	}
 		
 
