@@ -98,7 +98,7 @@ public class UIManage : MonoBehaviour
                 NGUITools.SetActive(FuhuoPanel, true);
                 // Clears finish callbacks left from an earlier play so the tween does not fire
                 // them again.
-                FuhuoPanel.GetComponent<TweenScale>().bjo.Clear();
+                FuhuoPanel.GetComponent<TweenScale>().onFinished.Clear();
                 FuhuoPanel.GetComponent<TweenScale>().PlayForward();
                 gl.isFirstFuHuo = false;
                 // Revive countdown in seconds.

@@ -30,9 +30,9 @@ public class UI_About : MonoBehaviour {
         AudioManger.aboutState = false;
         // Clears old callbacks before the reverse tween so RealClose is added once and the panel
         // hides only after the animation ends.
-        gameObject.transform.FindChild("bg").GetComponent<TweenScale>().bjo.Clear(); 
+        gameObject.transform.FindChild("bg").GetComponent<TweenScale>().onFinished.Clear(); 
         gameObject.transform.FindChild("bg").GetComponent<TweenScale>().PlayReverse();
-        gameObject.transform.FindChild("bg").GetComponent<TweenScale>().bjo.Add(new EventDelegate(RealClose));
+        gameObject.transform.FindChild("bg").GetComponent<TweenScale>().onFinished.Add(new EventDelegate(RealClose));
         if (AudioManger.Instance != null)
         {
             AudioManger.Instance.PlayGeneAudio(gameObject, AudioCfg.UISound.panel_close, false, false, 1.0f);

@@ -137,7 +137,7 @@ public class UI_Control : MonoBehaviour
         AudioManger.aboutState = false;
         controlBg.GetComponent<TweenScale>().PlayReverse();
         // Hides the panel in ShowMain once the close tween ends.
-        EventDelegate.Add(controlBg.GetComponent<TweenScale>().bjo, ShowMain, true);
+        EventDelegate.Add(controlBg.GetComponent<TweenScale>().onFinished, ShowMain, true);
         if (AudioManger.Instance != null)
         {
             AudioManger.Instance.PlayGeneAudio(transform.parent.gameObject, AudioCfg.UISound.panel_close, false, false, 1.0f);
@@ -181,7 +181,7 @@ public class UI_Control : MonoBehaviour
     private void OpenAboutPanel(GameObject gameObj)
     {
         NGUITools.SetActive(aboutPanel, true);
-        aboutPanel.transform.FindChild("bg").GetComponent<TweenScale>().bjo.Clear();
+        aboutPanel.transform.FindChild("bg").GetComponent<TweenScale>().onFinished.Clear();
         aboutPanel.transform.FindChild("bg").GetComponent<TweenScale>().PlayForward();
     }
 }

@@ -32,7 +32,7 @@ public class UI_EnergyBuy : MonoBehaviour
     public void ExitMoney(GameObject gameObj)
     {
         moneyPanelView.GetComponent<TweenScale>().PlayReverse();
-        EventDelegate.Add(moneyPanelView.GetComponent<TweenScale>().bjo, ShowMain, true);
+        EventDelegate.Add(moneyPanelView.GetComponent<TweenScale>().onFinished, ShowMain, true);
     }
     public void ShowMain()
     {

@@ -127,7 +127,7 @@ public class glFuncion
     public static Vector3 WorldToUI(Vector3 v)
     {
         Vector3 V2 = UnityEngine.Camera.main.WorldToScreenPoint(v);
-        Vector3 Vr = UICamera.bkg.ScreenToWorldPoint(V2);
+        Vector3 Vr = UICamera.mainCamera.ScreenToWorldPoint(V2);
         Vr.z = 0;
         return Vr;
     }

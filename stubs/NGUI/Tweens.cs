@@ -28,11 +28,6 @@ public class TweenScale : UITweener
 	// Not in stock NGUI: a field of the game's copy, kept and not used.
 	public float duration2;
 
-	/// <summary>
-	/// The game's other name for onFinished.
-	/// </summary>
-	public List<EventDelegate> bjo { get { return onFinished; } set { onFinished = value; } }
-
 	protected override void OnUpdate (float factor, bool isFinished)
 	{
 		transform.localScale = Vector3.Lerp(from, to, factor);

@@ -39,11 +39,6 @@ public class UICamera : MonoBehaviour
 		set { mMainCamera = value; }
 	}
 
-	/// <summary>
-	/// The game's other name for mainCamera: both turn screen points into the UI's world space.
-	/// </summary>
-	static public Camera bkg { get { return mainCamera; } set { mainCamera = value; } }
-
 	// Flags added by the game's copy of NGUI, kept as plain values: the stand-in's clicks do not read them.
 	static public bool Dn;
 	static public bool isOnHuDong;
