@@ -78,7 +78,6 @@ public class PropData
     public string name { get { return curName; } }
     public string propname { get { return curName; } }
     public string NameInfo { get { return curName; } }
-    public string description { get { return desText; } }
 
     public PropData()
     {

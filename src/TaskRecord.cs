@@ -220,7 +220,6 @@ public class TaskRecord
         public TaskType type;
         public float value1;
         public float value2;
-        public TaskType mTaskType { get { return type; } set { type = value; } }
         public float mTaskFindesId { get { return value1; } set { value1 = value; } }
         public float mParam { get { return value2; } set { value2 = value; } }
 
