@@ -1,666 +1,628 @@
 using UnityEngine;
 using System.Collections.Generic;
+/// <summary>
+/// Whole instance is serialized, so the cached _star, _huolizhi and _dmg fields are saved too; zero
+/// in any of them means "not computed yet" and is refilled from config on read.
+/// </summary>
+[System.Serializable]//序列化和反序列化必须加这个标签
+public class WeaponData
+{
+    public int id;
+    public int _star;
+    public int _huolizhi;
+    public bool buyFlag;//购买在背包
+    public bool _isBroken;//是否是精品
+    public bool isShowWeapon = false;
 
-[System.Serializable]
-public class PlayerWeaponDataManager {
+    public int _dmg;//伤害
+    //枪械的资质
+    public int gunAptitude = 1;
+    //加载位置
+    public int loadPos = (int)LoadPos.no;
+    /// <summary>
+    /// Values are bit-like flags but are compared by equality only; "no" (3) is the default for a
+    /// weapon not equipped in either slot.
+    /// </summary>
+    public enum LoadPos
+    {
+        main = 0x1,
+        back = 0x2,
+        no = 0x3,
+    }
 
-    static public int DefaultMainWeapon = 1020003;
-    static public int DefaultbackWeapon = 1020004;
-    static public int defaultMainWeaponId { get { return DefaultMainWeapon; } set { DefaultMainWeapon = value; } }
-    // 新手引导发放的副武器
-    static public int targetEuqip { get { return DefaultbackWeapon; } set { DefaultbackWeapon = value; } }
-    // 新手引导制造的M16
-    static public int M16id = 1020001;
 
+
+    public WeaponData(int _id)
+    {
+        id = _id;
+    }
+    public static string[] typeAttrNames = new string[4] {"枪械伤害", "弹夹容量", "换弹时间", "暴击几率"};
+    /// <summary>
+    /// Eight entries against four attribute names, so the pairing between the two arrays is not
+    /// one-to-one by index.
+    /// </summary>
+    public static float[] typeAttrValues = new float[8]{1200, 1, 100, 5,
+        800, 0.1f,10,150};
 
     /// <summary>
-    /// Static, so the config table is shared by every instance, including copies read from storage.
+    /// A stored star of 0 is treated as unset and replaced by the config star, so a weapon can
+    /// never hold zero stars unless its config says 0.
     /// </summary>
-    static public List<WeaponCfgData> mWeaponCfgDataList = new List<WeaponCfgData>();
-
-    // instance
-    private static PlayerWeaponDataManager mInstance = null;
-    public List<WeaponData> _weaponList = new List<WeaponData>();
-
-    static public PlayerWeaponDataManager GetInstance()
+    public int Star
     {
-        if (mInstance == null)
+        get
         {
-            mInstance = new PlayerWeaponDataManager();
-        }
-
-        return mInstance;
-    }
-
-    public static void SaveData()
-    {
-        LocalDataManager.saveData<PlayerWeaponDataManager>(GetInstance(), null);
-    }
-
-    public WeaponData getWeaponById(int weaponID)
-    {
-        if (_weaponList == null || _weaponList.Count < 1)
-        {
-            return null;
-        }
-
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
-            if (_weaponList[i].id == weaponID)
+            if (_star == 0)
             {
-                return _weaponList[i];
+                _star = GetCfg().star;
             }
+            return _star;
         }
-
-        return null;
+        set
+        {
+            // Setting stars recomputes damage, firepower and aptitude so the cached values never
+            // lag behind the star count.
+            _star = value;
+            UpdateDmgHuoLi();
+        }
     }
+    /// <summary>
+    /// Read-only; the only writer is UpdateDmgHuoLi, triggered here lazily when the cached value is
+    /// still 0.
+    /// </summary>
+    public int huolizhi
+    {
+        get
+        {
+            if (_huolizhi == 0)
+            {
+                UpdateDmgHuoLi();
+            }
+            return _huolizhi;
+        }
+    }
+
+    public bool isBroken
+    {
+        get { return _isBroken; }
+        // Breakthrough changes every derived stat, so they are recomputed on each assignment.
+        set { _isBroken = value; UpdateDmgHuoLi(); }
+    }
+    public int type
+    {
+        get { return GetCfg().type; }
+    }
+    public int ammunition
+    {
+        get { return GetCfg().ammunition; }
+    }
+    public int loadtime
+    {
+        get { return GetCfg().loadTime; }
+    }
+    public int criticalHit
+    {
+        get { return GetCfg().criticalHit; }
+    }
+
+    // 其它调用处使用的名字
+    public int weaponType { get { return type; } }
+    public int harm { get { return dmg; } }
+    public int ammoNumber { get { return clipSize; } }
+    public float fireTime { get { return GetCfg().att_speed; } }
+    public float ciri { get { return LightBrokenProbability; } }
+    public bool isBackLoad { get { return loadPos == (int)LoadPos.back; } }
+    // 排序用的火力值
+    public int mCaliberValue { get { return huolizhi; } }
+    // 商店展示用
+    public static int DefaultShowPrice = 0;
+    public int showPrice;
+    public bool noCanClick;
 
     /// <summary>
-    /// Looks through all configured weapons, so an unowned weapon comes back as a new WeaponData
-    /// instead of null.
+    /// Thresholds feed GetAptIndex; the last entry is a sentinel large enough that any realistic
+    /// power lands inside the table.
     /// </summary>
-    public WeaponData GetWeaponByIdEx(int id)
+    public static int[] lowAptitudeNum = new int[] { 140, 340, 700, 1200, 100000 };
+    public static int[] highAptitudeNum = new int[] { 700, 1300, 1800, 2500, 150000 };
+
+    public static int fullStarCount = 5;
+    public bool IsFullStar()
     {
-        List<WeaponData> vList = getAllWeapons();
-        for (int i = 0; i < vList.Count; i++)
-        {
-            if (vList[i].id == id)
-                return vList[i];
-        }
-
-        return null;
-    }
-
-    public WeaponCfgData getWeaponCfgById(int weaponID)
-    {
-        List<WeaponCfgData> weaponCfg = GetConfigWeapons();
-
-        if (weaponCfg == null)
-        {
-            return null;
-        }
-
-        for (int i = 0; i < weaponCfg.Count; ++i)
-        {
-            if (weaponCfg[i].propid == weaponID)
-            {
-                return weaponCfg[i];
-            }
-        }
-
-        return null;
-    }
-
-    public WeaponData getWeapon(WeaponData.LoadPos pos)
-    {
-        if (_weaponList == null || _weaponList.Count < 1)
-        {
-            return null;
-        }
-
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
-            if (_weaponList[i].loadPos == (int)pos)
-            {
-                return _weaponList[i];
-            }
-        }
-
-        // Only a missing main slot is logged as an error; other slots may be empty.
-        if (pos == WeaponData.LoadPos.main)
-        {
-            Debug.LogError("[playerweapondatamanager][getweapon]no main weapon!!");
-        }
-
-        return null;
-    }
-
-    public List<WeaponData> getPlayerWeapons()
-    {
-        return _weaponList;
-    }
-
-    public List<WeaponCfgData> GetConfigWeapons()
-    {
-        return mWeaponCfgDataList;
-    }
-
-    /// <summary>
-    /// One entry per configured weapon, with the owned instance in place of the new one, then
-    /// sorted by compareWeapon.
-    /// </summary>
-    public List<WeaponData> getAllWeapons()
-    {
-        List<WeaponCfgData> mlist = GetConfigWeapons();
-
-        List<WeaponData> showlist = new List<WeaponData>();
-
-        for (int i = 0; i < mlist.Count; ++i)
-        {
-            WeaponData weapon = new WeaponData(mlist[i].propid);
-            showlist.Add(weapon);
-        }
-
-        List<WeaponData> haslist = getPlayerWeapons();
-
-        for (int i = 0; i < showlist.Count; ++i)
-        {
-            for (int j = 0; j < haslist.Count; ++j)
-            {
-                if (haslist[j].id == showlist[i].id)
-                {
-                    showlist[i] = haslist[j];
-                    break;
-                }
-            }
-        }
-        showlist.Sort(new System.Comparison<WeaponData>(compareWeapon));
-        return showlist;
-    }
-
-    public List<WeaponData> GetSellWeapons()
-    {
-        List<WeaponData> allWeapons = getAllWeapons();
-        List<WeaponData> sellWeapons = new List<WeaponData>();
-        for (int i = 0; i < allWeapons.Count; ++i)
-        {
-            // The sellable set is this fixed list of ids.
-            if (allWeapons[i].id == 1020002 || allWeapons[i].id == 1020006 || allWeapons[i].id == 1020007 || allWeapons[i].id == 1020010)
-            {
-                sellWeapons.Add(allWeapons[i]);
-            }
-        }
-
-        return sellWeapons;
-    }
-
-    public List<WeaponData> GetShopShowWeapons()
-    {
-        List<WeaponData> allWeapons = getAllWeapons();
-        List<WeaponData> ShowWeapons = new List<WeaponData>();
-        for (int i = 0; i < allWeapons.Count; ++i)
-        {
-            if (allWeapons[i].IfCanBreakCfg())
-            {
-                // Fresh copies are built so the display flags do not touch owned instances.
-                WeaponData w = new WeaponData(allWeapons[i].id);
-                w.showPrice = WeaponData.DefaultShowPrice;
-                w.noCanClick = true;
-                w.isShowWeapon = true;
-                ShowWeapons.Add(w);
-            }
-        }
-
-        return ShowWeapons;
-    }
-
-    public List<WeaponData> getCustomTypeWeapon(int type = 0)
-    {
-        List<WeaponData> allWeapons = getAllWeapons();
-        List<WeaponData> cutWeapons = new List<WeaponData>();
-        // Type 0 means no filter and returns the whole list.
-        if (type != 0)
-        {
-            for (int i = 0; i < allWeapons.Count; ++i)
-            {
-                if (allWeapons[i].weaponType == type)
-                {
-                    cutWeapons.Add(allWeapons[i]);
-                }
-            }
-        }
-        else
-        {
-            return allWeapons;
-        }
-
-        return cutWeapons;
-    }
-
-    public List<WeaponData> GetCanBreakWeapons()
-    {
-        List<WeaponData> allWeapons = getAllWeapons();
-        List<WeaponData> cutWeapons = new List<WeaponData>();
-        for (int i = 0; i < allWeapons.Count; ++i)
-        {
-            WeaponGrowCfg cfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(allWeapons[i].id);
-            if (cfg != null)
-            {
-                // Only grow configs that need exactly two items count as breakable.
-                if (cfg.needItems.Count == 2)
-                {
-                    cutWeapons.Add(allWeapons[i]);
-                }
-            }
-        }
-
-        return cutWeapons;
-    }
-
-    public void addWeapon(WeaponData weapon)
-    {
-        if (weapon == null)
-        {
-            return;
-        }
-
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
-            if (_weaponList[i].id == weapon.id)
-            {
-                return;
-            }
-        }
-        
-        // buyFlag marks ownership and is used to sort owned weapons first.
-        weapon.buyFlag = true;
-        _weaponList.Add(weapon);
-
-        // Logged only for a weapon added for the first time.
-        TaskRecord.Instance.RecordData(TaskType.collectweapon, 0, 0, 0, 0);
-
-        SaveData();
-    }
-
-    public void DelWeapon(int weaponid)
-    {
-        WeaponData weapon = getWeaponById(weaponid);
-        if (weapon == null)
-        {
-            return;
-        }
-
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
-            if (_weaponList[i].id == weapon.id)
-            {
-                _weaponList.RemoveAt(i);
-                break;
-            }
-        }
-        
-        SaveData();
-    }
-
-
-
-    public void loadWeapon(int weaponid, WeaponData.LoadPos pos)
-    {
-        WeaponData weapon = getWeaponById(weaponid);
-        if (weapon == null)
-        {
-            return;
-        }
-
-        if (_weaponList == null || _weaponList.Count < 1)
-        {
-            return;
-        }
-
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
-            if (_weaponList[i].loadPos == (int)pos)
-            {
-                // Whatever weapon is in the target slot takes the slot this weapon came from, so
-                // the two swap.
-                _weaponList[i].loadPos = weapon.loadPos; // change place
-                break;
-            }
-        }
-
-        weapon.loadPos = (int)pos;
-
-        // Globals are refreshed before saving and before GunManager is told about the change.
-        UpdateGlWeaponData();
-
-        SaveData();
-
-        GunManager.bUpWeaponChanged = true;
-    }
-
-    public static void UpdateGlWeaponData()
-    {
-        WeaponData weaponMain = GetInstance().getWeapon(WeaponData.LoadPos.main);
-        if (weaponMain != null)
-        {
-            // Global ids are the offset from 1020000; for example 1020003 gives 3. -1 means the
-            // slot is empty.
-            gl.ScreenWeaponID = weaponMain.id - 1020000;
-            gl.ScreenWeaponIDOld = gl.ScreenWeaponID;
-        }
-        else
-        {
-            gl.ScreenWeaponID = -1;
-        }
-
-        WeaponData weaponBack = GetInstance().getWeapon(WeaponData.LoadPos.back);
-        if (weaponBack != null)
-        {
-            gl.MirrorWeaponID = weaponBack.id - 1020000;
-
-            if (weaponMain == null)
-            {
-                // With no main weapon, the old screen id falls back to the back weapon.
-                gl.ScreenWeaponIDOld = gl.MirrorWeaponID;
-            }
-        }
-        else
-        {
-            gl.MirrorWeaponID = -1;
-        }
-    }
-
-    public void exchangeWeaponPos()
-    {
-        WeaponData weaponMain = getWeapon(WeaponData.LoadPos.main);
-        WeaponData weaponBack = getWeapon(WeaponData.LoadPos.back);
-        if (weaponMain != null)
-        {
-            // The first call already swaps both weapons; the second call swaps them back, so with
-            // two weapons the net result depends on loadWeapon.
-            loadWeapon(weaponMain.id, WeaponData.LoadPos.back);
-        }
-        if (weaponBack != null)
-        {
-            loadWeapon(weaponBack.id, WeaponData.LoadPos.main);
-        }
-    }
-
-    public void BuyAndLoadWeapon(int id, WeaponData.LoadPos pos = WeaponData.LoadPos.no)
-    {
-        WeaponData mWeapon = getWeaponById(id);
-        if (mWeapon == null)
-        {
-            WeaponData w = new WeaponData(id);
-            if (w == null)
-            {
-                return;
-            }
-            addWeapon(w);     
-        }
-
-        // LoadPos.no buys the weapon without equipping it.
-        if (pos == WeaponData.LoadPos.no)
-        {
-            return;
-        }
-
-        loadWeapon(id, pos);
+        return Star >= fullStarCount;
     }
 
     /// <summary>
-    /// Owned weapons first, then lower loadPos, then higher mCaliberValue.
+    /// True only when breakthrough cost is configured as exactly [propId, count]; the power bar
+    /// uses this to add one extra step.
     /// </summary>
-    int compareWeapon(WeaponData d, WeaponData n)
+    public bool IfCanBreakCfg()
     {
-        if (d.buyFlag && !n.buyFlag)
-        {
-            return -1;
-        }
-        else if (!d.buyFlag && n.buyFlag)
-        {
-            return 1;
-        }
-
-
-        if (d.loadPos > n.loadPos)
-        {
-            return 1;
-        }
-        else if (d.loadPos < n.loadPos)
-        {
-            return -1;
-        }
-
-        if (d.mCaliberValue > n.mCaliberValue)
-        {
-            return -1;
-        }
-        else if (d.mCaliberValue < n.mCaliberValue)
-        {
-            return 1;
-        }
-
-        return 0;
-    }
-
-    public bool ifGetThisWeapon(int id)
-    {
-        if (_weaponList == null || _weaponList.Count < 1)
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        if (growCfg == null)
         {
             return false;
         }
-
-        for (int i = 0; i < _weaponList.Count;++i )
+        if (growCfg.breakCost.Count == 2)
         {
-            if (_weaponList[i].id == id)
+            return true;
+        }
+        return false;
+    }
+
+
+    public bool CanMake(bool tipError = true)
+    {
+        return CheckMake(tipError).errorCode == WeaponConditionCheck.success;
+    }
+    /// <summary>
+    /// Checks run in a fixed order (owned, config, card, fragments, coins) and the first failure
+    /// wins, so dif and prop describe only that failure.
+    /// </summary>
+    public WeaponGrowCheck CheckMake(bool tipError = true)
+    {
+        WeaponGrowCheck check = new WeaponGrowCheck();
+        check.errorCode = WeaponConditionCheck.success;
+        if (buyFlag)
+        {
+            check.errorCode = WeaponConditionCheck.already;
+            return check;
+        }
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        if (growCfg == null)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+        // Both cost lists must be [propId, count]; anything else is a config error reported as
+        // "other" rather than indexing out of range.
+        if (growCfg.makeCost.Count != 2)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+        if (growCfg.fragCost.Count != 2)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+        // GetPropData is not null-checked here, unlike in CheckBreak.
+        int num1 = PropManager.GetInstance().GetPropData(growCfg.makeCost[0]).num;
+        if (num1 < growCfg.makeCost[1])
+        {
+            check.errorCode = WeaponConditionCheck.makecard;
+            check.prop = growCfg.makeCost[0];
+            check.dif = growCfg.makeCost[1] - num1;
+            return check;
+        }
+
+        int num2 = PropManager.GetInstance().GetPropData(growCfg.fragCost[0]).num;
+        if (num2 < growCfg.fragCost[1])
+        {
+            check.errorCode = WeaponConditionCheck.frag;
+            check.prop = growCfg.fragCost[0];
+            check.dif = growCfg.fragCost[1] - num2;
+            return check;
+        }
+
+        // With tipError false a coin shortfall still reports success, so callers computing the
+        // alert marker ignore coins for crafting.
+        if (Charge.coin < growCfg.coinCost)
+        {
+            if (tipError)
             {
-                return true;
+                check.errorCode = WeaponConditionCheck.coin;
+                check.prop = PropCfgMag.coin; ;
+                check.dif = growCfg.coinCost - Charge.coin;
+                return check;
             }
         }
-        return false;
-    }
-
-    void LoadCfgInfo()
-    {
-        if (mWeaponCfgDataList.Count != 0)
-        {
-            return;
-        }
-
-        TextAsset text = Resources.Load("weaponData") as TextAsset;
-
-        LitJson.JsonData weaponData = LitJson.JsonMapper.ToObject(text.text);
-
-        int count = weaponData.Count;
-        
-
-        // Shared static list; it is filled only when empty.
-        mWeaponCfgDataList.Clear();
-
-        for (int i = 0; i < count; ++i)
-        {
-            LitJson.JsonData data = weaponData[i];
-            WeaponCfgData cfg = new WeaponCfgData();
-            cfg.propid = data["id"].ValueAsInt();
-            // propCount holds the id as text.
-            cfg.propCount = cfg.propid.ToString();
-            cfg.originalLevel = 0;
-            cfg.newLevel = 1;
-            cfg.huolizhi = data["huolizhi"].ValueAsInt();
-            cfg.des = data["des"].ValueAsString();
-            cfg.name = data["name"].ValueAsString();
-            cfg.weaponType = data["type"].ValueAsInt();
-            cfg.aptitude = TaskCfgManager.AnalyString((LitJson.JsonData)data["aptitude"].ValueAsString());
-            cfg.coinPirce = data["gold_price"].ValueAsInt();
-            cfg.gemPirce = data["diamond_price"].ValueAsInt();
-            cfg.rmbPrice = data["rmb_price"].ValueAsInt();
-            cfg.basicdata = (float)data["basicdata"].ValueAsDouble();
-            cfg.chuantou = (float)data["chuantou"].ValueAsDouble();
-            cfg.att_speed = (float)data["att_speed"].ValueAsDouble();
-            cfg.danjia = data["danjia"].ValueAsInt();
-            cfg.change_cd = (float)data["change_cd"].ValueAsDouble();
-            cfg.reaction = (float)data["reaction"].ValueAsDouble();
-            cfg.crit = (float)data["crit"].ValueAsDouble();
-            cfg.jingzhun = (float)data["jingzhun"].ValueAsDouble();
-            cfg.caliber = data["caliber"].ValueAsString();
-            cfg.gunlen = data["gunlen"].ValueAsString();
-            cfg.weight = data["weight"].ValueAsString();
-            cfg.breakdata = (float)data["breakdata"].ValueAsDouble();
-            cfg.showPrice = 0;
-            mWeaponCfgDataList.Add(cfg);
-
-            // A new player, with Guider_Step below 1, gets the default main weapon in slot 1;
-            // moving the step to 1 stops a second grant.
-            if (cfg.propid == DefaultMainWeapon && GuiderManager.Guider_Step < 1)
-            {
-                WeaponData defaultWeapon = new WeaponData(cfg.propid);
-                defaultWeapon.loadPos = 1;
-                // addWeapon saves at once, which happens before LoadWeaponDataInfo runs.
-                addWeapon(defaultWeapon);
-
-                GuiderManager.Guider_Step = 1;
-            }
-        }
-        Debuger.Log("weapon cfg num is " + mWeaponCfgDataList.Count);
-    }
-
-    public void Init()
-    {
-        // Config must come first because the default grant fills _weaponList, and the non-empty
-        // list then makes LoadWeaponDataInfo skip loading the saved data.
-        LoadCfgInfo();
-
-        LoadWeaponDataInfo();
-
-        UpdateGlWeaponData();
-
-        ArsenalGrowCfgMag.GetInstance().LoadCfgInfo();
-    }
-
-    void LoadWeaponDataInfo()
-    {
-        // Any weapon already held in memory stops the saved list from being read.
-        if (_weaponList.Count != 0)
-        {
-            return;
-        }
-
-        _weaponList.Clear();
-
-        PlayerWeaponDataManager mWeaponDataManager = LocalDataManager.readData<PlayerWeaponDataManager>(null);
-
-        if (mWeaponDataManager != null && mWeaponDataManager._weaponList != null)
-        {
-            _weaponList = mWeaponDataManager._weaponList;
-        }
-        else
-        {
-            Debug.LogError("[playerweapondatamanager] [loadweapondatainfo]  no temtest");
-        }
-    }
-
-    public bool CanHandle()
-    {
-        List<WeaponData> weaponList = getAllWeapons();
-        for (int i = 0; i < weaponList.Count; i++)
-        {
-            if (weaponList[i].CanHandle())
-                return true;
-        }
-        return false;
-    }
-
-    public bool CanMake()
-    {
-        
-        List<WeaponData> weaponList = getAllWeapons();
-        for (int i = 0; i < weaponList.Count; i++)
-        {
-            if (weaponList[i].CanMake(true))
-                return true;
-        }
-        return false;
+        return check;
     }
 
     /// <summary>
-    /// Checks owned weapons only, while CanHandle and CanMake check every configured weapon.
+    /// Does no checks of its own; call only after CheckMake succeeded, since it subtracts without
+    /// bounds and indexes the cost lists directly.
     /// </summary>
-    public bool CanStar()
+    public void PayMake()
     {
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
-
-            if (_weaponList[i].CanUpStar())
-                return true;
-        }
-        return false;
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        PropManager.GetInstance().DelProp(growCfg.makeCost[0], growCfg.makeCost[1]);
+        PropManager.GetInstance().DelProp(growCfg.fragCost[0], growCfg.fragCost[1]);
+        Charge.coin -= growCfg.coinCost;
     }
 
-    public bool CanBreak()
-    {
-        for (int i = 0; i < _weaponList.Count; ++i)
-        {
 
-            if (_weaponList[i].CanBreak(true))
-                return true;
+
+
+    public bool CanUpStar()
+    {
+        return CheckUpStar().errorCode == WeaponConditionCheck.success;
+    }
+    /// <summary>
+    /// Order matters: must be owned, then not full star, then coin, then energy; coin shortfall is
+    /// always reported here, regardless of tipError.
+    /// </summary>
+    public WeaponGrowCheck CheckUpStar()
+    {
+        WeaponGrowCheck check = new WeaponGrowCheck();
+        check.errorCode = WeaponConditionCheck.success;
+        if (!buyFlag)
+        {
+            check.errorCode = WeaponConditionCheck.havenot;
+            return check;
         }
-        return false;
+        if (IsFullStar())
+        {
+            check.errorCode = WeaponConditionCheck.already;
+            return check;
+        }
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        if (growCfg == null)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+
+        List<int> cost = GetUpStarCost(growCfg, Star);
+        int coin = cost[0];
+        if (Charge.coin < coin)
+        {
+            check.errorCode = WeaponConditionCheck.coin;
+            check.prop = PropCfgMag.coin;
+            check.dif = coin - Charge.coin;
+            return check;
+        }
+        int energy = cost[1];
+        if (Charge.energy < energy)
+        {
+            check.errorCode = WeaponConditionCheck.energy;
+            check.prop = PropCfgMag.energy;
+            check.dif = energy - Charge.energy;
+            return check;
+        }
+        return check;
     }
 
-}
+    /// <summary>
+    /// Cost grows by 1.5 per current star, e.g. starCoinCost 100 at star 2 gives
+    /// (int)(100*2.25)=225. Returns [coin, energy].
+    /// </summary>
+    public static List<int> GetUpStarCost(WeaponGrowCfg growCfg, int star)
+    {
+        List<int> cost = new List<int>();
+        int coin = (int)(growCfg.starCoinCost * Mathf.Pow(1.5f, star));
+        int energy = (int)(growCfg.energyCost * Mathf.Pow(1.5f, star));
+        if (star == 0)
+        {
+            // For these four role ids, the first two upgrades cost no energy, and for 1020001 the
+            // first upgrade is also free of coins.
+            if (growCfg.roleId == 1020001 || growCfg.roleId == 1020005 || growCfg.roleId == 1020003 || growCfg.roleId == 1020004)
+            {
+                energy = 0;
+                if (growCfg.roleId == 1020001)
+                {
+                    coin = 0;
+                }
+            }
+        }
+        if (star == 1)
+        {
+            if (growCfg.roleId == 1020001 || growCfg.roleId == 1020005 || growCfg.roleId == 1020003 || growCfg.roleId == 1020004)
+            {
+                energy = 0;
+            }
+        }
+        cost.Add(coin);
+        cost.Add(energy);
+        return cost;
+    }
 
-/// <summary>
-/// One row of weaponData config.
-/// </summary>
-public class WeaponCfgData
-{
-    public int propid;
-    public string propCount = string.Empty;
-    public string name = "测试";
-    public int weaponType;
-    public int coinPirce;
-    public int gemPirce;
-    public int rmbPrice;
-    public float basicdata;
-    public float chuantou;
-    public float att_speed;
-    public int danjia;
-    public float change_cd;
-    public float reaction;
-    public float crit;
-    public float jingzhun;
-    public int originalLevel;
-    public int newLevel;
-    public int huolizhi;
-    public string des;
-    public string caliber;
-    public string gunlen;
-    public string weight;
-    public int showPrice;
-    public List<int> aptitude;
-    public float breakdata;
+    /// <summary>
+    /// Cost uses the current star before it is raised, so pay before incrementing Star or the
+    /// charge will be one tier higher.
+    /// </summary>
+    public void PayUpStar()
+    {
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        List<int> cost = GetUpStarCost(growCfg, Star);
+        Charge.coin -= cost[0];
+        Charge.energy -= cost[1];
+    }
 
-    // 其它调用处使用的名字
-    public int type { get { return weaponType; } set { weaponType = value; } }
-    public string desc { get { return des; } set { des = value; } }
-    public int baseHuolizhi { get { return huolizhi; } set { huolizhi = value; } }
-    public float aptitudeBouns { get { return breakdata; } set { breakdata = value; } }
-    public float dmg { get { return basicdata; } set { basicdata = value; } }
-    public int clipSize { get { return danjia; } set { danjia = value; } }
-    public int ammunition { get { return danjia; } set { danjia = value; } }
-    public float attk_speed { get { return att_speed; } set { att_speed = value; } }
-    public string grenadeLen { get { return gunlen; } set { gunlen = value; } }
-    public string wheelBase { get { return weight; } set { weight = value; } }
-    // 属性表第三项"换弹时间"和第四项"暴击几率"
-    public float MoveForwardSpeed { get { return change_cd; } set { change_cd = value; } }
-    public float lightBrokenProbabilityBase { get { return crit; } set { crit = value; } }
-    public int loadTime { get { return (int)change_cd; } }
-    public int criticalHit { get { return (int)(crit * 100); } }
-    // 表中没有的列
-    public int star;
-    public float sensitivity, lightInterval, MoveHorizontalSpeed, heavyProbability;
-    // The HUD's name for the reload time
-    public float repickTime { get { return change_cd; } set { change_cd = value; } }
+
+
+    public bool CanBreak(bool tipError = true)
+    {
+        return CheckBreak(tipError).errorCode == WeaponConditionCheck.success;
+    }
+    /// <summary>
+    /// Breakthrough requires ownership and full stars and can be done once; as in CheckMake,
+    /// tipError false skips the coin check.
+    /// </summary>
+    public WeaponGrowCheck CheckBreak(bool tipError = true)
+    {
+        WeaponGrowCheck check = new WeaponGrowCheck();
+        check.errorCode = WeaponConditionCheck.success;
+        if (!buyFlag)
+        {
+            check.errorCode = WeaponConditionCheck.havenot;
+            return check;
+        }
+        if (!IsFullStar())
+        {
+            check.errorCode = WeaponConditionCheck.notfullstar;
+            return check;
+        }
+        if (isBroken)
+        {
+            check.errorCode = WeaponConditionCheck.already;
+            return check;
+        }
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        if (growCfg == null)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+        if (growCfg.breakCost.Count != 2)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+        PropData propData = PropManager.GetInstance().GetPropData(growCfg.breakCost[0]);
+        if (propData == null)
+        {
+            check.errorCode = WeaponConditionCheck.other;
+            return check;
+        }
+        int num = propData.num;
+        if (num < growCfg.breakCost[1])
+        {
+            check.errorCode = WeaponConditionCheck.breakcard;
+            check.prop = growCfg.breakCost[0];
+            check.dif = growCfg.breakCost[1] - num;
+            return check;
+        }
+        int coin = growCfg.coinCost2;
+        if (coin > Charge.coin)
+        {
+            if (tipError)
+            {
+                check.errorCode = WeaponConditionCheck.coin;
+                check.prop = PropCfgMag.coin;
+                check.dif = coin - Charge.coin;
+                return check;
+            }
+        }
+        return check;
+    }
+    /// <summary>
+    /// Crafting and breakthrough are checked without coins; upgrade always includes coins.
+    /// </summary>
+    public bool CanHandle()
+    {
+        return CanUpStar() || CanMake(false) || CanBreak(false);
+    }
+    public void PayBreak()
+    {
+        WeaponGrowCfg growCfg = ArsenalGrowCfgMag.GetInstance().GetGrowCfg(id);
+        PropManager.GetInstance().DelProp(growCfg.breakCost[0], growCfg.breakCost[1]);
+        int coin = growCfg.coinCost2;
+        Charge.coin -= coin;
+    }
+
+    /// <summary>
+    /// Aptitude bonus applies only after breakthrough; otherwise the multiplier is forced to 1
+    /// again inside each compute method.
+    /// </summary>
+    public void UpdateDmgHuoLi()
+    {
+        float cfgAptitude = 1;
+        if (isBroken)
+        {
+            cfgAptitude = GetCfg().aptitudeBouns;
+        }
+        else
+        {
+            cfgAptitude = 1;
+        }
+        float weaponBasicDmg = GetCfg().dmg;
+        _dmg = WeaponData.ComputeDamage(weaponBasicDmg, Star, type, isBroken, cfgAptitude);
+        _huolizhi = ComputeHuoLiZhi(GetCfg().baseHuolizhi, Star, isBroken, cfgAptitude);
+        // Star is passed as the index into the aptitude list, so aptitude is chosen per star
+        // level.
+        gunAptitude = GetAptitude(GetCfg().aptitude, Star, isBroken);
+    }
+
+    public int dmg
+    {
+        get
+        {
+            if (_dmg == 0)
+            {
+                UpdateDmgHuoLi();
+            }
+            return _dmg;
+        }
+    }
+    public float sensitivity
+    {
+        get{ return GetCfg().sensitivity; }
+    }
+    public float lightBarrage
+    {
+        get { return GetCfg().lightInterval; }
+    }
+    public int clipSize
+    {
+        get { return GetCfg().clipSize; }
+    }
+    public float dangMoveForwardSpeed
+    {
+        get { return GetCfg().MoveForwardSpeed; }
+    }
+    public float dangMoveHorizontalSpeed
+    {
+        get { return GetCfg().MoveHorizontalSpeed; }
+    }
+    public float LightBrokenProbability
+    {
+        get
+        {
+            int tmp_num = isBroken?1:0;
+            // Each star plus breakthrough adds 1 point on top of the base rate, capped at 9%; e.g.
+            // base 0.02 with 5 stars and broken gives 0.08.
+            float rate = (Star+tmp_num)*0.01f + GetCfg().lightBrokenProbabilityBase;
+            if(rate > 0.09f) rate = 0.09f;
+            return rate; 
+        }
+    }
+    public float lightBrokenProbabilityBase
+    {
+        get { return GetCfg().lightBrokenProbabilityBase; }
+    }
+    public float heavyProbability
+    {
+        get { return GetCfg().heavyProbability; }
+    }
+
+    public string name
+    {
+        get { return GetCfg().name; }
+    }
+    public string desc
+    {
+        get { return GetCfg().desc; }
+    }
+    public string caliber
+    {
+        get { return GetCfg().caliber; }
+    }
+    public string granenadeLen
+    {
+        get { return GetCfg().grenadeLen; }
+    }
+    public string wheelBase
+    {
+        get { return GetCfg().wheelBase; }
+    }
+
+    public List<float> getAttrNumList(WeaponData data)
+    {
+        List<float> attrs = new List<float>();
+        attrs.Add(data.dmg);
+        attrs.Add(data.clipSize);
+        attrs.Add(data.dangMoveForwardSpeed);
+        attrs.Add(data.LightBrokenProbability);
+
+        return attrs;
+    }
+    public WeaponCfgData GetCfg()
+    {
+        WeaponCfgData weaponCfg = PlayerWeaponDataManager.GetInstance().getWeaponCfgById(id);
+        return weaponCfg;
+    }
+
+    /// <summary>
+    /// Breakthrough counts as one extra star. Type 1 grows the multiplier by 0.05 per star; other
+    /// types shrink it by 0.05 per star but are scaled by 5.
+    /// </summary>
+    public static int ComputeDamage(float weaponBasicDmg, int star, int type, bool isBroken = false, float cfgAptitude = 1)
+    {
+        if (isBroken)
+        {
+            star++;
+        }
+        else
+        {
+            cfgAptitude = 1;
+        }
+        if (type == 1)
+        {
+            return (int)((((weaponBasicDmg + star + 1) * (weaponBasicDmg + star + 1) * 1.2f + 20) * (1.2f + star * 0.05f)) * cfgAptitude);
+        }
+        else
+        {
+            return (int)((((weaponBasicDmg + star + 1) * (weaponBasicDmg + star + 1) * 1.3f + 20) * (1.3f - star * 0.05f)) * 5 * cfgAptitude);
+        }
+    }
+
+    /// <summary>
+    /// Firepower grows 17% per star, e.g. base 100 at 3 stars unbroken gives (int)(100*1.17^3)=160.
+    /// </summary>
+    public static int ComputeHuoLiZhi(float baseHuolizhi, int star, bool isBroken = false, float cfgAptitude = 1)
+    {
+        if (isBroken)
+        {
+            star++;
+        }
+        else
+        {
+            cfgAptitude = 1;
+        }
+        float tmp_huolizhi = baseHuolizhi * Mathf.Pow(1.17f, star) * cfgAptitude;
+        return (int)tmp_huolizhi;
+    }
+
+    /// <summary>
+    /// A seventh entry holds the broken aptitude; otherwise the index is clamped and out-of-range
+    /// falls back to 1.
+    /// </summary>
+    public static int GetAptitude(List<int> aptitude, int type, bool isBroken = false)
+    {
+        if (isBroken && aptitude.Count == 7)
+        {
+            return aptitude[6];
+        }
+        else
+        {
+            if ((type < 0) || (type > aptitude.Count - 1))
+            {
+                return 1;
+            }
+            else
+            {
+                return aptitude[type];
+            }
+        }
+    }
+    /// <summary>
+    /// Returns the 1-based band whose threshold power is below, or the array length when power
+    /// reaches every threshold.
+    /// </summary>
+    private static int GetAptIndex(int power, int[] values)
+    {
+        for (int i = 0; i < values.Length; i++)
+        {
+            if (power < values[i])
+            {
+                return i + 1;
+            }
+        }
+        return values.Length;
+    }
+    
+    // The laser's and the sniper's names for damage, fire interval and clip
+    public int shootDamage { get { return harm; } }
+    public float cold { get { return fireTime; } }
+    public float weaponShootColdTime { get { return fireTime; } }
+    public int bulletUniversalCount { get { return ammoNumber; } }
+    public int maxAmmo { get { return ammoNumber; } }
     // The arsenal's and the shop's names for these
-    public int baseHuoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
-    public int huoLiZhi { get { return huolizhi; } set { huolizhi = value; } }
-    public float breakRate { get { return breakdata; } set { breakdata = value; } }
-    public float extraHuoLiZhi { get { return breakdata; } set { breakdata = value; } }
-    public List<int> aptitudes { get { return aptitude; } set { aptitude = value; } }
-    public int ava { get { return coinPirce; } set { coinPirce = value; } }
-}
-public class WeaponGrowCheck
-{
-    public WeaponConditionCheck wcc;
-    public int nextid;
-    public int price;
-
-    public WeaponConditionCheck errorCode { get { return wcc; } set { wcc = value; } }
-    public int prop { get { return nextid; } set { nextid = value; } }
-    public int dif { get { return price; } set { price = value; } }
-    // The arsenal's names for these
-    public WeaponConditionCheck result { get { return wcc; } set { wcc = value; } }
-    public int propId { get { return nextid; } set { nextid = value; } }
-    public int needNum { get { return price; } set { price = value; } }
+    public bool cin { get { return isBroken; } set { isBroken = value; } }
+    public bool inBreakStatus { get { return isBroken; } set { isBroken = value; } }
+    public int starNum { get { return Star; } set { Star = value; } }
+    public int levelNum { get { return Star; } set { Star = value; } }
+    public int power { get { return huolizhi; } }
+    public int powerValue { get { return huolizhi; } }
+    public int powGain { get { return huolizhi; } }
+    public string weaponName { get { return name; } }
+    public static int MaxStar { get { return fullStarCount; } set { fullStarCount = value; } }
+    public static string[] listAttr { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public static string[] tipText { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public static string[] m_attrName { get { return typeAttrNames; } set { typeAttrNames = value; } }
+    public int price { get { return GetCfg().coinPirce; } }
+    // The level card's name for the gun's firepower (火力)
+    public int weaponAttack { get { return huolizhi; } }
 }
