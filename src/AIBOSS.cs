@@ -90,7 +90,7 @@ public class AIBOSS : AILevelBasic
     {
              gun.BulletNumbers = (int)my_data.bulletConut;
              gun.m_n_BulletCount = (int)my_data.bulletConut;
-             gun.m_st_ShootInfo.tp = my_data.bulletDamage;
+             gun.m_st_ShootInfo.ShootDamage = my_data.bulletDamage;
              gun.ShootColdTime = my_data.shootColdTime;
              muzzleFlashFront.SetActive(false);
             blood = my_data.blood;
@@ -750,7 +750,7 @@ public class AIBOSS : AILevelBasic
         m_Animation_CTRL.HitLittle();
         // The damage value is subtracted as given. Death happens only once blood reaches 0 or
         // less.
-        blood -= shootInfo.tp;
+        blood -= shootInfo.ShootDamage;
         LevelAcount.RecordHurtBoss(shootInfo.bodypart);
         OnHitEffect();
         if (blood <= 0)

@@ -200,13 +200,13 @@ public class AIBoom : AILevelBasic
         {
             // The guide tutorial triggers once per game, at the second-to-last stop, unless it was
             // skipped.
-            if (GuiderManager.T == 0)
+            if (GuiderManager.IfGuiderBoomSolider == 0)
             {
                 if (nowRunPostionIndex == runPointIndexMax - 2 && !GlobalData.isGuideSkipped)
                 {
                     GuiderManager.LoadGuider();
                     EventManager.GetInstance().dispath(EventKey.GuiderRedArrow, transform, 0);
-                    GuiderManager.T = 1;
+                    GuiderManager.IfGuiderBoomSolider = 1;
                 }
             }
             runSpeed = 0.0f;

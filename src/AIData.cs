@@ -32,7 +32,6 @@ public class AIData
 
     // 其他脚本对同一列的叫法
     public float blood { get { return hp; } set { hp = value; } }
-    public float ds { get { return hp; } set { hp = value; } }
     public float maxHp { get { return hp; } set { hp = value; } }
     public float bullet { get { return danjia; } set { danjia = value; } }
     public float moveSpeed { get { return move_speed; } set { move_speed = value; } }
@@ -83,33 +82,25 @@ public class AIData
     // The soldiers' and hostage's names for the columns (a burst is att_speed shots a second, every (int)(att_speed*hit)-th one real; the hit rates are laid out as in AIBoom)
     public float inClip { get { return danjia; } set { danjia = value; } }
     public float AIBulletNumbers { get { return danjia; } set { danjia = value; } }
-    public float dw { get { return danjia; } set { danjia = value; } }
     public float damage { get { return dmg; } set { dmg = value; } }
     public float AIShootPower { get { return dmg; } set { dmg = value; } }
-    public float dt { get { return dmg; } set { dmg = value; } }
     public float AIBlood { get { return hp; } set { hp = value; } }
     public float HP { get { return hp; } set { hp = value; } }
     public float SubAITime { get { return move_speed; } set { move_speed = value; } }
     public float AIPassbyAnimSpeed { get { return move_speed; } set { move_speed = value; } }
     public float aimTimeMin { get { return aim_time1; } set { aim_time1 = value; } }
     public float AI_Aim_Min_Time { get { return aim_time1; } set { aim_time1 = value; } }
-    public float dz { get { return aim_time1; } set { aim_time1 = value; } }
     public float aimTimeMax { get { return aim_time2; } set { aim_time2 = value; } }
     public float AI_Aim_Max_Time { get { return aim_time2; } set { aim_time2 = value; } }
-    public float ea { get { return aim_time2; } set { aim_time2 = value; } }
     public float spurtNum { get { return att_speed; } set { att_speed = value; } }
     public float AIShootPerSecondBullet { get { return att_speed; } set { att_speed = value; } }
-    public float ec { get { return att_speed; } set { att_speed = value; } }
     public float spurtRate { get { return hit; } set { hit = value; } }
     public float AIShootPerSecondBulletLerp { get { return hit; } set { hit = value; } }
-    public float ed { get { return hit; } set { hit = value; } }
     public float fireRate { get { return att_jiange1; } set { att_jiange1 = value; } }
     public float AIShootColdTime { get { return att_jiange1; } set { att_jiange1 = value; } }
-    public float eb { get { return att_jiange1; } set { att_jiange1 = value; } }
     public float shootSpace { get { return att_jiange1; } set { att_jiange1 = value; } }
     public float fragAimTime { get { return att_time1; } set { att_time1 = value; } }
     public float SOSTime { get { return att_time1; } set { att_time1 = value; } }
-    public float ee { get { return att_time1; } set { att_time1 = value; } }
     public float reduceHurt { get { return def; } set { def = value; } }
     public float headRate { get { return drop_coin; } set { drop_coin = value; } }
     public float bodyRate { get { return reduction_juji; } set { reduction_juji = value; } }

@@ -469,7 +469,6 @@ public class ShootInfo
     public bool isDull { get { return isSuperShooter; } set { isSuperShooter = value; } }
     public bool isShotGrenade { get { return isSuperShooter; } set { isSuperShooter = value; } }
     public bool isBird { get { return isSuperShooter; } set { isSuperShooter = value; } }
-    public float tp { get { return ShootDamage; } set { ShootDamage = value; } }
     public float damageNumber { get { return ShootDamage; } set { ShootDamage = value; } }
     public Transform toTransform { get { return shooter == null ? null : shooter.transform; } set { shooter = value == null ? null : value.gameObject; } }
     public int shootPart { get { return hitPartId; } set { hitPartId = value; } }

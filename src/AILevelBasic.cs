@@ -184,7 +184,7 @@ public class AILevelBasic : MonoBehaviour {
 	private void initBloodObj()
 	{
 		//设置掉血对象
-		GameObject temp = Instantiate(UIManage.bsp) as GameObject;
+		GameObject temp = Instantiate(UIManage.bloodBarTemplate) as GameObject;
 		temp.SetActive(true);		
 		bloodBar = temp.AddComponent<BloodBar>();  
 		bloodBar.initShow((int)AIKind,HandleBloodColor());   

@@ -160,9 +160,9 @@ public class AIRocket : AILevelBasic
         float bolPercent = 100f;
         if (my_data != null)
         {
-            // This is the blood fraction of my_data.ds. The default 100 is used only when there is
+            // This is the blood fraction of my_data.hp. The default 100 is used only when there is
             // no data.
-            bolPercent = blood / my_data.ds;
+            bolPercent = blood / my_data.hp;
         }
         if (bloodBar != null)
         {

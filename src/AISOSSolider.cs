@@ -128,19 +128,19 @@ public class AISOSSolider : AILevelBasic
 
     public override void readAIData()
     {
-        gun.BulletNumbers = (int)my_data.dw;
-        gun.TotalBulletNumber = (int)my_data.dw;
-        gun.ShootColdTime = my_data.eb;
-        // Damage and health scale with the stage: base + zc * base / zn. For example, ds=100,
-        // zc=2, zn=4 gives 100 + 200/4 = 150. If zn is zero with integer fields, this division
+        gun.BulletNumbers = (int)my_data.danjia;
+        gun.TotalBulletNumber = (int)my_data.danjia;
+        gun.ShootColdTime = my_data.att_jiange1;
+        // Damage and health scale with the stage: base + extblood * base / evblood. For example, hp=100,
+        // extblood=2, evblood=4 gives 100 + 200/4 = 150. If evblood is zero with integer fields, this division
         // throws.
-        gun.myINT.tp = my_data.dt + curStage_Data.zc *
-                     my_data.dt / curStage_Data.zn;
-        blood = my_data.ds + curStage_Data.zc *
-                     my_data.ds / curStage_Data.zn;
+        gun.myINT.ShootDamage = my_data.dmg + curStage_Data.extblood *
+                     my_data.dmg / curStage_Data.evblood;
+        blood = my_data.hp + curStage_Data.extblood *
+                     my_data.hp / curStage_Data.evblood;
         realRecordBlood = blood;
         muzzleFlashFront.SetActive(false);
-        bullets = (int)my_data.dw;
+        bullets = (int)my_data.danjia;
         run_speed = my_data.SubAITime;
     }
 
@@ -155,12 +155,12 @@ public class AISOSSolider : AILevelBasic
     void Update()
     {
         // Falls back to 100 when my_data is not set yet. Otherwise it is a 0..1 fraction, e.g.
-        // blood 75 of ds 100 gives 0.75.
+        // blood 75 of hp 100 gives 0.75.
         float bloodPerNow = 100;
 
         if (my_data != null)
         {
-            bloodPerNow = (float)blood / (float)my_data.ds;
+            bloodPerNow = (float)blood / (float)my_data.hp;
         }
 
         // Dead or planted soldiers skip all movement and shooting, and only keep the muzzle flash
@@ -353,13 +353,13 @@ public class AISOSSolider : AILevelBasic
                 }
 
                 this.meanShootTime =
-                    UnityEngine.Random.Range(my_data.dz, my_data.ea);
+                    UnityEngine.Random.Range(my_data.aim_time1, my_data.aim_time2);
 
-                // Grenade prefabs use the fixed ee delay instead of a random aim time. The check
+                // Grenade prefabs use the fixed att_time1 delay instead of a random aim time. The check
                 // relies on the exact instance name.
                 if (transform.name == "AIFrag01Prefab(Clone)")
                 {
-                    this.meanShootTime = my_data.ee;
+                    this.meanShootTime = my_data.att_time1;
                 }
 
                 // The int Range has an exclusive upper bound, so this gives 6 or 7.
@@ -524,7 +524,7 @@ public class AISOSSolider : AILevelBasic
     {
         RunAim();
 
-        if (isSOS && shootSubIndex == my_data.ee)
+        if (isSOS && shootSubIndex == my_data.att_time1)
         {
             if (bloodBar != null)
             {
@@ -574,14 +574,14 @@ public class AISOSSolider : AILevelBasic
     {
         tempTimer = Time.time;
         int shootIndex = 0;
-        // Every shootedNum-th shot is real and the others are visual only. For example, ec=5 and
-        // ed=0.4 give shootedNum 2: shots 0, 2 and 4 are real. If ec*ed is below 1, shootedNum is
+        // Every shootedNum-th shot is real and the others are visual only. For example, att_speed=5 and
+        // hit=0.4 give shootedNum 2: shots 0, 2 and 4 are real. If att_speed*hit is below 1, shootedNum is
         // raised to 1 and every shot is real.
-        int shootedNum = Mathf.Max(1, (int)(my_data.ec * my_data.ed));
+        int shootedNum = Mathf.Max(1, (int)(my_data.att_speed * my_data.hit));
         while (true)
         {
-            // Shots are spaced 1/ec seconds apart. The loop ends after ec+1 shots.
-            if (Time.time - tempTimer > 1 / my_data.ec)
+            // Shots are spaced 1/att_speed seconds apart. The loop ends after att_speed+1 shots.
+            if (Time.time - tempTimer > 1 / my_data.att_speed)
             {
                 if (shootIndex % shootedNum == 0)
                 {
@@ -595,7 +595,7 @@ public class AISOSSolider : AILevelBasic
                 }
                 tempTimer = Time.time;
             }
-            if (shootIndex > my_data.ec)
+            if (shootIndex > my_data.att_speed)
             {
                 gun.StopGunSound();
                 // At the last point the soldier steps back one point instead of forward, so it
@@ -673,7 +673,7 @@ public class AISOSSolider : AILevelBasic
         }
 
         // Hits after death are ignored, so dead handling runs only once.
-        blood -= other.tp;
+        blood -= other.ShootDamage;
         other.hited = true;
         OnHitEffect();
 

@@ -91,7 +91,7 @@ public class ArsenalDetail : MonoBehaviour
 			}
 		}
 		UIGunModelManager model = mGunModel.GetComponent<UIGunModelManager>();
-		model.ShowWeapon(m_curData.id, 0,UIGunModelManager.ShowPos.UIDetail,m_curData.cin );
+		model.ShowWeapon(m_curData.id, 0,UIGunModelManager.ShowPos.UIDetail,m_curData.isBroken );
 		curModelId = m_curData.id;
 	}
 	/// <summary>

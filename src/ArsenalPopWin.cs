@@ -60,7 +60,7 @@ public class ArsenalPopWin : MonoBehaviour {
 
         // 图标
         _iconPro.spriteName = data.id.ToString();
-        if (data.cin)
+        if (data.isBroken)
             _iconPro.spriteName = data.id + "b";
 
         // Both panels are filled on every pop, including the hidden one, so _data must carry a

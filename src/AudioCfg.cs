@@ -30,7 +30,7 @@ public class AudioCfg {
         //手雷投掷
         public static string Grenade = "手榴弹投掷除去时的（主）";
         //心跳声音
-        public static string aidd = "心跳";
+        public static string HeartBeat = "心跳";
         //结束复活走进场景
         public static string LightSp = "跑步入场";
         //人质
@@ -48,9 +48,7 @@ public class AudioCfg {
         //boss 左右警戒 
         public static string BossCrying = "BOSS左右跳";
         // 其他名字 (names the other scripts use)
-        public static string HeartBeat { get { return aidd; } set { aidd = value; } }
         public static string Hostage { get { return RenZhi; } set { RenZhi = value; } }
-        public static string fsqs { get { return Grenade; } set { Grenade = value; } }
         public static string startWalk { get { return LightSp; } set { LightSp = value; } }
         public static string ctid = "ctid";
         public static string qbqh = "qbqh";
@@ -225,7 +223,6 @@ public class AudioCfg {
         public static string GetWeapon { get { return UITanChu; } set { UITanChu = value; } }
         public static string SelectModel { get { return UIXuanZHanDou; } set { UIXuanZHanDou = value; } }
         public static string OpenDoor { get { return UITiemen; } set { UITiemen = value; } }
-        public static string rh { get { return UIHuaru; } set { UIHuaru = value; } }
         public static string Count { get { return UTiaoZi; } set { UTiaoZi = value; } }
         public static string weaponMake { get { return UIZhiZao; } set { UIZhiZao = value; } }
         public static string weaponGrow { get { return UShengXing; } set { UShengXing = value; } }

@@ -471,7 +471,7 @@ public class AutoShootGun : BasicPlayerGun {
             if (bulletNumbers <= GuiderCfg.GUIDER_USER_GUN_JUMP_NUM && GuiderManager.StepCheck(12, 1, 1))
             {
                 UICamera.disableTouchForOne = true;
-                EventManager.GetInstance().dispath(EventKey.ask, null, 0);
+                EventManager.GetInstance().dispath(EventKey.GuiderReload, null, 0);
                 Time.timeScale = 0;
                 GlobalValue.isGuiderOpenFire = true;
                 GlobalValue.isGuiderOver = false;

@@ -21,7 +21,7 @@ public class BOSSAIGun : AIGun
         m_st_ShootInfo = new ShootInfo();
         // shooter is read here in Awake, so it must be set before this runs.
         m_st_ShootInfo.to = shooter;
-        m_st_ShootInfo.tp = ShootDamage;
+        m_st_ShootInfo.ShootDamage = ShootDamage;
         m_st_BarrierInfo = new BarrierInfo();
         player = GameObject.FindGameObjectWithTag("PlayerBody").transform;
         // Needs an AILevelBasic component on the same object, and reads its target during Awake.

@@ -260,9 +260,9 @@ public class BasicPlayerGun : BasicGun
             return false;
         }
         int cirNum = UnityEngine.Random.Range(0, 100);
-        float cir = DataGunEx.ciri * 100.0f;
-        // Random.Range(0,100) gives 0 to 99 and the test uses <=, so a ciri of 0 still crits 1% of
-        // the time, while a ciri of 0.2 crits on 0 to 20, a 21% chance.
+        float cir = DataGunEx.LightBrokenProbability * 100.0f;
+        // Random.Range(0,100) gives 0 to 99 and the test uses <=, so a LightBrokenProbability of 0 still crits 1% of
+        // the time, while a LightBrokenProbability of 0.2 crits on 0 to 20, a 21% chance.
         return cirNum <= cir;
     }
 

@@ -220,7 +220,6 @@ public class Charge
     public static int gold { get { return Money; } set { Money = value; } }
     public static int Gold { get { return Money; } set { Money = value; } }
     public static int cash { get { return Money; } set { Money = value; } }
-    public static int cpi { get { return Money; } set { Money = value; } }
     public static int pearl { get { return Money; } set { Money = value; } }
     public static int silverNum { get { return Money; } set { Money = value; } }
     public static int diamondNum { get { return Money; } set { Money = value; } }
@@ -228,7 +227,6 @@ public class Charge
     public static int realmoney { get { return Money; } set { Money = value; } }
     public static int energy { get { return mEnergest; } set { mEnergest = value; } }
     public static int goldBuyenergy { get { return mEnergest; } set { mEnergest = value; } }
-    public static int cpj { get { return mEnergest; } set { mEnergest = value; } }
     public static int Diamond { get { return mEnergest; } set { mEnergest = value; } }
     public static int realenergy { get { return mEnergest; } set { mEnergest = value; } }
     public static int shoulei { get { return ShouleiNum; } set { ShouleiNum = value; } }
@@ -250,7 +248,6 @@ public class Charge
     public static int lv { get { return strenthenLevel_; } set { strenthenLevel_ = value; } }
     public static int playerGuanqiaLV { get { return strenthenLevel_; } set { strenthenLevel_ = value; } }
     public static int SelectChargeIndex { get { return strenthenLevel_; } set { strenthenLevel_ = value; } }
-    public static int cpl { get { return strenthenedNum; } set { strenthenedNum = value; } }
 
     /// <summary>
     /// 制作或升星音效播放时清除

@@ -39,7 +39,6 @@ public class ComDialogWin : MonoBehaviour
     public static int[] energyPriceId = new int[] { 6, 10, 15, 30 };
     // 金币、能量购买界面用的名字
     public static int[] moneyArr { get { return coinPrice; } set { coinPrice = value; } }
-    public static int[] cion { get { return energyPrice; } set { energyPrice = value; } }
 
     public void Awake()
     {

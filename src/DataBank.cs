@@ -19,10 +19,8 @@ public class DataBank
 	// The soldiers' names for the stage multiplier (extenalProper, curStage_Data and level_basic_data name this class) and the endless mode
 	public static int damageplus { get { return extblood; } set { extblood = value; } }
 	public static int CurKillNum { get { return extblood; } set { extblood = value; } }
-	public static int zc { get { return extblood; } set { extblood = value; } }
 	public static int damageplus_total { get { return evblood; } set { evblood = value; } }
 	public static int KillNumber { get { return evblood; } set { evblood = value; } }
-	public static int zn { get { return evblood; } set { evblood = value; } }
 	public static bool isWujinMode { get { return gl.isEndlessMode; } set { gl.isEndlessMode = value; } }
 	public static bool Mode { get { return gl.isEndlessMode; } set { gl.isEndlessMode = value; } }
 	public static bool isFragActive = false;

@@ -246,7 +246,6 @@ public class EventKey
     public static string addGlod = WuJinHostageSaved; // CoinFlyManager's name for the gold-stage kill that AIFactory sends
     public static string all_game_over = "all_game_over";
     public static string ara = "ara";
-    public static string ask = GuiderReload; // step 12: the clip runs low, reload
     public static string closeBuyTimePanel = "closebuytimepanel";
     public static string eHostageFollowedDead = "ehostagefolloweddead";
     public static string eJoystickShow = PushRefreshWeaponModel; // ArsenalDetail's model refresh

@@ -184,7 +184,7 @@ public class Frag : MonoBehaviour
 		AILevelBasic ai = col.transform.root.GetComponent<AILevelBasic> ();
 		if (ai != null) {
 			if (ai.my_data != null) {
-				float baseValue = ai.my_data.ds;
+				float baseValue = ai.my_data.hp;
 				float boobDemageRate;
 
 				if(ai.AIKind == 14)

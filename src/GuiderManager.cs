@@ -203,12 +203,10 @@ public class GuiderManager {
 	public static int CurGuiderID { get { return GuideStep; } set { GuideStep = value; } }
 	// 物资引导 (GoodsGuideStep) and 空袭引导 (AdGuideStep) keep their own saved steps.
 	public static int guiderState { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }
-	public static int cik { get { return IfGuiderGoodsMaterials; } set { IfGuiderGoodsMaterials = value; } }
 	public static int guideAdAlarmStep { get { return IfGuiderADPanel; } set { IfGuiderADPanel = value; } }
 	public static int tipsGuideStep { get { return IfGuiderADPanel; } set { IfGuiderADPanel = value; } }
 	public static bool isGuiding { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isInGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
-	public static bool asu { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool curGuideON { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 	public static bool isOpenLifecycleGuide { get { return IsOpenGuid; } set { IsOpenGuid = value; } }
 
@@ -228,7 +226,6 @@ public class GuiderManager {
 	// The reload step waits for the reload to end where the enemy fell before it (the wave is held at step 11)
 	public static bool needWaitRepick { get { return isShootReload; } set { isShootReload = value; } }
 	// The bomber's one-time guide flag
-	public static int T { get { return IfGuiderBoomSolider; } set { IfGuiderBoomSolider = value; } }
 	// The arsenal's and the lottery's names for the saved step
 	public static int curId { get { return GuideStep; } set { GuideStep = value; } }
 	public static int curStep { get { return GuideStep; } set { GuideStep = value; } }

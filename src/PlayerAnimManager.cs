@@ -507,7 +507,7 @@ public class PlayerAnimManager : MonoBehaviour
         Anim.SetBool(isThrow, true);
         if (AudioManger.Instance != null)
         {
-            AudioManger.Instance.PlayGeneAudio(gameObject, AudioCfg.Player.fsqs, false, false, 1f, false);
+            AudioManger.Instance.PlayGeneAudio(gameObject, AudioCfg.Player.Grenade, false, false, 1f, false);
         }
     }
 

@@ -17,7 +17,6 @@ public class PlayerData
 
     // 其他调用处的名字
     public float Bloodtemp { get { return hp; } }
-    public float BQU { get { return physical_attackDamage; } }
     public float PlayerDefense { get { return physical_defend; } }
 
     // The profile's and level-up panel's names. top_level is the row's level (a table column); the table has no

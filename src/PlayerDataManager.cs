@@ -54,7 +54,7 @@ public class PlayerDataManager
     public static PlayerData CurrentData { get { return data; } }
     public static PlayerDataManager playerdatamanager { get { return mInstance; } }
     public int energy { get { return Charge.energy; } set { Charge.energy = value; } }
-    public float Gfire { get { return playerInfoBasicEx.BQU; } }
+    public float Gfire { get { return playerInfoBasicEx.physical_attackDamage; } }
     public float Gthunder { get { return _AttackValue; } }
     public float Gelectro { get { return AddBlood; } }
 

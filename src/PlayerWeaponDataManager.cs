@@ -648,7 +648,6 @@ public class WeaponCfgData
     public float breakRate { get { return breakdata; } set { breakdata = value; } }
     public float extraHuoLiZhi { get { return breakdata; } set { breakdata = value; } }
     public List<int> aptitudes { get { return aptitude; } set { aptitude = value; } }
-    public int ava { get { return coinPirce; } set { coinPirce = value; } }
 }
 public class WeaponGrowCheck
 {

@@ -34,7 +34,7 @@ public class Projectile : MonoBehaviour
 
         mh = new Hashtable();
         // Overrides the inspector damage with the player's stored value.
-        damager = PlayerDataManager.Instance.playerInfoBasicEx.BQU;
+        damager = PlayerDataManager.Instance.playerInfoBasicEx.physical_attackDamage;
     }
 
     /// <summary>

@@ -21,9 +21,9 @@ public class SenceDateXML : MonoBehaviour
     /// Static, so shared by every instance. GetAllPropKind refills the list of the kind it is
     /// given, and ReadPropTransfromFromXML empties all three before reading.
     /// </summary>
-    public static List<GameObject> alm = new List<GameObject>();     //Barriers的列表
-    public static List<GameObject> aln = new List<GameObject>();     //Oils的列表
-    public static List<GameObject> alo = new List<GameObject>();     //PlayerHidePositions的列表
+    public static List<GameObject> barriers = new List<GameObject>();     //Barriers的列表
+    public static List<GameObject> oils = new List<GameObject>();     //Oils的列表
+    public static List<GameObject> playerHidePositions = new List<GameObject>();     //PlayerHidePositions的列表
 
     string levelIndex;
 
@@ -57,26 +57,26 @@ public class SenceDateXML : MonoBehaviour
         //分类各种物体放入列表
         if (kind == "Barriers")
         {
-            alm.Clear();
+            barriers.Clear();
             foreach (GameObject Prop in props)
             {
-                alm.Add(Prop);
+                barriers.Add(Prop);
             }
         }
         if (kind == "Oils")
         {
-            aln.Clear();
+            oils.Clear();
             foreach (GameObject Prop in props)
             {
-                aln.Add(Prop);
+                oils.Add(Prop);
             }
         }
         if (kind == "PlayerHidePositions")
         {
-            alo.Clear();
+            playerHidePositions.Clear();
             foreach (GameObject Prop in props)
             {
-                alo.Add(Prop);
+                playerHidePositions.Add(Prop);
             }
         }
     }
@@ -195,22 +195,22 @@ public class SenceDateXML : MonoBehaviour
             File.Create(path).Close();
         }
         //创建节点插入xml文件
-        for (int i = 0; i < alm.Count; i++)
+        for (int i = 0; i < barriers.Count; i++)
         {
             //添加Prop类
-            PropTransfromConvertXML(Doc, alm[i], path, "Barrier", i, "Barrier");
+            PropTransfromConvertXML(Doc, barriers[i], path, "Barrier", i, "Barrier");
         }
         // Ids run on across kinds: with 4 barriers and 2 oils, the oils get ids 4 and 5 and hide
         // positions start at 6.
-        for (int i = 0; i < aln.Count; i++)
+        for (int i = 0; i < oils.Count; i++)
         {
             //添加Prop类
-            PropTransfromConvertXML(Doc, aln[i], path, "Oil", i + alm.Count, "Oil");
+            PropTransfromConvertXML(Doc, oils[i], path, "Oil", i + barriers.Count, "Oil");
         }
-        for (int i = 0; i < alo.Count; i++)
+        for (int i = 0; i < playerHidePositions.Count; i++)
         {
             //添加Prop类
-            PropTransfromConvertXML(Doc, alo[i], path, "PlayerHidePositions", i + alm.Count + aln.Count, "PlayerHidePositions");
+            PropTransfromConvertXML(Doc, playerHidePositions[i], path, "PlayerHidePositions", i + barriers.Count + oils.Count, "PlayerHidePositions");
         }
         Thread.CurrentThread.CurrentCulture = prevCulture;
     }
@@ -221,9 +221,9 @@ public class SenceDateXML : MonoBehaviour
     public void ReadPropTransfromFromXML(string DocName, string LoadPath)
     {
         // The static lists outlive the scene, so they are emptied before each read.
-        alm.Clear();              //扫描读取前，清空列表
-        aln.Clear();
-        alo.Clear();
+        barriers.Clear();              //扫描读取前，清空列表
+        oils.Clear();
+        playerHidePositions.Clear();
         CultureInfo prevCulture = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         // Declared once for all entries, so an element missing from an entry keeps the previous
@@ -303,13 +303,13 @@ public class SenceDateXML : MonoBehaviour
                         isFriendly = bool.Parse(state.InnerText);
                     }
                 }
-                // The spawned barrier is added to alm once per Barrier entry.
+                // The spawned barrier is added to barriers once per Barrier entry.
                 // The clone takes position and rotation only; the scale read from XML stays on
                 // this loader's transform.
                 GameObject barrier = (GameObject)Instantiate(BarrierPrefab, tran.transform.position, tran.transform.rotation);
                 // BarrierPrefab must carry a BarrierCtrol component.
                 barrier.GetComponent<BarrierCtrol>().isPropFriendly = isFriendly;
-                alm.Add(barrier);
+                barriers.Add(barrier);
             }
             if (kind.Name == "Oil")
             {
@@ -360,18 +360,18 @@ public class SenceDateXML : MonoBehaviour
                     tran.rotation = Quaternion.Euler(RotV3);
                     tran.localScale = ScaV3;
                 }
-                // An OilKind other than 0 or 1 spawns nothing and adds nothing to aln.
+                // An OilKind other than 0 or 1 spawns nothing and adds nothing to oils.
                 if (OilKind == 0)
                 {
                     GameObject oilObject = (GameObject)Instantiate(OilPrefab_0, tran.transform.position, tran.transform.rotation);
                     oilObject.GetComponent<oil>().oilkind = 0;
-                    aln.Add(oilObject);
+                    oils.Add(oilObject);
                 }
                 else if (OilKind == 1)
                 {
                     GameObject oilObject = (GameObject)Instantiate(OilPrefab_1, tran.transform.position, tran.transform.rotation);
                     oilObject.GetComponent<oil>().oilkind = 1;
-                    aln.Add(oilObject);
+                    oils.Add(oilObject);
                 }
 
                
@@ -429,7 +429,7 @@ public class SenceDateXML : MonoBehaviour
                 hidePosition.transform.rotation = Quaternion.Euler(RotV3);
                 hidePosition.transform.localScale = ScaV3;
 
-                alo.Add(hidePosition);
+                playerHidePositions.Add(hidePosition);
 
             }
             if (kind.Name == "PlayerEnterPoint")
@@ -537,7 +537,7 @@ public class SenceDateXML : MonoBehaviour
 
     public void InstantiateAllProp()
     {
-        foreach (GameObject prop in alm)
+        foreach (GameObject prop in barriers)
         {
             Debuger.Log("墩子："+prop.transform.position);
         }

@@ -19,7 +19,6 @@ public class ShopBuyPackageWin : MonoBehaviour
     public static int[] Package_Weapons_Num { get { return yellowBoxNums; } set { yellowBoxNums = value; } }
     public static int[] Package_Weapons1 { get { return redBoxIds; } set { redBoxIds = value; } }
     public static int[] Package_Weapons_Num1 { get { return redBoxNums; } set { redBoxNums = value; } }
-    public static int[] awf { get { return redBoxNums; } set { redBoxNums = value; } }
 
     #region  私有变量.
     private GameObject _energyGo;

@@ -39,8 +39,8 @@ public class ShopWeaponBuyWin : MonoBehaviour {
         weaponData = data;
         weaponIcon.refresh(weaponData, -1);
         SetButtn(data, ifShowWeapon);
-        // The tips sprite is visible only when the weapon's cin flag is set.
-        mTips.SetActive(weaponData.cin);
+        // The tips sprite is visible only when the weapon's isBroken flag is set.
+        mTips.SetActive(weaponData.isBroken);
         refreshDetailInfo(weaponData);
         RefreshTips();
     }
@@ -50,13 +50,13 @@ public class ShopWeaponBuyWin : MonoBehaviour {
         string tipsSp = "tipssp";
         WeaponData weapon = PlayerWeaponDataManager.GetInstance().getWeaponById(weaponData.id);
         UISprite ui = mTips.GetComponent<UISprite>();
-        // Unowned weapons use one tips sprite, owned ones with cin show none, other owned ones
+        // Unowned weapons use one tips sprite, owned ones with isBroken show none, other owned ones
         // another.
         if (weapon == null)
         {
             ui.spriteName = tips;
         }
-        else if (weapon.cin)
+        else if (weapon.isBroken)
         {
             ui.spriteName = string.Empty;
         }
@@ -109,7 +109,7 @@ public class ShopWeaponBuyWin : MonoBehaviour {
     private void ClickConfirmBtn( GameObject obj)
     {
         WeaponData tmpWeapon = PlayerWeaponDataManager.GetInstance().getWeaponById(weaponData.id);
-        if (tmpWeapon != null && tmpWeapon.cin)
+        if (tmpWeapon != null && tmpWeapon.isBroken)
         {
             closeWin(null);
             return;

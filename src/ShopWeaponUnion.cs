@@ -47,7 +47,7 @@ public class ShopWeaponUnion : MonoBehaviour {
     private void showBuyWin( GameObject obj)
     {
         // Show weapons and already bought ones open the window in equip mode; otherwise gold is
-        // checked against the cfg ava value first.
+        // checked against the cfg coinPirce value first.
         if (mCurWeaponData.isShowWeapon)
         {
             EventManager.GetInstance().dispath(EventKey.OpenShopBuyWin, mCurWeaponData,1);
@@ -59,9 +59,9 @@ public class ShopWeaponUnion : MonoBehaviour {
             return;
         }
         // 货币判断
-        if (Charge.Gold < mCurWeaponData.GetCfg().ava)
+        if (Charge.Gold < mCurWeaponData.GetCfg().coinPirce)
         {
-            PropData PropData = new PropData(10201, mCurWeaponData.GetCfg().ava - Charge.Gold);
+            PropData PropData = new PropData(10201, mCurWeaponData.GetCfg().coinPirce - Charge.Gold);
             ComDialog.GetInstance().ShowProp(PropData,null,null);
             return;
         }
@@ -75,9 +75,9 @@ public class ShopWeaponUnion : MonoBehaviour {
             return;
         }
         // 货币判断
-        if (Charge.Gold < mCurWeaponData.GetCfg().ava)
+        if (Charge.Gold < mCurWeaponData.GetCfg().coinPirce)
         {
-            PropData PropData = new PropData(10201, mCurWeaponData.GetCfg().ava - Charge.Gold);
+            PropData PropData = new PropData(10201, mCurWeaponData.GetCfg().coinPirce - Charge.Gold);
             ComDialog.GetInstance().ShowProp(PropData,null,null);
             return;
         }
@@ -87,9 +87,9 @@ public class ShopWeaponUnion : MonoBehaviour {
             ComDialog.GetInstance().ShowProp(new PropData(10202, gem - Charge.Diamond), null, null);
             return;
         }
-        // Direct buy charges the cfg ava value, while the buy window charges price, and the row
+        // Direct buy charges the cfg coinPirce value, while the buy window charges price, and the row
         // shows price.
-        Charge.Gold -= mCurWeaponData.GetCfg().ava;
+        Charge.Gold -= mCurWeaponData.GetCfg().coinPirce;
         Charge.Diamond -= gem;
         PlayerWeaponDataManager.GetInstance().addWeapon(mCurWeaponData);
         // 显示已注册
@@ -126,9 +126,9 @@ public class ShopWeaponUnion : MonoBehaviour {
 		}
         icon.spriteName = data.id.ToString();
         Apt.spriteName = WeaponUnion.GetAptName(data.gunAptitude, true);
-        if (mCurWeaponData.cin)
+        if (mCurWeaponData.isBroken)
         {
-            // Weapons with cin use the icon sprite with suffix "b".
+            // Weapons with isBroken use the icon sprite with suffix "b".
             icon.spriteName = data.id + "b";
         }
         SetBuyFlag(data.buyFlag);

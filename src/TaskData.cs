@@ -77,7 +77,7 @@ public class TaskData
 	}
 
 	void UpdateCopy(){
-		List<TaskRecord.CopyInfo> clist = TaskRecord.cjb.copyList;
+		List<TaskRecord.CopyInfo> clist = TaskRecord.Instance.copyList;
 		if(	clist.Count<1){
 			return;}
 		TaskCfgData taskCfg = TaskCfgManager.instance.GetTaskCfg(id);
@@ -108,7 +108,7 @@ public class TaskData
 
 
 	void UpdateEndless(int endlesskind){
-		List<TaskRecord.CopyInfo> clist = TaskRecord.cjb.copyList;
+		List<TaskRecord.CopyInfo> clist = TaskRecord.Instance.copyList;
 		if(	clist.Count<1){
 			return;}
 		TaskCfgData taskCfg = TaskCfgManager.instance.GetTaskCfg(id);
@@ -198,7 +198,7 @@ public class TaskData
 
 	}
 	void UpdateEnemy(){
-		List<TaskRecord.KillEnemyInfo> killList = TaskRecord.cjb.killEnemyList;
+		List<TaskRecord.KillEnemyInfo> killList = TaskRecord.Instance.killEnemyList;
 		if(	killList.Count<1){
 
 			return;}

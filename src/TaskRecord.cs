@@ -6,7 +6,7 @@ using System.Collections.Generic;
 public class TaskRecord
 {
     private static TaskRecord mInstance;
-    public static TaskRecord cjb
+    public static TaskRecord Instance
     {
         get
         {
@@ -19,9 +19,8 @@ public class TaskRecord
         }
         set { mInstance = value; }
     }
-    public static TaskRecord Instance { get { return cjb; } set { cjb = value; } }
-    public static TaskRecord DataRecord { get { return cjb; } set { cjb = value; } }
-    public static TaskRecord taskrecord { get { return cjb; } set { cjb = value; } }
+    public static TaskRecord DataRecord { get { return Instance; } set { Instance = value; } }
+    public static TaskRecord taskrecord { get { return Instance; } set { Instance = value; } }
 
     private TaskRecord()
     {
@@ -31,15 +30,15 @@ public class TaskRecord
     {
         TaskRecord data = LocalDataManager.readData<TaskRecord>();
 
-        // ReadData replaces the shared instance outright, so any reference taken from cjb earlier
+        // ReadData replaces the shared instance outright, so any reference taken from Instance earlier
         // still points at the old record.
-        cjb = data;
+        Instance = data;
 
     }
 
     public static void SaveData()
     {
-        LocalDataManager.saveData(cjb);
+        LocalDataManager.saveData(Instance);
     }
 
     /// <summary>

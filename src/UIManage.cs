@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class UIManage : MonoBehaviour
 {
-    public static GameObject bsp;//血条
+    public static GameObject bloodBarTemplate;//血条
     public GameObject GamePanel;//游戏中的 panel 面板，包含 血条 、暂停按钮、收集品 波次信息等
     public GameObject PausePanel;//点击暂停按钮显示的 面板
     public GameObject FailPanel;//挑战失败
@@ -22,14 +22,14 @@ public class UIManage : MonoBehaviour
     public GameObject WujinFinishPanel;//无尽完成界面
     public GameObject WujinGotoAwardPanel;//跳转奖励结算界面
 
-    private bool bsq = false;//是否播放剧情
+    private bool isStoryPlayed = false;//是否播放剧情
 
     private void Awake()
     {
         // Cached statically so other scripts reach the blood bar; it starts hidden and Find only
         // sees active objects, so it must be active in the scene at load.
-        bsp = GameObject.Find("BloodBar");
-        bsp.SetActive(false);
+        bloodBarTemplate = GameObject.Find("BloodBar");
+        bloodBarTemplate.SetActive(false);
         PlayerBGmusic();
         // Each subscription here has a matching removeEvent in OnDestroy; add and remove new
         // events in pairs or the singleton keeps calling a destroyed panel.
@@ -65,10 +65,10 @@ public class UIManage : MonoBehaviour
         if (GuiderManager.IsFinishGuide())
         {
             if (gl.isCal_lifeCycle || gl.isEndlessLevel) { return; }
-            if (gl.isGameState && !bsq)
+            if (gl.isGameState && !isStoryPlayed)
             {
                 StartCoroutine(ShowStory(0.3f));
-                bsq = true;
+                isStoryPlayed = true;
             }
         }
     }

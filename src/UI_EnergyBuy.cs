@@ -42,29 +42,29 @@ public class UI_EnergyBuy : MonoBehaviour
     }
     public void BuyMoney0(GameObject gameObj)
     {
-        // The four buttons differ only in which ComDialogWin.cion entry they pass, indexes 0 to 3;
+        // The four buttons differ only in which ComDialogWin.energyPrice entry they pass, indexes 0 to 3;
         // each has item id 10202 and price 1.
-        PropData propData = new PropData(10202, ComDialogWin.cion[0]);
+        PropData propData = new PropData(10202, ComDialogWin.energyPrice[0]);
         propData.price = 1;
         ComDialog.GetInstance().ShowProp(propData, null);
     }
     public void BuyMoney1(GameObject gameObj)
     {
-        PropData propData = new PropData(10202, ComDialogWin.cion[1]);
+        PropData propData = new PropData(10202, ComDialogWin.energyPrice[1]);
         propData.price = 1;
         ComDialog.GetInstance().ShowProp(propData, null);
        
     }
     public void BuyMoney2(GameObject gameObj)
     {
-        PropData propData = new PropData(10202, ComDialogWin.cion[2]);
+        PropData propData = new PropData(10202, ComDialogWin.energyPrice[2]);
         propData.price = 1;
         ComDialog.GetInstance().ShowProp(propData, null);
       
     }
     public void BuyMoney3(GameObject gameObj)
     {
-        PropData propData = new PropData(10202, ComDialogWin.cion[3]);
+        PropData propData = new PropData(10202, ComDialogWin.energyPrice[3]);
         propData.price = 1;
         ComDialog.GetInstance().ShowProp(propData, null);
     }

@@ -31,8 +31,8 @@ public class UI_GameLoading : MonoBehaviour
         backWujin = transform.Find("bgWujin").GetComponent<UITexture>();
         backWujinGold = transform.Find("bgWujinGold").GetComponent<UITexture>();
 
-        // Exactly one of the three backgrounds stays enabled; gl.isEndlessLevel only matters when gl.ys is set.
-        if (gl.ys) //无尽版动态路径背景
+        // Exactly one of the three backgrounds stays enabled; gl.isEndlessLevel only matters when gl.isEndlessMode is set.
+        if (gl.isEndlessMode) //无尽版动态路径背景
         {
             if (gl.isEndlessLevel) //金币版
             {

@@ -357,7 +357,7 @@ public class UI_Level : MonoBehaviour
         AudioManger.rn = false;
         if (AudioManger.Instance != null)
         {
-            AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.UISound.rh, false, false, 1f, false);
+            AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.UISound.UIHuaru, false, false, 1f, false);
         }
         this.levelIndex--;
         if (this.levelIndex < 1)
@@ -436,7 +436,7 @@ public class UI_Level : MonoBehaviour
         AudioManger.rn = false;
         if (AudioManger.Instance != null)
         {
-            AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.UISound.rh, false, false, 1f, false);
+            AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.UISound.UIHuaru, false, false, 1f, false);
         }
         this.levelIndex++;
         // The upper bound for the page counter comes from the length of isLevelHard.

@@ -288,19 +288,19 @@ public class UI_PlayerInfo : MonoBehaviour {
         // Checks run in a fixed order: material, then energy, then remaining count, then the level
         // cap, and the first failure returns. Both resource checks open a dialog for the missing
         // amount, e.g. cost 30 with 12 held asks for 18.
-        if (Charge.cpj < PlayerStrengthenManager.CurrentData.consume_material)
+        if (Charge.mEnergest < PlayerStrengthenManager.CurrentData.consume_material)
         {
-            PropData p = new PropData(10202, PlayerStrengthenManager.CurrentData.consume_material - Charge.cpj);
+            PropData p = new PropData(10202, PlayerStrengthenManager.CurrentData.consume_material - Charge.mEnergest);
             ComDialog.GetInstance().ShowProp(p,null,null);
             return;
         }
-        if (Charge.cpi < PlayerStrengthenManager.CurrentData.consume_energy)
+        if (Charge.Money < PlayerStrengthenManager.CurrentData.consume_energy)
         {
-            PropData p = new PropData(10201, PlayerStrengthenManager.CurrentData.consume_energy - Charge.cpi);
+            PropData p = new PropData(10201, PlayerStrengthenManager.CurrentData.consume_energy - Charge.Money);
             ComDialog.GetInstance().ShowProp(p,null,null);
             return;
         }
-        if (Charge.cpl <= 0)
+        if (Charge.strenthenedNum <= 0)
         {
             Helper.ToastShow("剩余强化次数不足");
             return;
@@ -313,12 +313,12 @@ public class UI_PlayerInfo : MonoBehaviour {
         }
 
         // This repeats the checks above, so at this point it is always true.
-        if (Charge.cpi >= PlayerStrengthenManager.CurrentData.consume_energy && Charge.cpj >= PlayerStrengthenManager.CurrentData.consume_material && Charge.cpl > 0)
+        if (Charge.Money >= PlayerStrengthenManager.CurrentData.consume_energy && Charge.mEnergest >= PlayerStrengthenManager.CurrentData.consume_material && Charge.strenthenedNum > 0)
         {
             
-            Charge.cpi -= PlayerStrengthenManager.CurrentData.consume_energy;
-            Charge.cpj -= PlayerStrengthenManager.CurrentData.consume_material;
-            Charge.cpl--;
+            Charge.Money -= PlayerStrengthenManager.CurrentData.consume_energy;
+            Charge.mEnergest -= PlayerStrengthenManager.CurrentData.consume_material;
+            Charge.strenthenedNum--;
             Charge.lv++;
             // open anim
             levelUp.SetActive(true);
@@ -567,7 +567,7 @@ public class UI_PlayerInfo : MonoBehaviour {
         lvSlider.fillAmount = (float)pl.experience / PlayerDataManager.CurrentData.next_level_up;
         //strengthen
 
-        strengthenLvNum.text = "" + Charge.cpl + "";
+        strengthenLvNum.text = "" + Charge.strenthenedNum + "";
 
         // The "moneyNum" label gets the energy cost and "energyNum" gets the material cost.
         strengNum.text = "" + PlayerStrengthenManager.CurrentData.consume_energy + "";
@@ -601,7 +601,7 @@ public class UI_PlayerInfo : MonoBehaviour {
     {
         // This must stay the same test as StrengSuc's spend condition, so the red tips show
         // exactly when a strengthen would succeed.
-        if (Charge.cpi >= PlayerStrengthenManager.CurrentData.consume_energy && Charge.cpj >= PlayerStrengthenManager.CurrentData.consume_material && Charge.cpl > 0)
+        if (Charge.Money >= PlayerStrengthenManager.CurrentData.consume_energy && Charge.mEnergest >= PlayerStrengthenManager.CurrentData.consume_material && Charge.strenthenedNum > 0)
         {
             redTip1.enabled = true;
             redTip2.enabled = true;

@@ -81,7 +81,7 @@ public class UI_Success : MonoBehaviour
         int lockedBefore = locked();
         GetLevelInfo();
         // 每次通关新的关卡就可以获得两次的强化机会 (GuiderCfg.OpenPros1)
-        if (locked() < lockedBefore) Charge.cpl += 2;
+        if (locked() < lockedBefore) Charge.strenthenedNum += 2;
         // Rewards are paid only after the tutorial is done or at player level 50 and above.
         if (GuiderManager.IsFinishGuide()||pl.lv>=50)
         {

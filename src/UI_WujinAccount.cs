@@ -13,8 +13,8 @@ public class UI_WujinAccount : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Clears movement and pause flags so play does not carry on under the results screen.
-        gl.xz = 0;
-        gl.xy = 0;
+        gl.shootSpeedScale = 0;
+        gl.kill = 0;
         gl.isCanMove = false;
         gl.isPause = false;
         waveText = transform.Find(" wave").GetComponent<UILabel>();

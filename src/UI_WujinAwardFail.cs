@@ -41,8 +41,8 @@ public class UI_WujinAwardFail : MonoBehaviour {
     private bool isOpen = false;
 
     void Awake() {
-        gl.xz = 0;
-        gl.xy = 0;
+        gl.shootSpeedScale = 0;
+        gl.kill = 0;
         gl.isCanMove = false;
         gl.isPause = false;
         addSocreText = transform.Find("UI/kuang/money").GetComponent<UILabel>();

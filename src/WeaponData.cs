@@ -110,7 +110,6 @@ public class WeaponData
     public int harm { get { return dmg; } }
     public int ammoNumber { get { return clipSize; } }
     public float fireTime { get { return GetCfg().att_speed; } }
-    public float ciri { get { return LightBrokenProbability; } }
     public bool isBackLoad { get { return loadPos == (int)LoadPos.back; } }
     // 排序用的火力值
     public int mCaliberValue { get { return huolizhi; } }
@@ -610,7 +609,6 @@ public class WeaponData
     public int bulletUniversalCount { get { return ammoNumber; } }
     public int maxAmmo { get { return ammoNumber; } }
     // The arsenal's and the shop's names for these
-    public bool cin { get { return isBroken; } set { isBroken = value; } }
     public bool inBreakStatus { get { return isBroken; } set { isBroken = value; } }
     public int starNum { get { return Star; } set { Star = value; } }
     public int levelNum { get { return Star; } set { Star = value; } }

@@ -66,8 +66,8 @@ public class bulletCameraMove : MonoBehaviour
 	IEnumerator startRun(){
 
 
-		// Start sets gl.wu true; the arrival branch clears it, ending the loop after that frame.
-		while (gl.wu) {
+		// Start sets gl.isBulletCameraMoving true; the arrival branch clears it, ending the loop after that frame.
+		while (gl.isBulletCameraMoving) {
 			dir ();
 			// The factor is the fraction of the gap closed per frame, e.g. 2 * 0.02 = 0.04 closes
 			// 4%.
@@ -91,7 +91,7 @@ public class bulletCameraMove : MonoBehaviour
 				
 				// Restore timeScale before gameOver, since WaitForSeconds uses scaled time and
 				// never ends at 0.
-				gl.wu=false;
+				gl.isBulletCameraMoving=false;
 				Time.timeScale=1;
 				StartCoroutine(gameOver());
 
@@ -124,7 +124,7 @@ public class bulletCameraMove : MonoBehaviour
 		_myTransform=transform;
 		myAIFactory=GameObject.FindGameObjectWithTag ("AIFactroy").GetComponent<AIFactory> ();
 		live = true;
-		gl.wu = true;
+		gl.isBulletCameraMoving = true;
 		_hash = new Hashtable();
 		
 		// The tag search only finds active objects, so NGUI must be active when Start runs.

@@ -601,7 +601,6 @@ public class gl
     #region endless
     public static bool isEndlessMode = false;
     public static bool isCal_lifeCycle { get { return isEndlessMode; } set { isEndlessMode = value; } }
-    public static bool ys { get { return isEndlessMode; } set { isEndlessMode = value; } }
     public static bool isEndlessLevel = false;
     public static bool isWujinAnger = false;
     public static bool wuJinHostageComing { get { return isEndlessLevel; } set { isEndlessLevel = value; } } // AIFactory's name for the gold stage
@@ -622,11 +621,11 @@ public class gl
     public static int CurChapter { get { return curWave; } set { curWave = value; } }
     public static int LevelsPerChapter { get { return AIWaveIndexALL; } set { AIWaveIndexALL = value; } }
     public static int endlessWaveCount { get { return AIWaveIndex + (curWave - 1) * AIWaveIndexALL; } }
-    public static int xz = 0;
-    public static int xy = 0;
+    public static int shootSpeedScale = 0;
+    public static int kill = 0;
     #endregion
 
-    public static bool wu = false;
+    public static bool isBulletCameraMoving = false;
     public static bool wz = false;
     public static bool zo = false;
     public static bool ࣇ = false;
@@ -654,8 +653,6 @@ public class gl
     public static int stKillMultipleNum { get { return allHitKindValue; } set { allHitKindValue = value; } }
     public static int wujinPauseCount { get { return basePanelState; } set { basePanelState = value; } }
     public static float removeTime { get { return Time; } set { Time = value; } }
-    public static int shootSpeedScale { get { return xz; } set { xz = value; } }
-    public static int kill { get { return xy; } set { xy = value; } }
     public static bool dontMove { get { return isCanMove; } set { isCanMove = value; } }
     public static bool gameOver { get { return isPause; } set { isPause = value; } }
     // The rage meter fills with the endless kills AIFactory counts; the HUD empties it when rage starts.

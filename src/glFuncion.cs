@@ -207,7 +207,7 @@ public class glFuncion
         PropData.AddToPlayer(ShopBuyPackageWin.yellowBoxIds[2], ShopBuyPackageWin.yellowBoxNums[2]);
         PropData.AddToPlayer(ShopBuyPackageWin.yellowBoxIds[3], ShopBuyPackageWin.yellowBoxNums[3]);
 
-        Charge.cpi += 100000;
+        Charge.Money += 100000;
 
         // Pass false to grant the items without the weapon display.
         if (needShow)
@@ -218,8 +218,8 @@ public class glFuncion
     public static void BuyEnergyPackage()
     {
         TuisongData.ࠅ = 1;
-        Charge.cpj += 20000;
-        Charge.cpi += 50000;
+        Charge.mEnergest += 20000;
+        Charge.Money += 50000;
 
         Helper.ToastShow("恭喜获得能量值礼包！");
     }
@@ -227,13 +227,13 @@ public class glFuncion
     {
         TuisongData.ࠏ = 1;
 
-        // Same layout as the gold package: entry 0 is the weapon, and 1 to 3 pair with awf.
+        // Same layout as the gold package: entry 0 is the weapon, and 1 to 3 pair with redBoxNums.
         PlayerWeaponDataManager.GetInstance().BuyAndLoadWeapon(ShopBuyPackageWin.redBoxIds[0], WeaponData.LoadPos.main);
-        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[1], ShopBuyPackageWin.awf[1]);
-        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[2], ShopBuyPackageWin.awf[2]);
-        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[3], ShopBuyPackageWin.awf[3]);
+        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[1], ShopBuyPackageWin.redBoxNums[1]);
+        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[2], ShopBuyPackageWin.redBoxNums[2]);
+        PropData.AddToPlayer(ShopBuyPackageWin.redBoxIds[3], ShopBuyPackageWin.redBoxNums[3]);
 
-        Charge.cpi += 30000;
+        Charge.Money += 30000;
 
         if (isShow)
         {

@@ -71,7 +71,7 @@ public class perFrameRaycast : MonoBehaviour
 
 	private void CheckGoodsGuider()
 	{
-		if (GuiderManager.cik == 101)
+		if (GuiderManager.IfGuiderGoodsMaterials == 101)
 		{
 			EventManager.GetInstance().dispath(EventKey.GuiderShootGoods, null, 0);
 			GuiderBehavior.aimFirst = null;
@@ -80,7 +80,7 @@ public class perFrameRaycast : MonoBehaviour
 
 	private void CheckOilGuider()
 	{
-		if (GuiderManager.asu && GuiderManager.GuideStep == 16)
+		if (GuiderManager.IsOpenGuid && GuiderManager.GuideStep == 16)
 		{
 			EventManager.GetInstance().dispath(EventKey.GuiderOilBoxShoot, null, 0);
 		}

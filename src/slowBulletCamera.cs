@@ -366,7 +366,7 @@ public class slowBulletCamera : MonoBehaviour
 		// Requires RealTargetPosition to carry an AILevelBasic component, or the next line throws.
 		AILevelBasic targetAI=RealTargetPosition.GetComponent<AILevelBasic>();
 		targetAI.SetSlow_EAM(false);
-		gl.wu=false;
+		gl.isBulletCameraMoving=false;
 		
 		Time.timeScale = 1;
 		

@@ -121,8 +121,8 @@ public class InLevelTests : LevelTest
         CoverLayout();
         Engine.Run(2);
 
-        Assert.Equal(3, SenceDateXML.alm.Count);
-        Assert.Equal(3, SenceDateXML.alo.Count);
+        Assert.Equal(3, SenceDateXML.barriers.Count);
+        Assert.Equal(3, SenceDateXML.playerHidePositions.Count);
         Assert.Equal(1, GameObject.Find("Oil1(Clone)").GetComponent<oil>().oilkind);
         Assert.Equal(new Vector3(-12, 0, 0), GameObject.Find("Exit(Clone)").transform.position);
         Assert.Equal(3, Array.FindAll(UnityEngine.Object.FindObjectsOfType<BarrierCtrol>(), b => b.transform.position.z == 1.5f).Length);
@@ -491,8 +491,8 @@ public class InLevelTests : LevelTest
             Engine.Run(2);
             CoverLayout();
             Engine.Run(2);
-            Assert.All(SenceDateXML.alm, b => Assert.Equal(1.5f, b.GetComponent<BarrierCtrol>().transform.position.z));
-            Assert.Equal(3, SenceDateXML.alm.Count);
+            Assert.All(SenceDateXML.barriers, b => Assert.Equal(1.5f, b.GetComponent<BarrierCtrol>().transform.position.z));
+            Assert.Equal(3, SenceDateXML.barriers.Count);
         }
         finally { CultureInfo.CurrentCulture = before; }
     }

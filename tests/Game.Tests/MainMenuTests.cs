@@ -30,7 +30,7 @@ public class MainMenuTests : GameTest
         pl.lv = 1;
         pl.exp = 0;
         Charge.lv = 0;
-        Charge.cpl = 0;
+        Charge.strenthenedNum = 0;
         base.Dispose();
     }
 
@@ -168,12 +168,12 @@ public class MainMenuTests : GameTest
         GameObject root = Make("UI Root_Game(Clone)", null, typeof(UIRoot));
         GameObject offer = Offer(root, typeof(UI_TuisongSuccess));
         GameObject success = SuccessScreen(root);
-        int chances = Charge.cpl;
+        int chances = Charge.strenthenedNum;
         success.SetActive(true);
         Engine.Step();
         int gold = Charge.gold;
         // A level won for the first time gives two strengthen chances (the guide's words, GuiderCfg.OpenPros1).
-        Assert.Equal(chances + 2, Charge.cpl);
+        Assert.Equal(chances + 2, Charge.strenthenedNum);
 
         Click(success, "success_goto");
         Engine.Step();
@@ -492,9 +492,9 @@ public class MainMenuTests : GameTest
     public void StrengtheningSpendsItsCostAndAChanceAndRaisesTheLevelShownWhileTheGuideGoesFromStep48To53()
     {
         GuiderManager.GuideStep = (int)GuiderCfg.SeptDef.clickclosetask;
-        Charge.cpi = 5000;
-        Charge.cpj = 500;
-        Charge.cpl = 2;
+        Charge.Money = 5000;
+        Charge.mEnergest = 500;
+        Charge.strenthenedNum = 2;
         pl.exp = 50;
         UI_MainAnim menu = MainMenu();
         Engine.Run(2);
@@ -510,7 +510,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(new[] { "100", "105", "2", "2000", "0" }, new[] { "now/binggo", "next/binggo", "strenNum", "moneyNum", "energyNum" }.Select(l => Text(profile, "playerRight/playerAttributeData/" + l)));
         Click(profile, "playerRight/playerAttributeData/strength");
         Engine.Run(40);
-        Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.cpi, Charge.cpj, Charge.cpl, Charge.lv });
+        Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.Money, Charge.mEnergest, Charge.strenthenedNum, Charge.lv });
         GameObject levelUp = profile.transform.Find("playerRight/levelUp").gameObject;
         Assert.Equal(new[] { "105", "1020", "1" }, new[] { "binggo", "hp", "level" }.Select(l => Text(levelUp, "bg/widget/" + l)));
         Assert.Equal(52, GuiderManager.GuideStep);
@@ -522,7 +522,7 @@ public class MainMenuTests : GameTest
         // Short of energy for the next strengthening: the buy prompt, and nothing spent.
         Click(profile, "playerRight/playerAttributeData/strength");
         Assert.Equal("能量不足", GameObject.Find("CommonPop(Clone)/View/Title").GetComponent<UILabel>().text);
-        Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.cpi, Charge.cpj, Charge.cpl, Charge.lv });
+        Assert.Equal(new[] { 3000, 500, 1, 1 }, new[] { Charge.Money, Charge.mEnergest, Charge.strenthenedNum, Charge.lv });
         Assert.Empty(Engine.Errors);
     }
 

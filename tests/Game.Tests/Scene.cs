@@ -152,13 +152,13 @@ public abstract class GameTest : IDisposable
         return menu;
     }
 
-    /// <summary>Registers the enemies' health-bar prefab "BloodBar" (UIManage.bsp) with the children it looks up.</summary>
+    /// <summary>Registers the enemies' health-bar prefab "BloodBar" (UIManage.bloodBarTemplate) with the children it looks up.</summary>
     protected static GameObject RegisterBloodBar()
     {
         GameObject bar = Tree(new GameObject("BloodBar"), "Type:UISprite", "Type/Time:UISprite", "Detail/tip:UILabel", "Detail/Name:UILabel", "Detail/Level:UILabel",
             "Detail/Type:UISprite", "Detail/Bar:UISprite", "Detail/BarEx:UISprite", "Detail/Time:UISprite", "Detail/Bg:UISprite");
         Engine.RegisterPrefab("BloodBar", bar);
-        return UIManage.bsp = bar;
+        return UIManage.bloodBarTemplate = bar;
     }
 
     /// <summary>The level scene as AIFactory finds it: init (level 01), the player, the health-bar prefab and a rocket man (returned) for every kind.</summary>

@@ -90,7 +90,7 @@ public class StoryLevelTests : LevelTest
         for (int level = 1; level <= 16; level++)
         {
             StartLevel(manager, level);
-            Assert.Equal(3, SenceDateXML.alo.Count);
+            Assert.Equal(3, SenceDateXML.playerHidePositions.Count);
             int waves = Wave(0)[0].Allwave;
             for (int w = 0; w < waves; w++)
             {

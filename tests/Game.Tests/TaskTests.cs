@@ -11,7 +11,7 @@ public class TaskTests : GameTest
     {
         // The singletons a fresh start of the game would build anew.
         ForgetSingletons(typeof(PlayerTaskDataManager), typeof(LevelDataManager), typeof(PlanTool));
-        TaskRecord.cjb = null;
+        TaskRecord.Instance = null;
     }
 
     [Fact]
