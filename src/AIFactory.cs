@@ -211,9 +211,9 @@ private float lastHitTime;
 	}
 	
 	/// <summary>
-	/// Releases the current wave one tick per second: each enemy whose burn time equals the tick
-	/// count is activated. The loop ends when every wave member has been activated, so a burn time
-	/// that never matches a whole tick keeps it running forever.
+	/// Releases the current wave one tick per second: each enemy whose burn time, rounded up to a
+	/// whole tick, equals the tick count is activated. The loop ends when every wave member has
+	/// been activated.
 	/// </summary>
 	IEnumerator creatAI()
 	{		
@@ -222,9 +222,8 @@ private float lastHitTime;
 			for(int i = 0;i < waveList.Count ; i++)
 			{
 				GameObject o = waveList[i];
-				// getBurnTime is compared to an int tick, so a burn time of 2.5 never matches and
-				// that enemy never appears.
-				if(o.GetComponent<AILevelBasic>().getBurnTime() == AIIndex)
+				// A burn time of 2.5 is rounded up to the tick 3, so the enemy waits at least as long.
+				if(Mathf.CeilToInt(o.GetComponent<AILevelBasic>().getBurnTime()) == AIIndex)
 				{
 					waveIndex++;
 					o.SetActiveRecursively(true);

@@ -176,7 +176,7 @@ public class AutoShootGun : BasicPlayerGun {
 
     private void createRay(Vector3 position, Vector3 dir, out Vector3 end)
     {
-        end = Vector3.zero;
+        end = position + dir * 100;
         RaycastHit hit;
         //射线检测
         if (Physics.Raycast(position, dir, out hit, 100))
@@ -185,13 +185,13 @@ public class AutoShootGun : BasicPlayerGun {
             shootinfo.nMoveType = 0;
             shootinfo.pushOriginType = 1;
             shootinfo.isAutoGun = true;
+            // Each shot starts from ShootDamage, whatever it hits; an enemy's then adds its jitter.
+            shootinfo.hp = ShootDamage;
             AILevelBasic aiBasic = hit.transform.root.GetComponent<AILevelBasic>();
             //打到敌人 
             if (hit.collider.tag.CompareTo("enemy") == 0)
             {
 
-                // Each shot starts from ShootDamage, then adds its jitter.
-                shootinfo.hp = ShootDamage;
                 shootinfo.hp += BasicPlayerGun.AdjustGunHurt(shootinfo.hp);
                 //敌人未死亡 
                 if (hit.rigidbody != null)
@@ -284,8 +284,8 @@ public class AutoShootGun : BasicPlayerGun {
                 Destroy(_hitEffect, 0.5f);
             }
 
-            // The end point is set only on a hit; on a miss it stays zero, which the caller uses
-            // as the bullet target.
+            // On a miss the end point stays at the ray's far end, which the caller uses as the
+            // bullet target.
             end = hit.point;
         }
     }
@@ -352,6 +352,7 @@ public class AutoShootGun : BasicPlayerGun {
             // A screen point at depth 0 maps onto the camera position, so the ray starts at the
             // camera centre, not at the muzzle.
             var Dir = CameraObj.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+            ShootPosition = Dir + CameraObj.gameObject.transform.forward * 100;
             if (Physics.Raycast(Dir, CameraObj.gameObject.transform.forward, out rayHit, 100))
             {
 
@@ -492,7 +493,7 @@ public class AutoShootGun : BasicPlayerGun {
             GameObject dankeObj = (GameObject.Instantiate(dankePrefab, dankePos.position + new Vector3(0, UnityEngine.Random.Range(0.0f, 0.05f), 0), Quaternion.EulerAngles(0, 160, 0)) as GameObject);
             WindowBullet.position = MainCamera.position;
             // A Lerp factor of 2 is clamped to 1, so the bullet simply faces the hit point; when
-            // nothing was hit, ShootPosition is zero and the bullet aims at the world origin.
+            // nothing was hit, ShootPosition is the ray's far end.
             WindowBullet.rotation = Quaternion.Lerp(WindowBullet.rotation, Quaternion.LookRotation(ShootPosition - WindowBullet.transform.position), 2);
             // The bullet spawns its own impact effect only when the ray hit the ground or a wall
             // that had an effect prefab.
@@ -522,8 +523,8 @@ public class AutoShootGun : BasicPlayerGun {
                 AudioManger.Instance.PlayGeneAudio(this.gameObject, AudioCfg.Gun.BHuoguangAndCiqiang, false, true, 1f, false);
             }
             var Dir = CameraObj.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
-            // createRay leaves end at Vector3.zero when nothing is within 100 units, so the fake
-            // bullet then flies toward the world origin.
+            // createRay leaves end at the ray's far end when nothing is within 100 units, so the
+            // fake bullet then flies straight ahead.
             createRay(Dir, CameraObj.gameObject.transform.forward, out ShootPosition);
 
             WindowBullet = PathologicalGames.PoolManager.Pools["EeffectPool"].Spawn("InstantBullet");

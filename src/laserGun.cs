@@ -98,7 +98,7 @@ public class laserGun : BasicPlayerGun {
     }
     void createRay(Vector3 pos,Vector3 direction, out Vector3 hitPos)
     {
-        hitPos = Vector3.zero;
+        hitPos = pos + direction * 100.0f;
 
         RaycastHit hit;
         // The inverted mask hits every layer except these two.
@@ -269,6 +269,7 @@ public class laserGun : BasicPlayerGun {
             // With depth 0, ScreenToWorldPoint gives the camera's own position, so the ray starts
             // at the camera and runs along its forward axis for 100 units.
             Vector3 point = shootCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+            shootPoint = point + shootCamera.gameObject.transform.forward * 100.0f;
             if (Physics.Raycast(point, shootCamera.gameObject.transform.forward, out hit, 100.0f, layerMask.value ))
               
             {
@@ -392,8 +393,8 @@ public class laserGun : BasicPlayerGun {
             }
             Vector3 point = shootCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
 			createRay(point ,shootCamera.gameObject.transform.forward , out shootPoint);
-			// The tracer's end point is pushed fakeBulletLength units past the hit along the
-			// camera's view, for example 20 units.
+			// The tracer's end point is pushed fakeBulletLength units past the hit, or past the
+			// ray's far end on a miss, along the camera's view, for example 20 units.
 			shootPoint += shootCamera.gameObject.transform.forward * fakeBulletLength;
             float distance = Vector3.Distance(FirePos.position, shootPoint);
 			Transform sp = PoolManager.Pools["EeffectPool"].Spawn("jiguangBullet");

@@ -47,6 +47,18 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void AnEnemyWhoseLayoutGivesAFractionalWaitComesAtTheNextWholeSecond()
+    {
+        MakeLevel();
+        GameObject.Find("init").GetComponent<init>().LevelIndex = "46"; // a test route: the second man waits 1.5 s
+        Engine.Run(50);
+        Assert.Single(Men());
+        Engine.Run(45);
+        Assert.Equal(2, Men().Length);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheOilDrumBlowsUpAndHurtsTheEnemiesNearIt()
     {
         MakeLevel();

@@ -71,8 +71,32 @@ public class GunTests : LevelTest
     [Fact]
     public void HeldFireOfTheAutomaticGunBringsDownTheConcreteBlockInFront()
     {
-        HoldInLevel(1020003);
+        PlayerControl pc = HoldInLevel(1020003);
+        AutoShootGun gun = (AutoShootGun)pc.GM.gunTmp;
         PathologicalGames.PoolManager.Pools["EeffectPool"].prefabs["InstantBullet"] = Prefab("InstantBullet").AddComponent<FakeBullet>().transform;
+        // Held fire at the empty sky: the tracers fly on ahead, not back to the world's origin.
+        gl.isOpenLong = true;
+        Engine.Run(6);
+        Assert.Contains(Object.FindObjectsOfType<FakeBullet>(), b => b.transform.position.z > 20);
+        gl.isCloseLong = true;
+        Engine.Run(60);
+
+        // Taps at a bird under the double-damage buff: each takes 1.5 times the gun's damage (1.2 more on a crit), no more on the next.
+        AIRocket bird = MakeEnemy(new Vector3(0, 0, 5));
+        bird.transform.Find("ColliderBody").tag = "Bird";
+        gun.HitEffectBird = Prefab("birdHit");
+        bird.blood = 1000000;
+        GlobalValue.isBuffDoubleDamge = true;
+        for (int tap = 0; tap < 3; tap++)
+        {
+            float before = bird.blood;
+            gl.isClickShoot = true;
+            Engine.Step();
+            Assert.InRange(before - bird.blood, gun.ShootDamage * 1.5f * 0.99f, gun.ShootDamage * 1.5f * 1.21f);
+            Engine.Run(10);
+        }
+        bird.gameObject.SetActive(false);
+
         BarrierCtrol cover = Cover();
         gl.isOpenLong = true;
         Assert.True(Engine.RunUntil(() => !cover.BarrierBlock[0].activeSelf, 100));
@@ -115,6 +139,18 @@ public class GunTests : LevelTest
         BarrierCtrol cover = Cover();
         gl.isOpenLong = true;
         Assert.True(Engine.RunUntil(() => !cover.BarrierBlock[0].activeSelf, 60));
+
+        // With nothing in front, a tap's tracer and held fire's fly on ahead, not back to the world's origin.
+        gl.isCloseLong = true;
+        cover.gameObject.SetActive(false);
+        Engine.Run(60);
+        gl.isClickShoot = true;
+        Engine.Run(6);
+        Assert.Contains(Object.FindObjectsOfType<FakeBullet>(), b => b.transform.position.z > 20);
+        Engine.Run(60);
+        gl.isOpenLong = true;
+        Engine.Run(6);
+        Assert.Contains(Object.FindObjectsOfType<FakeBullet>(), b => b.transform.position.z > 20);
         Assert.Empty(Engine.Errors);
     }
 
